@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+
+using Rational.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft.Cap;
+using Rational.Test.Ft.Script;
+
+
+using Rational.Test.Ft.Domain.PB96.Win;
+
+namespace Rational.Test.Ft.Domain.PBWin32
+{
+	/// <summary>
+	/// Represents the PowerBuilder DataWindow property delegate for 'get' property
+	/// </summary>
+	public delegate object DWItemGetPropertyDelegate (DataWindowItem obj);
+	/// <summary>
+	/// Represents the PowerBuilder DataWindow property delegate for 'set' property
+	/// </summary>
+	public delegate void DWItemSetPropertyDelegate (DataWindowItem obj, object propertyValue);
+
+}

@@ -1,0 +1,122 @@
+using System;
+using mshtml;
+using Rational.Test.Vp.Object;
+using System.Windows.Forms;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Object;
+using Rational.Test.Ft.Object.Interfaces;
+using Rational.Test.Ft.Object.Interfaces.Flex;
+using Rational.Test.Ft.PlaybackProxies;
+using Rational.Test.Ft.Ecl;
+using Rational.Test.Ft.CompletionServices;
+using SAPGuiLib;
+using Rational.Test.Ft.VsTest.Settings;
+
+
+namespace Rational.Test.Ft.Object.Interfaces.SAP
+{
+	/// <summary>
+	/// Toolbar wrapper. CLASSNAME names the matching proxy class, and every call uses the GUI
+	/// delay.
+	/// </summary>
+	public class SAPGuiToolbarTestObject : GuiTestObject
+	{
+		public const System.String CLASSNAME = "SAPGuiToolbar";
+
+		public SAPGuiToolbarTestObject(Rational.Test.Ft.Object.Map.SpyMappedTestObject mappedObject) : base(mappedObject)
+			    {}	
+		
+		public SAPGuiToolbarTestObject(Rational.Test.Ft.Object.Map.SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor)
+			    {}	
+		
+		public SAPGuiToolbarTestObject(Rational.Test.Ft.Object.Map.SpyMappedTestObject mappedObject, TestObject anchor, long scriptCommandFlags) : base(mappedObject, anchor, scriptCommandFlags)
+			    {}	
+		
+		public SAPGuiToolbarTestObject(TestObject obj) : base(obj) 
+			    {}	
+		
+		public SAPGuiToolbarTestObject(Rational.Test.Ft.Object.TestObjectReference obj) : base(obj) 
+			    {}	
+		
+		/// <summary>Invokes the specified method</summary>
+		public  override object Invoke(System.String method)
+		{
+			// Unlike the tab and table wrappers, Invoke here waits for the GUI delay.
+			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
+			return ___retValue ;
+		}
+
+		/// <summary>Invokes the specified method with arguments</summary>
+		public  override object Invoke(System.String method, System.String methodSignature, object[] args)
+		{
+			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
+			return ___retValue ;
+		}
+
+		/// <summary>Search the object by its name and type.</summary>
+		public    Rational.Test.Ft.Object.TestObject FindByName(System.String name, System.String type)
+		{
+			// A mismatched type gives null.
+			return InvokeProxyWithGuiDelay("FindByName", "(L.String;L.String;)", new object[] {name, type}) as Rational.Test.Ft.Object.TestObject;
+		}
+
+		/// <summary>Search the object by its ID.</summary>
+		public    Rational.Test.Ft.Object.TestObject FindById(System.String id, System.Boolean raiseEx)
+		{
+			// raiseEx is forwarded. Whether a miss throws is decided by the proxy.
+			return InvokeProxyWithGuiDelay("FindById", "(L.String;Z)", new object[] {id, raiseEx}) as Rational.Test.Ft.Object.TestObject;
+		}
+
+		/// <summary>Search the object by its name and type ID.</summary>
+		public    Rational.Test.Ft.Object.TestObject FindByNameEx(System.String name, System.Int64 type)
+		{
+			return InvokeProxyWithGuiDelay("FindByNameEx", "(L.String;J)", new object[] {name, type}) as Rational.Test.Ft.Object.TestObject;
+		}
+
+		/// <summary>Search all objects matching by its name and type.</summary>
+		public    Rational.Test.Ft.Object.TestObject[] FindAllByName(System.String name, System.String type)
+		{
+			// The empty-array fallback means callers never see null.
+			Rational.Test.Ft.Object.TestObject[] ret = new Rational.Test.Ft.Object.TestObject[0];
+			object _o = InvokeProxyWithGuiDelay("FindAllByName", "(L.String;L.String;)", new object[] {name, type});
+			if ( _o is Rational.Test.Ft.Object.TestObject[])
+				ret = (Rational.Test.Ft.Object.TestObject[])_o;
+			
+			return ret;
+		}
+
+		/// <summary>Search all objects matching by its name and type.</summary>
+		public    Rational.Test.Ft.Object.TestObject[] FindAllByNameEx(System.String name, System.Int64 type)
+		{
+			// Same fallback, with an Int64 type ID.
+			Rational.Test.Ft.Object.TestObject[] ret = new Rational.Test.Ft.Object.TestObject[0];
+			object _o = InvokeProxyWithGuiDelay("FindAllByNameEx", "(L.String;J)", new object[] {name, type});
+			if ( _o is Rational.Test.Ft.Object.TestObject[])
+				ret = (Rational.Test.Ft.Object.TestObject[])_o;
+			
+			return ret;
+		}
+
+		/// <summary>Sets the focus to the object.</summary>
+		public virtual    void SetFocus()
+		{
+			InvokeProxyWithGuiDelay("SetFocus");
+			
+		}
+
+		/// <summary>Dump the internals of an object</summary>
+		public    Rational.Test.Ft.Object.TestObject[] DumpState(System.String innerObject)
+		{
+			// A direct cast, which throws on an unexpected result.
+			return (Rational.Test.Ft.Object.TestObject[])InvokeProxyWithGuiDelay("DumpState", "(L.String;)", new object[] {innerObject});
+		}
+
+		/// <summary>Visualize the control to the user at runtime.</summary>
+		public    System.Boolean Visualize(System.Boolean on, System.String innerObject)
+		{
+			// Unboxing throws if the proxy returns null.
+			return (System.Boolean)InvokeProxyWithGuiDelay("Visualize", "(ZL.String;)", new object[] {on, innerObject});
+		}
+
+	}
+} // namespace

@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+using Rational.Test.Ft.Domain;
+using System.Windows.Forms;
+
+namespace Rational.Test.Ft.Domain.Net
+{
+	[ThreadingModel( ThreadingModel.Main )]
+	public class ContextMenuStripProxy : ToolStripDropDownMenuProxy
+	{
+		private System.Windows.Forms.ContextMenuStrip myTestObject;
+
+
+
+		public ContextMenuStripProxy( NetTestDomainImplementation domain, IChannel channel, Object theTestObject ) : base( domain, channel, theTestObject )
+		{
+			// Throws InvalidCastException if theTestObject is not a ContextMenuStrip, so this
+			// proxy must only be created for context menu strips.
+			myTestObject = ( System.Windows.Forms.ContextMenuStrip ) theTestObject;
+		}
+
+		#region IVisualTestObject Members
+        /// <summary>
+        /// Reports the pop-up menu role rather than whatever role the drop-down base proxy gives.
+        /// </summary>
+        public override string GetRole()
+		{
+			return "PopupMenu";
+		}
+
+		/// <summary>
+		/// Always returns an empty table, so no recognition properties are reported for these
+		/// menus.
+		/// </summary>
+		public override Hashtable GetRecognitionProperties()
+		{
+			Hashtable props = new Rational.Test.Ft.Sys.HashtableEx( 10 );
+
+			return props;
+		}
+
+		#endregion
+	}
+}
