@@ -1,7 +1,7 @@
 namespace Com.Rational.Test.Ft.Object.Interfaces.SapWebPortal {
 
     using global::Rational.Test.Ft.Object.Map;
-    using global::Rational.Test.Ft.Object.Interfaces;
+    using global::Rational.Test.Ft.Object;
 
     /// <summary>
     /// Script-side wrapper for a portal grid; each method names a proxy action by string, so a

@@ -1,7 +1,7 @@
 namespace Com.Rational.Test.Ft.Object.Interfaces.SapWebPortal {
 
     using global::Rational.Test.Ft.Object.Map;
-    using global::Rational.Test.Ft.Object.Interfaces;
+    using global::Rational.Test.Ft.Object;
 
     /// <summary>
     /// Derives from GuiTestObject rather than a subitem base, so the only subitem-aware action is

@@ -1,7 +1,7 @@
 namespace Com.Rational.Test.Ft.Object.Interfaces.SapWebPortal {
 
     using global::Rational.Test.Ft.Object.Map;
-    using global::Rational.Test.Ft.Object.Interfaces;
+    using global::Rational.Test.Ft.Object;
 
     /// <summary>
     /// Exposes the same navigation actions as the grid wrapper with the same proxy names; keep the

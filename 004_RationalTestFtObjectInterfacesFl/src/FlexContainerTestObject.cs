@@ -109,8 +109,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 
 		public virtual void mouseScroll(int delta)
 		{
-			// The proxy action name is all lower case ("mousescroll"), unlike the C# method name.
-			InvokeProxyWithGuiDelay("mousescroll", "(I)",
+			InvokeProxyWithGuiDelay("mouseScroll", "(I)",
 				 new object[] {delta}
 			);
 		}

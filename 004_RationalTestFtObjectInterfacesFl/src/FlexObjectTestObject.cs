@@ -46,7 +46,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		/// Sleeps before each proxy call. Option at or below 0.25 s gives 250 ms; above it, e.g.
 		/// 1.5 s gives 1500 ms.
 		/// </summary>
-		protected internal virtual System.Object InvokeProxyWithGuiDelay(System.String method, System.String methodSignature, System.Object[] args)
+		protected override System.Object InvokeProxyWithGuiDelay(System.String method, System.String methodSignature, System.Object[] args)
 		{
 			double guiDelay = OptionManager.GetDouble(DELAY_BEFORE_FLEX_GUI_ACTION);
 
@@ -128,7 +128,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		/// <summary>
 		/// Verification points get the same pause as GUI actions before the base comparison runs.
 		/// </summary>
-		public virtual bool PerformTest(IFtVerificationPoint baseline)
+		public override bool PerformTest(IFtVerificationPoint baseline)
 		{
 			double guiDelay = OptionManager.GetDouble(DELAY_BEFORE_FLEX_GUI_ACTION);
 

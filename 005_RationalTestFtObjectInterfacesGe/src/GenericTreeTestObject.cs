@@ -3,7 +3,7 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.VP;
+using Rational.Test.Ft.Vp;
 
 namespace Rational.Test.Ft.Object.Interfaces.GenericHtmlSubDomain
 {

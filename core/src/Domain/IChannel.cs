@@ -1,0 +1,13 @@
+namespace Rational.Test.Ft.Domain
+{
+	/// <summary>
+	/// Where a proxy's calls run: the thread that owns the object under test.
+	/// </summary>
+	public interface IChannel
+	{
+		/// <summary>
+		/// Runs the unit of work on this channel and returns what its Send() returned.
+		/// </summary>
+		object Run(ChannelRunnable runnable);
+	}
+}

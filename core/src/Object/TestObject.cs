@@ -1,0 +1,108 @@
+using System;
+using System.Collections;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Object.Map;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Vp;
+
+namespace Rational.Test.Ft.Object
+{
+	/// <summary>
+	/// Script-side wrapper of one object of the application under test. The object is reached
+	/// through a TestObjectReference: given at construction, or found from a mapped object under
+	/// its anchor each time the script uses it.
+	/// </summary>
+	public class TestObject
+	{
+		private static Hashtable testObjectClasses = new Hashtable();
+
+		private SpyMappedTestObject mappedObject;
+		private TestObject anchor;
+		private long scriptCommandFlags;
+		private TestObjectReference reference;
+
+		public TestObject(SpyMappedTestObject mappedObject) : this(mappedObject, null, 0)
+		{
+		}
+
+		public TestObject(SpyMappedTestObject mappedObject, TestObject anchor) : this(mappedObject, anchor, 0)
+		{
+		}
+
+		public TestObject(SpyMappedTestObject mappedObject, TestObject anchor, long scriptCommandFlags)
+		{
+			this.mappedObject = mappedObject;
+			this.anchor = anchor;
+			this.scriptCommandFlags = scriptCommandFlags;
+		}
+
+		public TestObject(TestObjectReference reference)
+		{
+			this.reference = reference;
+		}
+
+		public TestObject(TestObject obj)
+		{
+			this.mappedObject = obj.mappedObject;
+			this.anchor = obj.anchor;
+			this.scriptCommandFlags = obj.scriptCommandFlags;
+			this.reference = obj.reference;
+		}
+
+		/// <summary>
+		/// The reference this object was made with, or the one found now for its mapped object.
+		/// </summary>
+		public TestObjectReference GetReference()
+		{
+			if (reference != null)
+				return reference;
+			return new TestObjectReference(mappedObject.Find(anchor));
+		}
+
+		protected internal object InvokeProxy(string method)
+		{
+			return InvokeProxy(method, null, null);
+		}
+
+		/// <summary>
+		/// Calls the proxy's method of this name (first letter in either case), chosen among its
+		/// overloads by the signature, or by the arguments when there is none.
+		/// </summary>
+		protected internal object InvokeProxy(string method, string methodSignature, object[] args)
+		{
+			return GetReference().InvokeProxy(method, methodSignature, args);
+		}
+
+		/// <summary>
+		/// Compares the proxy's test data of the baseline's type with the baseline's expected data
+		/// and logs the result.
+		/// </summary>
+		public virtual bool PerformTest(IFtVerificationPoint baseline)
+		{
+			ITestData actual = (ITestData)InvokeProxy("getTestData", "(L.String;)", new object[] { baseline.GetTestDataType() });
+			ITestData expected = baseline.GetExpectedData();
+			bool passed = expected.Equals(actual);
+			TestLog.LogTestResult(baseline.GetName(), passed, "expected " + expected + ", actual " + actual);
+			return passed;
+		}
+
+		/// <summary>
+		/// Wraps a proxy in a test object of the class its GetTestObjectClassName() names, among
+		/// the loaded assemblies (a plain TestObject when none is loaded).
+		/// </summary>
+		public static TestObject Create(ProxyTestObject proxy)
+		{
+			string className = proxy.GetTestObjectClassName();
+			Type type = (Type)testObjectClasses[className];
+			if (type == null)
+			{
+				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+					foreach (Type candidate in assembly.GetTypes())
+						if (candidate.Name == className && typeof(TestObject).IsAssignableFrom(candidate))
+							type = candidate;
+				testObjectClasses[className] = type;
+			}
+			return (TestObject)Activator.CreateInstance(type ?? typeof(TestObject), new object[] { new TestObjectReference(proxy) });
+		}
+	}
+}

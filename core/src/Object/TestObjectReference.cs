@@ -1,0 +1,34 @@
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Sys;
+
+namespace Rational.Test.Ft.Object
+{
+	/// <summary>
+	/// Joins a script-side test object to its proxy; calls go through the proxy's channel.
+	/// </summary>
+	public class TestObjectReference
+	{
+		private ProxyTestObject proxy;
+
+		public TestObjectReference(ProxyTestObject proxy)
+		{
+			this.proxy = proxy;
+		}
+
+		public ProxyTestObject GetProxy()
+		{
+			return proxy;
+		}
+
+		/// <summary>
+		/// Runs the proxy method on the proxy's channel; a proxy it returns comes back as a test
+		/// object.
+		/// </summary>
+		public object InvokeProxy(string method, string methodSignature, object[] args)
+		{
+			object result = proxy.GetChannel().Run(new ProxyMethodRunnable(proxy, method, methodSignature, args));
+			ProxyTestObject resultProxy = result as ProxyTestObject;
+			return resultProxy != null ? TestObject.Create(resultProxy) : result;
+		}
+	}
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+
+namespace Rational.Test.Ft.Sys
+{
+	/// <summary>
+	/// Reflection used by the framework to reach proxies by the names and signatures scripts send.
+	/// </summary>
+	public class FtReflection
+	{
+		/// <summary>
+		/// Calls the public instance method of target named method (its first letter in either
+		/// case). A signature such as "(L.MouseMods;L.script.Subitem;)V" picks the overload by its
+		/// parameter types; without one, the overload is picked by the arguments.
+		/// </summary>
+		public static object InvokeMethod(object target, string method, string methodSignature, object[] args)
+		{
+			args = args ?? new object[0];
+			string[] parameterTypes = methodSignature == null ? null : ParseSignature(methodSignature);
+			foreach (MethodInfo candidate in target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (FoldFirstLetter(candidate.Name) == FoldFirstLetter(method) && Fits(candidate.GetParameters(), parameterTypes, args))
+				{
+					try
+					{
+						return candidate.Invoke(target, args);
+					}
+					catch (TargetInvocationException e)
+					{
+						ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+					}
+				}
+			}
+			throw new UnsupportedMethodException(target.GetType().Name, method + (methodSignature ?? ""));
+		}
+
+		private static string FoldFirstLetter(string name)
+		{
+			return name.Length == 0 ? name : char.ToUpperInvariant(name[0]) + name.Substring(1);
+		}
+
+		/// <summary>
+		/// The parameter type names of a signature: "I", "Z", "J", "D" ... for primitives, the last
+		/// part of "L...;" for classes, with "[" before an array's element type.
+		/// </summary>
+		public static string[] ParseSignature(string methodSignature)
+		{
+			ArrayList types = new ArrayList();
+			int end = methodSignature.IndexOf(')');
+			string parameters = methodSignature.StartsWith("(") ? methodSignature.Substring(1, end - 1) : methodSignature;
+			string array = "";
+			for (int i = 0; i < parameters.Length; i++)
+			{
+				char c = parameters[i];
+				if (c == '[')
+				{
+					array += "[";
+					continue;
+				}
+				string type = c.ToString();
+				if (c == 'L')
+				{
+					int semicolon = parameters.IndexOf(';', i);
+					string className = parameters.Substring(i + 1, semicolon - i - 1);
+					type = className.Substring(className.LastIndexOf('.') + 1);
+					i = semicolon;
+				}
+				types.Add(array + type);
+				array = "";
+			}
+			return (string[])types.ToArray(typeof(string));
+		}
+
+		private static bool Fits(ParameterInfo[] parameters, string[] parameterTypes, object[] args)
+		{
+			if (parameters.Length != args.Length || (parameterTypes != null && parameterTypes.Length != args.Length))
+				return false;
+			for (int i = 0; i < parameters.Length; i++)
+			{
+				Type type = parameters[i].ParameterType;
+				if (parameterTypes != null ? !TypeNameFits(parameterTypes[i], type) : !ArgumentFits(args[i], type))
+					return false;
+			}
+			return true;
+		}
+
+		private static bool TypeNameFits(string typeName, Type type)
+		{
+			if (typeName.StartsWith("["))
+				return type.IsArray && TypeNameFits(typeName.Substring(1), type.GetElementType());
+			switch (typeName)
+			{
+				case "I": return type == typeof(int);
+				case "Z": return type == typeof(bool);
+				case "J": return type == typeof(long);
+				case "D": return type == typeof(double);
+				case "F": return type == typeof(float);
+				case "S": return type == typeof(short);
+				case "B": return type == typeof(byte);
+				case "C": return type == typeof(char);
+				case "MouseMods": return type.Name == "MouseModifiers";
+				default: return type.Name == typeName;
+			}
+		}
+
+		private static bool ArgumentFits(object arg, Type type)
+		{
+			return arg == null ? !type.IsValueType : type.IsInstanceOfType(arg);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Rational.Test.Ft
+{
+	/// <summary>
+	/// Thrown when an object has no method that a script's call names.
+	/// </summary>
+	public class UnsupportedMethodException : System.Exception
+	{
+		public UnsupportedMethodException(string className, string method) : base(className + " has no method " + method)
+		{
+		}
+	}
+}

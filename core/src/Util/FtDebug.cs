@@ -1,0 +1,53 @@
+using System.Diagnostics;
+
+namespace Rational.Test.Ft.Util
+{
+	/// <summary>
+	/// A named debug trace of the tool, written to the trace listeners (on Mono,
+	/// MONO_TRACE_LISTENER=Console.Error shows it).
+	/// </summary>
+	public class FtDebug
+	{
+		/// <summary>
+		/// Whether debug messages are built at all; callers test it before costly messages.
+		/// </summary>
+		public static bool DEBUG = true;
+
+		private string name;
+
+		public FtDebug(string name)
+		{
+			this.name = name;
+		}
+
+		public void Error(string message)
+		{
+			Write("error", message);
+		}
+
+		public void Warning(string message)
+		{
+			Write("warning", message);
+		}
+
+		public void Debug(string message)
+		{
+			Write("debug", message);
+		}
+
+		public void Trace(string message)
+		{
+			Write("trace", message);
+		}
+
+		public void Verbose(string message)
+		{
+			Write("verbose", message);
+		}
+
+		private void Write(string level, string message)
+		{
+			System.Diagnostics.Trace.WriteLine(message, name + " " + level);
+		}
+	}
+}
