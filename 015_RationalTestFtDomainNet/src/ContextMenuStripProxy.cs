@@ -12,7 +12,7 @@ namespace Rational.Test.Ft.Domain.Net
 
 
 
-		public ContextMenuStripProxy( NetTestDomainImplementation domain, IChannel channel, Object theTestObject ) : base( domain, channel, theTestObject )
+		public ContextMenuStripProxy( NetTestDomainImplementation domain, IChannel channel, object theTestObject ) : base( domain, channel, theTestObject )
 		{
 			// Throws InvalidCastException if theTestObject is not a ContextMenuStrip, so this
 			// proxy must only be created for context menu strips.

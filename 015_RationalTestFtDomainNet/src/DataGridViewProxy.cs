@@ -3,15 +3,13 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Net;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Util.NativeMethods;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -479,7 +477,7 @@ namespace Rational.Test.Ft.Domain.Net
         /// A Cell subitem resolves to the live DataGridViewCell. Both indices must resolve; a -1
         /// from FindRowIndex makes the Rows indexer throw.
         /// </summary>
-        public override Object GetSubitem(Subitem subitem)
+        public override object GetSubitem(Subitem subitem)
         {
             if(FtDebug.DEBUG)
                 debug.verbose("GetSubitem called for "+subitem);
@@ -1233,7 +1231,7 @@ namespace Rational.Test.Ft.Domain.Net
         public override Hashtable GetTestDataTypes()
         {
             Hashtable ht = new HashtableEx();
-            Object obj = myTestObject.DataSource;
+            object obj = myTestObject.DataSource;
             ht.Add(TESTDATA_SELECTED_ROWS_VIEW, TESTDATA_SELECTED_ROWS_VIEW_DESCRIPTION);
             ht.Add(TESTDATA_CURRENT_ROW_VIEW, TESTDATA_CURRENT_ROW_VIEW_DESCRIPTION);
             ht.Add(TESTDATA_VIEW_CONTENTS, TESTDATA_VIEW_CONTENTS_DESCRIPTION);
@@ -1815,7 +1813,7 @@ namespace Rational.Test.Ft.Domain.Net
                         }
                     }
                     int arraySize = list.Count;
-                    object[] keyValuePair = new Object[arraySize];
+                    object[] keyValuePair = new object[arraySize];
                     for (int j = 0; j < arraySize; j++)
                         keyValuePair[j] = list[j];
 
@@ -1868,7 +1866,7 @@ namespace Rational.Test.Ft.Domain.Net
             DataTable table = null;
             DataGridView _testObject = (DataGridView)this.theTestObject;
             string dataMember = _testObject.DataMember;
-            Object obj = _testObject.DataSource;
+            object obj = _testObject.DataSource;
             if (obj is DataTable) {
                 table = (DataTable)obj;
                 return table;

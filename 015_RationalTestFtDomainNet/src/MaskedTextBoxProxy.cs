@@ -18,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net
         //  The type-specific test object reference.
         protected MaskedTextBox myTestObject;
 
-        public MaskedTextBoxProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public MaskedTextBoxProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
 			: base(domain, channel, theTestObject)
         {
             // The cast throws InvalidCastException when the object is not a MaskedTextBox, so the

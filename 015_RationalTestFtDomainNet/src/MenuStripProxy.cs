@@ -21,7 +21,7 @@ namespace Rational.Test.Ft.Domain.Net
         protected const string TESTDATA_PROPERTIES = "extendedMenu";
         protected const String TESTDATA_PROPERTIES_DESCRIPTION = "net.whidbey.menustrip.datavp_extendedMenu";
         
-        public MenuStripProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : base(domain, channel, theTestObject)
+        public MenuStripProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
         {
             myTestObject = (MenuStrip)theTestObject;
         }

@@ -32,7 +32,7 @@ namespace Rational.Test.Ft.Domain.Net
         protected const int Horizontal = 0;
         protected const int Vertical = 1;
 
-        public SplitContainerProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) 
+        public SplitContainerProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) 
             : base(domain, channel, theTestObject)
         {
 
@@ -66,9 +66,9 @@ namespace Rational.Test.Ft.Domain.Net
             return result;
         }
 
-        public override Object GetProperty(String propertyName)
+        public override object GetProperty(String propertyName)
         {
-            Object result = null;
+            object result = null;
          
             if(propertyName == ORIENTATIONPROPERTY)
             {

@@ -19,13 +19,13 @@ namespace Rational.Test.Ft.Domain.Net
 		#endregion member_variables
 
 		public ToolStripControlHostProxy( NetTestDomainImplementation domain, IChannel channel, 
-			Object theTestObject ) : base( domain, channel, theTestObject )
+			object theTestObject ) : base( domain, channel, theTestObject )
 		{
 			// Throws InvalidCastException if the domain hands this proxy anything other than a
 			// ToolStripControlHost.
 			this.myTestObject = (ToolStripControlHost)theTestObject;
 		}
-		public override Object GetChildAtPoint(Point pt)
+		public override object GetChildAtPoint(Point pt)
 		{
 			// The point is resolved against the strip that currently holds this host, not against
 			// the hosted control itself.

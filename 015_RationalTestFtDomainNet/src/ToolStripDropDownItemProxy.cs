@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.Net
 		#endregion member_variables
 
 		public ToolStripDropDownItemProxy( NetTestDomainImplementation domain, IChannel channel, 
-				Object theTestObject ) : base( domain, channel, theTestObject )
+				object theTestObject ) : base( domain, channel, theTestObject )
 		{
 			this.myTestObject = (ToolStripDropDownItem)theTestObject;
 		}

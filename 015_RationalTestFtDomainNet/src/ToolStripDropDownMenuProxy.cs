@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.Net
 		#endregion member_variables
 
 		public ToolStripDropDownMenuProxy( NetTestDomainImplementation domain, IChannel channel, 
-			Object theTestObject ) : base( domain, channel, theTestObject )
+			object theTestObject ) : base( domain, channel, theTestObject )
 		{
 			// Throws InvalidCastException unless the object is a ToolStripDropDownMenu.
 			this.myTestObject = (ToolStripDropDownMenu)theTestObject;

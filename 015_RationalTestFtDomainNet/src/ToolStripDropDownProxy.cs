@@ -24,7 +24,7 @@ namespace Rational.Test.Ft.Domain.Net
 		#endregion member_variables
 
 		public ToolStripDropDownProxy( NetTestDomainImplementation domain, IChannel channel, 
-			Object theTestObject ) : base( domain, channel, theTestObject )
+			object theTestObject ) : base( domain, channel, theTestObject )
 		{
 			this.myTestObject = (ToolStripDropDown)theTestObject;
 		}
@@ -99,9 +99,9 @@ namespace Rational.Test.Ft.Domain.Net
 		{
 			return true;
 		}
-		public override Object GetChildAtPoint(Point pt)
+		public override object GetChildAtPoint(Point pt)
 		{
-			Object child = base.GetChildAtPoint(pt);
+			object child = base.GetChildAtPoint(pt);
 			return child;
 		}
 		/// <summary>

@@ -187,7 +187,7 @@ namespace Rational.Test.Ft.Domain.Net
 		#endregion vp_testdata
 
 		public ToolStripItemProxy( NetTestDomainImplementation domain, IChannel channel, 
-			Object theTestObject ) : base( domain, channel, theTestObject )
+			object theTestObject ) : base( domain, channel, theTestObject )
 		{
 			this.myTestObject = (ToolStripItem)theTestObject;
 		}
@@ -251,17 +251,17 @@ namespace Rational.Test.Ft.Domain.Net
 			return result;
 		}
 
-		public override Object GetProperty(String propertyName)
+		public override object GetProperty(String propertyName)
 		{
-			Object propertyValue = null;
+			object propertyValue = null;
 			if ( propertyName.Equals( TEXTPROPERTY) )
 			{
 				propertyValue = this.GetItemText();
 			}
 			else if ( propertyName.Equals( INDEXPROPERTY ) )
 			{
-				// Throws if the item has no current parent, for example while it is detached.
-				propertyValue = this.myTestObject.GetCurrentParent().Items.IndexOf( this.myTestObject);
+				// Throws if the item has no owner, for example while it is detached.
+				propertyValue = this.myTestObject.Owner.Items.IndexOf( this.myTestObject);
 			}
 			else
 			{
@@ -277,7 +277,7 @@ namespace Rational.Test.Ft.Domain.Net
 		{
 			HashtableEx recognitionProperties = new HashtableEx(10);
 			recognitionProperties[TEXTPROPERTY] = this.GetItemText();
-			recognitionProperties[INDEXPROPERTY] = this.myTestObject.GetCurrentParent().Items.IndexOf( this.myTestObject);
+			recognitionProperties[INDEXPROPERTY] = this.myTestObject.Owner.Items.IndexOf( this.myTestObject);
 
 			// Asking the parent for its mappable children lets it assign added properties such as
 			// .classIndex to this item, so the call is made for that side effect before they are
@@ -324,7 +324,7 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 		public override ProxyTestObject GetMappableParent()
 		{
-			ToolStrip parentTS = this.myTestObject.GetCurrentParent();
+			ToolStrip parentTS = this.myTestObject.Owner;
 			object parentobj = parentTS;
 
 			// An item inside a drop-down maps under the item that owns that drop-down, not under
@@ -437,8 +437,8 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 		public Rectangle GetScreenRectangle()
 		{
-			// Bounds come from the accessibility object and are in screen coordinates.
-			return this.myTestObject.AccessibilityObject.Bounds;
+			// The bounds on the item's current parent, in screen coordinates.
+			return this.myTestObject.GetCurrentParent().RectangleToScreen(this.myTestObject.Bounds);
 		}
 		public bool HasFocus()
 		{
@@ -475,7 +475,7 @@ namespace Rational.Test.Ft.Domain.Net
 			// coordinates.
 			if (this.IsShowing())
 			{
-				Rectangle boundRect = this.myTestObject.AccessibilityObject.Bounds;
+				Rectangle boundRect = this.myTestObject.GetCurrentParent().RectangleToScreen(this.myTestObject.Bounds);
 				result = boundRect.Contains(pt);			
 			}
 			return result;

@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.Net
 		
 		#endregion member_variables
 
-		public ToolStripMenuItemProxy( NetTestDomainImplementation domain, IChannel channel, Object theTestObject )
+		public ToolStripMenuItemProxy( NetTestDomainImplementation domain, IChannel channel, object theTestObject )
 			: base( domain, channel, theTestObject )
 		{
 			this.myTestObject = (ToolStripMenuItem)theTestObject;
@@ -31,7 +31,7 @@ namespace Rational.Test.Ft.Domain.Net
 		{
 			HashtableEx recognitionProperties = new HashtableEx(10);
 			recognitionProperties[TEXTPROPERTY] = this.GetItemText();
-			recognitionProperties[INDEXPROPERTY] = this.myTestObject.GetCurrentParent().Items.IndexOf( this.myTestObject);
+			recognitionProperties[INDEXPROPERTY] = this.myTestObject.Owner.Items.IndexOf( this.myTestObject);
 
 			// This call to the parent is made for its side effect, which may set .classIndex among
 			// the added properties.
@@ -72,16 +72,16 @@ namespace Rational.Test.Ft.Domain.Net
 				default: return base.GetRecognitionPropertyWeight(propertyName);
 			}
 		}
-		public override Object GetProperty(String propertyName)
+		public override object GetProperty(String propertyName)
 		{
-			Object propertyValue = null;
+			object propertyValue = null;
 			if ( propertyName.Equals( TEXTPROPERTY) )
 			{
 				propertyValue = this.GetItemText();
 			}
 			else if ( propertyName.Equals( INDEXPROPERTY ) )
 			{
-				propertyValue = this.myTestObject.GetCurrentParent().Items.IndexOf( this.myTestObject );
+				propertyValue = this.myTestObject.Owner.Items.IndexOf( this.myTestObject );
 			}
 			else
 			{

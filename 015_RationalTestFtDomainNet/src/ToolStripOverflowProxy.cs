@@ -22,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Net {
         /// <param name="domain">Domain reference</param>
         /// <param name="channel">Channel reference</param>
         /// <param name="theTestObject">Test object encapsulating the ToolStripOverflow control </param>
-        public ToolStripOverflowProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) 
+        public ToolStripOverflowProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) 
             : base(domain, channel, theTestObject) {
             // The cast fails at construction if the test object is not a ToolStripOverflow, so
             // later members may rely on the typed field.
@@ -188,7 +188,7 @@ namespace Rational.Test.Ft.Domain.Net {
                 // screen coordinates and are converted to the drop-down's client coordinates.
                 if (indexnum == -1) {
                     toolStripItem = myTestObject.OverflowButton;
-                    subitemRect = myTestObject.RectangleToClient(toolStripItem.AccessibilityObject.Bounds);
+                    subitemRect = myTestObject.RectangleToClient(toolStripItem.GetCurrentParent().RectangleToScreen(toolStripItem.Bounds));
                 }//if 
                 else {
                     // The range check uses the drop-down's item count while the item is taken from

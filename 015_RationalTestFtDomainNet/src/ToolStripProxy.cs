@@ -57,7 +57,7 @@ namespace Rational.Test.Ft.Domain.Net
 		/// 
 		/// <returns> An <code>Object</code> which represents the presence of a child
 		/// UI element in the specified location</returns>
-		public override Object GetChildAtPoint(Point pt)
+		public override object GetChildAtPoint(Point pt)
 		{	
 			return base.GetChildAtPoint(pt);
 		}
@@ -69,28 +69,17 @@ namespace Rational.Test.Ft.Domain.Net
 		
 		/// <summary>
 		/// <para> The <code>GetScreenRectangle</code> method is used to get the screen
-		/// area that the toolbar covers. The base class retrieves the screen rectangle of the form that 
-		/// contains the toolbar. The this.myTestObject.AccessibilityObject.Bounds returns the Bounds of the 
-		/// AccessibleObject associated with the Control in screen coordinates. 
-		/// Accessing the AccessibilityObject property will create an AccessibleObject 
-		/// for the Control if it does not already have one.</para>
+		/// area that the toolbar covers, as the base class retrieves it.</para>
 		/// </summary>
 		/// 
 		/// <returns>A <code>Rectangle</code> which represents the coordinates of the screen rectangle</returns>
 		public override Rectangle GetScreenRectangle()
 		{	
 			Rectangle testRect = base.GetScreenRectangle();
-			Rectangle boundsRect = this.myTestObject.AccessibilityObject.Bounds;
-			Accessibility.IAccessible acc = this.myTestObject.AccessibilityObject;
-			int X,Y,Width,Height;
-			// Child id 0 asks for the strip's own location. This value and the bounds above are
-			// only logged; the base rectangle is what is returned.
-			acc.accLocation(out X,out Y,out Width,out Height,0);
-			Rectangle accRectValue = new Rectangle(X,Y,Width,Height); 
 			
 			if (FtDebug.DEBUG) 
 			{
-				this.debug.Debug(String.Format("<BaseRectValue={0}>,<BoundsRectValue={1}>,<accRectValue={2}>",testRect,boundsRect,accRectValue));
+				this.debug.Debug(String.Format("<BaseRectValue={0}>",testRect));
 			}
 			
 			return testRect;			
@@ -454,22 +443,21 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 		
 		/// <summary>
-		/// <para> The method returns the rectangle of the subitem. The modified implementation uses 
-		/// AccessibilityObject.Bounds property instead of Bounds. This is because Bounds returns
-		/// a rectangle but not of the desired tool strip item always. The AccessibileObject bounds 
-		/// are handy in determining the bounds.</para>
+		/// <para> The method returns the rectangle of the subitem: its Bounds on the strip that
+		/// currently shows it, taken to the screen (the items' AccessibilityObject.Bounds that gave
+		/// the screen rectangle throw on Mono).</para>
 		/// </summary>
 		/// <param name="toolStripItem"> The <code>ToolStripItem</code> object that represents the subitem</param>
 		/// <param name="parent">The <code>ToolStrip</code> object that represents the parent </param>
 		/// <returns> The <code>Rectangle</code> object that is the bounds of the subitem</returns>
 		protected Rectangle GetItemRect(ToolStripItem toolStripItem, ToolStrip parent)
 		{
-			// Accessible bounds are in screen coordinates and are turned into the parent's client
-			// coordinates, so the result is only valid with that same parent.
-			Rectangle acc = parent.RectangleToClient(toolStripItem.AccessibilityObject.Bounds);
+			// The item's bounds on screen are turned into the parent's client coordinates, so the
+			// result is only valid with that same parent.
+			Rectangle acc = parent.RectangleToClient(toolStripItem.GetCurrentParent().RectangleToScreen(toolStripItem.Bounds));
 			if (FtDebug.DEBUG)
 				debug.Debug(String.Format("GetItemRect({0})={1} wheras bounds ={2} and accbounds={3}",
-					GetObjectName(toolStripItem), acc, toolStripItem.Bounds,toolStripItem.AccessibilityObject.Bounds));
+					GetObjectName(toolStripItem), acc, toolStripItem.Bounds,toolStripItem.GetCurrentParent().RectangleToScreen(toolStripItem.Bounds)));
 			return acc;
 		}	
 		
@@ -760,7 +748,7 @@ namespace Rational.Test.Ft.Domain.Net
 							continue;
 
 						i++;
-						Object[] values = new Object[5];
+						object[] values = new object[5];
 						// The cleaned text goes into the Text column; since hasText becomes true
 						// for every row, Text is the key column whenever the strip has a
 						// non-separator item.
@@ -853,7 +841,7 @@ namespace Rational.Test.Ft.Domain.Net
 				if (item is ToolStripSplitButton) 
 				{
 					args.Add(clickedSubitem);						
-					Rectangle r = myTestObject.RectangleToClient(item.AccessibilityObject.Bounds);
+					Rectangle r = myTestObject.RectangleToClient(item.GetCurrentParent().RectangleToScreen(item.Bounds));
 					args.Add( new Point(p.X-r.Left, p.Y-r.Top) );
 				}
 				else
@@ -981,14 +969,13 @@ namespace Rational.Test.Ft.Domain.Net
 					// 2 level parent->subitem structure
 				
 					Subitem currentSub;
+					// The first subitem is looked up nestingCount - 1 levels above myTestObject
+					// (in myTestObject itself when it is the top strip), each next one in the drop
+					// down of the item found before it.
+					ToolStrip levelParent = getOwnerAtLevel(nestingCount-1);
 					for (int i = 0; i < nestingCount; i ++) 
 					{		
 						currentSub     = subitems[i];
-						// Levels count up from the innermost strip. With three subitems, the first
-						// is looked up three levels minus one above myTestObject and the last in
-						// myTestObject itself, so this proxy is expected to be the innermost drop
-						// down.
-						ToolStrip levelParent = getOwnerAtLevel(nestingCount-1-i);
 
 						//It should be noted that we do not handle the dropdowns here.  So we are using FindSubitemXXX directly.
 						foundItem = FindToolStripItem(currentSub,levelParent);
@@ -1040,6 +1027,12 @@ namespace Rational.Test.Ft.Domain.Net
 							subitemRect = itemRect;
 							subitemInfo.SubItemHandled = true;
 							break;
+						}
+						else if (foundItem is ToolStripDropDownItem && !((ToolStripDropDownItem) foundItem).DropDown.Visible)
+						{
+							// A closed level is opened by a click from the script's channel, after
+							// which the path is looked up again.
+							throw new ChannelSwitchException(new SubItemNotFoundRunnable(subitem, foundItem.GetCurrentParent().RectangleToScreen(foundItem.Bounds)));
 						}
 						else if (foundItem is ToolStripSplitButton && !(foundItem is ToolStripOverflowButton))
 						{
@@ -1098,7 +1091,7 @@ namespace Rational.Test.Ft.Domain.Net
 				// to do rather than as a failure.
 				if (myTestObject.OverflowButton.HasDropDownItems)
 				{
-					subitemRect = myTestObject.RectangleToClient(foundItem.AccessibilityObject.Bounds);
+					subitemRect = myTestObject.RectangleToClient(foundItem.GetCurrentParent().RectangleToScreen(foundItem.Bounds));
 				}
 				else
 				{
@@ -1119,7 +1112,7 @@ namespace Rational.Test.Ft.Domain.Net
 				if (index == -1)
 				{
 					foundItem = myTestObject.OverflowButton;
-					subitemRect = myTestObject.RectangleToClient(foundItem.AccessibilityObject.Bounds);
+					subitemRect = myTestObject.RectangleToClient(foundItem.GetCurrentParent().RectangleToScreen(foundItem.Bounds));
 				}
 				else
 				{
@@ -1417,7 +1410,7 @@ namespace Rational.Test.Ft.Domain.Net
 				this.itemRect = itemRect;
 			}
 			
-			public override Object Send() 
+			public override object Send() 
 			{			
 				if (FtDebug.DEBUG)
 				{

@@ -25,7 +25,7 @@ namespace Rational.Test.Ft.Domain.Net
         /// <param name="channel">Channel that requests the creation
         /// of this proxy object</param>
         /// <param name="theTestObject">The Net control that this proxy object delegates to</param>
-        public WebBrowserProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public WebBrowserProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {            
             // The cast throws InvalidCastException if theTestObject is not a WebBrowser, so the
@@ -59,7 +59,7 @@ namespace Rational.Test.Ft.Domain.Net
         /// <param name="pt">The point</param>
         /// <returns>The actual testobject for the WebBrowser control.
         /// This testObject will be an HtmlDescribedObject</returns>
-        public override Object GetChildAtPoint(Point pt)
+        public override object GetChildAtPoint(Point pt)
         {
             if (FtDebug.DEBUG)
                 debug.Debug("GetChildAtPoint:called for" + myTestObject.GetType().FullName); //$NON-NLS-1$

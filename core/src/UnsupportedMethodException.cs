@@ -3,7 +3,7 @@ namespace Rational.Test.Ft
 	/// <summary>
 	/// Thrown when an object has no method that a script's call names.
 	/// </summary>
-	public class UnsupportedMethodException : System.Exception
+	public class UnsupportedMethodException : RationalTestException
 	{
 		public UnsupportedMethodException(string className, string method) : base(className + " has no method " + method)
 		{

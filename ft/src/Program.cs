@@ -1,29 +1,47 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Domain.Net;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Start
 {
 	/// <summary>
-	/// The start of the tool: loads the domains of domains.txt into the running test context, then
-	/// plays back a script and prints its log.
+	/// The start of the tool: loads the domains of domains.txt into the running test context
+	/// (each with its proxy list, Name.proxies, when there is one), starts the application under
+	/// test, then plays back a script and prints its log, or records the user's mouse actions as
+	/// script lines until the application closes.
 	/// </summary>
 	public class Program
 	{
 		private static bool domainsLoaded;
+		private static Hashtable applications = new Hashtable();
 
 		public static int Main(string[] args)
 		{
-			if (args.Length >= 3 && args[0] == "-playback")
+			ArrayList rest = new ArrayList(args);
+			string app = null;
+			int appIndex = rest.IndexOf("-app");
+			if (appIndex >= 0 && appIndex + 1 < rest.Count)
 			{
-				string[] scriptArgs = new string[args.Length - 3];
-				Array.Copy(args, 3, scriptArgs, 0, scriptArgs.Length);
-				return Playback(args[1], args[2], scriptArgs);
+				app = (string)rest[appIndex + 1];
+				rest.RemoveRange(appIndex, 2);
 			}
-			Console.Error.WriteLine("usage: ft -playback <script.dll> <ScriptClass> [args]");
+			if (rest.Count >= 3 && (string)rest[0] == "-playback")
+			{
+				int result = Playback((string)rest[1], (string)rest[2], app, (string[])rest.GetRange(3, rest.Count - 3).ToArray(typeof(string)));
+				if (app != null && Application.OpenForms.Count > 0)
+					((Form)Application.OpenForms[0]).Invoke(new MethodInvoker(Application.Exit));
+				return result;
+			}
+			if (rest.Count == 1 && (string)rest[0] == "-record")
+				return Record(app, Console.Out);
+			Console.Error.WriteLine("usage: ft -playback <script.dll> <ScriptClass> [-app <aut.exe>] [args]\n       ft -record [-app <aut.exe>]");
 			return 2;
 		}
 
@@ -31,9 +49,10 @@ namespace Rational.Test.Ft.Start
 		/// Calls TestMain(object[] args) of the script class; 0 when it ran through with no failed
 		/// verification point, 1 otherwise.
 		/// </summary>
-		public static int Playback(string scriptPath, string scriptClass, string[] scriptArgs)
+		public static int Playback(string scriptPath, string scriptClass, string app, string[] scriptArgs)
 		{
 			LoadDomains();
+			StartApplication(app);
 			TestLog.Clear();
 			TestLog.LogInfo("playback of " + scriptClass);
 			try
@@ -50,14 +69,59 @@ namespace Rational.Test.Ft.Start
 			return TestLog.GetFailures() == 0 ? 0 : 1;
 		}
 
+		/// <summary>
+		/// Writes the script lines of the mouse actions on the application's forms until the
+		/// application has closed them all.
+		/// </summary>
+		public static int Record(string app, TextWriter output)
+		{
+			LoadDomains();
+			Thread application = StartApplication(app);
+			NetRecorder recorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
+			((Form)Application.OpenForms[0]).Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(recorder); }));
+			application.Join();
+			recorder.Flush();
+			return 0;
+		}
+
 		private static void LoadDomains()
 		{
 			if (domainsLoaded)
 				return;
 			foreach (string line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "domains.txt")))
-				if (line.Trim().Length > 0 && !line.StartsWith("#"))
-					TestContext.GetRunningTestContext().AddDomainImplementation((TestDomainImplementation)Activator.CreateInstance(Type.GetType(line.Trim(), true)));
+			{
+				if (line.Trim().Length == 0 || line.StartsWith("#"))
+					continue;
+				TestDomainImplementation domain = (TestDomainImplementation)Activator.CreateInstance(Type.GetType(line.Trim(), true));
+				string proxies = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, domain.GetName() + ".proxies");
+				if (File.Exists(proxies))
+					domain.RegisterProxies(Proxy2.ReadProxyList(proxies).GetEnumerator());
+				TestContext.GetRunningTestContext().AddDomainImplementation(domain);
+			}
 			domainsLoaded = true;
+		}
+
+		/// <summary>
+		/// Runs the .NET application's Main in this process on its own UI thread (once, while it
+		/// runs), and waits until it shows a form.
+		/// </summary>
+		private static Thread StartApplication(string app)
+		{
+			if (app == null)
+				return null;
+			Thread application = (Thread)applications[app];
+			if (application == null || !application.IsAlive)
+			{
+				MethodInfo main = Assembly.LoadFrom(app).EntryPoint;
+				application = new Thread(delegate () { main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { new string[0] }); });
+				application.SetApartmentState(ApartmentState.STA);
+				application.IsBackground = true;
+				application.Start();
+				applications[app] = application;
+			}
+			while (application.IsAlive && (Application.OpenForms.Count == 0 || !((Form)Application.OpenForms[0]).Visible))
+				Thread.Sleep(50);
+			return application;
 		}
 	}
 }

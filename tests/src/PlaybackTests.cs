@@ -28,7 +28,7 @@ namespace Tests
 
 		private static int Play(string scriptClass)
 		{
-			return Program.Playback(typeof(PlaybackTests).Assembly.Location, "Tests.PlaybackTests+" + scriptClass, new string[0]);
+			return Program.Playback(typeof(PlaybackTests).Assembly.Location, "Tests.PlaybackTests+" + scriptClass, null, new string[0]);
 		}
 
 		public class DojoScript

@@ -1,20 +1,34 @@
 using System.Collections;
+using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Vp;
 
 namespace Rational.Test.Ft.Domain
 {
 	/// <summary>
 	/// Application-side companion of one object under test: it answers the script's calls,
-	/// its recognition properties and its test data.
+	/// its recognition properties, its test data and the recorder's mouse actions.
 	/// </summary>
 	public class ProxyTestObject
 	{
 		protected object theTestObject;
 
+		/// <summary>
+		/// Recognition properties that a parent adds to this proxy (such as .classIndex), with
+		/// their weights; null until one is added.
+		/// </summary>
+		protected Hashtable addedRecProps;
+		protected Hashtable addedRecPropsWeight;
+
 		public ProxyTestObject(object theTestObject)
 		{
 			this.theTestObject = theTestObject;
+		}
+
+		public virtual object GetObject()
+		{
+			return theTestObject;
 		}
 
 		public virtual IChannel GetChannel()
@@ -31,9 +45,38 @@ namespace Rational.Test.Ft.Domain
 			return FtReflection.InvokeMethod(this, method, methodSignature, args);
 		}
 
+		/// <summary>
+		/// Keeps this proxy as the one of its object, so that later calls and mouse events reach
+		/// the same proxy.
+		/// </summary>
+		public void RegisterTransiently()
+		{
+			TestContext.GetRunningTestContext().GetRegisteredObjects().Add(theTestObject, this);
+		}
+
 		public virtual string GetTestObjectClassName()
 		{
 			return "TestObject";
+		}
+
+		public virtual string GetObjectClassName()
+		{
+			return theTestObject.GetType().FullName;
+		}
+
+		public virtual string GetDescriptiveName()
+		{
+			return GetType().Name;
+		}
+
+		public virtual string GetRole()
+		{
+			return "Object";
+		}
+
+		public virtual bool ShouldBeMapped()
+		{
+			return true;
 		}
 
 		public virtual ProxyTestObject[] GetChildren()
@@ -41,21 +84,126 @@ namespace Rational.Test.Ft.Domain
 			return new ProxyTestObject[0];
 		}
 
+		public virtual ProxyTestObject GetMappableParent()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// The children that stand in the object map: children that are mapped, and in place of
+		/// the others their own mappable children. When this proxy is mapped, each gets a
+		/// .classIndex counting from 0 among those of its class.
+		/// </summary>
+		public virtual ProxyTestObject[] GetMappableChildren()
+		{
+			ArrayList mappable = new ArrayList();
+			ProxyTestObject[] children = GetChildren();
+			for (int i = 0; children != null && i < children.Length; i++)
+			{
+				ProxyTestObject[] grandChildren = children[i].ShouldBeMapped() ? null : children[i].GetMappableChildren();
+				if (children[i].ShouldBeMapped())
+					mappable.Add(children[i]);
+				else if (grandChildren != null)
+					mappable.AddRange(grandChildren);
+			}
+			if (ShouldBeMapped())
+			{
+				Hashtable classCounts = new Hashtable();
+				foreach (ProxyTestObject child in mappable)
+				{
+					string className = child.GetObjectClassName();
+					classCounts[className] = classCounts.Contains(className) ? (int)classCounts[className] + 1 : 0;
+					child.AddRecognitionProperty(".classIndex", new RecognitionIndex((int)classCounts[className]), 50);
+				}
+			}
+			return (ProxyTestObject[])mappable.ToArray(typeof(ProxyTestObject));
+		}
+
+		public virtual object GetProperty(string propertyName)
+		{
+			return GetProperties()[propertyName];
+		}
+
+		public virtual Hashtable GetProperties()
+		{
+			return GetRecognitionProperties();
+		}
+
 		public virtual Hashtable GetRecognitionProperties()
 		{
 			Hashtable properties = new Hashtable();
-			properties[".class"] = theTestObject.GetType().FullName;
+			properties[".class"] = GetObjectClassName();
+			if (HasAddedRecognitionProperties())
+				foreach (DictionaryEntry property in addedRecProps)
+					properties[property.Key] = property.Value;
 			return properties;
 		}
 
 		public virtual int GetRecognitionPropertyWeight(string propertyName)
 		{
+			if (HasAddedRecognitionProperties() && addedRecPropsWeight.Contains(propertyName))
+				return (int)addedRecPropsWeight[propertyName];
 			return 100;
+		}
+
+		public virtual void AddRecognitionProperty(string propertyName, object value, int weight)
+		{
+			if (addedRecProps == null)
+			{
+				addedRecProps = new Hashtable();
+				addedRecPropsWeight = new Hashtable();
+			}
+			addedRecProps[propertyName] = value;
+			addedRecPropsWeight[propertyName] = weight;
+		}
+
+		public virtual bool HasAddedRecognitionProperties()
+		{
+			return addedRecProps != null;
+		}
+
+		public virtual Hashtable GetTestDataTypes()
+		{
+			return new HashtableEx();
 		}
 
 		public virtual ITestData GetTestData(string testDataType)
 		{
 			return null;
+		}
+
+		public virtual ScriptCommandFlags GetScriptCommandFlags()
+		{
+			return new ScriptCommandFlags(0);
+		}
+
+		/// <summary>
+		/// The command that sets this object's value from a datapool, or null when it has none.
+		/// </summary>
+		public virtual MethodSpecification GetDataDrivableCommand()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Adds the data drivable commands of a proxy, and of its mappable children down to
+		/// includeChildren levels, to the list.
+		/// </summary>
+		protected virtual void AddDataDrivableCommands(ProxyTestObject proxy, ArrayList commands, int includeChildren)
+		{
+			MethodSpecification command = proxy.GetDataDrivableCommand();
+			if (command != null)
+				commands.Add(command);
+			ProxyTestObject[] children = includeChildren > 0 ? proxy.GetMappableChildren() : null;
+			for (int i = 0; children != null && i < children.Length; i++)
+				AddDataDrivableCommands(children[i], commands, includeChildren - 1);
+		}
+
+		/// <summary>
+		/// Records a mouse action on this object: sets the action's method specification.
+		/// </summary>
+		public virtual void ProcessMouseEvent(IMouseActionInfo action)
+		{
 		}
 	}
 }

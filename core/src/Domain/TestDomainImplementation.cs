@@ -22,5 +22,13 @@ namespace Rational.Test.Ft.Domain
 		public abstract IEnumerator GetTopLevelObjects();
 
 		public abstract ProxyTestObject GetProxy(object theObject);
+
+		/// <summary>
+		/// Takes the domain's proxy list (Proxy2 entries); a domain that makes its proxies itself
+		/// ignores it.
+		/// </summary>
+		public virtual void RegisterProxies(IEnumerator proxies)
+		{
+		}
 	}
 }

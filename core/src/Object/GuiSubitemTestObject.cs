@@ -1,4 +1,5 @@
 using Rational.Test.Ft.Object.Map;
+using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Object
 {
@@ -25,6 +26,26 @@ namespace Rational.Test.Ft.Object
 
 		public GuiSubitemTestObject(TestObject obj) : base(obj)
 		{
+		}
+
+		public void click(Subitem subitem)
+		{
+			InvokeProxyWithGuiDelay("click", "(L.script.Subitem;)", new object[] { subitem });
+		}
+
+		public void drag(Subitem subitem)
+		{
+			InvokeProxyWithGuiDelay("drag", "(L.MouseMods;L.script.Subitem;)", new object[] { MouseModifiers.Left(), subitem });
+		}
+
+		public void drag(Subitem subitem1, Subitem subitem2)
+		{
+			InvokeProxyWithGuiDelay("drag", "(L.MouseMods;L.script.Subitem;L.script.Subitem;)", new object[] { MouseModifiers.Left(), subitem1, subitem2 });
+		}
+
+		public void setState(Action action, Subitem subitem)
+		{
+			InvokeProxyWithGuiDelay("setState", "(L.script.Action;L.script.Subitem;)", new object[] { action, subitem });
 		}
 	}
 }

@@ -14,6 +14,9 @@ namespace Rational.Test.Ft.Object
 	/// </summary>
 	public class TestObject
 	{
+		private const int FIND_TRIES = 10;
+		private const long FIND_RETRY_DELAY = 250;
+
 		private static Hashtable testObjectClasses = new Hashtable();
 
 		private SpyMappedTestObject mappedObject;
@@ -66,11 +69,23 @@ namespace Rational.Test.Ft.Object
 
 		/// <summary>
 		/// Calls the proxy's method of this name (first letter in either case), chosen among its
-		/// overloads by the signature, or by the arguments when there is none.
+		/// overloads by the signature, or by the arguments when there is none. While the object
+		/// or the subitem is not found (not shown yet, or a level of a path is being opened), the
+		/// call is made again, FIND_TRIES times in all.
 		/// </summary>
 		protected internal object InvokeProxy(string method, string methodSignature, object[] args)
 		{
-			return GetReference().InvokeProxy(method, methodSignature, args);
+			for (int tries = 1; ; tries++)
+			{
+				try
+				{
+					return GetReference().InvokeProxy(method, methodSignature, args);
+				}
+				catch (RationalTestException e) when (tries < FIND_TRIES && (e is SubitemNotFoundException || e is ObjectNotFoundException))
+				{
+					Transaction.Sleep(FIND_RETRY_DELAY);
+				}
+			}
 		}
 
 		/// <summary>

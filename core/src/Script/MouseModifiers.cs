@@ -5,7 +5,13 @@ namespace Rational.Test.Ft.Script
 	/// </summary>
 	public class MouseModifiers
 	{
-		private const int LEFT = 1;
+		// The bits of the bit map, as Windows gives them with a mouse message.
+		public const int LEFT = 0x1;
+		public const int RIGHT = 0x2;
+		public const int SHIFT = 0x4;
+		public const int CTRL = 0x8;
+		public const int MIDDLE = 0x10;
+		public const int ALT = 0x20;
 
 		private int bitmap;
 

@@ -12,6 +12,7 @@ namespace Rational.Test.Ft.Sys
 		private static BaseChannel baseChannel = new BaseChannel();
 
 		private ArrayList domains = new ArrayList();
+		private RegisteredObjects registeredObjects = new RegisteredObjects();
 
 		public static TestContext GetRunningTestContext()
 		{
@@ -21,6 +22,11 @@ namespace Rational.Test.Ft.Sys
 		public static BaseChannel GetBaseChannel()
 		{
 			return baseChannel;
+		}
+
+		public RegisteredObjects GetRegisteredObjects()
+		{
+			return registeredObjects;
 		}
 
 		public void AddDomainImplementation(TestDomainImplementation domain)

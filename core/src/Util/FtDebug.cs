@@ -35,6 +35,19 @@ namespace Rational.Test.Ft.Util
 			Write("debug", message);
 		}
 
+		/// <summary>
+		/// A message with format arguments; with none, the message is written as it is.
+		/// </summary>
+		public void Debug(string message, params object[] args)
+		{
+			Write("debug", args.Length == 0 ? message : string.Format(message, args));
+		}
+
+		public void debug(string message)
+		{
+			Debug(message);
+		}
+
 		public void Trace(string message)
 		{
 			Write("trace", message);
@@ -43,6 +56,16 @@ namespace Rational.Test.Ft.Util
 		public void Verbose(string message)
 		{
 			Write("verbose", message);
+		}
+
+		public void Verbose(string message, params object[] args)
+		{
+			Write("verbose", args.Length == 0 ? message : string.Format(message, args));
+		}
+
+		public void verbose(string message)
+		{
+			Verbose(message);
 		}
 
 		private void Write(string level, string message)

@@ -26,51 +26,94 @@ namespace Rational.Test.Ft.Object.Map
 		}
 
 		/// <summary>
-		/// The best-scoring proxy below the anchor (or below the top level without one). Each
-		/// recognition property that differs costs the weight the candidate's proxy gives it; the
-		/// candidate that costs least wins, if it costs less than half of all the weights.
+		/// The best-scoring proxy of the object map below the anchor (or of the top-level objects
+		/// and the map below them). Each recognition property that differs costs the weight the
+		/// candidate's proxy gives it; the candidate that costs least wins, if it costs less than
+		/// half of all the weights. Each part of the map is searched on its own channel.
 		/// </summary>
 		public ProxyTestObject Find(TestObject anchor)
 		{
-			ArrayList candidates = new ArrayList();
+			ArrayList roots = new ArrayList();
 			if (anchor != null)
-				AddDescendants(anchor.GetReference().GetProxy(), candidates);
+				roots.Add(anchor.GetReference().GetProxy());
 			else
-				foreach (ProxyTestObject topLevel in TestContext.GetRunningTestContext().GetTopLevelProxies())
-				{
-					candidates.Add(topLevel);
-					AddDescendants(topLevel, candidates);
-				}
-			ProxyTestObject best = null;
-			int bestCost = int.MaxValue;
-			foreach (ProxyTestObject candidate in candidates)
+				roots.AddRange(TestContext.GetRunningTestContext().GetTopLevelProxies());
+			Candidate best = null;
+			foreach (ProxyTestObject root in roots)
 			{
-				Hashtable actual = candidate.GetRecognitionProperties();
-				int cost = 0, total = 0;
-				foreach (DictionaryEntry property in recognitionProperties)
-				{
-					int weight = candidate.GetRecognitionPropertyWeight((string)property.Key);
-					total += weight;
-					if (!Equals(Convert.ToString(property.Value), Convert.ToString(actual[property.Key])))
-						cost += weight;
-				}
-				if (cost * 2 < total && cost < bestCost)
-				{
+				Candidate candidate = (Candidate)root.GetChannel().Run(new SearchRunnable(this, root, anchor == null));
+				if (candidate != null && (best == null || candidate.cost < best.cost))
 					best = candidate;
-					bestCost = cost;
-				}
 			}
 			if (best == null)
 				throw new ObjectNotFoundException(name);
-			return best;
+			return best.proxy;
 		}
 
-		private static void AddDescendants(ProxyTestObject parent, ArrayList descendants)
+		private int Cost(ProxyTestObject candidate)
 		{
-			foreach (ProxyTestObject child in parent.GetChildren())
+			Hashtable actual = candidate.GetRecognitionProperties();
+			int cost = 0, total = 0;
+			foreach (DictionaryEntry property in recognitionProperties)
 			{
-				descendants.Add(child);
-				AddDescendants(child, descendants);
+				int weight = candidate.GetRecognitionPropertyWeight((string)property.Key);
+				total += weight;
+				if (Convert.ToString(property.Value) != Convert.ToString(actual[property.Key]))
+					cost += weight;
+			}
+			return cost * 2 < total ? cost : int.MaxValue;
+		}
+
+		private class Candidate
+		{
+			public ProxyTestObject proxy;
+			public int cost;
+		}
+
+		/// <summary>
+		/// The best candidate among a root (when it counts) and its mappable descendants.
+		/// </summary>
+		private class SearchRunnable : ChannelRunnable
+		{
+			private SpyMappedTestObject mappedObject;
+			private ProxyTestObject root;
+			private bool includeRoot;
+			private Candidate best;
+
+			public SearchRunnable(SpyMappedTestObject mappedObject, ProxyTestObject root, bool includeRoot)
+			{
+				this.mappedObject = mappedObject;
+				this.root = root;
+				this.includeRoot = includeRoot;
+			}
+
+			public override object Send()
+			{
+				if (includeRoot)
+					Score(root);
+				Search(root);
+				return best;
+			}
+
+			private void Search(ProxyTestObject parent)
+			{
+				ProxyTestObject[] children = parent.GetMappableChildren();
+				for (int i = 0; children != null && i < children.Length; i++)
+				{
+					Score(children[i]);
+					Search(children[i]);
+				}
+			}
+
+			private void Score(ProxyTestObject candidate)
+			{
+				int cost = mappedObject.Cost(candidate);
+				if (cost != int.MaxValue && (best == null || cost < best.cost))
+				{
+					best = new Candidate();
+					best.proxy = candidate;
+					best.cost = cost;
+				}
 			}
 		}
 	}

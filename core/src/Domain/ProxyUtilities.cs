@@ -1,0 +1,19 @@
+namespace Rational.Test.Ft.Domain
+{
+	public class ProxyUtilities
+	{
+		/// <summary>
+		/// A name fit to stand as a script identifier: letters, digits and underscores, not
+		/// starting with a digit, at most maxLength long.
+		/// </summary>
+		public static string GetIdentifier(string name, int maxLength)
+		{
+			System.Text.StringBuilder identifier = new System.Text.StringBuilder();
+			foreach (char c in name)
+				if (char.IsLetterOrDigit(c) || c == '_')
+					identifier.Append(identifier.Length == 0 && char.IsDigit(c) ? "_" + c : c.ToString());
+			string result = identifier.ToString();
+			return result.Length > maxLength ? result.Substring(0, maxLength) : result;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System.Drawing;
+
+namespace Rational.Test.Ft.Object.Interfaces
+{
+	/// <summary>
+	/// A proxy of an object on screen, as the recorder sees it: where it is, and which of its
+	/// children lies under a screen point.
+	/// </summary>
+	public interface IGraphical
+	{
+		Rectangle GetScreenRectangle();
+
+		bool IsShowing();
+
+		object GetChildAtPoint(Point pt);
+	}
+}

@@ -1,0 +1,71 @@
+using System.Collections;
+
+namespace Rational.Test.Ft.Script
+{
+	/// <summary>
+	/// A path of subitems, level by level; a string "File->Open" is the path of those texts.
+	/// </summary>
+	public class List : Subitem
+	{
+		private const string PATH_SEPARATOR = "->";
+
+		private Subitem[] subitems;
+
+		public List(string path)
+		{
+			string[] texts = path.Split(new string[] { PATH_SEPARATOR }, System.StringSplitOptions.None);
+			subitems = new Subitem[texts.Length];
+			for (int i = 0; i < texts.Length; i++)
+				subitems[i] = new Text(texts[i]);
+		}
+
+		public List(Subitem[] subitems)
+		{
+			this.subitems = subitems;
+		}
+
+		public List(Subitem first, Subitem second, Subitem third) : this(new Subitem[] { first, second, third })
+		{
+		}
+
+		public int GetSubitemCount()
+		{
+			return subitems.Length;
+		}
+
+		public Subitem[] GetSubitems()
+		{
+			return subitems;
+		}
+
+		public Subitem GetSubitem(int index)
+		{
+			return subitems[index];
+		}
+
+		public Subitem GetFirstSubitem()
+		{
+			return subitems[0];
+		}
+
+		public Subitem GetLastSubitem()
+		{
+			return subitems[subitems.Length - 1];
+		}
+
+		/// <summary>
+		/// atPath("File->Open") for a path of texts, atList(...) otherwise.
+		/// </summary>
+		public override string ToString()
+		{
+			bool texts = true;
+			foreach (Subitem subitem in subitems)
+				texts &= subitem is Text && ((Text)subitem).GetIndex() == 0;
+			ArrayList parts = new ArrayList();
+			foreach (Subitem subitem in subitems)
+				parts.Add(texts ? ((Text)subitem).GetText() : subitem.ToString());
+			string[] strings = (string[])parts.ToArray(typeof(string));
+			return texts ? "atPath(\"" + string.Join(PATH_SEPARATOR, strings) + "\")" : "atList(" + string.Join(", ", strings) + ")";
+		}
+	}
+}

@@ -1,0 +1,70 @@
+namespace Rational.Test.Ft.Script
+{
+	/// <summary>
+	/// A row of a table: by index, by another subitem, or by the values of key columns given as
+	/// pairs of column header and value.
+	/// </summary>
+	public class Row : Subitem
+	{
+		private Index index;
+		private Subitem subitem;
+		private object[] keyValuePairs;
+
+		public Row(int index)
+		{
+			this.index = new Index(index);
+		}
+
+		public Row(Subitem subitem)
+		{
+			this.subitem = subitem;
+		}
+
+		public Row(object[] keyValuePairs)
+		{
+			this.keyValuePairs = keyValuePairs;
+		}
+
+		public bool IsIndex()
+		{
+			return index != null;
+		}
+
+		public Index GetIndex()
+		{
+			return index;
+		}
+
+		public bool IsSubitem()
+		{
+			return subitem != null;
+		}
+
+		public Subitem GetSubitem()
+		{
+			return subitem;
+		}
+
+		public bool IsKeyValuePairs()
+		{
+			return keyValuePairs != null;
+		}
+
+		public object[] GetKeyValuePairs()
+		{
+			return keyValuePairs;
+		}
+
+		public override string ToString()
+		{
+			if (index != null)
+				return "atRow(" + index.GetIndex() + ")";
+			if (subitem != null)
+				return "atRow(" + subitem + ")";
+			string pairs = "";
+			for (int i = 0; i < keyValuePairs.Length; i++)
+				pairs += (i == 0 ? "\"" : ", \"") + keyValuePairs[i] + "\"";
+			return "atRow(" + pairs + ")";
+		}
+	}
+}

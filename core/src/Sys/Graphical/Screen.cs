@@ -1,0 +1,105 @@
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using Rational.Test.Ft.Script;
+
+namespace Rational.Test.Ft.Sys.Graphical
+{
+	/// <summary>
+	/// The screen the application is shown on: emits real mouse input at screen points. Here that
+	/// is X11 input, sent with xdotool to the display in DISPLAY.
+	/// </summary>
+	public class Screen
+	{
+		private static Screen screen = new Screen();
+
+		public static Screen Get()
+		{
+			return screen;
+		}
+
+		public void Click(MouseModifiers modifiers, Point point)
+		{
+			NClick(1, modifiers, point);
+		}
+
+		public void DoubleClick(MouseModifiers modifiers, Point point)
+		{
+			NClick(2, modifiers, point);
+		}
+
+		public void NClick(int clickCount, MouseModifiers modifiers, Point point)
+		{
+			ArrayList args = MoveTo(point);
+			Press(args, "keydown", modifiers);
+			args.Add("click");
+			args.Add("--repeat");
+			args.Add(clickCount.ToString());
+			args.Add(Button(modifiers));
+			Press(args, "keyup", modifiers);
+			Emit(args);
+		}
+
+		/// <summary>
+		/// Presses at the first point, moves to the second and releases there.
+		/// </summary>
+		public void Drag(MouseModifiers modifiers, Point from, Point to)
+		{
+			ArrayList args = MoveTo(from);
+			Press(args, "keydown", modifiers);
+			args.Add("mousedown");
+			args.Add(Button(modifiers));
+			// Several small moves, so that the application sees the drag start before the drop.
+			for (int step = 1; step <= 4; step++)
+			{
+				args.Add("mousemove");
+				args.Add((from.X + (to.X - from.X) * step / 4).ToString());
+				args.Add((from.Y + (to.Y - from.Y) * step / 4).ToString());
+			}
+			args.Add("mouseup");
+			args.Add(Button(modifiers));
+			Press(args, "keyup", modifiers);
+			Emit(args);
+		}
+
+		public void MouseMove(Point point)
+		{
+			Emit(MoveTo(point));
+		}
+
+		private static ArrayList MoveTo(Point point)
+		{
+			return new ArrayList(new string[] { "mousemove", point.X.ToString(), point.Y.ToString() });
+		}
+
+		private static string Button(MouseModifiers modifiers)
+		{
+			int bitmap = modifiers.GetBitmap();
+			return (bitmap & MouseModifiers.RIGHT) != 0 ? "3" : (bitmap & MouseModifiers.MIDDLE) != 0 ? "2" : "1";
+		}
+
+		private static void Press(ArrayList args, string command, MouseModifiers modifiers)
+		{
+			int bitmap = modifiers.GetBitmap();
+			string[] keys = { (bitmap & MouseModifiers.SHIFT) != 0 ? "shift" : null, (bitmap & MouseModifiers.CTRL) != 0 ? "ctrl" : null, (bitmap & MouseModifiers.ALT) != 0 ? "alt" : null };
+			foreach (string key in keys)
+				if (key != null)
+				{
+					args.Add(command);
+					args.Add(key);
+				}
+		}
+
+		private static void Emit(ArrayList args)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("xdotool", string.Join(" ", (string[])args.ToArray(typeof(string))));
+			start.UseShellExecute = false;
+			using (Process xdotool = Process.Start(start))
+			{
+				xdotool.WaitForExit();
+				if (xdotool.ExitCode != 0)
+					throw new UnableToPerformActionException("xdotool " + start.Arguments + " failed");
+			}
+		}
+	}
+}

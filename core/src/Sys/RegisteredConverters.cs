@@ -1,0 +1,42 @@
+using System;
+using System.Collections;
+using Rational.Test.Ft.Value;
+
+namespace Rational.Test.Ft.Sys
+{
+	/// <summary>
+	/// The property converters of the loaded assemblies (the classes implementing
+	/// IConvertPropertyClass), by the class of the values they convert.
+	/// </summary>
+	public class RegisteredConverters
+	{
+		private static Hashtable converters;
+
+		/// <summary>
+		/// Whether a converter takes values of this class, which are then not shown as plain text.
+		/// </summary>
+		public static bool IsRegisteredClassName(Type type)
+		{
+			return GetConverters().Contains(type.FullName);
+		}
+
+		private static Hashtable GetConverters()
+		{
+			lock (typeof(RegisteredConverters))
+			{
+				if (converters == null)
+				{
+					converters = new Hashtable();
+					foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+						foreach (Type type in assembly.GetTypes())
+							if (typeof(IConvertPropertyClass).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract)
+							{
+								IConvertPropertyClass converter = (IConvertPropertyClass)Activator.CreateInstance(type);
+								converters[converter.GetSourceClassName()] = converter;
+							}
+				}
+				return converters;
+			}
+		}
+	}
+}

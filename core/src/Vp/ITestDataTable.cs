@@ -1,0 +1,9 @@
+namespace Rational.Test.Ft.Vp
+{
+	/// <summary>
+	/// Test data laid out as a table of rows and columns.
+	/// </summary>
+	public interface ITestDataTable : ITestData
+	{
+	}
+}

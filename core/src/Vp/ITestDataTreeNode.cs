@@ -1,0 +1,14 @@
+namespace Rational.Test.Ft.Vp
+{
+	/// <summary>
+	/// One node of tree test data: its data, its children and whether it is left out of the comparison.
+	/// </summary>
+	public interface ITestDataTreeNode
+	{
+		void SetChildren(ITestDataTreeNode[] children);
+
+		void SetParent(ITestDataTreeNode parent);
+
+		void SetMasked(bool masked);
+	}
+}

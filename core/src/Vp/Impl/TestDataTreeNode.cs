@@ -1,0 +1,66 @@
+namespace Rational.Test.Ft.Vp.Impl
+{
+	/// <summary>
+	/// One node of tree test data: its data (a TestDataMenu, a string or null) and its children.
+	/// A masked node matches any node.
+	/// </summary>
+	public class TestDataTreeNode : ITestDataTreeNode
+	{
+		private object data;
+		private TestDataTreeNodes children;
+		private ITestDataTreeNode parent;
+		private bool masked;
+
+		public TestDataTreeNode(object data)
+		{
+			this.data = data;
+		}
+
+		/// <summary>
+		/// Sets the children in order; null or none makes the node a leaf.
+		/// </summary>
+		public void SetChildren(ITestDataTreeNode[] children)
+		{
+			this.children = children == null || children.Length == 0 ? null : new TestDataTreeNodes(children);
+		}
+
+		public void SetParent(ITestDataTreeNode parent)
+		{
+			this.parent = parent;
+		}
+
+		public void SetMasked(bool masked)
+		{
+			this.masked = masked;
+		}
+
+		public override bool Equals(object other)
+		{
+			TestDataTreeNode otherNode = other as TestDataTreeNode;
+			if (masked || (otherNode != null && otherNode.masked))
+			{
+				return true;
+			}
+			return otherNode != null && object.Equals(data, otherNode.data)
+				&& object.Equals(children, otherNode.children);
+		}
+
+		/// <summary>
+		/// Constant: a masked node equals every node, so the hash cannot depend on the data.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			return 0;
+		}
+
+		public override string ToString()
+		{
+			string text = data == null ? "null" : data.ToString();
+			if (masked)
+			{
+				text += " [masked]";
+			}
+			return children == null ? text : text + children.ToString();
+		}
+	}
+}
