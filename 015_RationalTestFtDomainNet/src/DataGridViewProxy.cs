@@ -456,7 +456,7 @@ namespace Rational.Test.Ft.Domain.Net
         {
             DataGridViewColumn dgColumn = null;
             int count = 0;
-            DataGridViewColumn currColumn = myTestObject.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            DataGridViewColumn currColumn = GetFirstColumn(DataGridViewElementStates.Visible);
             while (currColumn != null)
             {
                 if (currColumn.HeaderText.Equals(headerText))
@@ -468,7 +468,7 @@ namespace Rational.Test.Ft.Domain.Net
                     }
                     count++;
                 }
-                currColumn = myTestObject.Columns.GetNextColumn(currColumn, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+                currColumn = GetNextColumn(currColumn, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
             }
             return dgColumn;
         }
@@ -648,7 +648,7 @@ namespace Rational.Test.Ft.Domain.Net
             else
             {
                 int x = 0;
-                DataGridViewColumn dgColumn = myTestObject.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+                DataGridViewColumn dgColumn = GetFirstColumn(DataGridViewElementStates.Visible);
                 // The walk goes through visible columns until it reaches columnIndex. The column
                 // must be visible: for a hidden one GetNextColumn eventually returns null and the
                 // loop dereferences it.
@@ -658,7 +658,7 @@ namespace Rational.Test.Ft.Domain.Net
                     {
                         x++;
                     }
-                    dgColumn = this.myTestObject.Columns.GetNextColumn(dgColumn,
+                    dgColumn = GetNextColumn(dgColumn,
                                                                        DataGridViewElementStates.Visible,
                                                                        DataGridViewElementStates.None);
                 }
@@ -675,10 +675,10 @@ namespace Rational.Test.Ft.Domain.Net
         private int getRealDisplayIndexForColumnIndex(int colIndex)
         {
             int realDisplayIndex = 0;
-            DataGridViewColumn dgColumn = myTestObject.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            DataGridViewColumn dgColumn = GetFirstColumn(DataGridViewElementStates.Visible);
             while (dgColumn.Index != colIndex)
             {
-                dgColumn = this.myTestObject.Columns.GetNextColumn(dgColumn,
+                dgColumn = GetNextColumn(dgColumn,
                                                                     DataGridViewElementStates.Visible,
                                                                     DataGridViewElementStates.None);
                 realDisplayIndex++;
@@ -691,10 +691,10 @@ namespace Rational.Test.Ft.Domain.Net
         private DataGridViewColumn getColumnForRealDisplayIndex(int realDisplayIndex)
         {
             int count = 0;
-            DataGridViewColumn currColumn = myTestObject.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            DataGridViewColumn currColumn = GetFirstColumn(DataGridViewElementStates.Visible);
             while (realDisplayIndex != count)
             {
-                currColumn = myTestObject.Columns.GetNextColumn(currColumn, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+                currColumn = GetNextColumn(currColumn, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
                 count++;
             }
             return currColumn;
@@ -707,7 +707,7 @@ namespace Rational.Test.Ft.Domain.Net
         {
             DataGridViewColumn dgColumn = null;
             int count = 0;
-            DataGridViewColumn currColumn = myTestObject.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            DataGridViewColumn currColumn = GetFirstColumn(DataGridViewElementStates.Visible);
             while (currColumn != null)
             {
                 if (count == displayIndex)
@@ -716,7 +716,7 @@ namespace Rational.Test.Ft.Domain.Net
                     break;
                 }
                 count++;
-                currColumn = myTestObject.Columns.GetNextColumn(currColumn, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+                currColumn = GetNextColumn(currColumn, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
             }
             return dgColumn;
         }
@@ -745,7 +745,7 @@ namespace Rational.Test.Ft.Domain.Net
             {
                 Index indSubitem = (Index)colHeader;
                 int index = indSubitem.GetIndex();
-                if (myTestObject.Columns.GetColumnCount(DataGridViewElementStates.Visible) > index)
+                if (GetColumnCount(DataGridViewElementStates.Visible) > index)
                 {
                     dgColumn = getDataGridViewColumnForDisplayIndex(index);
                 }
@@ -960,7 +960,7 @@ namespace Rational.Test.Ft.Domain.Net
 
             if (selRowCount > 0)
             {
-                int numColsVisible = myTestObject.Columns.GetColumnCount(DataGridViewElementStates.Visible);
+                int numColsVisible = GetColumnCount(DataGridViewElementStates.Visible);
                 object[] values;
                 string s, colHeader;
                 bool showHeader = false;
@@ -1023,7 +1023,7 @@ namespace Rational.Test.Ft.Domain.Net
             if (myTestObject.CurrentRow != null)
             {
                 DataGridViewRow row = myTestObject.CurrentRow;
-                int numColsVisible = myTestObject.Columns.GetColumnCount(DataGridViewElementStates.Visible);
+                int numColsVisible = GetColumnCount(DataGridViewElementStates.Visible);
                 object[] values = new object[numColsVisible];
                 int colCounter = 0;
                 foreach (DataGridViewColumn col in myTestObject.Columns)
@@ -1167,7 +1167,7 @@ namespace Rational.Test.Ft.Domain.Net
         private ITestDataTable GetAllDataFromGrid()
         {
             TestDataTable tdt = new TestDataTable("Table", TESTDATA_VIEW_CONTENTS, TESTDATA_VIEW_CONTENTS_DESCRIPTION);
-            int numColsVisible = myTestObject.Columns.GetColumnCount(DataGridViewElementStates.Visible);
+            int numColsVisible = GetColumnCount(DataGridViewElementStates.Visible);
             object[] values;
             string s, colHeader;
             bool showHeader = false;
@@ -1538,11 +1538,13 @@ namespace Rational.Test.Ft.Domain.Net
                         throw new SubitemNotFoundException(subitem);
                     Rectangle rect = GetClippedSubitemRect(columnInfo);
 
+                    // Right - 1 keeps the start point on the column's last pixel column, inside the
+                    // header's clipped rectangle, as for rows (Mono resizes only from there).
                     // Worked example: a clipped rect with Right = 200, Width = 80 and a target of
-                    // 120 drags from x = 200 to x = 240 at the vertical middle. A smaller target
+                    // 120 drags from x = 199 to x = 239 at the vertical middle. A smaller target
                     // drags left.
-                    columnResizedPoint = new Point(rect.Right, rect.Top + rect.Height / 2);
-                    scrollbarPoint = new Point(rect.Right + (myValue - rect.Width), rect.Top + rect.Height / 2);
+                    columnResizedPoint = new Point(rect.Right - 1, rect.Top + rect.Height / 2);
+                    scrollbarPoint = new Point(rect.Right - 1 + (myValue - rect.Width), rect.Top + rect.Height / 2);
                     
                     // Point.IsEmpty is true only for (0, 0), so this rejects an edge that lands on
                     // the screen origin.
@@ -2626,8 +2628,7 @@ namespace Rational.Test.Ft.Domain.Net
             else if (mouseDownInfo.Type == DataGridViewHitTestType.ColumnHeader)
             {
                 mouseDownprevColumnElementSize = GetPrevColumnElementSize();
-                mouseDownColumnElementSize = myTestObject.Columns[mouseDownInfo.ColumnIndex].
-                                                HeaderCell.Size;
+                mouseDownColumnElementSize = ColumnHeaderSize(myTestObject.Columns[mouseDownInfo.ColumnIndex]);
                 mouseDownColumnDisplayIndex = myTestObject.Columns[mouseDownInfo.ColumnIndex].DisplayIndex;
                 mouseDownColumnDisplayIndexReal = getRealDisplayIndexForColumnIndex(mouseDownInfo.ColumnIndex);
                 mouseDownprevTopLeftHeaderElementSize = (myTestObject.TopLeftHeaderCell.Size);
@@ -2653,7 +2654,7 @@ namespace Rational.Test.Ft.Domain.Net
                     mouseDownColumnElementSize = myTestObject.TopLeftHeaderCell.Size;
                 else
                 {
-                    mouseDownColumnElementSize = myTestObject.Columns[mouseDownInfo.ColumnIndex].HeaderCell.Size;
+                    mouseDownColumnElementSize = ColumnHeaderSize(myTestObject.Columns[mouseDownInfo.ColumnIndex]);
                 }
                 if (mouseDownInfo.RowIndex == -1)
                     mouseDownRowElementSize = myTestObject.TopLeftHeaderCell.Size;
@@ -2713,14 +2714,14 @@ namespace Rational.Test.Ft.Domain.Net
         private Size GetPrevColumnElementSize()
         {
             Size prevSize = Size.Empty;
-            DataGridViewColumn dgColumn = myTestObject.Columns.GetPreviousColumn(
+            DataGridViewColumn dgColumn = GetPreviousColumn(
                         myTestObject.Columns[mouseDownInfo.ColumnIndex],
                         DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible, 
                         DataGridViewElementStates.None);
             if (dgColumn == null)
                 prevSize = myTestObject.TopLeftHeaderCell.Size;
             else
-                prevSize = dgColumn.HeaderCell.Size;
+                prevSize = ColumnHeaderSize(dgColumn);
             return prevSize;
         }
         /// <summary>
@@ -2781,11 +2782,11 @@ namespace Rational.Test.Ft.Domain.Net
                         }
                         else
                         {
-                            DataGridViewColumn column = myTestObject.Columns.GetPreviousColumn(
+                            DataGridViewColumn column = GetPreviousColumn(
                                         myTestObject.Columns[mouseUpInfo.ColumnIndex],
                                         DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible,
                                         DataGridViewElementStates.None);
-                            prevSize = column.HeaderCell.Size;
+                            prevSize = ColumnHeaderSize(column);
                             c = column.HeaderCell;
                         }
                         if (prevSize.Width == mouseDownprevColumnElementSize.Width)
@@ -2840,8 +2841,7 @@ namespace Rational.Test.Ft.Domain.Net
                         debug.Debug("......Column Index differs for MouseUp and MouseDownInfo......");
                     // When the press and release fell in different columns, only the column under
                     // the press is compared, against its current header width.
-                    if (mouseDownColumnElementSize.Width == myTestObject.Columns[mouseDownInfo.ColumnIndex].
-                                                HeaderCell.Size.Width)
+                    if (mouseDownColumnElementSize.Width == ColumnHeaderSize(myTestObject.Columns[mouseDownInfo.ColumnIndex]).Width)
                     {
                         result = false;
                         if (FtDebug.DEBUG)
@@ -2851,12 +2851,12 @@ namespace Rational.Test.Ft.Domain.Net
                     {
                         dgVwResizeInfo = new DataGridViewResizeInfo(DataGridViewResizeInfo.ResizeComponent.ColumnHeader, 
                                         DataGridViewResizeInfo.ResizeDirection.RightEdge,
-                                        myTestObject.Columns[mouseDownInfo.ColumnIndex].HeaderCell.Size.Width,
+                                        ColumnHeaderSize(myTestObject.Columns[mouseDownInfo.ColumnIndex]).Width,
                                         mouseDownInfo.ColumnIndex, myTestObject.Columns[mouseDownInfo.ColumnIndex].HeaderText);
                         if (FtDebug.DEBUG)
                             debug.Debug(String.Format("3......Column {0} resized from width ={1} to {2}......",
                                                         mouseDownInfo.ColumnIndex, mouseDownColumnElementSize.Width,
-                                                        myTestObject.Columns[mouseDownInfo.ColumnIndex].HeaderCell.Size.Width));
+                                                        ColumnHeaderSize(myTestObject.Columns[mouseDownInfo.ColumnIndex]).Width));
                     }
                 }
                 return result;
@@ -3062,7 +3062,7 @@ namespace Rational.Test.Ft.Domain.Net
                     mouseUpColumnElementSize = myTestObject.TopLeftHeaderCell.Size;
                 else
                 {
-                    mouseUpColumnElementSize = myTestObject.Columns[mouseUpInfo.ColumnIndex].HeaderCell.Size;
+                    mouseUpColumnElementSize = ColumnHeaderSize(myTestObject.Columns[mouseUpInfo.ColumnIndex]);
                 }
 
                 if(mouseUpInfo.RowIndex == -1)    
@@ -3146,6 +3146,61 @@ namespace Rational.Test.Ft.Domain.Net
         /// Reads the position of the grid's own horizontal or vertical scroll bar child. It returns
         /// null when the grid has no such child.
         /// </summary>
+        // The size of a column's header cell (Mono's HeaderCell.Size keeps the size the column
+        // had first).
+        private Size ColumnHeaderSize(DataGridViewColumn column)
+        {
+            return new Size(column.Width, myTestObject.ColumnHeadersHeight);
+        }
+
+        // The column collection's GetColumnCount, GetFirstColumn, GetNextColumn and
+        // GetPreviousColumn, which Mono leaves unimplemented (they give 0 and null): columns in
+        // display order whose states hold all of include and none of exclude.
+        private bool HasStates(DataGridViewColumn column, DataGridViewElementStates include, DataGridViewElementStates exclude)
+        {
+            DataGridViewElementStates states = column.State;
+            if (myTestObject.GetColumnDisplayRectangle(column.Index, true).Width > 0)
+                states |= DataGridViewElementStates.Displayed;
+            return (states & include) == include && (states & exclude) == 0;
+        }
+
+        private int GetColumnCount(DataGridViewElementStates include)
+        {
+            int count = 0;
+            foreach (DataGridViewColumn column in myTestObject.Columns)
+                if (HasStates(column, include, DataGridViewElementStates.None))
+                    count++;
+            return count;
+        }
+
+        private DataGridViewColumn GetFirstColumn(DataGridViewElementStates include)
+        {
+            return GetNextColumn(-1, include, DataGridViewElementStates.None);
+        }
+
+        private DataGridViewColumn GetNextColumn(DataGridViewColumn column, DataGridViewElementStates include, DataGridViewElementStates exclude)
+        {
+            return GetNextColumn(column.DisplayIndex, include, exclude);
+        }
+
+        private DataGridViewColumn GetNextColumn(int displayIndex, DataGridViewElementStates include, DataGridViewElementStates exclude)
+        {
+            DataGridViewColumn next = null;
+            foreach (DataGridViewColumn column in myTestObject.Columns)
+                if (column.DisplayIndex > displayIndex && HasStates(column, include, exclude) && (next == null || column.DisplayIndex < next.DisplayIndex))
+                    next = column;
+            return next;
+        }
+
+        private DataGridViewColumn GetPreviousColumn(DataGridViewColumn column, DataGridViewElementStates include, DataGridViewElementStates exclude)
+        {
+            DataGridViewColumn previous = null;
+            foreach (DataGridViewColumn other in myTestObject.Columns)
+                if (other.DisplayIndex < column.DisplayIndex && HasStates(other, include, exclude) && (previous == null || other.DisplayIndex > previous.DisplayIndex))
+                    previous = other;
+            return previous;
+        }
+
         private Subitem GetScrollbarSubitem(Point screenPoint, bool bHorizontal)
         {
             Subitem result = null;

@@ -611,7 +611,7 @@ namespace Rational.Test.Ft.Domain.Net
 						int separatorCount = ((Separator)subitem).GetSeparator();
 						int foundCount = 0;
 						// The separator number counts from 1, to match GetSubItemForToolStripItem.
-						// A number higher than the separator count leaves foundItem null.
+						// A number higher than the separator count finds nothing.
 						for (int i = 0; i < col.Count; i++) 
 						{
 							ToolStripItem item = col[i];	
@@ -638,6 +638,8 @@ namespace Rational.Test.Ft.Domain.Net
 			}
 			if (FtDebug.DEBUG)
 				debug.Debug(String.Format("ToolStrpitem found ={0}",GetObjectName(foundItem)));
+			if (foundItem == null)
+				throw new SubitemNotFoundException(subitem);
 			return foundItem;
 		}
 		
@@ -1070,18 +1072,21 @@ namespace Rational.Test.Ft.Domain.Net
 				}	
 
 				CheckOverFlow(foundItem, subitem);
+				subitemInfo.SubItemHandled = foundItem.IsOnOverflow; // CheckOverFlow has clicked it
 				subitemRect = GetItemRect(foundItem,myTestObject);
 			} 
 			else if (subitem is Text) 
 			{
 				foundItem = FindToolStripItem(subitem, myTestObject);
 				CheckOverFlow(foundItem, subitem);
+				subitemInfo.SubItemHandled = foundItem.IsOnOverflow; // CheckOverFlow has clicked it
 				subitemRect = GetItemRect(foundItem,myTestObject);
 			} 
 			else if (subitem is Separator) 
 			{
 				foundItem = FindToolStripItem(subitem, myTestObject);
 				CheckOverFlow(foundItem, subitem);
+				subitemInfo.SubItemHandled = foundItem.IsOnOverflow; // CheckOverFlow has clicked it
 				subitemRect = GetItemRect(foundItem,myTestObject);
 			} 
 			else if (subitem is Location && ((Location)subitem).GetLocation() == "OVERFLOWBUTTON") 

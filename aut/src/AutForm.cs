@@ -8,7 +8,8 @@ namespace Aut
 	/// <summary>
 	/// One form with a menu strip, a tool strip (a drop-down button, items on the overflow), a
 	/// context menu, a grid bound to a table with a check-box column, a split container and a
-	/// masked text box. Each click on an item writes "clicked" and its text to the status box.
+	/// masked text box. The status box shows the last thing done, such as "clicked Open"; File,
+	/// Exit closes the form.
 	/// </summary>
 	public class AutForm : Form
 	{
@@ -23,7 +24,9 @@ namespace Aut
 			MenuStrip menuStrip = new MenuStrip();
 			menuStrip.Name = "menuStrip";
 			ToolStripMenuItem recent = Item("&Recent", Item("a.txt"), Item("b.txt"));
-			menuStrip.Items.Add(Item("&File", Item("&New"), Item("&Open"), recent, new ToolStripSeparator(), Item("E&xit")));
+			ToolStripMenuItem exit = Item("E&xit");
+			exit.Click += delegate { Close(); };
+			menuStrip.Items.Add(Item("&File", Item("&New"), Item("&Open"), recent, new ToolStripSeparator(), exit));
 			menuStrip.Items.Add(Item("&Edit", Item("&Copy"), Item("&Paste")));
 
 			ToolStrip toolStrip = new ToolStrip();
@@ -49,12 +52,16 @@ namespace Aut
 			grid.Name = "grid";
 			grid.Dock = DockStyle.Fill;
 			grid.DataSource = table;
+			grid.AllowUserToOrderColumns = true;
 			grid.CellClick += delegate (object sender, DataGridViewCellEventArgs e) { Log("clicked cell " + e.RowIndex + "," + e.ColumnIndex); };
+			grid.CellValueChanged += delegate (object sender, DataGridViewCellEventArgs e) { Log("cell " + e.RowIndex + "," + e.ColumnIndex + " is " + grid[e.ColumnIndex, e.RowIndex].Value); };
+			grid.CurrentCellDirtyStateChanged += delegate { grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
+			grid.ColumnWidthChanged += delegate (object sender, DataGridViewColumnEventArgs e) { Log("column " + e.Column.HeaderText + " width " + e.Column.Width); };
+			grid.ColumnDisplayIndexChanged += delegate (object sender, DataGridViewColumnEventArgs e) { Log("column " + e.Column.HeaderText + " at " + e.Column.DisplayIndex); };
 
 			ContextMenuStrip contextMenu = new ContextMenuStrip();
 			contextMenu.Name = "contextMenu";
 			contextMenu.Items.Add(Item("Clear"));
-			contextMenu.ItemClicked += delegate (object sender, ToolStripItemClickedEventArgs e) { if (e.ClickedItem.Text == "Clear") status.Clear(); };
 
 			status.Name = "status";
 			status.Multiline = true;
@@ -98,7 +105,7 @@ namespace Aut
 
 		private void Log(string line)
 		{
-			status.AppendText(line + Environment.NewLine);
+			status.Text = line;
 		}
 
 		[STAThread]
