@@ -91,7 +91,7 @@ namespace Rational.Test.Ft.Domain
 
 		/// <summary>
 		/// The children that stand in the object map: children that are mapped, and in place of
-		/// the others their own mappable children. When this proxy is mapped, each gets a
+		/// the others their own mappable children (a child a proxy could not make is left out). When this proxy is mapped, each gets a
 		/// .classIndex counting from 0 among those of its class.
 		/// </summary>
 		public virtual ProxyTestObject[] GetMappableChildren()
@@ -100,6 +100,8 @@ namespace Rational.Test.Ft.Domain
 			ProxyTestObject[] children = GetChildren();
 			for (int i = 0; children != null && i < children.Length; i++)
 			{
+				if (children[i] == null)
+					continue;
 				ProxyTestObject[] grandChildren = children[i].ShouldBeMapped() ? null : children[i].GetMappableChildren();
 				if (children[i].ShouldBeMapped())
 					mappable.Add(children[i]);

@@ -100,6 +100,8 @@ namespace Rational.Test.Ft.Object.Map
 				ProxyTestObject[] children = parent.GetMappableChildren();
 				for (int i = 0; children != null && i < children.Length; i++)
 				{
+					if (children[i] == null)
+						continue;
 					Score(children[i]);
 					Search(children[i]);
 				}
