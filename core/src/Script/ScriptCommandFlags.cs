@@ -11,10 +11,5 @@ namespace Rational.Test.Ft.Script
 		{
 			this.flags = flags;
 		}
-
-		public int GetFlags()
-		{
-			return flags;
-		}
 	}
 }

@@ -45,21 +45,5 @@ namespace Rational.Test.Ft.Vp.Impl
 		{
 			return row == ALL_ROWS || row == rowIndex;
 		}
-
-		public override bool Equals(object other)
-		{
-			TestDataTableRegion otherRegion = other as TestDataTableRegion;
-			return otherRegion != null && otherRegion.row == row;
-		}
-
-		public override int GetHashCode()
-		{
-			return row;
-		}
-
-		public override string ToString()
-		{
-			return row == ALL_ROWS ? "allCells" : "row(" + row + ")";
-		}
 	}
 }
