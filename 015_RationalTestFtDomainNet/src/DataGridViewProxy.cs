@@ -3142,10 +3142,6 @@ namespace Rational.Test.Ft.Domain.Net
         }
 
 
-        /// <summary>
-        /// Reads the position of the grid's own horizontal or vertical scroll bar child. It returns
-        /// null when the grid has no such child.
-        /// </summary>
         // The size of a column's header cell (Mono's HeaderCell.Size keeps the size the column
         // had first).
         private Size ColumnHeaderSize(DataGridViewColumn column)
@@ -3201,6 +3197,10 @@ namespace Rational.Test.Ft.Domain.Net
             return previous;
         }
 
+        /// <summary>
+        /// Reads the position of the grid's own horizontal or vertical scroll bar child. It returns
+        /// null when the grid has no such child.
+        /// </summary>
         private Subitem GetScrollbarSubitem(Point screenPoint, bool bHorizontal)
         {
             Subitem result = null;

@@ -26,11 +26,6 @@ namespace Rational.Test.Ft.Domain
 			this.theTestObject = theTestObject;
 		}
 
-		public virtual object GetObject()
-		{
-			return theTestObject;
-		}
-
 		public virtual IChannel GetChannel()
 		{
 			return TestContext.GetBaseChannel();
@@ -91,8 +86,9 @@ namespace Rational.Test.Ft.Domain
 
 		/// <summary>
 		/// The children that stand in the object map: children that are mapped, and in place of
-		/// the others their own mappable children (a child a proxy could not make is left out). When this proxy is mapped, each gets a
-		/// .classIndex counting from 0 among those of its class.
+		/// the others their own mappable children (a child a proxy could not make is left out).
+		/// When this proxy is mapped, each gets a .classIndex counting from 0 among those of its
+		/// class.
 		/// </summary>
 		public virtual ProxyTestObject[] GetMappableChildren()
 		{
@@ -102,10 +98,9 @@ namespace Rational.Test.Ft.Domain
 			{
 				if (children[i] == null)
 					continue;
-				ProxyTestObject[] grandChildren = children[i].ShouldBeMapped() ? null : children[i].GetMappableChildren();
 				if (children[i].ShouldBeMapped())
 					mappable.Add(children[i]);
-				else if (grandChildren != null)
+				else if (children[i].GetMappableChildren() is ProxyTestObject[] grandChildren)
 					mappable.AddRange(grandChildren);
 			}
 			if (ShouldBeMapped())
