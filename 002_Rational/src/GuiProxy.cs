@@ -1,7 +1,7 @@
-using System;using System.Drawing;using Rational.Test.Ft.Object.Interfaces;using Rational.Test.Ft.Script;using Rational.Test.Ft.Sys;using Rational.Test.Ft.Sys.Graphical;using Rational.Test.Ft.Util;using Rational.Test.Ft;using System.Collections;using System.Windows.Forms;using System.Runtime.InteropServices;namespace Rational.Test.Ft.Domain.Pdf{/// <summary>
+using System;using System.Drawing;using Point = System.Drawing.Point;using Rational.Test.Ft.Object.Interfaces;using Rational.Test.Ft.Script;using Rational.Test.Ft.Sys;using Rational.Test.Ft.Sys.Graphical;using Rational.Test.Ft.Util;using Rational.Test.Ft;using System.Collections;using System.Windows.Forms;using System.Runtime.InteropServices;namespace Rational.Test.Ft.Domain.Pdf{/// <summary>
 /// Proxy representing a generic GUI object.
 /// </summary>
-public class GuiProxy : WinProxy, IGraphical{private MouseModifiers LEFT = MouseModifiers.Left();/// <summary>
+public class GuiProxy : WinProxy, IGraphical{private MouseModifiers LEFT = MouseModifiers.Left();public GuiProxy(PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject) {}/// <summary>
 /// Rectangle returned when object's rectangle is clipped by its ancestors.
 /// </summary>
 public readonly Rectangle NullRectangle = new Rectangle(0, 0, 0, 0);/// <summary>
@@ -33,7 +33,7 @@ public bool HasFocus(){return ((IWinControl)this.theTestObject).HasFocus;}/// <s
 /// </summary>
 /// <param name="pt">the screen-based point to check</param>
 /// <returns>whether the given point is within this object's display</returns>
-public virtual bool IsPointInObject(Point pt){return ((IWinControl)this.theTestObject).Rectangle.Contains(pt);}/// <summary>
+public override bool IsPointInObject(Point pt){return ((IWinControl)this.theTestObject).Rectangle.Contains(pt);}/// <summary>
 /// Returns the object which is visible at the given (screen) point.
 /// </summary>
 /// <param name="pt">screen-based point</param>
@@ -206,7 +206,7 @@ public virtual void DoubleClick(MouseModifiers modifiers, Point pt) {DoubleClick
 /// <param name="pt">coordinates relative to this Proxy</param>
 /// <supported>Win</supported>
 public virtual void NClick(int clickCount, MouseModifiers modifiers, Point pt)
-{NClick(clickCount, modifiers, (object) pt);}private void NClick(int clickCount, MouseModifiers modifiers, object pt) {NClick(clickCount, modifiers, pt, false);}/// <summary> N-clicks on this Proxy at a given location with a given combination of modifier keys.
+{NClick(clickCount, modifiers, (object) pt);}protected void NClick(int clickCount, MouseModifiers modifiers, object pt) {NClick(clickCount, modifiers, pt, false);}/// <summary> N-clicks on this Proxy at a given location with a given combination of modifier keys.
 /// WARNING!!! Set needComeBack to TRUE ONLY in Gui.SelectableClick.
 /// </summary>
 /// <param name="clickCount">the number of times the Proxy is clicked</param>

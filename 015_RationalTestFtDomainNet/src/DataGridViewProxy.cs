@@ -16,6 +16,7 @@ using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Sys.Graphical;
 using Action = Rational.Test.Ft.Script.Action;
 using ColumnHeader = Rational.Test.Ft.Script.ColumnHeader;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Net
 {

@@ -14,6 +14,7 @@ namespace Rational.Test.Ft.Domain.Net
     using Rational.Test.Ft.Script;
     using Action = Rational.Test.Ft.Script.Action;
     using Screen = Rational.Test.Ft.Sys.Graphical.Screen;
+    using Point = System.Drawing.Point;
     
     /// <summary>proxy for SplitContainer</summary>
 	

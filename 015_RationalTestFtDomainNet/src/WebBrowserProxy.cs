@@ -4,6 +4,7 @@ using System.Drawing;
 
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Sys.Graphical;
+using Point = System.Drawing.Point;
 using System.Collections;
 using Rational.Test.Ft.Util;
 

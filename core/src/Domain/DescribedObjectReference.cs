@@ -1,16 +1,15 @@
+using Rational.Test.Ft.Sys.Graphical;
+
 namespace Rational.Test.Ft.Domain
 {
 	/// <summary>
 	/// A child that belongs to another domain: it stands among a proxy's children and tells the
-	/// framework where to hand over (the other domain and the window).
+	/// framework where to hand over (.targetDomain, .window and the like).
 	/// </summary>
-	public class DescribedObjectReference : ProxyTestObject
+	public class DescribedObjectReference : DescribedObject
 	{
-		private string targetDomain;
-
-		public DescribedObjectReference(string targetDomain, object window) : base(window)
+		public DescribedObjectReference(string className) : base(className)
 		{
-			this.targetDomain = targetDomain;
 		}
 	}
 }

@@ -8,6 +8,16 @@ namespace Rational.Test.Ft.Domain
 		/// <summary>
 		/// Runs the unit of work on this channel and returns what its Send() returned.
 		/// </summary>
-		object Run(ChannelRunnable runnable);
+		object Send(ChannelRunnable runnable);
+
+		/// <summary>
+		/// Whether the calling thread is this channel's own.
+		/// </summary>
+		bool IsCurrentChannel();
+
+		/// <summary>
+		/// Whether work can still be sent to this channel.
+		/// </summary>
+		bool IsValidChannel();
 	}
 }

@@ -21,5 +21,11 @@ namespace Rational.Test.Ft.Domain
 		void SetActionMethodSpecification(MethodSpecification methodSpecification);
 
 		MethodSpecification GetActionMethodSpecification();
+
+		/// <summary>
+		/// Which of the action's later events (a bit map of MouseState values) the proxy that set
+		/// it still takes.
+		/// </summary>
+		void SetMouseEventFilter(int mouseEventFilter);
 	}
 }

@@ -22,6 +22,7 @@ namespace Rational.Test.Ft.Domain
 		private int clickCount;
 		private int dragDistance;
 		private MethodSpecification methodSpecification;
+		private int mouseEventFilter;
 
 		/// <summary>
 		/// An action of the given click count; it is a drag once an event lies farther than the
@@ -80,6 +81,11 @@ namespace Rational.Test.Ft.Domain
 		public MethodSpecification GetActionMethodSpecification()
 		{
 			return methodSpecification;
+		}
+
+		public void SetMouseEventFilter(int mouseEventFilter)
+		{
+			this.mouseEventFilter = mouseEventFilter;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Drawing;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Value;
@@ -10,7 +11,7 @@ namespace Rational.Test.Ft.Domain
 	/// Application-side companion of one object under test: it answers the script's calls,
 	/// its recognition properties, its test data and the recorder's mouse actions.
 	/// </summary>
-	public class ProxyTestObject
+	public class ProxyTestObject : RegisteredObject
 	{
 		protected object theTestObject;
 
@@ -29,6 +30,35 @@ namespace Rational.Test.Ft.Domain
 		public virtual IChannel GetChannel()
 		{
 			return TestContext.GetBaseChannel();
+		}
+
+		/// <summary>
+		/// Whether the screen point lies on the object.
+		/// </summary>
+		public virtual bool IsPointInObject(Point pt)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// The object under test this proxy stands beside.
+		/// </summary>
+		public object GetObject()
+		{
+			return theTestObject;
+		}
+
+		public virtual TestDomainImplementation GetTestDomain()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// An id that tells this object from the others of its application.
+		/// </summary>
+		public virtual string GetUniqueId()
+		{
+			return null;
 		}
 
 		/// <summary>
@@ -79,9 +109,56 @@ namespace Rational.Test.Ft.Domain
 			return new ProxyTestObject[0];
 		}
 
+		public virtual ProxyTestObject GetParent()
+		{
+			return null;
+		}
+
 		public virtual ProxyTestObject GetMappableParent()
 		{
 			return null;
+		}
+
+		/// <summary>
+		/// The top-level object this one stands in.
+		/// </summary>
+		public virtual ProxyTestObject GetTopParent()
+		{
+			return null;
+		}
+
+		public virtual ProxyTestObject GetTopMappableParent()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// The top-most object that this one is shown in.
+		/// </summary>
+		public virtual ProxyTestObject GetVisualTopParent()
+		{
+			return GetTopParent();
+		}
+
+		/// <summary>
+		/// The object that owns this one (an owned window's owner), or null.
+		/// </summary>
+		public virtual ProxyTestObject GetOwner()
+		{
+			return null;
+		}
+
+		public virtual ProxyTestObject[] GetOwnedObjects()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// The mappable children that are shown within this object.
+		/// </summary>
+		public virtual ProxyTestObject[] GetVisualMappableChildren()
+		{
+			return GetMappableChildren();
 		}
 
 		/// <summary>
@@ -124,6 +201,50 @@ namespace Rational.Test.Ft.Domain
 		public virtual Hashtable GetProperties()
 		{
 			return GetRecognitionProperties();
+		}
+
+		/// <summary>
+		/// The properties the object shows in its own right, without those of its technology.
+		/// </summary>
+		public virtual Hashtable GetStandardProperties()
+		{
+			return GetProperties();
+		}
+
+		/// <summary>
+		/// The properties whose values are not simple values (null when there are none).
+		/// </summary>
+		public virtual Hashtable GetNonValueProperties()
+		{
+			return null;
+		}
+
+		public virtual void SetProperty(string propertyName, object propertyValue)
+		{
+			throw new PropertyAccessException(propertyName);
+		}
+
+		public virtual object GetIndexer(string name, object[] indexes)
+		{
+			throw new UnsupportedMethodException(GetObjectClassName(), "GetIndexer");
+		}
+
+		public virtual IndexerInfo[] GetIndexers()
+		{
+			throw new UnsupportedMethodException(GetObjectClassName(), "GetIndexers");
+		}
+
+		public virtual void SetIndexer(string name, object[] indexes, object value)
+		{
+			throw new UnsupportedMethodException(GetObjectClassName(), "SetIndexer");
+		}
+
+		/// <summary>
+		/// The methods a script can call on the object (null when they are not listed).
+		/// </summary>
+		public virtual MethodInfo[] GetMethods()
+		{
+			return null;
 		}
 
 		public virtual Hashtable GetRecognitionProperties()
@@ -201,6 +322,14 @@ namespace Rational.Test.Ft.Domain
 		/// </summary>
 		public virtual void ProcessMouseEvent(IMouseActionInfo action)
 		{
+		}
+
+		/// <summary>
+		/// The action that a click at this screen point would record, or null.
+		/// </summary>
+		public virtual MethodSpecification GetMethodSpecForPoint(Point pt)
+		{
+			return null;
 		}
 	}
 }

@@ -2,6 +2,16 @@ namespace Rational.Test.Ft.Domain
 {
 	public class ProxyUtilities
 	{
+		private const int MAX_DATAPOOL_ITEM_COUNT = 100;
+
+		/// <summary>
+		/// How many of an object's items a data-driven command offers as the values it may take.
+		/// </summary>
+		public static int GetMaxDatapoolItemCount()
+		{
+			return MAX_DATAPOOL_ITEM_COUNT;
+		}
+
 		/// <summary>
 		/// A name fit to stand as a script identifier: letters, digits and underscores, not
 		/// starting with a digit, at most maxLength long.

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace Rational.Test.Ft.Domain
@@ -8,12 +9,23 @@ namespace Rational.Test.Ft.Domain
 	/// <summary>
 	/// The channel of an application's GUI thread (threadId): work sent to it runs on the thread
 	/// that owns the window (through the window's control when it is a .NET one). When that work throws
-	/// ChannelSwitchException, the runnable it carries runs on the sender's thread.
+	/// ChannelSwitchException, the runnable it carries runs on the sender's thread; when that
+	/// runnable throws ReturnToChannelException, the work is sent again.
 	/// </summary>
 	public class ThreadChannel : IChannel
 	{
+		private const int WM_NULL = 0;
+		private const int SMTO_ABORTIFHUNG = 2;
+		private const int PING_TIMEOUT = 5000;
+
+		[ThreadStatic]
+		private static ThreadChannel sending;
+
 		private IntPtr hwnd;
 		private int threadId;
+
+		[DllImport("user32.dll")]
+		private static extern IntPtr SendMessageTimeout(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, int flags, int timeout, out IntPtr result);
 
 		public ThreadChannel(IntPtr hwnd, int threadId)
 		{
@@ -21,35 +33,88 @@ namespace Rational.Test.Ft.Domain
 			this.threadId = threadId;
 		}
 
-		public object Run(ChannelRunnable runnable)
+		/// <summary>
+		/// Whether the calling thread runs work sent to a thread channel.
+		/// </summary>
+		public static bool IsSending()
 		{
-			try
+			return sending != null;
+		}
+
+		/// <summary>
+		/// Whether the thread of the window answers its messages.
+		/// </summary>
+		public static bool Ping(IntPtr hwnd)
+		{
+			IntPtr result;
+			return SendMessageTimeout(hwnd, WM_NULL, IntPtr.Zero, IntPtr.Zero, SMTO_ABORTIFHUNG, PING_TIMEOUT, out result) != IntPtr.Zero;
+		}
+
+		public object Send(ChannelRunnable runnable)
+		{
+			while (true)
 			{
-				return Send(runnable);
+				ChannelRunnable switched;
+				try
+				{
+					return SendToThread(runnable);
+				}
+				catch (ChannelSwitchException e)
+				{
+					switched = e.GetRunnable();
+				}
+				try
+				{
+					return switched.Send();
+				}
+				catch (ReturnToChannelException)
+				{
+				}
 			}
-			catch (ChannelSwitchException e)
-			{
-				return e.GetRunnable().Send();
-			}
+		}
+
+		public bool IsCurrentChannel()
+		{
+			return sending == this;
+		}
+
+		public bool IsValidChannel()
+		{
+			Control control = Control.FromHandle(hwnd);
+			return control != null ? !control.IsDisposed : Ping(hwnd);
 		}
 
 		/// <summary>
 		/// Runs the work on the window's thread; what it throws is thrown here as it is (Mono's
 		/// Control.Invoke wraps it in a TargetInvocationException).
 		/// </summary>
-		private object Send(ChannelRunnable runnable)
+		private object SendToThread(ChannelRunnable runnable)
 		{
 			Control control = Control.FromHandle(hwnd);
 			if (control == null || !control.InvokeRequired)
-				return runnable.Send();
+				return Run(runnable);
 			try
 			{
-				return control.Invoke(new Func<object>(runnable.Send));
+				return control.Invoke(new Func<ChannelRunnable, object>(Run), runnable);
 			}
 			catch (TargetInvocationException e)
 			{
 				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 				throw;
+			}
+		}
+
+		private object Run(ChannelRunnable runnable)
+		{
+			ThreadChannel outer = sending;
+			sending = this;
+			try
+			{
+				return runnable.Send();
+			}
+			finally
+			{
+				sending = outer;
 			}
 		}
 	}

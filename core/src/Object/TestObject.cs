@@ -14,6 +14,12 @@ namespace Rational.Test.Ft.Object
 	/// </summary>
 	public class TestObject
 	{
+		/// <summary>
+		/// Kinds of test objects that proxies can name as supported.
+		/// </summary>
+		public const string TOOLTIP = "Tooltip";
+		public const string PDF_TOP_LEVEL_WINDOW = "PdfTopLevelWindow";
+
 		private const int FIND_TRIES = 10;
 		private const long FIND_RETRY_DELAY = 250;
 

@@ -26,7 +26,7 @@ namespace Rational.Test.Ft.Object
 		/// </summary>
 		public object InvokeProxy(string method, string methodSignature, object[] args)
 		{
-			object result = proxy.GetChannel().Run(new ProxyMethodRunnable(proxy, method, methodSignature, args));
+			object result = proxy.GetChannel().Send(new ProxyMethodRunnable(proxy, method, methodSignature, args));
 			ProxyTestObject resultProxy = result as ProxyTestObject;
 			return resultProxy != null ? TestObject.Create(resultProxy) : result;
 		}

@@ -1,19 +1,27 @@
 namespace Rational.Test.Ft.Script
 {
 	/// <summary>
-	/// A state to set on a test object (setState): check, uncheck, undetermined, or a scroll to a
-	/// position.
+	/// A state to set on a test object (setState): check, uncheck, undetermined, select, expand
+	/// and the like, a scroll by a line or a page, or a scroll to a position.
 	/// </summary>
 	public class Action
 	{
-		private const string CHECK = "Check";
-		private const string UNCHECK = "Uncheck";
-		private const string UNDETERMINED = "Undetermined";
+		/// <summary>
+		/// Kinds of actions that a proxy can name as supported, and that new Action(kind) makes.
+		/// </summary>
+		public const string DeselectAll = "DeselectAll";
+		public const string CollapseAndExtendSelect = "CollapseAndExtendSelect";
+
 		private const string HSCROLL = "HScroll";
 		private const string VSCROLL = "VScroll";
+		private const string SCROLL = "Scroll";
 
 		private string action;
 		private int position;
+
+		public Action(string action) : this(action, 0)
+		{
+		}
 
 		private Action(string action, int position)
 		{
@@ -23,17 +31,92 @@ namespace Rational.Test.Ft.Script
 
 		public static Action Check()
 		{
-			return new Action(CHECK, 0);
+			return new Action("Check");
 		}
 
 		public static Action Uncheck()
 		{
-			return new Action(UNCHECK, 0);
+			return new Action("Uncheck");
 		}
 
 		public static Action Undetermined()
 		{
-			return new Action(UNDETERMINED, 0);
+			return new Action("Undetermined");
+		}
+
+		public static Action Select()
+		{
+			return new Action("Select");
+		}
+
+		public static Action Deselect()
+		{
+			return new Action("Deselect");
+		}
+
+		public static Action ExtendSelect()
+		{
+			return new Action("ExtendSelect");
+		}
+
+		public static Action Expand()
+		{
+			return new Action("Expand");
+		}
+
+		public static Action Collapse()
+		{
+			return new Action("Collapse");
+		}
+
+		public static Action ExpandAndSelect()
+		{
+			return new Action("ExpandAndSelect");
+		}
+
+		public static Action CollapseAndSelect()
+		{
+			return new Action("CollapseAndSelect");
+		}
+
+		public static Action ScrollLineUp()
+		{
+			return new Action("ScrollLineUp");
+		}
+
+		public static Action ScrollLineDown()
+		{
+			return new Action("ScrollLineDown");
+		}
+
+		public static Action ScrollLineLeft()
+		{
+			return new Action("ScrollLineLeft");
+		}
+
+		public static Action ScrollLineRight()
+		{
+			return new Action("ScrollLineRight");
+		}
+
+		public static Action ScrollPageUp()
+		{
+			return new Action("ScrollPageUp");
+		}
+
+		public static Action ScrollPageDown()
+		{
+			return new Action("ScrollPageDown");
+		}
+
+		public static Action ScrollPageLeft()
+		{
+			return new Action("ScrollPageLeft");
+		}
+
+		public static Action ScrollPageRight()
+		{
+			return new Action("ScrollPageRight");
 		}
 
 		public static Action HScroll(int position)
@@ -48,17 +131,102 @@ namespace Rational.Test.Ft.Script
 
 		public bool IsCheck()
 		{
-			return action == CHECK;
+			return action == "Check";
 		}
 
 		public bool IsUncheck()
 		{
-			return action == UNCHECK;
+			return action == "Uncheck";
 		}
 
 		public bool IsUndetermined()
 		{
-			return action == UNDETERMINED;
+			return action == "Undetermined";
+		}
+
+		public bool IsSelect()
+		{
+			return action == "Select";
+		}
+
+		public bool IsDeselect()
+		{
+			return action == "Deselect";
+		}
+
+		public bool IsExtendSelect()
+		{
+			return action == "ExtendSelect";
+		}
+
+		public bool IsExpand()
+		{
+			return action == "Expand";
+		}
+
+		public bool IsCollapse()
+		{
+			return action == "Collapse";
+		}
+
+		public bool IsExpandAndSelect()
+		{
+			return action == "ExpandAndSelect";
+		}
+
+		public bool IsCollapseAndSelect()
+		{
+			return action == "CollapseAndSelect";
+		}
+
+		public bool IsScrollLineUp()
+		{
+			return action == "ScrollLineUp";
+		}
+
+		public bool IsScrollLineDown()
+		{
+			return action == "ScrollLineDown";
+		}
+
+		public bool IsScrollLineLeft()
+		{
+			return action == "ScrollLineLeft";
+		}
+
+		public bool IsScrollLineRight()
+		{
+			return action == "ScrollLineRight";
+		}
+
+		public bool IsScrollPageUp()
+		{
+			return action == "ScrollPageUp";
+		}
+
+		public bool IsScrollPageDown()
+		{
+			return action == "ScrollPageDown";
+		}
+
+		public bool IsScrollPageLeft()
+		{
+			return action == "ScrollPageLeft";
+		}
+
+		public bool IsScrollPageRight()
+		{
+			return action == "ScrollPageRight";
+		}
+
+		public bool IsDeselectAll()
+		{
+			return action == "DeselectAll";
+		}
+
+		public bool IsCollapseAndExtendSelect()
+		{
+			return action == "CollapseAndExtendSelect";
 		}
 
 		public bool IsHScroll()
@@ -69,6 +237,14 @@ namespace Rational.Test.Ft.Script
 		public bool IsVScroll()
 		{
 			return action == VSCROLL;
+		}
+
+		/// <summary>
+		/// Whether this is a scroll: by a line, a page, or to a position.
+		/// </summary>
+		public bool IsScrollAction()
+		{
+			return action.StartsWith(SCROLL) || IsHScroll() || IsVScroll();
 		}
 
 		public int GetHScrollPosition()

@@ -1,20 +1,22 @@
 namespace Rational.Test.Ft.Script
 {
 	/// <summary>
-	/// A column of a table: by index, or by another subitem such as its header text.
+	/// A column of a table: by index, by its header's text, or by another subitem such as a text.
 	/// </summary>
 	public class Column : Subitem
 	{
 		private Index index;
 		private Subitem subitem;
+		private string header;
 
 		public Column(int index)
 		{
 			this.index = new Index(index);
 		}
 
-		public Column(string header) : this(new Text(header))
+		public Column(string header)
 		{
+			this.header = header;
 		}
 
 		public Column(Subitem subitem)
@@ -32,6 +34,24 @@ namespace Rational.Test.Ft.Script
 			return index;
 		}
 
+		public bool IsHeader()
+		{
+			return header != null;
+		}
+
+		public string GetHeader()
+		{
+			return header;
+		}
+
+		/// <summary>
+		/// Only rows are given by the values of key columns.
+		/// </summary>
+		public bool IsKeyValuePairs()
+		{
+			return false;
+		}
+
 		public bool IsSubitem()
 		{
 			return subitem != null;
@@ -44,7 +64,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return "atColumn(" + (index != null ? index.GetIndex().ToString() : subitem.ToString()) + ")";
+			return "atColumn(" + (index != null ? index.GetIndex().ToString() : header != null ? "\"" + header + "\"" : subitem.ToString()) + ")";
 		}
 	}
 }

@@ -19,13 +19,44 @@ namespace Rational.Test.Ft.Script
 				subitems[i] = new Text(texts[i]);
 		}
 
+		public List()
+		{
+			subitems = new Subitem[0];
+		}
+
 		public List(Subitem[] subitems)
 		{
 			this.subitems = subitems;
 		}
 
+		public List(Subitem first, Subitem second) : this(new Subitem[] { first, second })
+		{
+		}
+
 		public List(Subitem first, Subitem second, Subitem third) : this(new Subitem[] { first, second, third })
 		{
+		}
+
+		/// <summary>
+		/// Adds a subitem at the end of the path.
+		/// </summary>
+		public void Append(Subitem subitem)
+		{
+			Subitem[] longer = new Subitem[subitems.Length + 1];
+			subitems.CopyTo(longer, 0);
+			longer[subitems.Length] = subitem;
+			subitems = longer;
+		}
+
+		/// <summary>
+		/// The path as a string of the subitems' texts, such as "File->Open".
+		/// </summary>
+		public string GetPath()
+		{
+			string[] texts = new string[subitems.Length];
+			for (int i = 0; i < subitems.Length; i++)
+				texts[i] = subitems[i] is Text ? ((Text)subitems[i]).GetText() : subitems[i].ToString();
+			return string.Join(PATH_SEPARATOR, texts);
 		}
 
 		public int GetSubitemCount()

@@ -1,12 +1,15 @@
 namespace Rational.Test.Ft.Script
 {
 	/// <summary>
-	/// A named part of a test object, such as its overflow button or the right edge of a header.
+	/// A named part of a test object, such as its overflow button, the right edge of a header, a
+	/// caption button, a scroll bar's arrow (SCROLL_UPBUTTON ...) or the area beside its thumb
+	/// (SCROLL_UP ...).
 	/// </summary>
 	public class Location : Subitem
 	{
 		private const string RIGHT_EDGE = "RIGHT_EDGE";
 		private const string BOTTOM_EDGE = "BOTTOM_EDGE";
+		private const string SCROLL = "SCROLL_";
 
 		private string location;
 
@@ -30,6 +33,41 @@ namespace Rational.Test.Ft.Script
 			return new Location(BOTTOM_EDGE);
 		}
 
+		public static Location GetCloseButton()
+		{
+			return new Location("CLOSE_BUTTON");
+		}
+
+		public static Location GetMinimizeButton()
+		{
+			return new Location("MINIMIZE_BUTTON");
+		}
+
+		public static Location GetMaximizeButton()
+		{
+			return new Location("MAXIMIZE_BUTTON");
+		}
+
+		public static Location GetContextHelpButton()
+		{
+			return new Location("CONTEXT_HELP_BUTTON");
+		}
+
+		public static Location GetCaption()
+		{
+			return new Location("CAPTION");
+		}
+
+		public static Location GetCheckbox()
+		{
+			return new Location("CHECKBOX");
+		}
+
+		public static Location GetThumb()
+		{
+			return new Location("THUMB");
+		}
+
 		public bool IsRightEdge()
 		{
 			return location == RIGHT_EDGE;
@@ -38,6 +76,94 @@ namespace Rational.Test.Ft.Script
 		public bool IsBottomEdge()
 		{
 			return location == BOTTOM_EDGE;
+		}
+
+		/// <summary>
+		/// Whether this is a part of a scroll bar.
+		/// </summary>
+		public bool IsScrollLocation()
+		{
+			return location.StartsWith(SCROLL);
+		}
+
+		public bool IsCloseButton()
+		{
+			return location == "CLOSE_BUTTON";
+		}
+
+		public bool IsMinimizeButton()
+		{
+			return location == "MINIMIZE_BUTTON";
+		}
+
+		public bool IsMaximizeButton()
+		{
+			return location == "MAXIMIZE_BUTTON";
+		}
+
+		public bool IsContextHelpButton()
+		{
+			return location == "CONTEXT_HELP_BUTTON";
+		}
+
+		public bool IsCaption()
+		{
+			return location == "CAPTION";
+		}
+
+		public bool IsCheckbox()
+		{
+			return location == "CHECKBOX";
+		}
+
+		public bool IsThumb()
+		{
+			return location == "THUMB";
+		}
+
+		public bool IsPlusMinus()
+		{
+			return location == "PLUS_MINUS";
+		}
+
+		public bool IsScrollUpButton()
+		{
+			return location == "SCROLL_UPBUTTON";
+		}
+
+		public bool IsScrollDownButton()
+		{
+			return location == "SCROLL_DOWNBUTTON";
+		}
+
+		public bool IsScrollLeftButton()
+		{
+			return location == "SCROLL_LEFTBUTTON";
+		}
+
+		public bool IsScrollRightButton()
+		{
+			return location == "SCROLL_RIGHTBUTTON";
+		}
+
+		public bool IsYear()
+		{
+			return location == "YEAR";
+		}
+
+		public bool IsMonth()
+		{
+			return location == "MONTH";
+		}
+
+		public bool IsToday()
+		{
+			return location == "TODAY";
+		}
+
+		public bool IsIMEButton()
+		{
+			return location == "IME_BUTTON";
 		}
 
 		public override string ToString()

@@ -25,6 +25,11 @@ namespace Rational.Test.Ft.Script
 			return new MouseModifiers(LEFT);
 		}
 
+		public static MouseModifiers Create(int bitmap)
+		{
+			return new MouseModifiers(bitmap);
+		}
+
 		public int GetBitmap()
 		{
 			return bitmap;

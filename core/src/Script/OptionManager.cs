@@ -20,5 +20,13 @@ namespace Rational.Test.Ft.Script
 		{
 			return Convert.ToDouble(options[name] ?? 0);
 		}
+
+		/// <summary>
+		/// The value set for the option, or null.
+		/// </summary>
+		public static object GetOption(string name)
+		{
+			return options[name];
+		}
 	}
 }

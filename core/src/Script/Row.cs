@@ -1,14 +1,15 @@
 namespace Rational.Test.Ft.Script
 {
 	/// <summary>
-	/// A row of a table: by index, by another subitem, or by the values of key columns given as
-	/// pairs of column header and value.
+	/// A row of a table: by index, by its header's text, by another subitem, or by the values of
+	/// key columns given as pairs of column header and value.
 	/// </summary>
 	public class Row : Subitem
 	{
 		private Index index;
 		private Subitem subitem;
 		private object[] keyValuePairs;
+		private string header;
 
 		public Row(int index)
 		{
@@ -18,6 +19,11 @@ namespace Rational.Test.Ft.Script
 		public Row(Subitem subitem)
 		{
 			this.subitem = subitem;
+		}
+
+		public Row(string header)
+		{
+			this.header = header;
 		}
 
 		public Row(object[] keyValuePairs)
@@ -33,6 +39,16 @@ namespace Rational.Test.Ft.Script
 		public Index GetIndex()
 		{
 			return index;
+		}
+
+		public bool IsHeader()
+		{
+			return header != null;
+		}
+
+		public string GetHeader()
+		{
+			return header;
 		}
 
 		public bool IsSubitem()
@@ -61,6 +77,8 @@ namespace Rational.Test.Ft.Script
 				return "atRow(" + index.GetIndex() + ")";
 			if (subitem != null)
 				return "atRow(" + subitem + ")";
+			if (header != null)
+				return "atRow(\"" + header + "\")";
 			string pairs = "";
 			for (int i = 0; i < keyValuePairs.Length; i++)
 				pairs += (i == 0 ? "\"" : ", \"") + keyValuePairs[i] + "\"";

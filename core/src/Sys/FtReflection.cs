@@ -36,6 +36,48 @@ namespace Rational.Test.Ft.Sys
 			throw new UnsupportedMethodException(target.GetType().Name, method + (methodSignature ?? ""));
 		}
 
+		/// <summary>
+		/// Makes an object of the type with its constructor of that signature; what the constructor
+		/// throws is thrown as it is.
+		/// </summary>
+		public static object InvokeConstructor(Type type, object[] args, Type[] signature)
+		{
+			ConstructorInfo constructor = type.GetConstructor(signature);
+			if (constructor == null)
+				throw new MissingMethodException(type.FullName, ".ctor");
+			try
+			{
+				return constructor.Invoke(args);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// The assembly-qualified name of the loaded type of that full name, or the name as it is.
+		/// </summary>
+		public static string GetQualifiedNameForType(string typeName)
+		{
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type type = assembly.GetType(typeName);
+				if (type != null)
+					return type.AssemblyQualifiedName;
+			}
+			return typeName;
+		}
+
+		/// <summary>
+		/// The type of an assembly-qualified name, or null.
+		/// </summary>
+		public static Type GetTypeForQualifiedName(string qualifiedName)
+		{
+			return Type.GetType(qualifiedName);
+		}
+
 		private static string FoldFirstLetter(string name)
 		{
 			return name.Length == 0 ? name : char.ToUpperInvariant(name[0]) + name.Substring(1);

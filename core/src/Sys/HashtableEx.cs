@@ -14,5 +14,10 @@ namespace Rational.Test.Ft.Sys
 		public HashtableEx(int capacity) : base(capacity)
 		{
 		}
+
+		public void Put(object key, object value)
+		{
+			this[key] = value;
+		}
 	}
 }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Util;
 
 namespace Rational.Test.Ft.Sys
 {
@@ -11,7 +13,10 @@ namespace Rational.Test.Ft.Sys
 		private static TestContext runningTestContext = new TestContext();
 		private static BaseChannel baseChannel = new BaseChannel();
 
+		private static FtDebug debug = new FtDebug("TestContext");
+
 		private ArrayList domains = new ArrayList();
+		private Hashtable hostlessDomains = new Hashtable();
 		private RegisteredObjects registeredObjects = new RegisteredObjects();
 
 		public static TestContext GetRunningTestContext()
@@ -43,17 +48,29 @@ namespace Rational.Test.Ft.Sys
 		}
 
 		/// <summary>
-		/// The proxies of every domain's top-level objects, where a search of the application
-		/// starts.
+		/// The proxies of every domain's top-level objects (a domain gives the objects or their
+		/// proxies), where a search of the application starts. A domain whose host is missing
+		/// here (its DLL or the DLL's functions) gives none, which the debug log tells once.
 		/// </summary>
 		public ArrayList GetTopLevelProxies()
 		{
 			ArrayList proxies = new ArrayList();
 			foreach (TestDomainImplementation domain in domains)
 			{
-				IEnumerator objects = domain.GetTopLevelObjects();
+				IEnumerator objects;
+				try
+				{
+					objects = domain.GetTopLevelObjects();
+				}
+				catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+				{
+					if (!hostlessDomains.Contains(domain.GetName()))
+						debug.Warning("domain " + domain.GetName() + " finds no windows: " + e.Message);
+					hostlessDomains[domain.GetName()] = true;
+					continue;
+				}
 				while (objects.MoveNext())
-					proxies.Add(domain.GetProxy(objects.Current));
+					proxies.Add(objects.Current as ProxyTestObject ?? domain.GetProxy(objects.Current));
 			}
 			return proxies;
 		}

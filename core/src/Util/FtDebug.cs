@@ -30,6 +30,19 @@ namespace Rational.Test.Ft.Util
 			Write("warning", message);
 		}
 
+		public void Warning(string message, params object[] args)
+		{
+			Write("warning", args.Length == 0 ? message : string.Format(message, args));
+		}
+
+		/// <summary>
+		/// A message with the stack trace of the exception.
+		/// </summary>
+		public void StackTrace(string message, System.Exception e)
+		{
+			Write("error", message + "\n" + e.StackTrace);
+		}
+
 		public void Debug(string message)
 		{
 			Write("debug", message);

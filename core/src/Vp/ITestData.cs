@@ -5,5 +5,9 @@ namespace Rational.Test.Ft.Vp
 	/// </summary>
 	public interface ITestData
 	{
+		/// <summary>
+		/// Sets the value of data that holds any value (a state, a property set).
+		/// </summary>
+		void SetData(object data);
 	}
 }

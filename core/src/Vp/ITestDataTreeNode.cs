@@ -5,6 +5,8 @@ namespace Rational.Test.Ft.Vp
 	/// </summary>
 	public interface ITestDataTreeNode
 	{
+		object GetNode();
+
 		void SetChildren(ITestDataTreeNode[] children);
 
 		void SetParent(ITestDataTreeNode parent);

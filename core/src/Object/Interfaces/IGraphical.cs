@@ -10,6 +10,11 @@ namespace Rational.Test.Ft.Object.Interfaces
 	{
 		Rectangle GetScreenRectangle();
 
+		/// <summary>
+		/// The part of the screen rectangle that its parents do not clip away.
+		/// </summary>
+		Rectangle GetClippedScreenRectangle();
+
 		bool IsShowing();
 
 		object GetChildAtPoint(Point pt);

@@ -41,7 +41,7 @@ namespace Rational.Test.Ft.Object.Map
 			Candidate best = null;
 			foreach (ProxyTestObject root in roots)
 			{
-				Candidate candidate = (Candidate)root.GetChannel().Run(new SearchRunnable(this, root, anchor == null));
+				Candidate candidate = (Candidate)root.GetChannel().Send(new SearchRunnable(this, root, anchor == null));
 				if (candidate != null && (best == null || candidate.cost < best.cost))
 					best = candidate;
 			}

@@ -9,11 +9,11 @@ namespace Rational.Test.Ft.Sys.Graphical
 	/// </summary>
 	public class HtmlDescribedObject : DescribedObjectReference
 	{
-		private IntPtr documentWindow;
-
-		public HtmlDescribedObject(long window, IntPtr documentWindow) : base("Html", new IntPtr(window))
+		public HtmlDescribedObject(long window, IntPtr documentWindow) : base("CrossDomainContainer")
 		{
-			this.documentWindow = documentWindow;
+			SetProperty(".targetDomain", "Html");
+			SetProperty(".window", window);
+			SetProperty(".documentWindow", documentWindow.ToInt64());
 		}
 	}
 }

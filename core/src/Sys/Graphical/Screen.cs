@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
+using System.Windows.Forms;
+using System.Text.RegularExpressions;
 using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Sys.Graphical
@@ -18,17 +20,17 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return screen;
 		}
 
-		public void Click(MouseModifiers modifiers, Point point)
+		public void Click(MouseModifiers modifiers, System.Drawing.Point point)
 		{
 			NClick(1, modifiers, point);
 		}
 
-		public void DoubleClick(MouseModifiers modifiers, Point point)
+		public void DoubleClick(MouseModifiers modifiers, System.Drawing.Point point)
 		{
 			NClick(2, modifiers, point);
 		}
 
-		public void NClick(int clickCount, MouseModifiers modifiers, Point point)
+		public void NClick(int clickCount, MouseModifiers modifiers, System.Drawing.Point point)
 		{
 			ArrayList args = MoveTo(point);
 			Press(args, "keydown", modifiers);
@@ -43,10 +45,25 @@ namespace Rational.Test.Ft.Sys.Graphical
 		/// <summary>
 		/// Presses at the first point, moves to the second and releases there.
 		/// </summary>
-		public void Drag(MouseModifiers modifiers, Point from, Point to)
+		public void Drag(MouseModifiers modifiers, System.Drawing.Point from, System.Drawing.Point to)
+		{
+			NClickDrag(1, modifiers, from, to);
+		}
+
+		/// <summary>
+		/// Clicks clickCount - 1 times at the first point, then drags from there to the second.
+		/// </summary>
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, System.Drawing.Point from, System.Drawing.Point to)
 		{
 			ArrayList args = MoveTo(from);
 			Press(args, "keydown", modifiers);
+			if (clickCount > 1)
+			{
+				args.Add("click");
+				args.Add("--repeat");
+				args.Add((clickCount - 1).ToString());
+				args.Add(Button(modifiers));
+			}
 			args.Add("mousedown");
 			args.Add(Button(modifiers));
 			// Several small moves, so that the application sees the drag start before the drop.
@@ -62,12 +79,64 @@ namespace Rational.Test.Ft.Sys.Graphical
 			Emit(args);
 		}
 
-		public void MouseMove(Point point)
+		public void MouseMove(System.Drawing.Point point)
 		{
 			Emit(MoveTo(point));
 		}
 
-		private static ArrayList MoveTo(Point point)
+		/// <summary>
+		/// Moves the mouse with the modifiers' keys held; the buttons stay up.
+		/// </summary>
+		public void MouseMove(MouseModifiers modifiers, System.Drawing.Point point)
+		{
+			ArrayList args = new ArrayList();
+			Press(args, "keydown", modifiers);
+			args.AddRange(MoveTo(point));
+			Press(args, "keyup", modifiers);
+			Emit(args);
+		}
+
+		/// <summary>
+		/// The bounds of the whole screen.
+		/// </summary>
+		public Rectangle GetScreenRectangle()
+		{
+			return SystemInformation.VirtualScreen;
+		}
+
+		/// <summary>
+		/// Types the keys; when interpreted, {NAME} stands for a named key (an X key name, or
+		/// ENTER, TAB, ESC, BKSP, DEL).
+		/// </summary>
+		public void KeyEmit(string keys, bool interpret)
+		{
+			ArrayList args = new ArrayList();
+			string[] parts = interpret ? Regex.Split(keys, "({[^}]+})") : new string[] { keys };
+			foreach (string part in parts)
+			{
+				if (part.Length == 0)
+					continue;
+				bool named = interpret && part.StartsWith("{") && part.EndsWith("}") && part.Length > 2;
+				args.Add(named ? "key" : "type");
+				args.Add(named ? KeyName(part.Substring(1, part.Length - 2)) : "\"" + part.Replace("\"", "\\\"") + "\"");
+			}
+			Emit(args);
+		}
+
+		private static string KeyName(string name)
+		{
+			switch (name.ToUpper())
+			{
+				case "ENTER": return "Return";
+				case "TAB": return "Tab";
+				case "ESC": return "Escape";
+				case "BKSP": return "BackSpace";
+				case "DEL": return "Delete";
+				default: return name;
+			}
+		}
+
+		private static ArrayList MoveTo(System.Drawing.Point point)
 		{
 			return new ArrayList(new string[] { "mousemove", point.X.ToString(), point.Y.ToString() });
 		}

@@ -4,7 +4,8 @@ using System.Collections;
 namespace Rational.Test.Ft.Vp.Impl
 {
 	/// <summary>
-	/// The data of one menu item: text, mnemonic, accelerator, radio and selected state, and named
+	/// The data of one menu item: text, mnemonic, accelerator, check box or radio item and selected
+	/// state, and named
 	/// properties; a property set as masked is left out of the comparison.
 	/// </summary>
 	public class TestDataMenu
@@ -12,6 +13,7 @@ namespace Rational.Test.Ft.Vp.Impl
 		private string text;
 		private string mnemonic;
 		private string accelerator;
+		private bool checkboxMenuItem;
 		private bool radioMenuItem;
 		private bool selected;
 		private Hashtable properties = new Hashtable();
@@ -30,6 +32,11 @@ namespace Rational.Test.Ft.Vp.Impl
 		public void SetAccelerator(string accelerator)
 		{
 			this.accelerator = accelerator;
+		}
+
+		public void SetCheckboxMenuItem(bool checkboxMenuItem)
+		{
+			this.checkboxMenuItem = checkboxMenuItem;
 		}
 
 		public void SetRadioMenuItem(bool radioMenuItem)
@@ -59,7 +66,7 @@ namespace Rational.Test.Ft.Vp.Impl
 		{
 			TestDataMenu otherMenu = other as TestDataMenu;
 			return otherMenu != null && otherMenu.text == text && otherMenu.mnemonic == mnemonic
-				&& otherMenu.accelerator == accelerator && otherMenu.radioMenuItem == radioMenuItem
+				&& otherMenu.accelerator == accelerator && otherMenu.checkboxMenuItem == checkboxMenuItem && otherMenu.radioMenuItem == radioMenuItem
 				&& otherMenu.selected == selected && SameProperties(otherMenu) && otherMenu.SameProperties(this);
 		}
 
@@ -78,6 +85,10 @@ namespace Rational.Test.Ft.Vp.Impl
 			if (accelerator != null)
 			{
 				result += " (" + accelerator + ")";
+			}
+			if (checkboxMenuItem)
+			{
+				result += " [check box]";
 			}
 			if (radioMenuItem)
 			{

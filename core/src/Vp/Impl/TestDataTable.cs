@@ -7,7 +7,7 @@ namespace Rational.Test.Ft.Vp.Impl
 	/// Table test data: column headers and rows of cells. Two tables are equal when they have the
 	/// same headers and the same cells in the comparison regions of the left (expected) table.
 	/// </summary>
-	public class TestDataTable : ITestDataTable
+	public class TestDataTable : TestData, ITestDataTable
 	{
 		private string name;
 		private string testDataType;
@@ -23,6 +23,11 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.name = name;
 			this.testDataType = testDataType;
 			this.description = description;
+		}
+
+		public void SetColumnHeaders(object[] headers)
+		{
+			this.headers = new ArrayList(headers);
 		}
 
 		public void SetColumnHeader(int column, object header)
@@ -70,13 +75,13 @@ namespace Rational.Test.Ft.Vp.Impl
 			bool[] paired = new bool[otherTable.rows.Count];
 			for (int i = 0; i < rows.Count; i++)
 			{
-				if (!InRegions(i))
+				if (!InRegions(i, -1))
 				{
 					continue;
 				}
 				object[] row = (object[])rows[i];
 				int match = FindRow(row, i, otherTable.rows, paired);
-				if (match < 0 || !SameCells(row, (object[])otherTable.rows[match]))
+				if (match < 0 || !SameCells(row, (object[])otherTable.rows[match], i))
 				{
 					return false;
 				}
@@ -85,7 +90,7 @@ namespace Rational.Test.Ft.Vp.Impl
 			// Every row of the other table inside the regions must have a partner here too.
 			for (int i = 0; i < paired.Length; i++)
 			{
-				if (InRegions(i) && !paired[i])
+				if (InRegions(i, -1) && !paired[i])
 				{
 					return false;
 				}
@@ -112,7 +117,10 @@ namespace Rational.Test.Ft.Vp.Impl
 			return "[" + Join(lines.ToArray(), " | ") + "]";
 		}
 
-		private bool InRegions(int row)
+		/// <summary>
+		/// Whether the comparison looks at the cell (or, with column -1, at the row).
+		/// </summary>
+		private bool InRegions(int row, int column)
 		{
 			if (regions.Count == 0)
 			{
@@ -120,7 +128,7 @@ namespace Rational.Test.Ft.Vp.Impl
 			}
 			foreach (TestDataTableRegion region in regions)
 			{
-				if (region.Covers(row))
+				if (region.Covers(row, column))
 				{
 					return true;
 				}
@@ -165,6 +173,21 @@ namespace Rational.Test.Ft.Vp.Impl
 			for (int i = 0; i < Math.Max(cells.Length, otherCells.Length); i++)
 			{
 				if (Cell(cells, i) != Cell(otherCells, i))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Whether the cells of the row at this index that the comparison looks at are the same.
+		/// </summary>
+		private bool SameCells(object[] cells, object[] otherCells, int row)
+		{
+			for (int i = 0; i < Math.Max(cells.Length, otherCells.Length); i++)
+			{
+				if (InRegions(row, i) && Cell(cells, i) != Cell(otherCells, i))
 				{
 					return false;
 				}

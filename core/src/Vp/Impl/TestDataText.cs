@@ -3,7 +3,7 @@ namespace Rational.Test.Ft.Vp.Impl
 	/// <summary>
 	/// Text test data.
 	/// </summary>
-	public class TestDataText : ITestData
+	public class TestDataText : TestData
 	{
 		private string text;
 

@@ -3,7 +3,7 @@ namespace Rational.Test.Ft.Vp.Impl
 	/// <summary>
 	/// Tree test data, such as the items of a menu: equal when the root nodes are equal.
 	/// </summary>
-	public class TestDataTree : ITestDataTree
+	public class TestDataTree : TestData, ITestDataTree
 	{
 		private ITestDataTreeNodes rootNodes;
 

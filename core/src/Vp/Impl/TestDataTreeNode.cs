@@ -16,6 +16,21 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.data = data;
 		}
 
+		public TestDataTreeNode(ITestDataTreeNode parent, object data, ITestDataTreeNode[] children, bool masked) : this(data)
+		{
+			SetParent(parent);
+			SetChildren(children);
+			SetMasked(masked);
+		}
+
+		/// <summary>
+		/// The node's data.
+		/// </summary>
+		public object GetNode()
+		{
+			return data;
+		}
+
 		/// <summary>
 		/// Sets the children in order; null or none makes the node a leaf.
 		/// </summary>

@@ -12,6 +12,11 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.nodes = rootNodes == null ? new ITestDataTreeNode[0] : rootNodes;
 		}
 
+		public int GetNodeCount()
+		{
+			return nodes.Length;
+		}
+
 		public override bool Equals(object other)
 		{
 			TestDataTreeNodes otherNodes = other as TestDataTreeNodes;

@@ -5,16 +5,15 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Accessibility;
-using Privaro.Test.Ft.Sys.Graphical;
-using Privaro.Test.Ft.Value;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft.Util;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
-using Screen = Privaro.Test.Ft.Sys.Graphical.Screen;
+using Screen = Rational.Test.Ft.Sys.Graphical.Screen;
 
 //This class is a platform specific class it make heavy use of Accessibility.IAccessible interface
 
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
 	/// <summary>
 	/// Handles creating and managing the Accessibility.IAccessible interface for a given cursor position or a window associated with the Accessibility.IAccessible interface.
@@ -157,10 +156,10 @@ namespace Privaro.Test.Ft.Domain.Pdf
 			// "ScreenrectProperty". If a private static method with that exact name and signature
 			// is missing, GetMethod returns null and CreateDelegate throws, so the type
 			// initializer fails for the whole class.
-			Type t = Type.GetType("Privaro.Test.Ft.Domain.Pdf.AccessibilityObject");
+			Type t = Type.GetType("Rational.Test.Ft.Domain.Pdf.AccessibilityObject");
 
-			Type getType = Type.GetType("Privaro.Test.Ft.Domain.Pdf.AccGetPropertyDelegate"), 
-				setType = Type.GetType("Privaro.Test.Ft.Domain.Pdf.AccSetPropertyDelegate"); 
+			Type getType = Type.GetType("Rational.Test.Ft.Domain.Pdf.AccGetPropertyDelegate"), 
+				setType = Type.GetType("Rational.Test.Ft.Domain.Pdf.AccSetPropertyDelegate"); 
 			for(int i = 0; i < supportedProperties.Length; ++i)
 			{
 				System.Text.StringBuilder builder = new System.Text.StringBuilder(supportedProperties[i].Replace(".", ""));
@@ -813,7 +812,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
 					// before the hit test. A hit-test result of 0 (CHILDID_SELF) means the point
 					// is on this object itself, so it is not returned as a child. Simple elements
 					// never hit-test and always return null.
-					translatedPoint = Privaro.Test.Ft.Sys.Graphical.Win32Layer.MapWindowPointUsingDestination(Win32Layer.GetDesktopWindow(), this.GetWindow(), pt);
+					translatedPoint = Rational.Test.Ft.Sys.Graphical.Win32Layer.MapWindowPointUsingDestination(Win32Layer.GetDesktopWindow(), this.GetWindow(), pt);
 					realChild = GetInformation(lookupKey.Accessor, null, AccessibilityObject.InfoType.INFO_HITTEST, translatedPoint, this);
 					if(realChild is int)
 					{
@@ -850,7 +849,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
 			// fails, the result is Point.Empty.
 			IntPtr window = FindWindowToUse();
 			Point result = Point.Empty;
-			Privaro.Test.Ft.Sys.Graphical.Point realPoint = new Privaro.Test.Ft.Sys.Graphical.Point();
+			Rational.Test.Ft.Sys.Graphical.Point realPoint = new Rational.Test.Ft.Sys.Graphical.Point();
 			realPoint.x = pt.X;
 			realPoint.y = pt.Y;
 
@@ -1300,7 +1299,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
 		public void Close()
 		{
 			if(HasWindow)
-				Privaro.Test.Ft.Sys.Graphical.Win32Layer.PostMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, (int)SysCommands.SC_CLOSE, 0);
+				Rational.Test.Ft.Sys.Graphical.Win32Layer.PostMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, (int)SysCommands.SC_CLOSE, 0);
 		}
 
 		/// <summary>
@@ -1933,10 +1932,10 @@ namespace Privaro.Test.Ft.Domain.Pdf
 				IntPtr window = obj.FindWindowToUse();
 				Rectangle scrRectangle = obj.Rectangle;
 
-				Privaro.Test.Ft.Sys.Graphical.Point topLeft = new Privaro.Test.Ft.Sys.Graphical.Point();
+				Rational.Test.Ft.Sys.Graphical.Point topLeft = new Rational.Test.Ft.Sys.Graphical.Point();
 				topLeft.x = scrRectangle.Left;
 				topLeft.y = scrRectangle.Top;
-				Privaro.Test.Ft.Sys.Graphical.Point bottomRight = new Privaro.Test.Ft.Sys.Graphical.Point();
+				Rational.Test.Ft.Sys.Graphical.Point bottomRight = new Rational.Test.Ft.Sys.Graphical.Point();
 				bottomRight.x = scrRectangle.Right;
 				bottomRight.y = scrRectangle.Bottom;
 
@@ -2465,7 +2464,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
 				// hit tests drilling down until this object is reached. It is false if nothing at
 				// the centre equals this object.
 				Point middleOfControl = new Point(screen.X + screen.Width/2, screen.Y + screen.Height/2);
-				IntPtr childWin = Win32Layer.WindowFromPoint( new Privaro.Test.Ft.Sys.Graphical.Point { x = middleOfControl.X, y = middleOfControl.Y } );
+				IntPtr childWin = Win32Layer.WindowFromPoint( new Rational.Test.Ft.Sys.Graphical.Point { x = middleOfControl.X, y = middleOfControl.Y } );
 				IWinControl childControl = AccessibilityObject.GetAccessibilityObject(childWin);
 
 				while(childControl != null)

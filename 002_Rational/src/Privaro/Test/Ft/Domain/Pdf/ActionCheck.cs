@@ -1,4 +1,4 @@
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
 	/// <summary>
 	/// Used with the Acrobat check. 

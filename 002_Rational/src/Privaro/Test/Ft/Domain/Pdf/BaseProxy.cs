@@ -3,16 +3,16 @@ using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using Privaro.Test.Ft;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Domain.Pdf;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Sys;
-using Privaro.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Domain.Pdf;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Sys.Graphical;
 using Accessibility;
 using Point = System.Drawing.Point;
 
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
     /// <summary>
     ///  This is the base proxy class for all PDF serializable objects.
@@ -63,12 +63,12 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// </returns>
         /// <exception cref="SubitemNotFoundException">If the subitem is not recognized by this control.</exception>
         /// <exception cref="UnsupportedSubitemException">If the subitem is not supported for this control.</exception>
-        public override Object GetSubitem(Privaro.Test.Ft.Script.Subitem item)
+        public override object GetSubitem(Rational.Test.Ft.Script.Subitem item)
         {
             // Name subitems resolve through the base class. Every other subitem is located from
             // GetSubitemRectangle, which in this class always throws SubitemNotFoundException, so
             // subclasses that support subitems must override it.
-            if (item is Privaro.Test.Ft.Script.Name)
+            if (item is Rational.Test.Ft.Script.Name)
                 return base.GetSubitem(item);
 
             // Get the sub item's screen point from GetSubitemScreenPoint();
@@ -79,7 +79,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
 
             // A Location subitem gets the client-relative centre, not a screen point and not a
             // proxy.
-            if (item is Privaro.Test.Ft.Script.Location)
+            if (item is Rational.Test.Ft.Script.Location)
             {
                 return pt;
             }
@@ -123,7 +123,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <param name="item">SubItem object</param>
         /// <returns>SubItem screen rectangle.</returns>
         /// <exception cref="SubitemNotFoundException"></exception>
-        virtual protected Object GetSubitemRectangle(Privaro.Test.Ft.Script.Subitem item)
+        virtual protected object GetSubitemRectangle(Rational.Test.Ft.Script.Subitem item)
         {
             // Default for controls without geometric subitems. GetSubitem, GetScreenPoint and
             // GetScreenRectangle therefore throw here for any non-Name subitem.
@@ -153,7 +153,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns>screen cordinates of the <see cref="Subitem"/></returns>		
         public override Point GetScreenPoint(Subitem subitem)
         {
-            if (subitem is Privaro.Test.Ft.Script.Name)
+            if (subitem is Rational.Test.Ft.Script.Name)
                 return base.GetScreenPoint(subitem);
 
             // The rectangle is treated as client-relative, and its centre is converted to screen
@@ -171,7 +171,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns>screen rectangle of the <see cref="Subitem"/></returns>		
         public override Point GetScreenPoint(Subitem subitem, Point pt)
         {
-            if (subitem is Privaro.Test.Ft.Script.Name)
+            if (subitem is Rational.Test.Ft.Script.Name)
                 return base.GetScreenPoint(subitem, pt);
 
             Rectangle rect = (Rectangle)GetSubitemRectangle(subitem);
@@ -192,7 +192,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns> Screen rectangle of the SubItem.</returns>
         public override Rectangle GetScreenRectangle(Subitem subitem)
         {
-            if (subitem is Privaro.Test.Ft.Script.Name)
+            if (subitem is Rational.Test.Ft.Script.Name)
                 return base.GetScreenRectangle(subitem);
 
             Rectangle rect = (Rectangle)GetSubitemRectangle(subitem);
@@ -222,7 +222,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns> Screen-relative point.</returns>
         public override Point GetScreenPoint(Point pt)
         {
-            Privaro.Test.Ft.Sys.Graphical.Point point;
+            Rational.Test.Ft.Sys.Graphical.Point point;
             point.x = pt.X;
             point.y = pt.Y;
             Win32Layer.ClientToScreen(((IWinControl)theTestObject).GetWindow(), ref point);
@@ -244,7 +244,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
             // Convert the screenPoint to client coordinates, if we have a handle.
             if (hWnd != IntPtr.Zero)
             {
-                Privaro.Test.Ft.Sys.Graphical.Point point;
+                Rational.Test.Ft.Sys.Graphical.Point point;
                 point.x = screenPoint.X;
                 point.y = screenPoint.Y;
                 if (Win32Layer.ScreenToClient(hWnd, ref point))
@@ -261,9 +261,9 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// </summary>
         /// <param name="screenPoint">Screen point to the where to next issue a command</param>
         /// <returns>The screen click point</returns>
-        protected override Object GetClickPoint(Object screenPoint)
+        protected override object GetClickPoint(object screenPoint)
         {
-            Object clickPoint = screenPoint;
+            object clickPoint = screenPoint;
             // If the x,y point isn't specified, use the center point of the object.
             if (null == clickPoint)
             {
@@ -447,7 +447,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <param name="pt1">From object.</param>
         /// <param name="subitem2">Subitem object</param>
         /// <param name="pt2">To object.</param>
-        protected override void Drag(MouseModifiers modifiers, Subitem subitem1, Object pt1, Subitem subitem2, Object pt2)
+        protected override void Drag(MouseModifiers modifiers, Subitem subitem1, object pt1, Subitem subitem2, object pt2)
         {
             Point screenPoint1 = new Point();
             Point screenPoint2 = new Point();
@@ -503,7 +503,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <param name="pt1">From object.</param>
         /// <param name="subitem2">Subitem object</param>
         /// <param name="pt2">To object.</param>
-        protected override void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Object pt1, Subitem subitem2, Object pt2)
+        protected override void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, object pt1, Subitem subitem2, object pt2)
         {
             Point screenPoint1 = new Point();
             Point screenPoint2 = new Point();

@@ -1,10 +1,10 @@
 using System.Drawing;
 using System.Collections;
 
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Sys;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Sys;
 
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
     /// <summary>
     /// A test object proxy class for a Pushbutton <see cref="IWinControl"/>.
@@ -76,7 +76,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         {
             Hashtable testDataCollection = new HashtableEx();
             // Button test data holds only the text entry.
-            testDataCollection.Add(GenericProxy.TESTDATA_TEXT, TextString);
+            testDataCollection.Add(GenericProxy.TESTDATA_TEXT, TESTDATA_TEXT_DESCRIPTION);
             return testDataCollection;
         }
 

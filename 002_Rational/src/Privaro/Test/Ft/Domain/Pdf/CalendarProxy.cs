@@ -2,12 +2,12 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Sys;
-using Privaro.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Sys.Graphical;
 using Point = System.Drawing.Point;
 
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
     /// <summary>
     /// A test object proxy class for a Calendar, a subclass of GenericProxy.
@@ -99,9 +99,9 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// </summary>
         /// <param name="screenPoint">Screen point to the where to next issue a command</param>
         /// <returns>The screen click point</returns>
-        protected override Object GetClickPoint(Object screenPoint)
+        protected override object GetClickPoint(object screenPoint)
         {
-            Object clickPoint = screenPoint;
+            object clickPoint = screenPoint;
             // If the x,y point isn't specified, use the center point of the object.
             if (null == clickPoint)
             {
@@ -218,9 +218,9 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns>Sub item object Proxy for the child.</returns>
         /// <exception cref="SubitemNotFoundException"></exception>
         /// <exception cref="UnsupportedSubitemException"></exception>
-        public override Object GetSubitem(Privaro.Test.Ft.Script.Subitem item)
+        public override object GetSubitem(Rational.Test.Ft.Script.Subitem item)
         {
-            if (item is Privaro.Test.Ft.Script.Name)
+            if (item is Rational.Test.Ft.Script.Name)
                 return base.GetSubitem(item);
 
             // Get the sub item's screen point using GetSubitemScreenPoint(sub item).
@@ -228,7 +228,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
             Point pt = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
 
             // If a location is given, return the point.
-            if (item is Privaro.Test.Ft.Script.Location)
+            if (item is Rational.Test.Ft.Script.Location)
             {
                 return pt;
             }
@@ -242,9 +242,9 @@ namespace Privaro.Test.Ft.Domain.Pdf
         }
       
         /// <inheritdoc/>		
-        protected override Object GetSubitemRectangle(Privaro.Test.Ft.Script.Subitem item)
+        protected override object GetSubitemRectangle(Rational.Test.Ft.Script.Subitem item)
         {
-            Object obj = null;
+            object obj = null;
 
             // Note that this implementation only supports Cells right now.
             if (item is Cell)
@@ -266,11 +266,11 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// Gets the rect for the subitem.
         /// </summary>
         /// <param name="cell">his cell.</param>		
-        public virtual Object GetCellScreenRectangle(Cell cell)
+        public virtual object GetCellScreenRectangle(Cell cell)
         {
             IntPtr window = ((IWinControl)theTestObject).HWND;
 
-            Object rectObj = null;
+            object rectObj = null;
 
             Rectangle screenRect = Rectangle.Empty;
             Rectangle rect = GetCalendarScreenRectangle(window);
@@ -314,7 +314,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns>screen cordinates of the <see cref="Subitem"/></returns>	
         public override Point GetScreenPoint(Subitem subitem)
         {
-            if (subitem is Privaro.Test.Ft.Script.Name)
+            if (subitem is Rational.Test.Ft.Script.Name)
                 return base.GetScreenPoint(subitem);
 
             // Cell rectangles are already in screen coordinates, so no client-to-screen conversion
@@ -332,7 +332,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns>screen rectangle of the <see cref="Subitem"/></returns>	
         public override Point GetScreenPoint(Subitem subitem, Point pt)
         {
-            if (subitem is Privaro.Test.Ft.Script.Name)
+            if (subitem is Rational.Test.Ft.Script.Name)
                 return base.GetScreenPoint(subitem, pt);
 
             Rectangle rect = (Rectangle)GetSubitemRectangle(subitem);
@@ -351,7 +351,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         /// <returns>Screen rectangle of the SubItem.</returns>	
         public override Rectangle GetScreenRectangle(Subitem subitem)
         {
-            if (subitem is Privaro.Test.Ft.Script.Name)
+            if (subitem is Rational.Test.Ft.Script.Name)
                 return base.GetScreenRectangle(subitem);
 
             // Returns the cell rectangle directly, without the corner conversion done in

@@ -2,12 +2,12 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Sys;
-using Privaro.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Sys.Graphical;
 using Point = System.Drawing.Point;
 
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
     /// <summary> 
     /// A test object proxy class for a generic <see cref="IWinControl"/>.
@@ -230,7 +230,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
 
                 // Name, along with ordinal, will only be used if this is an accessibility based container.
                 string childName = realChildTestObject.Name;
-                Privaro.Test.Ft.Script.Subitem subitem = null; // default to no subItem
+                Rational.Test.Ft.Script.Subitem subitem = null; // default to no subItem
 
                 // Only add the name:ordinal subitem if we have a name for the child.
                 if (childName == null || childName.Length == 0)
@@ -240,7 +240,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
                     int ordinal = GetChildIndex(point);
                     if (ordinal > 0)
                     {
-                        subitem = new Privaro.Test.Ft.Script.Index(ordinal);
+                        subitem = new Rational.Test.Ft.Script.Index(ordinal);
                         args.Add(subitem);
                     }
                 }
@@ -249,7 +249,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
                     int ordinal = GetChildIndexByName(childName, point);
                     // An ordinal is attached only when earlier children share the same name. For
                     // example, the second child named "OK" gives Name("OK", 1).
-                    subitem = (ordinal > 0) ? new Privaro.Test.Ft.Script.Name(childName, ordinal) : new Privaro.Test.Ft.Script.Name(childName);
+                    subitem = (ordinal > 0) ? new Rational.Test.Ft.Script.Name(childName, ordinal) : new Rational.Test.Ft.Script.Name(childName);
                     args.Add(subitem);
                 }
 
@@ -266,7 +266,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         }
 
         /// <summary>
-        /// Gets the name only <see cref="Privaro.Test.Ft.Script.Subitem"/> for a given point containing that child.
+        /// Gets the name only <see cref="Rational.Test.Ft.Script.Subitem"/> for a given point containing that child.
         /// </summary>
         /// <param name="point"> is the location you are checking for children</param>
         /// <returns></returns>		
@@ -291,7 +291,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
         }
 
         /// <summary>
-        /// Gets the index only <see cref="Privaro.Test.Ft.Script.Subitem"/> for a given point containing that child.
+        /// Gets the index only <see cref="Rational.Test.Ft.Script.Subitem"/> for a given point containing that child.
         /// </summary>
         /// <param name="point"> is the location you are checking for children</param>		
         private int GetChildIndex(Point point)

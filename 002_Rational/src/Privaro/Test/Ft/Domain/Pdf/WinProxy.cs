@@ -7,18 +7,15 @@ using System.Drawing;
 
 
 
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.DomainSpecific;
-using Privaro.Test.Ft.Sys;
-using Privaro.Test.Ft.Scripts;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Value;
-using Privaro.Test.Ft.Sys.Graphical;
-using Privaro.Test.Ft;
-using Privaro.Test.Ft.Log;
-using Privaro.Test.Ft.Object.Library;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Value;
+using Rational.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft;
+using Point = System.Drawing.Point;
 
-namespace Privaro.Test.Ft.Domain.Pdf
+namespace Rational.Test.Ft.Domain.Pdf
 {
     public class WinProxy : ProxyTestObject
     {
@@ -26,9 +23,10 @@ namespace Privaro.Test.Ft.Domain.Pdf
         protected const string TESTDATA_TEXT = "text";
         protected PdfTestDomainImplementation domain;
         protected IChannel channel;
+        protected new IWinControl theTestObject { get { return (IWinControl)base.theTestObject; } }
         protected Hashtable addedRecProps = null;
         protected Hashtable addedRecPropsWeight = null;
-        protected string b = Message.Fmt("pdfsupport.winproxy.text");
+        protected string TESTDATA_TEXT_DESCRIPTION = Message.Fmt("pdfsupport.winproxy.text");
         private bool bOwnerBlocked = false;
         private string uniqueId = null;
 
@@ -693,10 +691,10 @@ namespace Privaro.Test.Ft.Domain.Pdf
             return GetProperties();
         }
 
-        public override Object GetProperty(string propertyName)
+        public override object GetProperty(string propertyName)
         {
             debug.Debug("Asking for property \"{0}\"", propertyName);
-            Object value = null;
+            object value = null;
 
             // Added recognition properties, such as the class index, override what the control
             // itself reports.
@@ -738,7 +736,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
             return value;
         }
 
-        public override void SetProperty(String propertyName, Object propertyValue)
+        public override void SetProperty(String propertyName, object propertyValue)
         {
             ((IWinControl)(theTestObject)).SetProperty(propertyName, propertyValue);
         }
@@ -749,7 +747,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
             return null;
         }
 
-        public override Object GetIndexer(String name, Object[] indexes)
+        public override object GetIndexer(String name, object[] indexes)
         {
             throw new UnsupportedMethodException(GetObjectClassName(), "GetIndexer");
         }
@@ -759,12 +757,12 @@ namespace Privaro.Test.Ft.Domain.Pdf
             throw new UnsupportedMethodException(GetObjectClassName(), "GetIndexers");
         }
 
-        public override void SetIndexer(String name, Object[] indexes, Object val)
+        public override void SetIndexer(String name, object[] indexes, object val)
         {
             throw new UnsupportedMethodException(GetObjectClassName(), "SetIndexer");
         }
 
-        public override Privaro.Test.Ft.Value.MethodInfo[] GetMethods()
+        public override Rational.Test.Ft.Value.MethodInfo[] GetMethods()
         {
             return null;
         }
@@ -783,7 +781,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
                 Hashtable testDataNames = new HashtableEx();
 
 
-                testDataNames.Add(TESTDATA_TEXT, b);
+                testDataNames.Add(TESTDATA_TEXT, TESTDATA_TEXT_DESCRIPTION);
 
                 return testDataNames;
             }
@@ -801,7 +799,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
                     string text = GetVisibleText();
                     // Null visible text is recorded as an empty string, so text data is never
                     // built from null. An unsupported data type returns null.
-                    testdataret = text == null ? new Privaro.Test.Ft.Vp.Impl.TestDataText("") : new Privaro.Test.Ft.Vp.Impl.TestDataText(text);
+                    testdataret = text == null ? new Rational.Test.Ft.Vp.Impl.TestDataText("") : new Rational.Test.Ft.Vp.Impl.TestDataText(text);
                     break;
             }
             return testdataret;
@@ -847,7 +845,7 @@ namespace Privaro.Test.Ft.Domain.Pdf
             throw new NotHashableObjectException("GetHashCode not implemented");
         }
 
-        public virtual bool Supports(Object element)
+        public virtual bool Supports(object element)
         {
             Attribute[] supports = Attribute.GetCustomAttributes(this.GetType(), typeof(SupportsAttribute));
 

@@ -3,7 +3,6 @@ namespace Rational.Test.Ft.Domain.Pdf
 	using System.Collections;
 	using Rational.Test.Ft.Domain.Swing.Impl;
 	using Rational.Test.Ft.Script;
-	using Rational.Test.Ft.Utils;
 	using Rational.Test.Ft.Vp;
 	using Rational.Test.Ft.Vp.Impl;
 	
@@ -83,7 +82,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				System.Object propertyValue = base.GetProperty(PropertyNames.PROPERTY_TEXT);
 				if (propertyValue != null)
 				{
-					return ((CaptionText) propertyValue).GetCaption();
+					return (string) propertyValue;
 				}
 				else
 				{

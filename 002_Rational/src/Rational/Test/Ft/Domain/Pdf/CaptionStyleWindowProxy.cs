@@ -5,10 +5,11 @@ using System.Drawing;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Sys.Graphical.Win32Layer;
+using static Rational.Test.Ft.Sys.Graphical.Win32Layer;
 using Rational.Test.Ft.Script;
 
 using Rational.Test.Ft.Object.Interfaces;
+using Point = System.Drawing.Point;
 
 #nullable enable
 
@@ -62,6 +63,10 @@ public class CaptionStyleWindowProxy : SubitemProxy, IFrame, IGraphical
 	protected string? currentMethod;
 	protected Rectangle windowLocation;
 	protected NonClientObject ncObject;
+
+	public CaptionStyleWindowProxy(PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject)
+	{
+	}
 
 	public override bool ShouldBeMapped()
 	{
@@ -170,6 +175,16 @@ public class CaptionStyleWindowProxy : SubitemProxy, IFrame, IGraphical
 		{
 			((GuiProxy)help).Click();
 		}
+	}
+
+	/// <summary>
+	/// The title bar's child of that type (its children come in the order of the type codes), or
+	/// null when there is no title bar or no such child.
+	/// </summary>
+	private ProxyTestObject? GetChildObjectOfType(ProxyTestObject? titleBar, int proxyType)
+	{
+		ProxyTestObject[]? children = titleBar?.GetChildren();
+		return children != null && proxyType < children.Length ? children[proxyType] : null;
 	}
 
 	private ProxyTestObject? GetVisibleWindowTitleBar()

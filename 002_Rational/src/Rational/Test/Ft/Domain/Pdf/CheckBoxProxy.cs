@@ -1,6 +1,4 @@
 using Rational.Test.Ft;
-using Rational.Test.Ft.Recognition;
-using Rational.Test.Ft.Recognition.Hints;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;

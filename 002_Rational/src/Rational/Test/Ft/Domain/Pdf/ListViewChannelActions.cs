@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Domain.Html;
+using Screen = Rational.Test.Ft.Sys.Graphical.Screen;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -39,7 +39,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         this.iItem = iItem;
       }    
 
-      public override Object Send() 
+      public override object Send() 
       {
         MakeItemVisibleAction(hWnd, iItem);
         // Throws even on success, since control goes back to the calling channel through this

@@ -24,6 +24,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 	public class ListViewProxy : BaseProxy, ISelect
 	{
 		// class properties
+		private const int LVM_SCROLL = 0x1014;
 		protected const string PROPERTY_ITEMCOUNT = ".itemCount";
 		
 		protected const string PROPERTY_CHECKBOXES = ".checkBoxes";
@@ -152,6 +153,24 @@ namespace Rational.Test.Ft.Domain.Pdf
 		}
 
 
+		/// <summary>
+		/// Scrolls the list (LVM_SCROLL) so that the client rectangle lies in its client area, and
+		/// returns where the rectangle then lies.
+		/// </summary>
+		private object ScrollIntoView(IntPtr hWnd, Rectangle rectangle)
+		{
+			Rect client = new Rect();
+			Win32Layer.GetClientRect(hWnd, ref client);
+			int dx = rectangle.Left < client.left ? rectangle.Left - client.left : Math.Max(0, Math.Min(rectangle.Right - client.right, rectangle.Left - client.left));
+			int dy = rectangle.Top < client.top ? rectangle.Top - client.top : Math.Max(0, Math.Min(rectangle.Bottom - client.bottom, rectangle.Top - client.top));
+			if (dx != 0 || dy != 0)
+			{
+				Win32Layer.SendMessage(hWnd, LVM_SCROLL, dx, dy);
+				rectangle.Offset(-dx, -dy);
+			}
+			return rectangle;
+		}
+
 		private object GetItemRectangle(IntPtr hWnd, Subitem item)
 		{
 			object obj = null;
@@ -244,7 +263,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if (header.GetHeader() is Text)
 				{
 					Text headerText = (Text)header.GetHeader();
-					string strCol = (string)((Value)headerText).GetValue();
+					string strCol = headerText.GetText();
 					colIndex = GetColumnIndex(hWnd, new Column(strCol));
 				}
 				else if (header.GetHeader() is Index)

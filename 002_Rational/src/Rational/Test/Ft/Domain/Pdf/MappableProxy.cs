@@ -4,8 +4,6 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.RemObjects;
-using Rational.Test.Ft.RationalTestScript;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
 using System.Drawing;
@@ -118,7 +116,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                 }
             }
 
-            WinProxy.debug.Verbose("Process Mouse Event: event=" + action.GetEventState(),new Object[0]);
+            WinProxy.debug.Verbose("Process Mouse Event: event=" + action.GetEventState(),new object[0]);
             // currentMethod is reset for every event. ProcessPreUpMouseEvent sets a specification
             // only when one of its branches assigns a method.
             currentMethod = null;

@@ -8,6 +8,7 @@ using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf {
 
@@ -570,7 +571,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			/// "menu" records the tree without properties and "extendedMenu" records it with them.
 			/// Any other type returns null.
 			/// </summary>
-			public override Object Send() {
+			public override object Send() {
 				ITestData testData = null;
 
 				switch (testDataType) {
@@ -590,7 +591,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			}
 
 			protected ITestDataTreeNode GetNode(String item, ITestDataTreeNode parent, bool includeProperties, IntPtr hWnd, IntPtr hMenu, int menuItemPos, ProxyTestObject parentProxy, ProxyTestObject[] proxyChildren) {
-				Object itemText = proxy.GetItemText(item);
+				object itemText = proxy.GetItemText(item);
 
 				TestDataMenu testData = new TestDataMenu(proxy.GetItemText(itemText));
 
@@ -642,7 +643,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				String[] children = null;
 				IntPtr	menu = IntPtr.Zero;
 				ProxyTestObject	menuProxy = null;
-				Object rectangle = null;
+				object rectangle = null;
 
 				// Disabled items are recorded without children and are never expanded.
 				if (IsMenuItemEnabled(hMenu, menuItemPos, true, parentProxy)) {
@@ -775,7 +776,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			/// before it in the same menu. The item at position 0 has no earlier sibling, so it
 			/// always gets false, as does a non-Rectangle value.
 			/// </summary>
-			private bool IsRectSameAsPreviousSibling(IntPtr hWnd, IntPtr hMenu, int menuItemPos, ProxyTestObject parentProxy, Object rectangle)
+			private bool IsRectSameAsPreviousSibling(IntPtr hWnd, IntPtr hMenu, int menuItemPos, ProxyTestObject parentProxy, object rectangle)
 			{
 				bool flag = false;
 				if (rectangle != null && rectangle is Rectangle)
@@ -783,7 +784,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 					Rectangle currentRect = (Rectangle) rectangle;
 					for(int index = 0 ; rectangle != null && index < menuItemPos ; index++)
 					{
-						Object obj2 = GetMenuItemRect(hWnd, hMenu, index, parentProxy);
+						object obj2 = GetMenuItemRect(hWnd, hMenu, index, parentProxy);
 						if (rectangle.Equals(obj2) || (obj2 is Rectangle && currentRect.IntersectsWith((Rectangle) obj2)))
 						{
 							flag = true;
@@ -796,7 +797,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 
 		}
 
-		public static Object GetSubitem(MenuCommon proxy, Subitem item) {
+		public static object GetSubitem(MenuCommon proxy, Subitem item) {
 			if (baseChannel.IsCurrentChannel()) {
 				return baseChannel.Send(new GetSubitemAction(proxy, item));
 			} else {
@@ -815,7 +816,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			/// The screen point is the centre of the item, using integer division. For example, a
 			/// rectangle at (10, 20) sized 31 by 15 gives the point (25, 27).
 			/// </summary>
-			public override Object Send() {
+			public override object Send() {
 				object rectangle = GetSubitemRectangle(item);
 				if (rectangle is Rectangle) {
 					Rectangle r = (Rectangle) rectangle;
@@ -827,12 +828,12 @@ namespace Rational.Test.Ft.Domain.Pdf {
 
 			protected object GetSubitemRectangle(Subitem item) {
 				IntPtr hWnd = GetHWnd();
-				Object rectangle = null;
-				Object menuItemRect = null;
+				object rectangle = null;
+				object menuItemRect = null;
 				if (item is Location) {
 					// no rectangle is resolved for a location
 				} else if (item is List) {
-					Object[] subItems = ((List) item).GetSubitems();
+					object[] subItems = ((List) item).GetSubitems();
 					IntPtr	menu = GetMenu(hWnd);
 					// A menu named "System" is read through the system-menu proxy. Its items are
 					// then found with a zero window handle.
@@ -933,7 +934,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 					}
 
 					// Get the menu text
-					Object itemName = MenuBarLayer.GetMenuItemText(hMenu, (uint) item, true);
+					object itemName = MenuBarLayer.GetMenuItemText(hMenu, (uint) item, true);
 					// If the menu API gives no text, the control's usable name is used instead.
 					if ((itemName == null) || (itemName.Equals(String.Empty))) {
 						itemName = GetNameOrClass();
@@ -946,7 +947,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 					// bar at x 100 gives x = 40.
 					if (parentMenuPTO is MenubarProxy) {
 						Rectangle	rect = ((GuiProxy) parentMenuPTO).GetScreenRectangle();
-						Object rectangle = GetMenuItemRect(windowHandle, hMenu, item, parentMenuPTO);
+						object rectangle = GetMenuItemRect(windowHandle, hMenu, item, parentMenuPTO);
 						if (rectangle is Rectangle) {
 							Rectangle r = (Rectangle) rectangle;
 							((GuiProxy) parentMenuPTO).Click(new Point(r.X - rect.X + r.Width / 2, r.Y - rect.Y + r.Height / 2));

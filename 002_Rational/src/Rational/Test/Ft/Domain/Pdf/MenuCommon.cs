@@ -7,8 +7,8 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.RemoteAgent;
 using Point = System.Drawing.Point;
+using Action = Rational.Test.Ft.Script.Action;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -24,9 +24,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 		}
 		
-		public override Object GetSubitem (Subitem item)
+		public override object GetSubitem (Subitem item)
 		{
-			Object rect = null;
+			object rect = null;
 		
 			if (item is Name)
 			{
@@ -47,11 +47,11 @@ namespace Rational.Test.Ft.Domain.Pdf
 			throw new SubitemNotFoundException (item);
 		}
 
-		protected Object GetSubitemRectangle (Subitem item)
+		protected object GetSubitemRectangle (Subitem item)
 		{
             IntPtr hWnd = GetHWnd();
-			Object rect = null; // rectangle of subitem
-			Object rectangle = null; // rectangle of intermediate item
+			object rect = null; // rectangle of subitem
+			object rectangle = null; // rectangle of intermediate item
 
 			// A Location alone names no item; it skips the walk, leaves rect null and so ends in
 			// SubitemNotFoundException.
@@ -176,7 +176,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			bool isExpanded = false;
 			if (parent != null)
 			{
-				IWinControl[] children = parent.GetObject().AccessibleChildren;
+				IWinControl[] children = ((IWinControl)parent.GetObject()).AccessibleChildren;
 				// menuItemPos indexes AccessibleChildren here but Children in the other
 				// accessibility helpers; both lists must share the same order for a position to
 				// mean the same item.
@@ -291,7 +291,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			IWinControl child = null;
 			
-			IWinControl[] children = parent.GetObject().Children;
+			IWinControl[] children = ((IWinControl)parent.GetObject()).Children;
 			// accessibility API has understanding of real children/parent
 			child = children[menuItemPos];
 			// a menu item holds its submenu as its children, so descend down
@@ -333,7 +333,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			if (hMenu == IntPtr.Zero)
 			{
-				IWinControl[] children = proxy.GetObject().Children;
+				IWinControl[] children = ((IWinControl)proxy.GetObject()).Children;
 				if (children != null)
 				{
 					return children.Length;
@@ -352,7 +352,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			}
 			else
 			{
-				IWinControl[] children = parent.GetObject().Children;
+				IWinControl[] children = ((IWinControl)parent.GetObject()).Children;
 				isEnabled = children[menuItemPos].Enabled;
 			}
 			return isEnabled;
@@ -395,7 +395,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			Text text = (Text) item;
 			int occurrence = 0;
-			IWinControl[] children = proxy.GetObject().Children;
+			IWinControl[] children = ((IWinControl)proxy.GetObject()).Children;
 			for (int i = 0 ; i < children.Length ; ++i)
 			{
 				// Names are compared with mnemonic and accelerator stripped, so "&File\tCtrl+F"
@@ -431,7 +431,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				{
 					if (children != null)
 					{
-						str = children[i].GetObject().GetUsableName();
+						str = ((IWinControl)children[i].GetObject()).GetUsableName();
 					}
 					else
 					{
@@ -454,7 +454,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			if (hMenu == IntPtr.Zero)
 			{
-				IWinControl[] children = proxy.GetObject().Children;
+				IWinControl[] children = ((IWinControl)proxy.GetObject()).Children;
 				return children[menuItemPos].Rectangle;
 			}
             return MenuBarLayer.GetMenuItemRect(hWnd, hMenu, (uint)menuItemPos);
@@ -573,7 +573,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			else if (obj is ProxyTestObject)
 			{
 				ProxyTestObject pto = (ProxyTestObject) obj;
-                hWnd = pto.GetObject().HWND;
+                hWnd = ((IWinControl)pto.GetObject()).HWND;
 				if (hWnd == IntPtr.Zero)
 				{
 					parent = (WinProxy) pto.GetParent();
@@ -583,7 +583,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// which case the result is zero.
 			while (hWnd == IntPtr.Zero && parent != null)
 			{
-				hWnd = parent.GetObject().HWND;
+				hWnd = ((IWinControl)parent.GetObject()).HWND;
 				if (hWnd == IntPtr.Zero)
 				{
 					parent = (WinProxy) parent.GetParent();
@@ -603,7 +603,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			ProxyTestObject parent;
 			while (proxy != null)
 			{
-				parentControl = proxy.GetObject().AccessibleParent;
+				parentControl = ((IWinControl)proxy.GetObject()).AccessibleParent;
 				parent = (parentControl != null) ? domain.GetProxy (parentControl, channel) : null;
 				if (parent == null)
 				{
@@ -628,7 +628,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					{
 						// A parent menu item is located again through a hit test at the top-left
 						// corner of its screen rectangle, so it yields a Win32 position.
-						Rectangle r = proxy.GetScreenRectangle();
+						Rectangle r = ((GuiProxy)proxy).GetScreenRectangle();
 						Point pointInMenu = new Point(r.X, r.Y);
 						IntPtr menuHWnd = GetHWnd(pointInMenu);
 						hMenu = MenuBarLayer.GetMenu(menuHWnd);
@@ -665,7 +665,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				{
 					if (((AccessibilityObject) proxy.GetObject()).Name != null)
 					{
-						name = GetItemText(proxy.GetObject().GetUsableName());
+						name = GetItemText(((IWinControl)proxy.GetObject()).GetUsableName());
 					}
 					obj = proxy;
 				}
@@ -714,7 +714,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				{
 					// With a proxy, names come from the parent's children, which must hold at
 					// least menuItemPos entries.
-					strName = GetItemText (children[i].GetObject().GetUsableName());
+					strName = GetItemText (((IWinControl)children[i].GetObject()).GetUsableName());
 				}
 				if (str.Equals(strName))
 				{
@@ -738,7 +738,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				{
 					try
 					{
-						if (children[i].GetScreenRectangle().Contains(point))
+						if (((GuiProxy)children[i]).GetScreenRectangle().Contains(point))
 						{
 							found = children[i];
 							break;
@@ -764,7 +764,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// null, and does not advance when a node has no children.
 			while (found != null && !(found is MenupopupProxy))
 			{
-				parentControl = found.GetObject();
+				parentControl = (IWinControl)found.GetObject();
 				children = parentControl.AccessibleChildren;
 				if (children != null)
 				{
@@ -775,7 +775,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		}
 		
 		//Public to enable debugging
-		public string GetItemText(Object obj)
+		public string GetItemText(object obj)
 		{
 			string itemText = string.Empty;
 			if (obj != null && obj is string)
@@ -799,7 +799,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			return itemText;
 		}
 		
-		public int GetMnemonic(Object obj)
+		public int GetMnemonic(object obj)
 		{
 			int mnemonic = 0;
 			if (obj != null && obj is string)
@@ -816,7 +816,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			return mnemonic;
 		}
 
-		public string GetAccelerator(Object obj)
+		public string GetAccelerator(object obj)
 		{
 			string accel = string.Empty;
 			if (obj != null && obj is string)
@@ -857,7 +857,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		public override Point GetScreenPoint (Subitem subitem)
 		{
-			Object point = null;
+			object point = null;
 			
 			if (subitem is Name)
 			{
@@ -897,7 +897,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		public override Rectangle GetScreenRectangle (Subitem subitem)
 		{
-			Object rect = GetSubitemRectangle(subitem);
+			object rect = GetSubitemRectangle(subitem);
 			if (rect is Rectangle)
 			{
 				return (Rectangle) rect;
@@ -907,14 +907,14 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		//If there is no action required, user expects the click to happen in the top menu
 		//So if screenpoint = null, get the upper -left corner of the menu as screenpoint
-		protected override Object GetClickPoint(Object screenPoint)
+		protected override object GetClickPoint(object screenPoint)
 		{
-			Object retPt = screenPoint;
+			object retPt = screenPoint;
 			// With no point given, the click goes to the centre of the parent object.
 			if (screenPoint == null)
 			{
 				ProxyTestObject parent = GetParent();
-				Rectangle parentRect = parent.GetScreenRectangle();
+				Rectangle parentRect = ((GuiProxy)parent).GetScreenRectangle();
 				retPt = new Point(parentRect.X + (parentRect.Width/2), 
 					parentRect.Y + (parentRect.Height/2));
 			}
@@ -977,7 +977,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		}
         public bool HasSubMenu(int menuItemPos, ProxyTestObject parent)
 		{
-			IWinControl[] children = parent.GetObject().Children;
+			IWinControl[] children = ((IWinControl)parent.GetObject()).Children;
 			IWinControl child = children[menuItemPos];
 			return ((int) child.GetProperty(PropertyNames.PROPERTY_CHILDCOUNT) != 0);
 		}
@@ -1183,7 +1183,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			return testData;
 		}
 
-		public bool IsSeparator (Object item)
+		public bool IsSeparator (object item)
 		{
 			bool isSeparator = false;
 			if (item is String)

@@ -6,6 +6,7 @@ namespace Rational.Test.Ft.Domain.Pdf
     using Rational.Test.Ft.Script;
     using Rational.Test.Ft.Sys;
     using Rational.Test.Ft.Sys.Graphical;
+    using Point = System.Drawing.Point;
 
     /// <summary>
     /// Registered for the two supported domain kinds shown.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.PdfChannel;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
@@ -148,7 +147,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public override Hashtable GetProperties()
 		{
 			Hashtable hashtable = base.GetProperties();
-			Object numItems = GetProperty(PROPERTY_NUMOFSUBMENUITEM);
+			object numItems = GetProperty(PROPERTY_NUMOFSUBMENUITEM);
 			if (numItems != null)
 			{
 				hashtable.Add(PROPERTY_NUMOFSUBMENUITEM, numItems);
@@ -163,14 +162,14 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <returns> value of the property
         /// </returns>
 
-		public override Object GetProperty(String propertyName)
+		public override object GetProperty(String propertyName)
 		{
-			Object ret = null;
+			object ret = null;
 			// The count is computed only for items directly under a menubar; for any other parent
 			// the result is null.
 			if (propertyName.Equals(PROPERTY_NUMOFSUBMENUITEM))
 			{
-                Object name = base.GetProperty(PropertyNames.PROPERTY_NAME);
+                object name = base.GetProperty(PropertyNames.PROPERTY_NAME);
 
                 ProxyTestObject parent = GetParent();
                 if (parent is MenubarProxy)
@@ -178,7 +177,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                     IntPtr hWnd = GetHWnd();
                     IntPtr hMenu = GetMenu(hWnd);
                     int menuPos = 0;
-                    Object childObj = null;
+                    object childObj = null;
                     // Without a menu handle the position is found through accessibility; otherwise
                     // it comes from the menu API.
                     if (hMenu == IntPtr.Zero)

@@ -1,10 +1,10 @@
 using System;
-using Rational.Test.Ft.PdfChannel;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Script;
 using System.Drawing;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -113,7 +113,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// myObject.MenuSelect(menuitem1, menuitem2); // close the menu
         /// </code>
         /// </example>
-        protected override void Drag(MouseModifiers modifiers, Subitem subitem1, Object pt1, Subitem subitem2, Object pt2)
+        protected override void Drag(MouseModifiers modifiers, Subitem subitem1, object pt1, Subitem subitem2, object pt2)
 		{
 			IntPtr menuHandle1 = IntPtr.Zero;
 			IntPtr menuHandle2 = IntPtr.Zero;
@@ -161,7 +161,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// specified point where the mouse is to be dragged before releasing.
 		/// The point values are relative to the top-left corner of subitem2, or if null, the center of subitem2.
 		/// </param>
-		protected override void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Object pt1, Subitem subitem2, Object pt2)
+		protected override void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, object pt1, Subitem subitem2, object pt2)
 		{
 			IntPtr menuHandle1 = IntPtr.Zero;
 			IntPtr menuHandle2 = IntPtr.Zero;

@@ -13,6 +13,7 @@ using Rational.Test.Ft.Vp.Impl;
 using Rectangle = System.Drawing.Rectangle;
 using String = System.String;
 using System.Security.Policy;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -20,7 +21,7 @@ namespace Rational.Test.Ft.Domain.Pdf
     /// Proxy for the PDF outline (bookmark) tree; subitems are addressed by a List of Text names
     /// ordered from the root down.
     /// </summary>
-    public class OutlineProxy : PdfGenericProxy 
+    public class OutlineProxy : GenericProxy 
     {
         protected const string TESTDATA_TREE = "tree";
         protected string TESTDATA_TREE_DESCRIPTION = Message.Fmt("pdfsupport.outlineproxy.tree");

@@ -4,7 +4,6 @@ using Rational.Test.Ft.Vp;
 using System.Collections;
 using Rational.Test.Ft.Script;
 using System.Drawing;
-using Rational.Test.Ft.PdfChannel; 
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -12,7 +11,7 @@ namespace Rational.Test.Ft.Domain.Pdf
     /// Implementation of children for a treeitem.
     /// </summary>
     
-    public class OutlineitemProxy : PdfGenericProxy
+    public class OutlineitemProxy : GenericProxy
 	{
         /// <summary>
         /// The enclosing outline proxy is cached; it is filled lazily by SetMethodSpecification or
@@ -151,7 +150,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// </summary>
         /// <param name="propertyName">Name of the property</param>
         /// <returns>Value of the property</returns>
-        public override Object GetProperty(String propertyName)
+        public override object GetProperty(String propertyName)
         {
             if(propertyName.Equals(".classIndex"))
             {

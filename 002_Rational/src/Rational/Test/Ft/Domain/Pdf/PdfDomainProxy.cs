@@ -73,7 +73,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             return null;
         }
 
-        public override Object GetProperty( string propertyName )
+        public override object GetProperty( string propertyName )
         {
             throw new Rational.Test.Ft.PropertyNotFoundException( propertyName );
         }

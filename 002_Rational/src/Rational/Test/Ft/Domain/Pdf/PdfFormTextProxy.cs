@@ -16,7 +16,7 @@ namespace Rational.Test.Ft.Domain.Pdf
     /// We created this class because we need some special casing to ignore the click method on this object
     /// when the object has a name but no text.
     /// </summary>
-    public class PdfFormTextProxy : PdfGenericProxy
+    public class PdfFormTextProxy : GenericProxy
     {
         # region Constructors
         /// <summary>

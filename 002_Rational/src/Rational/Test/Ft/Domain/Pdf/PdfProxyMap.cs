@@ -329,7 +329,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			Regex regex = new Regex(Delimiters.regexRoleAndClassDelimiter);
 			String[] all = regex.Split(typeName);
 		
-			Object proxyClass = null;
+			object proxyClass = null;
 			
 			if(all.Length == 2) {
 				if( all[0].Length == 0 ) {
@@ -357,7 +357,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			} else if(all.Length == 1) {
 				// With no delimiter the whole name is the key. The resolved Type replaces the
 				// string in the map, so later calls skip the reflection lookup.
-				Object val = classmap.Contains(all[0])?classmap[all[0]]:null;
+				object val = classmap.Contains(all[0])?classmap[all[0]]:null;
 				proxyClass	= val;
 				proxyClass	= val;
 				if(proxyClass is String) {
@@ -376,7 +376,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			Regex styleRegEx = new Regex(Delimiters.regexClassAndstyleDelimiter);
 			String[] all     = styleRegEx.Split(classAndstyles);
 			
-			Object result    = null;
+			object result    = null;
 			
 			if(all.Length == 2) {
 				

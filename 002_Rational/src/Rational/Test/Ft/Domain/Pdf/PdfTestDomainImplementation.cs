@@ -7,6 +7,8 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using OperatingSystem = Rational.Test.Ft.Sys.OperatingSystem;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -293,7 +295,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		/// <param name="theObject"></param>
 		/// <returns></returns>
-		public override ProxyTestObject GetProxy(Object theObject) {
+		public override ProxyTestObject GetProxy(object theObject) {
 			// Asking for the domain itself returns the domain proxy, not a control proxy.
 			if(theObject != this)
 				return GetProxy(theObject , (IChannel) null);
@@ -304,7 +306,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <summary>
 		/// Get a proxy for a given RTObject and channel.
 		/// </summary>
-		public ProxyTestObject GetProxy(Object control, IChannel channel) {
+		public ProxyTestObject GetProxy(object control, IChannel channel) {
 			if(proxyMap == null) {
 				debug.Error("No proxy map for domain!");
 				return null;
@@ -365,7 +367,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		/// <param name="control"></param>
 		/// <returns></returns>
-		private IWinControl GetControl(Object control)  {
+		private IWinControl GetControl(object control)  {
 			IWinControl winControl	= null;
 			if(control is IntPtr)
 				winControl = new Win32Object((IntPtr)control);

@@ -9,6 +9,7 @@ using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -25,7 +26,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// </summary>
         public override object GetChildAtPoint(Point pt)
         {
-            Object result = base.GetChildAtPoint(pt);
+            object result = base.GetChildAtPoint(pt);
 
             if (result != null)
             {

@@ -6,7 +6,6 @@ using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys;
 using System.Collections;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.PublicInterfaces;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {

@@ -3,6 +3,7 @@ using Rational.Test.Ft.Sys.Graphical;
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {

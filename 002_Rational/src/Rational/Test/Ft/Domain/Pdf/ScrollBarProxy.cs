@@ -126,7 +126,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// before the base lookup, so callers pass recorded keys such as "SCROLL_UP" and not
 		/// display names.
 		/// </summary>
-		public override Object GetSubitem(Subitem item)
+		public override object GetSubitem(Subitem item)
 		{
 			if (!(item is Location))
 			{

@@ -3,12 +3,11 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Assure;
 using System.Drawing;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Recording;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -371,7 +370,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <summary>
         /// A subitem has no children, so hit testing never descends below it.
         /// </summary>
-        public override Object GetChildAtPoint(Point pt)
+        public override object GetChildAtPoint(Point pt)
         {
             return null;
         }

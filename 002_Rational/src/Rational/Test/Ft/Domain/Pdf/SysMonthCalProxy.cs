@@ -2,17 +2,15 @@ using System;
 using System.Drawing;
 using System.Collections;
 
-using Rational.PELMEVAN;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Adapters;
-using Rational.Test.Ft.Descriptor;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Services;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
+using Action = Rational.Test.Ft.Script.Action;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {

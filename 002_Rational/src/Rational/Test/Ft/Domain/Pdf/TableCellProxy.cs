@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Util;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Sys.TestData;
 using Message = Rational.Test.Ft.Util.Message;
 
 namespace Rational.Test.Ft.Domain.Pdf
@@ -16,7 +14,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 	/// Proxy for a single table cell, column header or row header; it exposes only its text as test
 	/// data and is never mapped by itself.
 	/// </summary>
-	public class TableCellProxy : PdfGenericProxy
+	public class TableCellProxy : GenericProxy
 	{
         public TableCellProxy(PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject)
             : base(domain, channel, theTestObject)

@@ -2,14 +2,13 @@ using System;
 using System.Collections;
 using System.Drawing;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Util;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Sys.TestData;
 using Message = Rational.Test.Ft.Util.Message;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -17,7 +16,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 	/// Proxy for a table; its children are the rows found anywhere below it, and it offers text and
 	/// grid test data.
 	/// </summary>
-	public class TableProxy : PdfGenericProxy
+	public class TableProxy : GenericProxy
 	{
         protected const String TESTDATA_GRID = "grid";
         protected String TESTDATA_GRID_DESCRIPTION = Message.Fmt("pdfsupport.tableproxy.grid");

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Recognition;
-using Rational.Test.Ft.Recognition.Hints;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -165,11 +163,9 @@ namespace Rational.Test.Ft.Domain.Pdf
                     testData = new TestData();
                     testData.SetData(GetState());
                     break;
-                // The caption comes from the text property, which is cast to CaptionText, so a
-                // value of another type throws here.
                 case TESTDATA_TEXT:
                     testData = new TestDataText(
-                        ((CaptionText)GetProperty(PropertyNames.PROPERTY_TEXT)).GetCaption());
+                        (string)GetProperty(PropertyNames.PROPERTY_TEXT));
                     break;
                 default:
                     testData = base.GetTestData(testDataType);

@@ -2,19 +2,16 @@ using System;
 using System.Collections;       // For the ArrayList class
 using System.Drawing;
 using System.Windows.Forms;
-using RationalTestScript;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Util;
 using Message = Rational.Test.Ft.Util.Message;
 using Win32Layer = Rational.Test.Ft.Sys.Graphical.Win32Layer;
 using ToolBarLayer = Rational.Test.Ft.Sys.Graphical.ToolBarLayer;
 using Win32Constants = Rational.Test.Ft.Sys.Win32Constants;
 using ToolTipLayer = Rational.Test.Ft.Sys.Graphical.ToolTipLayer;
-using ImageListLayer = Rational.Test.Ft.Sys.Graphical.ImageListLayer;
 using Rect = Rational.Test.Ft.Sys.Graphical.Rect;
 using Point = System.Drawing.Point;
 

@@ -1,7 +1,8 @@
+using System;
 using System.Drawing;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.RationalTestScript;
+using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Object.Interfaces.Pdf;

@@ -1,8 +1,6 @@
 using Rational.Test.Ft;
-using Rational.Test.Ft.RationalTestScript;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Object.Interfaces.Net;
 using Rational.Test.Ft.Object.Interfaces.Pdf;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
@@ -195,7 +193,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			return props;
 		}
 
-		public override Object GetProperty(String propertyName) {
+		public override object GetProperty(String propertyName) {
 			
 			//replace "PdfToplevelWindow" with "PdfTopLevelWindow"
 			if (FtDebug.DEBUG) {

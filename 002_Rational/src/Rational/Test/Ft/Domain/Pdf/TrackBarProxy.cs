@@ -9,6 +9,7 @@ using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using System.Drawing;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf {
 	/// <summary>
@@ -25,6 +26,8 @@ namespace Rational.Test.Ft.Domain.Pdf {
 
 		protected ArrayList cachedArgs;
 		protected int trackBarPosition;
+
+		public TrackBarProxy(PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject) {}
 		protected Rectangle CachedHotSpotRectangle;
 
 		int lastPosition;
@@ -81,11 +84,11 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			return ret;
 		}
 
-		private Object GetPositionRectangle(Position position) {
+		private object GetPositionRectangle(Position position) {
 			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
 			// Null means the position is outside the control's range; the caller turns that into
 			// SubitemNotFoundException.
-			Object position_rect = null;
+			object position_rect = null;
 			int pos = position.GetPosition();
 
 			int min = TrackBarLayer.GetRangeMin(hWnd);

@@ -8,9 +8,9 @@ using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Domain.Vb.Adapter;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
+using Point = System.Drawing.Point;
 
 #pragma warning disable 618
 #pragma warning disable 612
@@ -33,7 +33,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				this.hItem = hItem;
 			}
 
-			public override Object Send () {
+			public override object Send () {
 				return TreeViewLayer.GetSubitemNextVisible(hWnd, hItem);
 			}
 		}
@@ -53,7 +53,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				this.hItem = hItem;
 			}
 
-			public override Object Send () {
+			public override object Send () {
 				treeView.MakeItemVisible(hWnd, hItem);
 				return null;
 			}
@@ -73,7 +73,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				this.hWnd = hWnd;
 			}
 
-			public override Object Send () {
+			public override object Send () {
 				SetStateAction(treeView, action, hItemStart, hItemEnd, hWnd);
 				return null;
 			}
@@ -164,7 +164,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				this.check = check;
 			}
 
-			public override Object Send() {
+			public override object Send() {
 				screen.NClick(1, modifiers, pt);
 				// The click runs on the target channel, and the caller's check confirms the
 				// selection took effect.
@@ -200,7 +200,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				this.pt = pt;
 			}
 
-			public override Object Send() {
+			public override object Send() {
 				screen.NClick(clickCount, modifiers, pt);
 				if (!TreeViewLayer.IsItemExpanded(hWnd, hItem)) {
 					throw new UnableToPerformActionException();

@@ -6,13 +6,14 @@ using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Services;
-using Rational.Test.Ft.Stream;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 
 using System.Drawing;
 using System.Drawing.Imaging;
+using Action = Rational.Test.Ft.Script.Action;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Pdf
 {
@@ -50,7 +51,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <summary>Return the child at the point, but without parents.</summary>
 		/// <param name="point">the point (0-based coordinates) relative to the upper-left corner of the object.</param>
 		/// <remarks>For a composite object, this method will determine which subsitem of the object the mouse is over. If there is no subitem of the object at the mouse, then return null.<p>An example is the table widget where this methods returns the cell at a given point.</p></remarks>
-		public override Object GetChildAtPoint(Point pt)
+		public override object GetChildAtPoint(Point pt)
 		{
 			return null;
 		}
@@ -58,10 +59,10 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <summary>Get the rectangle of the subitem.</summary>
 		/// <param name="item">subitem name</param>
 		/// <returns>the Windows Rectangle natively (so it needs to be converted by the caller)</returns>
-		protected override Object GetSubitemRectangle(Subitem item)
+		protected override object GetSubitemRectangle(Subitem item)
 		{
-			Object rectObject = null;
-			Object objectRect = null;
+			object rectObject = null;
+			object objectRect = null;
 
 			if (item is Location)
 			{
@@ -74,7 +75,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			else if ((item is List) || (item is Row))
 			{
 				IntPtr hWnd = this.theTestObject.HWND;
-				Object[] pathArray = null;
+				object[] pathArray = null;
 
 				if (item is List)
 				{
@@ -207,9 +208,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// moves the item and the first rectangle would then be stale. The four helpers below
 		/// follow the same pattern for other parts of the item.
 		/// </summary>
-		private Object GetItemRect(IntPtr hWnd, IntPtr hItem)
+		private object GetItemRect(IntPtr hWnd, IntPtr hItem)
 		{
-			Object objectRect = TreeViewLayer.GetItemRect(hWnd, hItem);
+			object objectRect = TreeViewLayer.GetItemRect(hWnd, hItem);
 			if (objectRect != null)
 			{
 				Rect rect = (Rect)objectRect;
@@ -224,9 +225,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 			return objectRect;
 		}
 
-		private Object GetItemTextRect(IntPtr hWnd, IntPtr hItem)
+		private object GetItemTextRect(IntPtr hWnd, IntPtr hItem)
 		{
-			Object objectRect = TreeViewLayer.GetItemTextRect(hWnd, hItem);
+			object objectRect = TreeViewLayer.GetItemTextRect(hWnd, hItem);
 			if (objectRect != null)
 			{
 				Rect rect = (Rect)objectRect;
@@ -242,9 +243,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 			return objectRect;
 		}
 
-		private Object GetItemIconRect(IntPtr hWnd, IntPtr hItem)
+		private object GetItemIconRect(IntPtr hWnd, IntPtr hItem)
 		{
-			Object objectRect = TreeViewLayer.GetItemIconRect(hWnd, hItem);
+			object objectRect = TreeViewLayer.GetItemIconRect(hWnd, hItem);
 			if (objectRect != null)
 			{
 				Rect rect = (Rect)objectRect;
@@ -259,9 +260,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 			return objectRect;
 		}
 
-		private Object GetItemButtonRect(IntPtr hWnd, IntPtr hItem)
+		private object GetItemButtonRect(IntPtr hWnd, IntPtr hItem)
 		{
-			Object objectRect = TreeViewLayer.GetItemButtonRect(hWnd, hItem);
+			object objectRect = TreeViewLayer.GetItemButtonRect(hWnd, hItem);
 			if (objectRect != null)
 			{
 				Rect rect = (Rect)objectRect;
@@ -275,9 +276,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 			}
 			return objectRect;
 		}
-		private Object GetItemIconAndTextRect(IntPtr hWnd, IntPtr hItem)
+		private object GetItemIconAndTextRect(IntPtr hWnd, IntPtr hItem)
 		{
-			Object objectRect = TreeViewLayer.GetItemIconAndTextRect(hWnd, hItem);
+			object objectRect = TreeViewLayer.GetItemIconAndTextRect(hWnd, hItem);
 			if (objectRect != null)
 			{
 				Rect rect = (Rect)objectRect;
@@ -300,7 +301,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public void MakeItemVisible(IntPtr hWnd, IntPtr hItem)
 		{
 			Rectangle testObjectRect = this.GetScreenRectangle();
-			Object objectRect = this.GetItemRect(hWnd, hItem);
+			object objectRect = this.GetItemRect(hWnd, hItem);
 			if (objectRect != null)
 			{
 				Rect rect = (Rect)objectRect;
@@ -326,7 +327,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// through to a double click on the icon and text.
 			if (!isRoot && hasButtons)
 			{
-				Object buttonRect = this.GetItemButtonRect(hWnd, hItem);
+				object buttonRect = this.GetItemButtonRect(hWnd, hItem);
 				if (buttonRect is Rect)
 				{
 					Rect rect = (Rect)buttonRect;
@@ -350,7 +351,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				}
 			}
 
-			Object objectRect = this.GetItemIconAndTextRect(hWnd, hItem);
+			object objectRect = this.GetItemIconAndTextRect(hWnd, hItem);
 			if (objectRect is Rect)
 			{
 				Rect rect = (Rect)objectRect;
@@ -371,9 +372,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		private void SelectItem(MouseModifiers modifier, IntPtr hWnd, IntPtr hItem, ActionCheck check)
 		{
-			Object point = null;
+			object point = null;
 
-			Object objectRect = this.GetItemIconAndTextRect(hWnd, hItem);
+			object objectRect = this.GetItemIconAndTextRect(hWnd, hItem);
 			if (objectRect is Rect)
 			{
 				Rect rect = (Rect)objectRect;
@@ -408,7 +409,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 			// Have to call TreeViewHitTest first to ensure that the
 			// item to be clicked on will be in "expanded" view.
-			Object objectTVHitTestInfo = TreeViewLayer.HitTest(hWnd, testPoint);
+			object objectTVHitTestInfo = TreeViewLayer.HitTest(hWnd, testPoint);
 			if (objectTVHitTestInfo is TreeViewLayer.TVHITTESTINFO)
 			{
 				tvHitTestInfo = (TreeViewLayer.TVHITTESTINFO)objectTVHitTestInfo;
@@ -478,9 +479,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		/// <param name="screenPoint">a point in screen coordinates, or null if center is desired.</param>
 		/// <returns>a Point relative to this object.</returns>
-		protected override Object GetClickPoint(Object screenPoint)
+		protected override object GetClickPoint(object screenPoint)
 		{
-			Object newPoint = screenPoint;
+			object newPoint = screenPoint;
 			if (newPoint == null)
 			{
 				// A null point means the centre of the control's rectangle; for X 0, Y 0, width
@@ -500,16 +501,16 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <param name="pt1">point to drag from, or null to use center of subitem.</param>
 		/// <param name="subitem2">subitem to drag to; null to use the top-left corner.</param>
 		/// <param name="pt2">point to drag to, or null to use center of subitem.</param>
-		protected override void Drag(MouseModifiers modifiers, Subitem subitem1, Object pt1, Subitem subitem2, Object pt2)
+		protected override void Drag(MouseModifiers modifiers, Subitem subitem1, object pt1, Subitem subitem2, object pt2)
 		{
 			IntPtr hWnd = this.theTestObject.HWND;
 
 			Rectangle subitem1Rect = new Rectangle();
-			Object subitem1PointObj = null;
+			object subitem1PointObj = null;
 			IntPtr item1HItem = System.IntPtr.Zero;
 
 			Rectangle subitem2Rect = new Rectangle();
-			Object subitem2PointObj = null;
+			object subitem2PointObj = null;
 			IntPtr item2HItem = System.IntPtr.Zero;
 
 			// Get the rects of the two subitems
@@ -616,17 +617,17 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <param name="pt1">point to drag from, or null to use center of subitem.</param>
 		/// <param name="subitem2">subitem to drag to; null to use the top-left corner.</param>
 		/// <param name="pt2">point to drag to, or null to use center of subitem.</param>
-		protected override void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Object pt1, Subitem subitem2, Object pt2)
+		protected override void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, object pt1, Subitem subitem2, object pt2)
 		{
 			// Same steps as Drag, with the click count passed through to the final screen drag.
 			IntPtr hWnd = this.theTestObject.HWND;
 
 			Rectangle subitem1Rect = new Rectangle();
-			Object subitem1PointObj = null;
+			object subitem1PointObj = null;
 			IntPtr item1HItem = System.IntPtr.Zero;
 
 			Rectangle subitem2Rect = new Rectangle();
-			Object subitem2PointObj = null;
+			object subitem2PointObj = null;
 			IntPtr item2HItem = System.IntPtr.Zero;
 
 			// Get the rects of the two subitems
@@ -720,7 +721,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// returns null when the point falls outside that rectangle, which makes the caller use the
 		/// item centre. For a rect left 30, top 60 and a point (5, 4), the result is (35, 64).
 		/// </summary>
-		private Object AdjustPoint(IntPtr hWnd, IntPtr hItem, Object pt)
+		private object AdjustPoint(IntPtr hWnd, IntPtr hItem, object pt)
 		{
 			Point point = (Point)pt;
 			Rect iconRect = (Rect)this.GetItemIconAndTextRect(hWnd, hItem);
@@ -747,9 +748,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// is made visible and its icon-and-text centre is used instead. Otherwise the original
 		/// point is returned unchanged.
 		/// </summary>
-		private Object ValidatePoint(IntPtr hWnd, IntPtr hItem, Object subitemPt)
+		private object ValidatePoint(IntPtr hWnd, IntPtr hItem, object subitemPt)
 		{
-			Object newPointObject = subitemPt;
+			object newPointObject = subitemPt;
 			IntPtr newhItem = IntPtr.Zero;
 
 			if (subitemPt is Point)
@@ -761,7 +762,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			if (newhItem.ToInt32() != hItem.ToInt32())
 			{
 				this.MakeItemVisible(hWnd, hItem);
-				Object newSubitemPt = this.GetItemIconAndTextRect(hWnd, hItem);
+				object newSubitemPt = this.GetItemIconAndTextRect(hWnd, hItem);
 				if (newSubitemPt is Rect)
 				{
 					Rect rect = (Rect)newSubitemPt;
@@ -795,10 +796,10 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			IntPtr hWnd = this.theTestObject.HWND;
 
-			Object startPointObject = null;
+			object startPointObject = null;
 			IntPtr startHItem = IntPtr.Zero;
 
-			Object endPointObject = null;
+			object endPointObject = null;
 			IntPtr endHItem = IntPtr.Zero;
 
 			if (start != null)
@@ -1049,7 +1050,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				location = new Location("SCROLL_RIGHTBUTTON");
 			}
 
-			Object point = GetSubitem(location);
+			object point = GetSubitem(location);
 			if (point is Point)
 			{
 				this.Click(MouseModifiers.Left(), (Point)point);
@@ -1196,7 +1197,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			ArrayList nodesList = new ArrayList(80);
 			// The zero handle asks for the top-level items.
 			ArrayList rootNodes = TreeViewLayer.GetChildren(hWnd, IntPtr.Zero);
-			Object[] children = null;
+			object[] children = null;
 			if (rootNodes != null)
 			{
 				if (rootNodes.Count > 0)
@@ -1204,7 +1205,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					debug.Debug("root nodes count is: " + rootNodes.Count);
 					IEnumerator rootNodesEnumerator = rootNodes.GetEnumerator();
 					rootNodesEnumerator.Reset();
-					children = new Object[rootNodes.Count];
+					children = new object[rootNodes.Count];
 					for (int i = 0; i < rootNodes.Count; i++)
 					{
 						rootNodesEnumerator.MoveNext();
@@ -1267,7 +1268,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		///	</param>
 		/// <returns>Returns a TestDataTreeNode encapsulating the tree node data.</returns>
 		public ITestDataTreeNode GetNode(
-			Object item,
+			object item,
 			ITestDataTreeNode parent,
 			bool isSelected,
 			ArrayList selectedNodeCache,
@@ -1302,7 +1303,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 			ArrayList childrenList = new ArrayList(20);
 			ArrayList immediateChildren = TreeViewLayer.GetChildren(hWnd, (IntPtr)item);
-			Object[] children = null;
+			object[] children = null;
 			if (immediateChildren != null)
 			{
 				if (immediateChildren.Count > 0)
@@ -1310,7 +1311,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					debug.Debug("root nodes count is: " + immediateChildren.Count);
 					IEnumerator childrenEnumerator = immediateChildren.GetEnumerator();
 					childrenEnumerator.Reset();
-					children = new Object[immediateChildren.Count];
+					children = new object[immediateChildren.Count];
 					for (int i = 0; i < immediateChildren.Count; i++)
 					{
 						childrenEnumerator.MoveNext();

@@ -1,6 +1,5 @@
 using System;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Sys.Accessibility;
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
@@ -692,7 +691,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		/// <param name="obj"></param>
 		/// <returns>TRUE if equal</returns>
-		public override bool Equals(Object obj) 
+		public override bool Equals(object obj) 
 		{
 			if(obj is Win32Object)
 			{

@@ -8,7 +8,6 @@ using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using Rational.Test.Script.Util;
 
 namespace Rational.Test.Ft.Domain.Pdf {
 
@@ -57,7 +56,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			/// <summary>
 			/// Only the "state" data type is built; any other value returns null.
 			/// </summary>
-			public override Object Send() {
+			public override object Send() {
 				IntPtr hwnd = ((IWinControl) proxy.GetObject()).HWND;
 				proxy.BringWindowToFront();
 
@@ -158,7 +157,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 						string ttText = String.Empty;
 						// The tooltip is looked up by the filtered index, not by the raw toolbar
 						// index i.
-						Object ttObject = proxy.GetTooltipText(hwnd, serviceableButtonIndex);
+						object ttObject = proxy.GetTooltipText(hwnd, serviceableButtonIndex);
 						if (ttObject != null) {
 							ttText = ((ToolTipText) ttObject).GetToolTipText();
 						}

@@ -1,0 +1,22 @@
+using Rational.Test.Ft.Vp;
+
+namespace Rational.Test.Ft.Domain
+{
+	/// <summary>
+	/// The proxy of a domain itself, beside the proxies of its objects.
+	/// </summary>
+	public class DomainProxy : ProxyTestObject
+	{
+		public DomainProxy(object theObject) : base(theObject)
+		{
+		}
+
+		/// <summary>
+		/// Test data of that type made from the given data; here the data as it is.
+		/// </summary>
+		public virtual ITestData UpdateTestData(string testDataType, ITestData testData)
+		{
+			return testData;
+		}
+	}
+}

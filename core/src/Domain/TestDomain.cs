@@ -1,0 +1,10 @@
+namespace Rational.Test.Ft.Domain
+{
+	/// <summary>
+	/// A GUI technology as the rest of the tool names it.
+	/// </summary>
+	public interface TestDomain
+	{
+		string GetName();
+	}
+}

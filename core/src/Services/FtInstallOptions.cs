@@ -1,0 +1,20 @@
+using System;
+using Rational.Test.Ft.Script;
+
+namespace Rational.Test.Ft.Services
+{
+	/// <summary>
+	/// Options of the tool's installation, read from the options of the running test.
+	/// </summary>
+	public class FtInstallOptions
+	{
+		/// <summary>
+		/// The option as a number, or the default when it is not set.
+		/// </summary>
+		public static int GetIntOption(string name, int defaultValue)
+		{
+			object value = OptionManager.GetOption(name);
+			return value == null ? defaultValue : Convert.ToInt32(value);
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using System.Collections;
+using Rational.Test.Ft.Domain;
+
+namespace Rational.Test.Ft.Sys.Graphical
+{
+	/// <summary>
+	/// An object known only by its class and properties (such as the window and process of an
+	/// object of another domain), from which a domain finds its own object.
+	/// </summary>
+	public class DescribedObject : ProxyTestObject
+	{
+		private string className;
+		private Hashtable properties = new Hashtable();
+
+		public DescribedObject(string className) : base(null)
+		{
+			this.className = className;
+			theTestObject = this;
+		}
+
+		public override string GetObjectClassName()
+		{
+			return className;
+		}
+
+		public override object GetProperty(string propertyName)
+		{
+			return properties[propertyName];
+		}
+
+		public override Hashtable GetProperties()
+		{
+			return (Hashtable)properties.Clone();
+		}
+
+		public override void SetProperty(string propertyName, object propertyValue)
+		{
+			properties[propertyName] = propertyValue;
+		}
+	}
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using Rational.Test.Ft.Script;
+
+namespace Rational.Test.Ft.Sys.Graphical
+{
+	/// <summary>
+	/// A top-level window of Windows (user32): its state, placement and keyboard input, which is
+	/// emitted on the screen once the window is in front.
+	/// </summary>
+	public class TopLevelWindow : Window
+	{
+		[StructLayout(LayoutKind.Sequential)]
+		private struct RECT
+		{
+			public int left, top, right, bottom;
+		}
+
+		[DllImport("user32.dll")]
+		private static extern bool SetForegroundWindow(IntPtr hwnd);
+
+		[DllImport("user32.dll")]
+		private static extern bool IsIconic(IntPtr hwnd);
+
+		[DllImport("user32.dll")]
+		private static extern bool IsZoomed(IntPtr hwnd);
+
+		[DllImport("user32.dll")]
+		private static extern bool GetWindowRect(IntPtr hwnd, out RECT rect);
+
+		[DllImport("user32.dll")]
+		private static extern bool MoveWindow(IntPtr hwnd, int x, int y, int width, int height, bool repaint);
+
+		public TopLevelWindow(long handle) : base(handle)
+		{
+		}
+
+		private IntPtr Hwnd
+		{
+			get { return new IntPtr(GetHandle()); }
+		}
+
+		public bool IsNullWindow()
+		{
+			return GetHandle() == 0;
+		}
+
+		public void Activate()
+		{
+			SetForegroundWindow(Hwnd);
+		}
+
+		public bool IsIconified()
+		{
+			return IsIconic(Hwnd);
+		}
+
+		public bool IsMaximized()
+		{
+			return IsZoomed(Hwnd);
+		}
+
+		public void Move(System.Drawing.Point screenPt)
+		{
+			Rectangle bounds = GetBounds();
+			MoveWindow(Hwnd, screenPt.X, screenPt.Y, bounds.Width, bounds.Height, true);
+		}
+
+		public void Resize(int width, int height)
+		{
+			Rectangle bounds = GetBounds();
+			MoveWindow(Hwnd, bounds.X, bounds.Y, width, height, true);
+		}
+
+		/// <summary>
+		/// Clicks the middle of the window, as a user does on a window that a modal one disables.
+		/// </summary>
+		public void ClickDisabled()
+		{
+			Rectangle bounds = GetBounds();
+			Screen.Get().Click(MouseModifiers.Left(), new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+		}
+
+		/// <summary>
+		/// Types the keys into the window; {NAME} stands for a named key, such as {ENTER}.
+		/// </summary>
+		public void KeyEmit(string keys)
+		{
+			Activate();
+			Screen.Get().KeyEmit(keys, true);
+		}
+
+		/// <summary>
+		/// Types the characters into the window as they are.
+		/// </summary>
+		public void KeyEmitUninterpreted(string chars)
+		{
+			Activate();
+			Screen.Get().KeyEmit(chars, false);
+		}
+
+		public override string ToString()
+		{
+			return "TopLevelWindow 0x" + GetHandle().ToString("X");
+		}
+
+		private Rectangle GetBounds()
+		{
+			RECT rect;
+			GetWindowRect(Hwnd, out rect);
+			return Rectangle.FromLTRB(rect.left, rect.top, rect.right, rect.bottom);
+		}
+	}
+}
