@@ -1,8 +1,8 @@
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Rational.Test.Ft.Sys.Graphical;
 
 namespace Rational.Test.Ft.Domain
 {
@@ -24,9 +24,6 @@ namespace Rational.Test.Ft.Domain
 		private IntPtr hwnd;
 		private int threadId;
 
-		[DllImport("user32.dll")]
-		private static extern IntPtr SendMessageTimeout(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, int flags, int timeout, out IntPtr result);
-
 		public ThreadChannel(IntPtr hwnd, int threadId)
 		{
 			this.hwnd = hwnd;
@@ -47,7 +44,7 @@ namespace Rational.Test.Ft.Domain
 		public static bool Ping(IntPtr hwnd)
 		{
 			IntPtr result;
-			return SendMessageTimeout(hwnd, WM_NULL, IntPtr.Zero, IntPtr.Zero, SMTO_ABORTIFHUNG, PING_TIMEOUT, out result) != IntPtr.Zero;
+			return Win32Layer.SendMessageTimeout(hwnd, WM_NULL, IntPtr.Zero, IntPtr.Zero, SMTO_ABORTIFHUNG, PING_TIMEOUT, out result) != IntPtr.Zero;
 		}
 
 		public object Send(ChannelRunnable runnable)

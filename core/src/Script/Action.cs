@@ -2,7 +2,8 @@ namespace Rational.Test.Ft.Script
 {
 	/// <summary>
 	/// A state to set on a test object (setState): check, uncheck, undetermined, select, expand
-	/// and the like, a scroll by a line or a page, or a scroll to a position.
+	/// and the like, a scroll by a line or a page (new Action("ScrollLineUp") ...), or a scroll to
+	/// a position.
 	/// </summary>
 	public class Action
 	{
@@ -54,11 +55,6 @@ namespace Rational.Test.Ft.Script
 			return new Action("Deselect");
 		}
 
-		public static Action ExtendSelect()
-		{
-			return new Action("ExtendSelect");
-		}
-
 		public static Action Expand()
 		{
 			return new Action("Expand");
@@ -67,56 +63,6 @@ namespace Rational.Test.Ft.Script
 		public static Action Collapse()
 		{
 			return new Action("Collapse");
-		}
-
-		public static Action ExpandAndSelect()
-		{
-			return new Action("ExpandAndSelect");
-		}
-
-		public static Action CollapseAndSelect()
-		{
-			return new Action("CollapseAndSelect");
-		}
-
-		public static Action ScrollLineUp()
-		{
-			return new Action("ScrollLineUp");
-		}
-
-		public static Action ScrollLineDown()
-		{
-			return new Action("ScrollLineDown");
-		}
-
-		public static Action ScrollLineLeft()
-		{
-			return new Action("ScrollLineLeft");
-		}
-
-		public static Action ScrollLineRight()
-		{
-			return new Action("ScrollLineRight");
-		}
-
-		public static Action ScrollPageUp()
-		{
-			return new Action("ScrollPageUp");
-		}
-
-		public static Action ScrollPageDown()
-		{
-			return new Action("ScrollPageDown");
-		}
-
-		public static Action ScrollPageLeft()
-		{
-			return new Action("ScrollPageLeft");
-		}
-
-		public static Action ScrollPageRight()
-		{
-			return new Action("ScrollPageRight");
 		}
 
 		public static Action HScroll(int position)
@@ -222,11 +168,6 @@ namespace Rational.Test.Ft.Script
 		public bool IsDeselectAll()
 		{
 			return action == "DeselectAll";
-		}
-
-		public bool IsCollapseAndExtendSelect()
-		{
-			return action == "CollapseAndExtendSelect";
 		}
 
 		public bool IsHScroll()

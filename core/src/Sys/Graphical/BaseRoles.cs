@@ -6,6 +6,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 	public enum BaseRoles
 	{
 		/// <summary>ROLE_SYSTEM_CELL.</summary>
-		CELL_ROLE = 0x1D
+		CELL_ROLE = AccessibilityLayer.ROLE_SYSTEM_CELL
 	}
 }

@@ -28,11 +28,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return properties[propertyName];
 		}
 
-		public override Hashtable GetProperties()
-		{
-			return (Hashtable)properties.Clone();
-		}
-
 		public override void SetProperty(string propertyName, object propertyValue)
 		{
 			properties[propertyName] = propertyValue;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Sys.Graphical
@@ -11,27 +10,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 	/// </summary>
 	public class TopLevelWindow : Window
 	{
-		[StructLayout(LayoutKind.Sequential)]
-		private struct RECT
-		{
-			public int left, top, right, bottom;
-		}
-
-		[DllImport("user32.dll")]
-		private static extern bool SetForegroundWindow(IntPtr hwnd);
-
-		[DllImport("user32.dll")]
-		private static extern bool IsIconic(IntPtr hwnd);
-
-		[DllImport("user32.dll")]
-		private static extern bool IsZoomed(IntPtr hwnd);
-
-		[DllImport("user32.dll")]
-		private static extern bool GetWindowRect(IntPtr hwnd, out RECT rect);
-
-		[DllImport("user32.dll")]
-		private static extern bool MoveWindow(IntPtr hwnd, int x, int y, int width, int height, bool repaint);
-
 		public TopLevelWindow(long handle) : base(handle)
 		{
 		}
@@ -48,29 +26,29 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		public void Activate()
 		{
-			SetForegroundWindow(Hwnd);
+			Win32Layer.SetForegroundWindow(Hwnd);
 		}
 
 		public bool IsIconified()
 		{
-			return IsIconic(Hwnd);
+			return Win32Layer.IsIconic(Hwnd);
 		}
 
 		public bool IsMaximized()
 		{
-			return IsZoomed(Hwnd);
+			return Win32Layer.IsZoomed(Hwnd);
 		}
 
 		public void Move(System.Drawing.Point screenPt)
 		{
 			Rectangle bounds = GetBounds();
-			MoveWindow(Hwnd, screenPt.X, screenPt.Y, bounds.Width, bounds.Height, true);
+			Win32Layer.MoveWindow(Hwnd, screenPt.X, screenPt.Y, bounds.Width, bounds.Height, true);
 		}
 
 		public void Resize(int width, int height)
 		{
 			Rectangle bounds = GetBounds();
-			MoveWindow(Hwnd, bounds.X, bounds.Y, width, height, true);
+			Win32Layer.MoveWindow(Hwnd, bounds.X, bounds.Y, width, height, true);
 		}
 
 		/// <summary>
@@ -107,8 +85,8 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		private Rectangle GetBounds()
 		{
-			RECT rect;
-			GetWindowRect(Hwnd, out rect);
+			Rect rect = new Rect();
+			Win32Layer.GetWindowRect(Hwnd, ref rect);
 			return Rectangle.FromLTRB(rect.left, rect.top, rect.right, rect.bottom);
 		}
 	}

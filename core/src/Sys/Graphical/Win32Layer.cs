@@ -195,6 +195,15 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public static extern bool BringWindowToTop(IntPtr hwnd);
 
 		[DllImport("user32.dll")]
+		public static extern bool SetForegroundWindow(IntPtr hwnd);
+
+		[DllImport("user32.dll")]
+		public static extern bool MoveWindow(IntPtr hwnd, int x, int y, int width, int height, bool repaint);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr SendMessageTimeout(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, int flags, int timeout, out IntPtr result);
+
+		[DllImport("user32.dll")]
 		public static extern bool ShowWindow(IntPtr hwnd, int command);
 
 		[DllImport("user32.dll")]
