@@ -123,6 +123,7 @@ namespace Tests
 			Assert.IsType<TreeViewProxy>(domain.GetProxy(Window("SysTreeView32")));
 			Assert.IsType<MappableProxy>(domain.GetProxy(Window("WindowsForms10.BUTTON.app3")));
 			Assert.IsType<TopLevelWindowProxy>(domain.GetProxy(Window("Static")));
+			Assert.IsType<Rational.Test.Ft.Domain.PBWin32.DataWindowProxy>(domain.GetProxy(Window("pbdw125")));
 			Control unknownTop = Window("AcrobatSDIWindow");
 			unknownTop.IsTopLevelControl = true;
 			Assert.IsType<TopLevelWindowProxy>(domain.GetProxy(unknownTop));

@@ -16,5 +16,14 @@ namespace Rational.Test.Ft.Services
 			object value = OptionManager.GetOption(name);
 			return value == null ? defaultValue : Convert.ToInt32(value);
 		}
+
+		/// <summary>
+		/// The option as a flag, or the default when it is not set.
+		/// </summary>
+		public static bool GetBooleanOption(string name, bool defaultValue)
+		{
+			object value = OptionManager.GetOption(name);
+			return value == null ? defaultValue : Convert.ToBoolean(value);
+		}
 	}
 }

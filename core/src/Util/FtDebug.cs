@@ -56,9 +56,9 @@ namespace Rational.Test.Ft.Util
 			Write("debug", args.Length == 0 ? message : string.Format(message, args));
 		}
 
-		public void debug(string message)
+		public void debug(string message, params object[] args)
 		{
-			Debug(message);
+			Debug(message, args);
 		}
 
 		public void Trace(string message)
@@ -76,9 +76,19 @@ namespace Rational.Test.Ft.Util
 			Write("verbose", args.Length == 0 ? message : string.Format(message, args));
 		}
 
-		public void verbose(string message)
+		public void verbose(string message, params object[] args)
 		{
-			Verbose(message);
+			Verbose(message, args);
+		}
+
+		public void warning(string message)
+		{
+			Warning(message);
+		}
+
+		public void error(string message)
+		{
+			Error(message);
 		}
 
 		private void Write(string level, string message)

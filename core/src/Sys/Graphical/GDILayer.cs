@@ -14,6 +14,7 @@ namespace Rational.Test.Ft.Sys.Graphical
 		/// </summary>
 		public enum DeviceInfoType
 		{
+			LOGPIXELSX = 88,
 			LOGPIXELSY = 90
 		}
 

@@ -95,9 +95,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 		[DllImport("user32.dll", EntryPoint = "GetWindowLongW")]
 		private static extern int GetWindowLong(IntPtr hWnd, int index);
 
-		[DllImport("comctl32.dll")]
-		private static extern bool ImageList_GetIconSize(IntPtr himl, out int cx, out int cy);
-
 		/// <summary>
 		/// For a view (LVS_ICON, LVS_REPORT, LVS_SMALLICON, LVS_LIST) whether the control shows it;
 		/// for other style bits whether all of them are set.
@@ -231,7 +228,7 @@ namespace Rational.Test.Ft.Sys.Graphical
 		{
 			IntPtr himl = SendMessage(hWnd, LVM_GETIMAGELIST, new IntPtr(imageList), IntPtr.Zero);
 			Point size = new Point();
-			if (himl == IntPtr.Zero || !ImageList_GetIconSize(himl, out size.x, out size.y))
+			if (himl == IntPtr.Zero || !CommonControlLayer.ImageList_GetIconSize(himl, ref size.x, ref size.y))
 				return null;
 			return size;
 		}

@@ -108,9 +108,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 		[DllImport("user32.dll", EntryPoint = "GetWindowLongW")]
 		private static extern int GetWindowLong(IntPtr hWnd, int index);
 
-		[DllImport("comctl32.dll")]
-		private static extern bool ImageList_GetIconSize(IntPtr himl, out int cx, out int cy);
-
 		public static bool HasButtons(IntPtr hWnd)
 		{
 			return (GetWindowLong(hWnd, GWL_STYLE) & TVS_HASBUTTONS) != 0;
@@ -206,7 +203,7 @@ namespace Rational.Test.Ft.Sys.Graphical
 		/// <summary>
 		/// The item's text, at most maxlen characters.
 		/// </summary>
-		public static string GetItemText(IntPtr hWnd, IntPtr hItem, int maxlen)
+		public static string GetItemText(IntPtr hWnd, IntPtr hItem, int maxlen = TEXT_LENGTH)
 		{
 			TVITEM item = new TVITEM();
 			item.mask = TVIF_TEXT | TVIF_HANDLE;
@@ -427,8 +424,8 @@ namespace Rational.Test.Ft.Sys.Graphical
 		private static int GetImageWidth(IntPtr hWnd, int imageList)
 		{
 			IntPtr himl = SendMessage(hWnd, TVM_GETIMAGELIST, new IntPtr(imageList), IntPtr.Zero);
-			int cx, cy;
-			return himl != IntPtr.Zero && ImageList_GetIconSize(himl, out cx, out cy) ? cx : 0;
+			int cx = 0, cy = 0;
+			return himl != IntPtr.Zero && CommonControlLayer.ImageList_GetIconSize(himl, ref cx, ref cy) ? cx : 0;
 		}
 
 		private static Rect MakeRect(int left, int top, int right, int bottom)

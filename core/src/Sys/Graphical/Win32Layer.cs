@@ -280,6 +280,14 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return text.ToString();
 		}
 
+		/// <summary>
+		/// Sets a control's text with WM_SETTEXT, which Windows carries into other processes.
+		/// </summary>
+		public static void SetWindowText(IntPtr hwnd, string text)
+		{
+			SendMessage(hwnd, 0x000C, IntPtr.Zero, text);
+		}
+
 		public static System.Drawing.Point GetCursorPos()
 		{
 			GetCursorPos(out System.Drawing.Point point);

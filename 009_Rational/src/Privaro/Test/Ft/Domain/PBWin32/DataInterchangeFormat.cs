@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Collections;
 
-namespace Privaro.Test.Ft.Domain.PBWin32
+namespace Rational.Test.Ft.Domain.PBWin32
 {
 	public class IllegalDIFIdentifierException: Exception 
 	{
@@ -111,9 +111,9 @@ namespace Privaro.Test.Ft.Domain.PBWin32
 							if(line.Length == 2)
 								return EMPTYSTRING;
 							
-							// Skips past a doubled quote. Only the first quote was copied, and j
-							// is not advanced to match the skip.
-							i+=2;
+							// A doubled quote stands for one quote: the first was copied, the
+							// second is skipped.
+							i++;
 						}
 						else if(i+1 == line.Length)
 						{

@@ -2,10 +2,10 @@ using System;
 using System.IO;
 using System.Text;
 using System.Collections;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Services;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Services;
 
-namespace Privaro.Test.Ft.Domain.PBWin32
+namespace Rational.Test.Ft.Domain.PBWin32
 {
     /// <summary>
     /// Holds a DataWindow's contents as a list of string arrays, where row 0 is treated as the

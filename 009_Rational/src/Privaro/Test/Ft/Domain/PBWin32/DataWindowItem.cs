@@ -3,10 +3,10 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Text;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Domain.Pdf;
 
-namespace Privaro.Test.Ft.Domain.PBWin32
+namespace Rational.Test.Ft.Domain.PBWin32
 {
     /// <summary>
     /// A child object of a DataWindow exposed as a Win32 control.
@@ -20,9 +20,9 @@ namespace Privaro.Test.Ft.Domain.PBWin32
 
         // Supported properties, as defined as a constant to this class.
         private static readonly String[] supportedProperties = {
-			Privaro.Test.Ft.Domain.Win.PropertyNames.PROPERTY_VISIBLE,
-			Privaro.Test.Ft.Domain.Win.PropertyNames.PROPERTY_CLASS,
-			Privaro.Test.Ft.Domain.Win.PropertyNames.PROPERTY_NAME,
+			Rational.Test.Ft.Domain.Pdf.PropertyNames.PROPERTY_VISIBLE,
+			Rational.Test.Ft.Domain.Pdf.PropertyNames.PROPERTY_CLASS,
+			Rational.Test.Ft.Domain.Pdf.PropertyNames.PROPERTY_NAME,
 		};
 
         private static readonly String[] supportedSetProperties = { };
@@ -43,7 +43,7 @@ namespace Privaro.Test.Ft.Domain.PBWin32
             try
             {
 
-                Type objectType = Type.GetType("Privaro.Test.Ft.Domain.PBWin32.DataWindowItem");
+                Type objectType = Type.GetType("Rational.Test.Ft.Domain.PBWin32.DataWindowItem");
 
                 debug.Debug("ObjectType = " + objectType);
 
@@ -57,8 +57,8 @@ namespace Privaro.Test.Ft.Domain.PBWin32
                     setPropertyLookup = new Hashtable(supportedSetProperties.Length);
                 }
 
-                Type getProperty = Type.GetType("Privaro.Test.Ft.Domain.PBWin32.DWItemGetPropertyDelegate");
-                Type setProperty = Type.GetType("Privaro.Test.Ft.Domain.PBWin32.DWItemSetPropertyDelegate");
+                Type getProperty = Type.GetType("Rational.Test.Ft.Domain.PBWin32.DWItemGetPropertyDelegate");
+                Type setProperty = Type.GetType("Rational.Test.Ft.Domain.PBWin32.DWItemSetPropertyDelegate");
 
                 // iterate over the supportedProperties, and find the appropriate static method
                 // cache it, so we can use it during runtime without reflection
@@ -129,7 +129,7 @@ namespace Privaro.Test.Ft.Domain.PBWin32
             return (obj.ClassName);
         }
 
-        private static Object NameProperty(DataWindowItem obj)
+        private static object NameProperty(DataWindowItem obj)
         {
             if ( FtDebug.DEBUG ) debug.Debug("static NameProperty " + obj.Name);
             return (obj.Name);
@@ -188,7 +188,7 @@ namespace Privaro.Test.Ft.Domain.PBWin32
         public object GetProperty(String propertyName)
         {
 
-            Object returnValue = null;
+            object returnValue = null;
 
             // Names missing from the lookup fall through to the few names served directly by the
             // DataWindowObject. Unknown names return null.
@@ -290,7 +290,7 @@ namespace Privaro.Test.Ft.Domain.PBWin32
         /// <summary>
         /// Return the class name of the window
         /// </summary>
-        public Object ClassName
+        public object ClassName
         {
             get
             {
@@ -312,7 +312,7 @@ namespace Privaro.Test.Ft.Domain.PBWin32
             }
         }
 
-        public Object AccessibilityId
+        public object AccessibilityId
         {
             get
             {
@@ -566,7 +566,7 @@ namespace Privaro.Test.Ft.Domain.PBWin32
             throw new Exception("The method or operation is not implemented.");
         }
 
-        public Object Role
+        public object Role
         {
             get
             {

@@ -1,14 +1,14 @@
 using System;
 
 using System.Windows.Forms;
-using Privaro.Test.Ft;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.PBWin32
+namespace Rational.Test.Ft.Domain.PBWin32
 {
     /// ***********************************************************************************************************
     /// 	Title            DataWindowObject class
-    /// 	Package          Privaro.Test.Ft.Domain.PBWin32
+    /// 	Package          Rational.Test.Ft.Domain.PBWin32
     /// 	Description      An object of this class provides information about DataWindow object as
     ///                  identified by the OBJECTATPOINTER.
     ///

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Text;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Util;
 
 namespace Rational.Test.Ft.Domain.PBWin32 {
@@ -185,10 +185,10 @@ namespace Rational.Test.Ft.Domain.PBWin32 {
 			hdc = CreateDC("DISPLAY",null,null,IntPtr.Zero);
 			
 			if (axis == PBUnitAxis.X)
-				xPixelsPerInch = GetDeviceCaps(hdc, (int)LogPixelsIndex.LOGPIXELSX);
+				xPixelsPerInch = GetDeviceCaps(hdc, (int)Sys.Graphical.GDILayer.DeviceInfoType.LOGPIXELSX);
 			else if(axis == PBUnitAxis.Y)
 			{
-				xPixelsPerInch = GetDeviceCaps(hdc, (int)LogPixelsIndex.LOGPIXELSY);
+				xPixelsPerInch = GetDeviceCaps(hdc, (int)Sys.Graphical.GDILayer.DeviceInfoType.LOGPIXELSY);
 			}
 
 			if (hdc!=IntPtr.Zero)
@@ -204,13 +204,13 @@ namespace Rational.Test.Ft.Domain.PBWin32 {
 						nReturnPixel = (int)(0.0026042 * (nPBUnitsValue * xPixelsPerInch));
 					break;
 				
-				case Units.PIXEL : 
+				case Units.Pixels : 
 					//no converson of nPBUnitsValue
 					break;
 
-				case Units.PB_1000TH_INCH:
+				case Units.MilliInch:
 					break;
-				case Units.PB_1000TH_CENTIMETER:
+				case Units.MIlliCentimeter:
 					break;
 			}
 			return nReturnPixel;

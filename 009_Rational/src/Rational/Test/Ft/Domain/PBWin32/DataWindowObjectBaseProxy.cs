@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Util;
 namespace Rational.Test.Ft.Domain.PBWin32
 {
@@ -27,7 +27,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// Builds a proxy with no DataWindow element and no native setup or name recognition
 		/// property, so it is only usable for members that never touch dwo.
 		/// </summary>
-		public DataWindowObjectBaseProxy (WinTestDomainImplementation theDomain, IChannel theChannel, IWinControl theTestObject)
+		public DataWindowObjectBaseProxy (PdfTestDomainImplementation theDomain, IChannel theChannel, IWinControl theTestObject)
 			: base (theDomain, theChannel, theTestObject)
 		{
 			if (FtDebug.DEBUG) 
@@ -39,7 +39,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			return ("GuiSubitemTestObject");
 		}
 
-		public DataWindowObjectBaseProxy (WinTestDomainImplementation theDomain, IChannel theChannel, IWinControl theTestObject, DataWindowObject dwo)
+		public DataWindowObjectBaseProxy (PdfTestDomainImplementation theDomain, IChannel theChannel, IWinControl theTestObject, DataWindowObject dwo)
 			: base (theDomain, theChannel, theTestObject)
 		{
 			// Native access is set up before any Describe call, because the recognition property

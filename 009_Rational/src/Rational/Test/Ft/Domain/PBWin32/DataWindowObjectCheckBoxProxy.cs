@@ -3,7 +3,7 @@ using System.Collections;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Script;
 namespace Rational.Test.Ft.Domain.PBWin32
 {
@@ -29,7 +29,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// <param name="theChannel"></param>
 		/// <param name="theTestObject"></param>
 		/// <param name="dwo"></param>
-		public DataWindowObjectCheckBoxProxy (WinTestDomainImplementation theDomain,
+		public DataWindowObjectCheckBoxProxy (PdfTestDomainImplementation theDomain,
 			IChannel theChannel,
 			IWinControl theTestObject,
 			DataWindowObject dwo)

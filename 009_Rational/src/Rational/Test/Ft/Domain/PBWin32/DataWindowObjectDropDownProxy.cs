@@ -2,7 +2,8 @@ using Rational.Test.Ft.Util;
 using System;
 using Rational.Test.Ft.Sys;
 using System.Collections;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
+using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 namespace Rational.Test.Ft.Domain.PBWin32
 {
@@ -33,7 +34,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// <param name="theChannel"></param>
 		/// <param name="theTestObject"></param>
 		/// <param name="dwo"></param>
-		public DataWindowObjectDropDownProxy (WinTestDomainImplementation theDomain,
+		public DataWindowObjectDropDownProxy (PdfTestDomainImplementation theDomain,
 			IChannel theChannel,
 			IWinControl theTestObject,
 			DataWindowObject dwo) :

@@ -1,6 +1,6 @@
 using Rational.Test.Ft.Util;
 using System.Collections;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 namespace Rational.Test.Ft.Domain.PBWin32
 {
 	/// <summary>
@@ -17,7 +17,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// <param name="theChannel"></param>
 		/// <param name="theTestObject"></param>
 		/// <param name="dwo"></param>
-		public DataWindowObjectGenericProxy (WinTestDomainImplementation theDomain,
+		public DataWindowObjectGenericProxy (PdfTestDomainImplementation theDomain,
 			IChannel theChannel,
 			IWinControl theTestObject,
 			DataWindowObject dwo)

@@ -1,8 +1,9 @@
 using System;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using System.Collections;
+using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 
 namespace Rational.Test.Ft.Domain.PBWin32
@@ -30,7 +31,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// <param name="theChannel"></param>
 		/// <param name="theTestObject"></param>
 		/// <param name="dwo"></param>
-		public DataWindowObjectListBoxProxy (WinTestDomainImplementation theDomain,
+		public DataWindowObjectListBoxProxy (PdfTestDomainImplementation theDomain,
 			IChannel theChannel,
 			IWinControl theTestObject,
 			DataWindowObject dwo)

@@ -1,5 +1,5 @@
 using System.Collections;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
@@ -21,7 +21,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// <param name="theChannel"></param>
 		/// <param name="theTestObject"></param>
 		/// <param name="dwo"></param>
-		public DataWindowObjectRadioButtonProxy (WinTestDomainImplementation theDomain,
+		public DataWindowObjectRadioButtonProxy (PdfTestDomainImplementation theDomain,
 			IChannel theChannel,
 			IWinControl theTestObject,
 			DataWindowObject dwo)

@@ -5,7 +5,7 @@ using System.Drawing;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 
@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 	{
 		private static FtDebug debug = new FtDebug("DWTextProxy");
 		
-		public DataWindowObjectTextProxy(WinTestDomainImplementation theDomain,
+		public DataWindowObjectTextProxy(PdfTestDomainImplementation theDomain,
 										  IChannel theChannel,
 										  IWinControl theTestObject,
 										  DataWindowObject dwo):
@@ -49,12 +49,12 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		/// <summary>
 		/// Text objects have no children, so hit testing always stops here.
 		/// </summary>
-		public override Object GetChildAtPoint(Point pt)
+		public override object GetChildAtPoint(Point pt)
 		{
 			return null;
 		}
 
-		public override Object GetProperty(string propertyName)
+		public override object GetProperty(string propertyName)
 		{
 			if(propertyName.Equals(PROPERTY_TEXT))
 			{
@@ -115,7 +115,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 					if(FtDebug.DEBUG)
 						debug.Debug("Text DataVp");
 					
-					Object text = GetProperty(PROPERTY_TEXT);
+					object text = GetProperty(PROPERTY_TEXT);
 					// A null text yields no test data rather than an empty-string verification
 					// point.
 					if(text != null)

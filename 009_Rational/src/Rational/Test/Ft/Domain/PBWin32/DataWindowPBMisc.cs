@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Rational.Test.Ft.Cap;
 
-using Rational.Test.Ft.Domain.PB96.Win;
 
 
 namespace Rational.Test.Ft.Domain.PBWin32

@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Cap;
 using Rational.Test.Ft.Script;
 
 
-using Rational.Test.Ft.Domain.PB96.Win;
 
 namespace Rational.Test.Ft.Domain.PBWin32
 {

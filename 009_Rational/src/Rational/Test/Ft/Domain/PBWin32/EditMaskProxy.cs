@@ -1,13 +1,13 @@
 using System.Collections;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 
 namespace Rational.Test.Ft.Domain.PBWin32
 {
 	public class EditMaskProxy:EditProxy
 	{
-		public EditMaskProxy(WinTestDomainImplementation domain,
+		public EditMaskProxy(PdfTestDomainImplementation domain,
 			IChannel channel,
 			IWinControl theTestControl) :
 			base (domain, channel, theTestControl)

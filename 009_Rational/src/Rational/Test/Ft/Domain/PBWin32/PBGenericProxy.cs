@@ -1,14 +1,14 @@
 using System;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Services;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Sys.Graphical;
 
 namespace Rational.Test.Ft.Domain.PBWin32
 {
 	public class PBGenericProxy : GenericProxy
 	{
-		public PBGenericProxy(WinTestDomainImplementation domain, 
+		public PBGenericProxy(PdfTestDomainImplementation domain, 
 			IChannel channel, 
 			IWinControl  theTestControl) :
 			base (domain, channel, theTestControl)
@@ -24,7 +24,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			if ( FtInstallOptions.GetBooleanOption( "rational.test.ft.pb.datawindow.freeform.usenewproxyonly",
 				false ) )
 			{
-				Object name=GetProperty(PropertyNames.PROPERTY_NAME);		
+				object name=GetProperty(PropertyNames.PROPERTY_NAME);		
 				if(name != null)
 					return name.ToString();
 				return null;

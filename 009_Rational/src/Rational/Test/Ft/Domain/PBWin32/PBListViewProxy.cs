@@ -1,11 +1,11 @@
 using Rational.Test.Ft;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 
 namespace Rational.Test.Ft.Domain.PBWin32
 {
 	internal class PBListViewProxy : ListViewProxy
 	{
-		public PBListViewProxy(WinTestDomainImplementation domain, 
+		public PBListViewProxy(PdfTestDomainImplementation domain, 
 			IChannel channel, 
 			IWinControl  theTestControl) :
 			base (domain, channel, theTestControl)

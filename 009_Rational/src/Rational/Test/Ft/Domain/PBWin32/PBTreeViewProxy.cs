@@ -2,11 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Cap;
 
 using Rational.Test.Ft.Util;
 
@@ -35,7 +34,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 
 		private IntPtr HWND = IntPtr.Zero;
 
-		public PBTreeViewProxy ( WinTestDomainImplementation domain, IChannel channel, IWinControl theTestControl )
+		public PBTreeViewProxy ( PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestControl )
 			: base ( domain, channel, theTestControl ) {
 			HWND = ((IWinControl)theTestObject).HWND;
 		}
@@ -238,7 +237,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 
 					TreeViewLayer.TVHITTESTINFO hti = new TreeViewLayer.TVHITTESTINFO();
 					hti = (TreeViewLayer.TVHITTESTINFO)TreeViewLayer.HitTest(hWnd, pt);
-					if (hti.flags == TreeViewChannelActions.TVHT_ONITEMBUTTON) 
+					if (hti.flags == (uint)TreeViewLayer.HitTestFlags.TVHT_ONITEMBUTTON) 
 					{
 						TreeViewChannelActions.ExpandItemClick(hWnd, hItem, 1, MouseModifiers.Left(), GetScreenPoint(pt));
 						return;

@@ -7,7 +7,7 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Sys.Graphical.Win32;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.PBWin32
 {
@@ -238,10 +238,10 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			hdc = CreateDC("DISPLAY", null, null, IntPtr.Zero);
 			// For any axis other than X or Y the resolution stays 0 and the result is 0.
 			if(axis==PBUnitAxis.X)
-				nResolutionInPixels=GetDeviceCaps(hdc, Win32Layer.LOGPIXELSX);
+				nResolutionInPixels=GetDeviceCaps(hdc, (int)GDILayer.DeviceInfoType.LOGPIXELSX);
 			else if(axis==PBUnitAxis.Y)
 			{
-				nResolutionInPixels=GetDeviceCaps(hdc, Win32Layer.LOGPIXELSY);
+				nResolutionInPixels=GetDeviceCaps(hdc, (int)GDILayer.DeviceInfoType.LOGPIXELSY);
 			}
 			if (hdc != IntPtr.Zero)
 				DeleteDC(hdc);			
@@ -274,9 +274,9 @@ namespace Rational.Test.Ft.Domain.PBWin32
 					break;
 				// Thousandths of an inch and hundredths of a millimetre are not converted and give
 				// 0, as does any unknown unit code.
-				case (int)Units.ThousandthOfInch:
+				case (int)Units.MilliInch:
 					break;
-				case (int)Units.HundreathOfMilliMeter:
+				case (int)Units.MIlliCentimeter:
 					break;
 			}
 			

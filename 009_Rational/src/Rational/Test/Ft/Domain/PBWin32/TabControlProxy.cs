@@ -4,7 +4,7 @@ using System.Drawing;
 
 using Rational.Test.Ft;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -35,7 +35,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		private const int SELECTED_ITEM = 2;
 		#endregion
 			
-		public TabControlProxy ( WinTestDomainImplementation domain, IChannel channel, IWinControl theTestControl )
+		public TabControlProxy ( PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestControl )
 			: base ( domain, channel, theTestControl ) {
 			HWND = ((IWinControl)theTestObject).HWND;
 		}

@@ -1,0 +1,114 @@
+using System.Collections;
+using System.IO;
+using Rational.Test.Ft.Domain.Pdf;
+using Rational.Test.Ft.Domain.PBWin32;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Vp;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// Part 009's DataWindow logic on the stand-in DataWindows of stubs/PB (handle 1, d_orders,
+	/// with its drop-down child d_dept, handle 2), and its DIF parser on exports of its own.
+	/// </summary>
+	public class PowerBuilderTests
+	{
+		private static ArrayList ParseDif(string text)
+		{
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, text);
+			DataInterchangeFormat dif = new DataInterchangeFormat(file);
+			dif.parseDIFFile();
+			return dif.getParsedData();
+		}
+
+		private const string Header = "TABLE\n0,1\n\"\"\nVECTORS\n0,2\n\"\"\nTUPLES\n0,3\n\"\"\nLABEL\n1,0\n\"name\"\nLABEL\n2,0\n\"price\"\nDATA\n0,0\n\"\"\n";
+
+		[Fact]
+		public void DifExportIsParsedIntoHeaderAndRows()
+		{
+			ArrayList data = ParseDif(Header
+				+ "-1,0\nBOT\n1,0\n\"Apple \"\"pie\"\"\"\n0,3.5\nV\n"
+				+ "-1,0\nBOT\n1,0\n\"Pear\"\n0,4,25\nV\n"
+				+ "-1,0\nBOT\n1,0\n\"\"\n0,0\nNA\n"
+				+ "-1,0\nEOD\n");
+
+			Assert.Equal(new[] { "name", "price" }, data[0]);
+			Assert.Equal(new[] { "Apple \"pie\"", "3.5" }, data[1]);
+			Assert.Equal(new[] { "Pear", "4,25" }, data[2]);
+			Assert.Equal(new[] { "", "" }, data[3]);
+			Assert.Equal(4, data.Count);
+		}
+
+		[Fact]
+		public void MalformedDifExportIsRefused()
+		{
+			// No DATA section: the header never ends.
+			Assert.Throws<IllegalDIFFileException>(() => ParseDif("TABLE\n0,1\n\"\"\nVECTORS\n0,2\n\"\"\n"));
+			// A data entry of an unknown kind is reported and ends the data.
+			Assert.Equal(1, ParseDif(Header + "-1,0\nBOT\n2,0\n\"x\"\n-1,0\nEOD\n").Count);
+		}
+
+		[Fact]
+		public void DataWindowDataIsReadFromItsDifAndTextExports()
+		{
+			DataWindowData dif = new DataWindowData((System.IntPtr)1);
+			Assert.Equal(new[] { "Plum", "", "Y", "10" }, dif.getDataWindowRow(3));
+			Assert.Equal(2, dif.getDataWindowRowIndex("item", "Pear"));
+			Assert.Equal("12.5", dif.GetCellData("qty", 2));
+
+			OptionManager.SetOption("pelmevan.pbdatawindow.saveastype", 1);
+			try
+			{
+				DataWindowData text = new DataWindowData((System.IntPtr)1);
+				Assert.Equal(4, text.RowCount);
+				Assert.Equal(new[] { "Apple pie", "3", "Y", "10" }, text.getDataWindowRow(1));
+			}
+			finally
+			{
+				OptionManager.SetOption("pelmevan.pbdatawindow.saveastype", null);
+			}
+		}
+
+		private static DataWindowObject Item(string name)
+		{
+			DataWindowObject dwo = new DataWindowObject((System.IntPtr)1);
+			dwo.Name = name;
+			return dwo;
+		}
+
+		[Fact]
+		public void DropDownDataIsItsChildDataWindowAsTable()
+		{
+			DataWindowObject dwo = Item("dept_id");
+			DataWindowObjectDropDownProxy proxy = new DataWindowObjectDropDownProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(dwo), dwo);
+
+			ITestData data = proxy.GetTestData("alldata");
+
+			Assert.Equal("[dept_id, dept_name | 10, Fruit | 20, Vegetables]", data.ToString());
+		}
+
+		[Fact]
+		public void ItemsAreRecognisedByClassEditStyleAndIndexAmongTheirKind()
+		{
+			DataWindowObject qty = Item("qty");
+			DataWindowObjectTextProxy text = new DataWindowObjectTextProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(qty), qty);
+			Hashtable properties = text.GetRecognitionProperties();
+
+			Assert.Equal("pbdwedit", properties[".class"]);
+			Assert.Equal(1, properties[".classIndex"]);
+			Assert.Equal("qty", properties[".name"]);
+			Assert.Equal("edit", properties[".editstyle"]);
+			Assert.Equal(75, text.GetRecognitionPropertyWeight(".editstyle"));
+			Assert.Equal(50, text.GetRecognitionPropertyWeight(".classIndex"));
+
+			// The check box's state is its first row's value against its On value, found by
+			// name when its database name is no column of the data.
+			DataWindowObject paid = Item("paid");
+			DataWindowObjectCheckBoxProxy checkBox = new DataWindowObjectCheckBoxProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(paid), paid);
+			Assert.Equal(0, checkBox.GetRecognitionProperties()[".classIndex"]);
+			Assert.Equal("true", checkBox.GetProperty("checked"));
+		}
+	}
+}
