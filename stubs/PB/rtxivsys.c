@@ -1,10 +1,11 @@
 /*
  * Stand-in for the tool's native PowerBuilder helper rtxivsys.dll and the PowerBuilder
- * application whose DataWindows it reaches, which can't be had here. It holds the DataWindows
- * described in datawindows.txt (read from this library's folder) and answers the PBN_* calls
- * that part 009 makes from them: Describe from their attributes, SaveAs by writing their rows
- * as tab-separated text (type 1) or DIF (type 6). Built as librtxivsys.so, the name Mono tries
- * for "rtxivsys.dll".
+ * application whose controls it reaches, which can't be had here. It holds the DataWindows and
+ * tab controls described in windows.txt (read from this library's folder) and answers the calls
+ * that part 009 makes from them: Describe from a DataWindow's attributes, SaveAs by writing its
+ * rows as tab-separated text (type 1) or DIF (type 6), and a tab strip's captions, selection and
+ * hit test from its tabs, laid side by side from the window's origin. Built as librtxivsys.so,
+ * the name Mono tries for "rtxivsys.dll".
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -32,7 +33,7 @@ static void load(void)
 	if (!dladdr((void *)load, &info)) return;
 	snprintf(path, sizeof path, "%s", info.dli_fname);
 	char *slash = strrchr(path, '/');
-	strcpy(slash ? slash + 1 : path, "datawindows.txt");
+	strcpy(slash ? slash + 1 : path, "windows.txt");
 	FILE *f = fopen(path, "r");
 	if (!f) return;
 	while (fgets(line, sizeof line, f)) {
@@ -162,4 +163,57 @@ unsigned PBN_ObjectClassName(long hWnd, char *out, unsigned max)
 	DataWindow *dw = find(hWnd);
 	snprintf(out, max, "%s", dw ? dw->className : "");
 	return dw ? 1 : 0;
+}
+
+/* A tab strip's captions are its attribute "tabs", tab-separated; each tab is "tab.width" wide. */
+static const char *tab(long hWnd, int index, size_t *length)
+{
+	const char *caption = attribute(find(hWnd), "tabs");
+	for (int i = 0; caption && i < index; i++) {
+		caption = strchr(caption, '\t');
+		if (caption) caption++;
+	}
+	if (caption && length) *length = strcspn(caption, "\t");
+	return caption;
+}
+
+int TabControlGetItemCount(long hWnd)
+{
+	int count = 0;
+	while (tab(hWnd, count, NULL)) count++;
+	return count;
+}
+
+unsigned TabControlGetItemText(long hWnd, int index, char *out, int max)
+{
+	size_t n = 0;
+	const char *caption = tab(hWnd, index, &n);
+	snprintf(out, max, "%.*s", (int)n, caption ? caption : "");
+	return caption != NULL;
+}
+
+int TabControlGetCurSel(long hWnd)
+{
+	const char *selected = attribute(find(hWnd), "tabs.selected");
+	return selected ? atoi(selected) : -1;
+}
+
+static int tabSize(long hWnd, const char *key)
+{
+	const char *size = attribute(find(hWnd), key);
+	return size ? atoi(size) : 0;
+}
+
+int TabControlHitTest(long hWnd, int x, int y)
+{
+	int width = tabSize(hWnd, "tab.width");
+	if (width <= 0 || x < 0 || y < 0 || y >= tabSize(hWnd, "tab.height")) return -1;
+	return x / width < TabControlGetItemCount(hWnd) ? x / width : -1;
+}
+
+int TabControlGetItemCenter(long hWnd, int index, int *x, int *y)
+{
+	*x = index * tabSize(hWnd, "tab.width") + tabSize(hWnd, "tab.width") / 2;
+	*y = tabSize(hWnd, "tab.height") / 2;
+	return index >= 0 && index < TabControlGetItemCount(hWnd);
 }

@@ -22,7 +22,7 @@ namespace Tests
 		/// A control as Win32Object and AccessibilityObject present one (no window here, so the
 		/// domain makes no Win32 call for it).
 		/// </summary>
-		private class Control : IWinControl
+		internal class Control : IWinControl
 		{
 			public object ClassName { get; set; }
 			public string ControlTypeName { get; set; }
@@ -49,7 +49,7 @@ namespace Tests
 			public bool Enabled { get { return true; } }
 			public bool Visible { get { return true; } }
 			public bool HasFocus { get { return false; } }
-			public IntPtr HWND { get { return IntPtr.Zero; } }
+			public IntPtr HWND { get; set; }
 			public bool HasWindow { get { return false; } }
 			public IWinControl[] Children { get { return new IWinControl[0]; } }
 			public IWinControl Owner { get { return null; } }

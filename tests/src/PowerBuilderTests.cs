@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Domain.PBWin32;
@@ -9,8 +10,9 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Part 009's DataWindow logic on the stand-in DataWindows of stubs/PB (handle 1, d_orders,
-	/// with its drop-down child d_dept, handle 2), and its DIF parser on exports of its own.
+	/// Part 009's logic on the stand-in windows of stubs/PB (DataWindow d_orders, handle 1, with
+	/// its drop-down child d_dept, handle 2; tab control tab_orders, handle 3), and its DIF parser
+	/// on exports of its own.
 	/// </summary>
 	public class PowerBuilderTests
 	{
@@ -109,6 +111,40 @@ namespace Tests
 			DataWindowObjectCheckBoxProxy checkBox = new DataWindowObjectCheckBoxProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(paid), paid);
 			Assert.Equal(0, checkBox.GetRecognitionProperties()[".classIndex"]);
 			Assert.Equal("true", checkBox.GetProperty("checked"));
+		}
+	
+		/// <summary>
+		/// The tab control as the Pdf domain makes it for a PowerBuilder tab window, with the
+		/// arguments it would record for a click at a point.
+		/// </summary>
+		private class Tabs : Rational.Test.Ft.Domain.PBWin32.TabControlProxy
+		{
+			public Tabs() : base(new PdfTestDomainImplementation(), null, new PdfDomainTests.Control("PBTabControl32_100", "|PBTabControl32_100#0") { HWND = (System.IntPtr)3 })
+			{
+			}
+
+			public string ArgumentAt(int x)
+			{
+				return GetActionArgs(new Point(x, 10))[0].ToString();
+			}
+		}
+
+		[Fact]
+		public void TabClicksAreRecordedByCaptionWithItsOccurrenceOrByIndex()
+		{
+			Tabs tabs = new Tabs();
+			Assert.Equal("atText(\"Items\")", tabs.ArgumentAt(100));
+			Assert.Equal("atText(\"Orders\")", tabs.ArgumentAt(10));
+			Assert.Equal("atText(\"Orders\", 1)", tabs.ArgumentAt(170));
+			Assert.Equal("atIndex(3)", tabs.ArgumentAt(250));
+		}
+
+		[Fact]
+		public void TabDataIsItsCaptionsAndTheSelectedOne()
+		{
+			Tabs tabs = new Tabs();
+			Assert.Equal("[Orders, Items, Orders, ]", tabs.GetTestData("tab list").ToString());
+			Assert.Equal("[Items]", tabs.GetTestData("selected").ToString());
 		}
 	}
 }
