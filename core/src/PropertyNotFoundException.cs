@@ -5,6 +5,10 @@ namespace Rational.Test.Ft
 	/// </summary>
 	public class PropertyNotFoundException : RationalTestException
 	{
+		public PropertyNotFoundException() : base("no such property")
+		{
+		}
+
 		public PropertyNotFoundException(string propertyName) : base("no property " + propertyName)
 		{
 		}

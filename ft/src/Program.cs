@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.Net;
 using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Services;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Start
@@ -70,13 +71,22 @@ namespace Rational.Test.Ft.Start
 		}
 
 		/// <summary>
-		/// Writes the script lines of the mouse actions on the application's forms until the
-		/// application has closed them all.
+		/// Writes the script lines of what the user does: the steps that domains recording through
+		/// their own events (SAP) report as they come, and the mouse actions on the application's
+		/// forms until the application has closed them all.
 		/// </summary>
 		public static int Record(string app, TextWriter output)
 		{
 			LoadDomains();
 			Thread application = StartApplication(app);
+			ServiceBroker.GetServiceBroker().AddService(typeof(IActionRecorderEventService).FullName, new ActionRecorderEventService(output));
+			foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
+			{
+				if (domain.GetDomainProxy() != null)
+					domain.GetDomainProxy().PrepareDomainsForRecording();
+			}
+			if (Application.OpenForms.Count == 0)
+				return 0;
 			NetRecorder recorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
 			((Form)Application.OpenForms[0]).Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(recorder); }));
 			application.Join();
@@ -103,7 +113,8 @@ namespace Rational.Test.Ft.Start
 
 		/// <summary>
 		/// Runs the .NET application's Main in this process on its own UI thread (once, while it
-		/// runs), and waits until it shows a form.
+		/// runs), and waits until it shows a form, or its Main has returned (an application that
+		/// hands the tool its host, as the SAP GUI stand-in does).
 		/// </summary>
 		private static Thread StartApplication(string app)
 		{

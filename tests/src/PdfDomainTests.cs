@@ -7,6 +7,7 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Object.Library;
 using Xunit;
 
 namespace Tests

@@ -18,5 +18,26 @@ namespace Rational.Test.Ft.Domain
 		{
 			return testData;
 		}
+
+		/// <summary>
+		/// Recording is about to start: the domain readies the events it records through.
+		/// </summary>
+		public virtual void PrepareDomainsForRecording()
+		{
+		}
+
+		/// <summary>
+		/// Recording pauses (the recorder's own window is used) ...
+		/// </summary>
+		public virtual void PrepareToStop()
+		{
+		}
+
+		/// <summary>
+		/// ... and goes on.
+		/// </summary>
+		public virtual void ReadyToStop()
+		{
+		}
 	}
 }

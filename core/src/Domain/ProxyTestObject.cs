@@ -99,6 +99,15 @@ namespace Rational.Test.Ft.Domain
 			return "Object";
 		}
 
+		/// <summary>
+		/// Whether the recorder drops the key strokes that reach this object, because its domain
+		/// records them through its own events.
+		/// </summary>
+		public virtual bool SuppressKeyAction()
+		{
+			return false;
+		}
+
 		public virtual bool ShouldBeMapped()
 		{
 			return true;

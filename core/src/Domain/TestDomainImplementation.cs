@@ -2,6 +2,7 @@ using System.Collections;
 using System.Drawing;
 using Point = System.Drawing.Point;
 using Rational.Test.Ft.Sys.Graphical;
+using Rational.Test.Ft.Object.Map;
 
 namespace Rational.Test.Ft.Domain
 {
@@ -30,6 +31,15 @@ namespace Rational.Test.Ft.Domain
 		public abstract IEnumerator GetTopLevelObjects();
 
 		public abstract ProxyTestObject GetProxy(object theObject);
+
+		/// <summary>
+		/// What this domain finds itself for the mapped objects from the top of the map down to
+		/// the one wanted; null when it leaves the search to the recognition properties.
+		/// </summary>
+		public virtual FindResult Find(IMappedTestObject[] pathToFind)
+		{
+			return null;
+		}
 
 		/// <summary>
 		/// The proxy of the top-level object that this window shows, or null when it is not this

@@ -65,7 +65,30 @@ namespace Rational.Test.Ft.Object
 		{
 			if (reference != null)
 				return reference;
-			return new TestObjectReference(mappedObject.Find(anchor));
+			return new TestObjectReference(mappedObject.Find(anchor, GetMappedPath()));
+		}
+
+		/// <summary>
+		/// The mapped objects from the top of the anchor chain down to this one.
+		/// </summary>
+		private ArrayList GetMappedPath()
+		{
+			ArrayList path = anchor != null && anchor.mappedObject != null ? anchor.GetMappedPath() : new ArrayList();
+			path.Add(mappedObject);
+			return path;
+		}
+
+		/// <summary>
+		/// Calls the method of this name on the object under test, through its proxy.
+		/// </summary>
+		public virtual object Invoke(string method)
+		{
+			return Invoke(method, null, null);
+		}
+
+		public virtual object Invoke(string method, string methodSignature, object[] args)
+		{
+			return InvokeProxy(method, methodSignature, args);
 		}
 
 		protected internal object InvokeProxy(string method)

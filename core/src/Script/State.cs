@@ -32,6 +32,14 @@ namespace Rational.Test.Ft.Script
 			return new State(INDETERMINATE);
 		}
 
+		/// <summary>
+		/// The state as a number: 1 selected, 2 not selected, 3 indeterminate.
+		/// </summary>
+		public int GetState()
+		{
+			return state == SELECTED ? 1 : state == NOT_SELECTED ? 2 : 3;
+		}
+
 		public bool IsSelected()
 		{
 			return state == SELECTED;
@@ -45,6 +53,16 @@ namespace Rational.Test.Ft.Script
 		public bool IsIndeterminate()
 		{
 			return state == INDETERMINATE;
+		}
+
+		public override bool Equals(object other)
+		{
+			return other is State && ((State)other).state == state;
+		}
+
+		public override int GetHashCode()
+		{
+			return state.GetHashCode();
 		}
 
 		public override string ToString()

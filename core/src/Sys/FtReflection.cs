@@ -45,6 +45,29 @@ namespace Rational.Test.Ft.Sys
 			ConstructorInfo constructor = type.GetConstructor(signature);
 			if (constructor == null)
 				throw new MissingMethodException(type.FullName, ".ctor");
+			return InvokeConstructor(constructor, args);
+		}
+
+		/// <summary>
+		/// The public constructor of the type whose parameters take arguments of those types (each
+		/// parameter type the argument's type or one it derives from), or null.
+		/// </summary>
+		public static ConstructorInfo GetConstructor(Type type, Type[] signature)
+		{
+			foreach (ConstructorInfo constructor in type.GetConstructors())
+			{
+				ParameterInfo[] parameters = constructor.GetParameters();
+				bool fits = parameters.Length == signature.Length;
+				for (int i = 0; fits && i < parameters.Length; i++)
+					fits = parameters[i].ParameterType.IsAssignableFrom(signature[i]);
+				if (fits)
+					return constructor;
+			}
+			return null;
+		}
+
+		public static object InvokeConstructor(ConstructorInfo constructor, object[] args)
+		{
 			try
 			{
 				return constructor.Invoke(args);
@@ -54,6 +77,17 @@ namespace Rational.Test.Ft.Sys
 				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 				throw;
 			}
+		}
+
+		/// <summary>
+		/// The public methods of the type, as a script may call them.
+		/// </summary>
+		public static Value.MethodInfo[] GetMethods(Type type)
+		{
+			ArrayList methods = new ArrayList();
+			foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Instance))
+				methods.Add(new Value.MethodInfo(method.Name));
+			return (Value.MethodInfo[])methods.ToArray(typeof(Value.MethodInfo));
 		}
 
 		/// <summary>

@@ -7,8 +7,9 @@ namespace Rational.Test.Ft.Sys
 {
 	/// <summary>
 	/// A script command a proxy records: a call of one of its methods with arguments, a call of a
-	/// script method (a subitem maker such as AtPosition), a reference to a datapool value, or a
-	/// comment (also for an action that is not recorded). Its string form is the script text.
+	/// script method (a subitem maker such as AtPosition), a script constant, a reference to a
+	/// datapool value, a comment (also for an action that is not recorded), or a sequence of
+	/// commands. Its string form is the script text.
 	/// </summary>
 	public class MethodSpecification
 	{
@@ -17,6 +18,8 @@ namespace Rational.Test.Ft.Sys
 		private object[] args;
 		private string comment;
 		private long commandFlags;
+		private string constant;
+		private ArrayList sequence;
 
 		private MethodSpecification(ProxyTestObject proxy, string method, object[] args, string comment)
 		{
@@ -42,6 +45,35 @@ namespace Rational.Test.Ft.Sys
 		public static MethodSpecification ProxyMethod(ProxyTestObject proxy, string method, object[] args, ScriptCommandFlags flags)
 		{
 			return ProxyMethod(proxy, method, args);
+		}
+
+		/// <summary>
+		/// A data-drivable command is one whose arguments a data-driven script may take from its
+		/// datapool; that does not change the script line.
+		/// </summary>
+		public static MethodSpecification ProxyMethod(ProxyTestObject proxy, string method, object[] args, bool isDataDrivable)
+		{
+			return ProxyMethod(proxy, method, args);
+		}
+
+		/// <summary>
+		/// A constant of the script's classes, such as "SAPTopLevelTestObject.VKEY_ENTER".
+		/// </summary>
+		public static MethodSpecification ScriptConstant(string name)
+		{
+			MethodSpecification constant = new MethodSpecification(null, null, null, null);
+			constant.constant = name;
+			return constant;
+		}
+
+		/// <summary>
+		/// Commands recorded one after the other, a script line each.
+		/// </summary>
+		public static MethodSpecification Sequence(ArrayList commands)
+		{
+			MethodSpecification sequence = new MethodSpecification(null, null, null, null);
+			sequence.sequence = commands;
+			return sequence;
 		}
 
 		public static MethodSpecification ScriptMethod(string method, params object[] args)
@@ -82,13 +114,22 @@ namespace Rational.Test.Ft.Sys
 		}
 
 		/// <summary>
-		/// The script text: object.method(arguments), method(arguments), or // comment.
+		/// The script text: object.method(arguments), method(arguments), a constant, // comment,
+		/// or the lines of a sequence.
 		/// </summary>
 		public override string ToString()
 		{
 			if (comment != null)
 				return "// " + comment;
+			if (constant != null)
+				return constant;
 			ArrayList parts = new ArrayList();
+			if (sequence != null)
+			{
+				foreach (object command in sequence)
+					parts.Add(command.ToString());
+				return string.Join(";" + System.Environment.NewLine, (string[])parts.ToArray(typeof(string)));
+			}
 			foreach (object arg in args)
 				parts.Add(Format(arg));
 			return (proxy == null ? "" : proxy.GetDescriptiveName() + ".") + method + "(" + string.Join(", ", (string[])parts.ToArray(typeof(string))) + ")";

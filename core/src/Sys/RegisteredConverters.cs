@@ -20,6 +20,23 @@ namespace Rational.Test.Ft.Sys
 			return GetConverters().Contains(type.FullName);
 		}
 
+		/// <summary>
+		/// Whether values of this class are plain values a test can compare: numbers, text,
+		/// enumerations and the classes a converter takes.
+		/// </summary>
+		public static bool IsValueClass(Type type)
+		{
+			return type.IsPrimitive || type.IsEnum || type == typeof(string) || IsRegisteredClassName(type);
+		}
+
+		/// <summary>
+		/// The converter of values of this class, or null.
+		/// </summary>
+		public static IConvertPropertyClass ForPropertyClass(Type type)
+		{
+			return (IConvertPropertyClass)GetConverters()[type.FullName];
+		}
+
 		private static Hashtable GetConverters()
 		{
 			lock (typeof(RegisteredConverters))

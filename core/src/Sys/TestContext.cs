@@ -39,6 +39,11 @@ namespace Rational.Test.Ft.Sys
 			domains.Add(domain);
 		}
 
+		public ArrayList GetDomainImplementations()
+		{
+			return domains;
+		}
+
 		public TestDomainImplementation FindDomainImplementation(string name)
 		{
 			foreach (TestDomainImplementation domain in domains)

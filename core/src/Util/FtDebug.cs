@@ -25,6 +25,11 @@ namespace Rational.Test.Ft.Util
 			Write("error", message);
 		}
 
+		public void Error(string message, params object[] args)
+		{
+			Write("error", args.Length == 0 ? message : string.Format(message, args));
+		}
+
 		public void Warning(string message)
 		{
 			Write("warning", message);

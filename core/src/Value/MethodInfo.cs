@@ -5,5 +5,16 @@ namespace Rational.Test.Ft.Value
 	/// </summary>
 	public class MethodInfo
 	{
+		private string name;
+
+		public MethodInfo(string name)
+		{
+			this.name = name;
+		}
+
+		public override string ToString()
+		{
+			return name;
+		}
 	}
 }

@@ -3,10 +3,12 @@ using Rational.Test.Ft.Script;
 namespace Rational.Test.Ft.Vp
 {
 	/// <summary>
-	/// The data of a tree node that has a check box: its text and check state.
+	/// The data of a tree node: its text, and its check state when it has a check box.
 	/// </summary>
 	public interface ITestDataTreeAttributes
 	{
+		void SetText(string text);
+
 		void SetCheckbox(bool checkbox);
 
 		void SetCheckState(State checkState);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft.Object.Map;
-using Rational.Test.Ft.Object.Matching;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Object.Interfaces.SAP;
@@ -9,7 +8,6 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Util.Debug;
 
 namespace Rational.Test.Ft.Domain.SAP
 {

@@ -2,7 +2,6 @@ using System;
 using Interop.SAPScripting;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Util.Debug;
 
 using Math = System.Math;
 

@@ -192,6 +192,58 @@ namespace Rational.Test.Ft.Domain.SAP {
 		}
 
 		/// <summary>
+		/// Opens the context menu with that id on the cell at that row and column, for the dates
+		/// from dateBegin to dateEnd.
+		/// </summary>
+		public void ContextMenu(int ctxMenuId, int ctxMenuCellRow, int ctxMenuCellCol, String dateBegin, String dateEnd) {
+			Invoke("ContextMenu", null, new object[] { ctxMenuId, ctxMenuCellRow, ctxMenuCellCol, dateBegin, dateEnd });
+		}
+
+		public String CreateDate(int day, int month, int year) {
+			return Invoke("CreateDate", null, new object[] { day, month, year }) as String;
+		}
+
+		public int GetDay(String date) {
+			return (int)Invoke("GetDay", null, new object[] { date });
+		}
+
+		public int GetMonth(String date) {
+			return (int)Invoke("GetMonth", null, new object[] { date });
+		}
+
+		public int GetYear(String date) {
+			return (int)Invoke("GetYear", null, new object[] { date });
+		}
+
+		public int GetWeekNumber(String date) {
+			return (int)Invoke("GetWeekNumber", null, new object[] { date });
+		}
+
+		public String GetWeekday(String date) {
+			return Invoke("GetWeekday", null, new object[] { date }) as String;
+		}
+
+		public int IsWeekend(String date) {
+			return (int)Invoke("IsWeekend", null, new object[] { date });
+		}
+
+		public String GetToday() {
+			return Invoke("get_Today", null, new object[0]) as String;
+		}
+
+		public void SelectMonth(int month, int year) {
+			Invoke("SelectMonth", null, new object[] { month, year });
+		}
+
+		public void SelectWeek(int week, int year) {
+			Invoke("SelectWeek", null, new object[] { week, year });
+		}
+
+		public void SelectRange(String from, String to) {
+			Invoke("SelectRange", null, new object[] { from, to });
+		}
+
+		/// <summary>
 		/// Builds "yyyyMMdd" by zero-padding month and day, e.g. year 2013, month 7, day 8 gives
 		/// "20130708". Only year 0 is padded; other years under 1000 come out shorter than four
 		/// digits.

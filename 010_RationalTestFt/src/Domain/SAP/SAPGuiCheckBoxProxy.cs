@@ -76,6 +76,17 @@ namespace Rational.Test.Ft.Domain.SAP {
 			return methodSpec;
 		}
 
+		/// <summary>
+		/// Selected or NotSelected, as the check box is.
+		/// </summary>
+		public virtual State GetState() {
+			return (bool)Invoke("get_Selected") ? State.Selected() : State.NotSelected();
+		}
+
+		public virtual void SetSelected(bool selected) {
+			Invoke("set_Selected", null, new object[] { selected });
+		}
+
 		// Action method
 		public virtual void SetSelected(State state) {
 			// Indeterminate and a zero state code are rejected before any change, because the

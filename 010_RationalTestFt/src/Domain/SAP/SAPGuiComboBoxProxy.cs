@@ -47,6 +47,20 @@ namespace Rational.Test.Ft.Domain.SAP {
 		}
 
 		/// <summary>
+		/// Selects the entry with that key (sets the Key property).
+		/// </summary>
+		public void SetKey(String key) {
+			Invoke("set_Key", null, new object[] { key });
+		}
+
+		/// <summary>
+		/// Selects the entry with that value (sets the Value property).
+		/// </summary>
+		public void SetValue(String val) {
+			Invoke("set_Value", null, new object[] { val });
+		}
+
+		/// <summary>
 		/// An unnamed control falls back to its SAP type name. The result is turned into an
 		/// identifier of at most 128 characters.
 		/// </summary>
@@ -90,8 +104,8 @@ namespace Rational.Test.Ft.Domain.SAP {
 				int count = entries.Count;
 				values = new System.String[count];
 				for(int i=0;i<count;i++){
-					Object entry =entries.GetType().InvokeMember("ElementAt",System.Reflection.BindingFlags.InvokeMethod,null,entries,new Object[]{i});
-					Object value = entry.GetType().InvokeMember(PROPERTY_KEY,System.Reflection.BindingFlags.GetProperty,null,entry,null);
+					object entry =entries.GetType().InvokeMember("ElementAt",System.Reflection.BindingFlags.InvokeMethod,null,entries,new object[]{i});
+					object value = entry.GetType().InvokeMember(PROPERTY_KEY,System.Reflection.BindingFlags.GetProperty,null,entry,null);
 					// Non-string keys become null entries instead of throwing.
 					values[i]=value as System.String;
 				}
@@ -113,8 +127,8 @@ namespace Rational.Test.Ft.Domain.SAP {
 				int count = entries.Count;
 				values = new System.String[count];
 				for(int i=0;i<count;i++){
-					Object entry =entries.GetType().InvokeMember("ElementAt",System.Reflection.BindingFlags.InvokeMethod,null,entries,new Object[]{i});
-					Object value = entry.GetType().InvokeMember(PROPERTY_VALUE,System.Reflection.BindingFlags.GetProperty,null,entry,null);
+					object entry =entries.GetType().InvokeMember("ElementAt",System.Reflection.BindingFlags.InvokeMethod,null,entries,new object[]{i});
+					object value = entry.GetType().InvokeMember(PROPERTY_VALUE,System.Reflection.BindingFlags.GetProperty,null,entry,null);
 					values[i]=value as System.String;
 				}
 			} catch (System.Exception e) {

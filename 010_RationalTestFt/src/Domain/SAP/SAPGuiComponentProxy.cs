@@ -9,7 +9,6 @@ using Rational.Test.Ft.Sys;
 using Int = Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Value;
-using Rational.Test.Ft.Value.Property;
 using Rational.Test.Ft.Vp;
 
 using Interop.SAPScripting;
@@ -149,7 +148,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 				return parentCtrl;
 			}
 			ProxyTestObject ctrl=null;
-			Object parent = ((Interop.SAPScripting.ISapComponentTarget)theTestObject).Parent;
+			object parent = ((Interop.SAPScripting.ISapComponentTarget)theTestObject).Parent;
 			if(parent!=null){
 				ctrl = domain.GetProxyMap().GetProxy(domain,channel,parent);
 			}
@@ -270,7 +269,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 		/*
 		 * Add a recognition property for this test object.
 		 */
-		public override void AddRecognitionProperty(String property, Object val, int weight) {
+		public override void AddRecognitionProperty(String property, object val, int weight) {
 			// Both tables are created together, so addedRecPropsWeight is non-null whenever
 			// addedRecProps is. A repeated name overwrites the earlier value and weight.
 			if (addedRecProps == null) {
@@ -321,8 +320,8 @@ namespace Rational.Test.Ft.Domain.SAP {
 		// Subclasses that override  this method to handle different properties
 		// must call their superclass  implementation in the default case.
 		//
-		public override Object GetProperty(String propertyName) {
-			Object result = null;
+		public override object GetProperty(String propertyName) {
+			object result = null;
 			switch (propertyName) {
 				case PROPERTY_CLASS:
 					result = GetObjectClassName();
@@ -362,8 +361,8 @@ namespace Rational.Test.Ft.Domain.SAP {
 		/// Swallows and logs all getter failures, including unknown property names, and returns
 		/// null.
 		/// </summary>
-		protected Object GetPropertyInternal(String propertyName) {
-			Object result = null;
+		protected object GetPropertyInternal(String propertyName) {
+			object result = null;
 			try
 			{
 				result = GetProperty(propertyName);
@@ -375,7 +374,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 			return result;
 		}
 
-		protected Object ConvertProperty(Object propertyValue)
+		protected object ConvertProperty(object propertyValue)
 		{
 			if (propertyValue == null)
 				return null;
@@ -402,7 +401,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 		// Subclasses that override  this method to handle different properties
 		// must call their superclass  implementation in the default case.
 		//
-		public override void SetProperty(String propertyName, Object propertyValue) {
+		public override void SetProperty(String propertyName, object propertyValue) {
 			// Base component properties are read-only. Any name not handled by a subclass ends in
 			// PropertyNotFoundException.
 			switch (propertyName) {
@@ -427,7 +426,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 		}
 
 
-		public override Object GetIndexer(String name, Object[] indexes) {
+		public override object GetIndexer(String name, object[] indexes) {
 			return null;
 		}
 
@@ -435,7 +434,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 			return new IndexerInfo[0];
 		}
 
-		public override void SetIndexer(String name, Object[] indexes, Object val) {
+		public override void SetIndexer(String name, object[] indexes, object val) {
 			throw new UnsupportedMethodException(GetObjectClassName(), "SetIndexer");
 		}
 
@@ -539,7 +538,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 			// "abc" ], the arguments are { "abc" }.
 			int argNum =commandArray.Length - 2;
 			if(argNum>0){
-				args=new Object[argNum];
+				args=new object[argNum];
 				for(int i=0;i<argNum;i++){
 					args[i]=commandArray[i+2];
 				}
@@ -582,7 +581,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 		/**
 		 * Method to allow for the use of other SAP Methods
 		 */
-		public Object Submit(String method, String methodType, object[] pArgs){
+		public object Submit(String method, String methodType, object[] pArgs){
 			// Unknown method types and any exception both return null. Errors are only logged, so
 			// callers cannot tell a failure from a null result.
 			object newVal =null;

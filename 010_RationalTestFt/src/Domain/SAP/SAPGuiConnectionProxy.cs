@@ -5,8 +5,6 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Util;
 using Interop.SAPScripting;
 
@@ -58,9 +56,9 @@ namespace Rational.Test.Ft.Domain.SAP
 		}
 
 
-        public override Object GetProperty( String propertyName )
+        public override object GetProperty( String propertyName )
         {
-			Object			val					= null;
+			object			val					= null;
 			GuiComponentCollection sessions		= null;
 			ProxyTestObject [] proxiedSessions	= null;
 
@@ -100,7 +98,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		}
 
 
-        public override void SetProperty( String propertyName, Object val )
+        public override void SetProperty( String propertyName, object val )
         {
             // All four connection properties are read-only; any other name falls through to the
             // base class.

@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Interop.SAPScripting;
@@ -21,7 +17,7 @@ namespace Rational.Test.Ft.Domain.SAP
 	{
 		protected const string PROPERTY_CHILDREN = "Children" ;
 
-		public SAPGuiContainerProxy ( SAPTestDomainImplementation theDomain, IChannel theChannel, Object theTestObject ) : base ( theDomain, theChannel, theTestObject )
+		public SAPGuiContainerProxy ( SAPTestDomainImplementation theDomain, IChannel theChannel, object theTestObject ) : base ( theDomain, theChannel, theTestObject )
 		{
 		}
 
@@ -70,7 +66,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		}
 
 
-        public override void SetProperty( String propertyName, Object propertyValue )
+        public override void SetProperty( String propertyName, object propertyValue )
         {
             // Children is read-only here, so writing it throws before the base class sees it.
             if ( propertyName == PROPERTY_CHILDREN )
@@ -89,6 +85,15 @@ namespace Rational.Test.Ft.Domain.SAP
 			b.Add( PROPERTY_CHILDREN, GetPropertyInternal( PROPERTY_CHILDREN ) );
 
 			return b;
+		}
+
+		/// <summary>
+		/// The proxy of the component at that Id, relative to this container (for a session
+		/// "wnd[0]/usr/txtX") or absolute; null when there is none and raise is false.
+		/// </summary>
+		public ProxyTestObject FindById(string id, bool raise)
+		{
+			return domain.GetProxy(((GuiContainer)theTestObject).FindById(id, raise), channel);
 		}
 
     }

@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -32,7 +28,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected const string TESTDATA_SELECTED_CELLS_DESCRIPTION		= "Selected Cells" ;
 		
 		/// <summary>Methods</summary>
-		public SAPGuiCtrlAPOGridProxy ( SAPTestDomainImplementation domain, IChannel channel, Object theTestObject ) : base ( domain, channel, theTestObject )
+		public SAPGuiCtrlAPOGridProxy ( SAPTestDomainImplementation domain, IChannel channel, object theTestObject ) : base ( domain, channel, theTestObject )
 		{
 			Log ( "SAPGuiCtrlAPOGrid Proxy created :" );
 		}
@@ -136,7 +132,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual void DeselectCell(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             Submit("DeselectCell", "Method", Args);
         }
 
@@ -145,7 +141,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
         public virtual void DeselectColumn(int column)
         {
-            Object[] Args = new object[]{column};
+            object[] Args = new object[]{column};
             Submit("DeselectColumn", "Method", Args);
         }
 
@@ -154,7 +150,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
         public virtual void DeselectRow(int row)
         {
-            Object[] Args = new object[]{row};
+            object[] Args = new object[]{row};
             Submit("DeselectRow", "Method", Args);
         }
 
@@ -164,7 +160,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void DoubleClickCell(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             Submit("DoubleClickCell", "Method", Args);
         }
 
@@ -174,7 +170,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual bool GetCellChangeable(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             // The unboxing cast throws if Submit returns null or a value that is not a bool.
             return (bool) Submit("CellChangeable", "GetProperty", Args);
         }
@@ -185,7 +181,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetCellFormat(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             // as string gives null instead of throwing when the result is not a string.
             return Submit("CellFormat", "GetProperty", Args) as string;
         }
@@ -196,7 +192,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetCellTooltip(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             // Tooltip per cell is fetched as a method call, unlike the other cell reads, which are
             // property reads.
             return Submit("CellTooltip", "Method", Args) as string;
@@ -208,7 +204,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetCellValue(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             // Column comes before row in every cell call here.
             return Submit("CellValue", "GetProperty", Args) as string;
         }
@@ -219,7 +215,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual object GetRect(string innerObject)
         {
-            Object[] Args = new object[]{innerObject};
+            object[] Args = new object[]{innerObject};
             return Submit("Rect", "GetProperty", Args);
         }
 
@@ -229,7 +225,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string HitTest(int xScreen, int yScreen)
         {
-            Object[] Args = new object[]{xScreen, yScreen};
+            object[] Args = new object[]{xScreen, yScreen};
             return Submit("HitTest", "Method", Args) as string;
         }
 
@@ -239,7 +235,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual int IsReadOnlyCall(int dispId)
         {
-            Object[] Args = new object[]{dispId};
+            object[] Args = new object[]{dispId};
             // The unboxing cast requires an int result; a null result throws.
             return (int) Submit("IsReadOnlyCall", "Method", Args);
         }
@@ -250,7 +246,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void Notify(int Type, int Param)
         {
-            Object[] Args = new object[]{Type, Param};
+            object[] Args = new object[]{Type, Param};
             Submit("Notify", "Method", Args);
         }
 
@@ -260,7 +256,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void NotifyContainerSink(object pSink)
         {
-            Object[] Args = new object[]{pSink};
+            object[] Args = new object[]{pSink};
             Submit("NotifyContainerSink", "Method", Args);
         }
 
@@ -270,7 +266,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void NotifyControlEvent(int idEvent, bool isShellEvent, object arrayParams)
         {
-            Object[] Args = new object[]{idEvent, isShellEvent, arrayParams};
+            object[] Args = new object[]{idEvent, isShellEvent, arrayParams};
             Submit("NotifyControlEvent", "Method", Args);
         }
 
@@ -280,7 +276,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void Paste(object CellValues, int ColumnCount)
         {
-            Object[] Args = new object[]{CellValues, ColumnCount};
+            object[] Args = new object[]{CellValues, ColumnCount};
             Submit("Paste", "Method", Args);
         }
 
@@ -290,7 +286,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void PressEnter()
         {
-            Object[] Args = null;
+            object[] Args = null;
             Submit("PressEnter", "Method", Args);
         }
 
@@ -300,7 +296,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void SelectAll()
         {
-            Object[] Args = null;
+            object[] Args = null;
             Submit("SelectAll", "Method", Args);
         }
 
@@ -310,7 +306,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void SelectCell(int column, int row)
         {
-            Object[] Args = new object[]{column, row};
+            object[] Args = new object[]{column, row};
             Submit("SelectCell", "Method", Args);
         }
 
@@ -320,7 +316,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void SelectColumn(int column)
         {
-            Object[] Args = new object[]{column};
+            object[] Args = new object[]{column};
             Submit("SelectColumn", "Method", Args);
         }
 
@@ -330,7 +326,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void SelectRow(int row)
         {
-            Object[] Args = new object[]{row};
+            object[] Args = new object[]{row};
             Submit("SelectRow", "Method", Args);
         }
 
@@ -339,7 +335,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual void SetCellValue(int column, int row, string value)
         {
-            Object[] Args = new object[]{ column, row, value };
+            object[] Args = new object[]{ column, row, value };
             // Setting a cell value is sent as a "Method" call with three arguments, not as a
             // property write.
             Submit("CellValue", "Method", Args);
@@ -350,7 +346,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual bool GetChangeable()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (bool) Submit("Changeable", "GetProperty", Args);
         }
 
@@ -359,7 +355,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual int GetColumnCount()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("ColumnCount", "GetProperty", Args);
         }
 
@@ -368,7 +364,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual void SetControl( object Value )
         {
-            Object[] Args = new object[]{Value};
+            object[] Args = new object[]{Value};
             // Writes go through "SetProperty" with the new value as the single argument.
             Submit("Control", "SetProperty", Args);
         }
@@ -378,7 +374,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual int GetFirstVisibleColumn()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("FirstVisibleColumn", "GetProperty", Args);
         }
 
@@ -387,7 +383,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual void SetFirstVisibleColumn(int Value)
         {
-            Object[] Args = new object[]{Value};
+            object[] Args = new object[]{Value};
             Submit("FirstVisibleColumn", "SetProperty", Args);
         }
 
@@ -396,7 +392,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual int GetFirstVisibleRow()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("FirstVisibleRow", "GetProperty", Args);
         }
 
@@ -405,7 +401,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// </summary>
          public virtual void SetFirstVisibleRow(int Value)
         {
-            Object[] Args = new object[]{Value};
+            object[] Args = new object[]{Value};
             Submit("FirstVisibleRow", "SetProperty", Args);
         }
 
@@ -415,7 +411,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual int GetFixedColumnsLeft()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("FixedColumnsLeft", "GetProperty", Args);
         }
 
@@ -425,7 +421,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual int GetFixedColumnsRight()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("FixedColumnsRight", "GetProperty", Args);
         }
 
@@ -435,7 +431,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual int GetFixedRowsBottom()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("FixedRowsBottom", "GetProperty", Args);
         }
 
@@ -445,7 +441,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual int GetFixedRowsTop()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("FixedRowsTop", "GetProperty", Args);
         }
 
@@ -455,7 +451,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual int GetRowCount()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (int) Submit("RowCount", "GetProperty", Args);
         }
 
@@ -465,7 +461,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual object GetSelectedCells()
         {
-			Object[] Args = null;
+			object[] Args = null;
             return Submit("SelectedCells", "GetProperty", Args);
         }
 
@@ -475,7 +471,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetSelectedColumns()
         {
-            Object[] Args = null;
+            object[] Args = null;
             // A direct cast, so a non-string result throws InvalidCastException, while GetText
             // uses as and yields null.
             return (string) Submit("SelectedColumns", "GetProperty", Args);
@@ -487,7 +483,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetSelectedRows()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (string) Submit("SelectedRows", "GetProperty", Args);
         }
 
@@ -497,7 +493,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string SetSelectedRows(string rows)
         {
-            Object[] Args = new object[]{rows};
+            object[] Args = new object[]{rows};
             // Returns whatever the property write sends back, cast to string.
             return (string) Submit("SelectedRows", "SetProperty", Args);
         }
@@ -508,7 +504,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetText()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return Submit("Text", "GetProperty", Args) as string;
         }
 
@@ -518,7 +514,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual void SetText(string Value)
         {
-            Object[] Args = new object[]{Value};
+            object[] Args = new object[]{Value};
             Submit("Text", "SetProperty", Args);
         }
 
@@ -528,7 +524,7 @@ namespace Rational.Test.Ft.Domain.SAP
         /// </summary>
          public virtual string GetTooltip()
         {
-            Object[] Args = null;
+            object[] Args = null;
             return (string) Submit("Tooltip", "GetProperty", Args);
         }
 

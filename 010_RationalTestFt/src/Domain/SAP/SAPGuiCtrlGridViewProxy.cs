@@ -1,14 +1,11 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
+using Interop.SAPScripting;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -51,7 +48,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected readonly string TESTDATA_TOOLBARITEMS_DESCRIPTION		= Rational.Test.Ft.Util.Message.Fmt ("sap.grid.datavp_toolbaritems");
 
 
-		public SAPGuiCtrlGridViewProxy( SAPTestDomainImplementation domain, IChannel channel, Object theTestObject  ):base( domain, channel, theTestObject )
+		public SAPGuiCtrlGridViewProxy( SAPTestDomainImplementation domain, IChannel channel, object theTestObject  ):base( domain, channel, theTestObject )
 		{
 		}
 
@@ -202,6 +199,300 @@ namespace Rational.Test.Ft.Domain.SAP
             for( int i=0;i< NewSelectedRows.Length-1;i++ )
                 myIntArray[i] = Convert.ToInt32( NewSelectedRows[i] );
 			return myIntArray;
+		}
+
+		public void SetCurrentCellRow(int row)
+		{
+			Invoke("set_CurrentCellRow", null, new object[] { row });
+		}
+
+		public void SetCurrentCellColumn(string column)
+		{
+			Invoke("set_CurrentCellColumn", null, new object[] { column });
+		}
+
+		public void SetCurrentCell(int row, string column)
+		{
+			Invoke("SetCurrentCell", null, new object[] { row, column });
+		}
+
+		/// <summary>
+		/// Selects the rows of a list such as "1,3-5" (sets SelectedRows).
+		/// </summary>
+		public void SetSelectedRows(string rows)
+		{
+			Invoke("set_SelectedRows", null, new object[] { rows });
+		}
+
+		public void SetFirstVisibleRow(int row)
+		{
+			Invoke("set_FirstVisibleRow", null, new object[] { row });
+		}
+
+		public void SetFirstVisibleColumn(string column)
+		{
+			Invoke("set_FirstVisibleColumn", null, new object[] { column });
+		}
+
+		public void SetColumnWidth(string column, int width)
+		{
+			Invoke("SetColumnWidth", null, new object[] { column, width });
+		}
+
+		public void ClearSelection()
+		{
+			Invoke("ClearSelection", null, new object[0]);
+		}
+
+		public void SelectAll()
+		{
+			Invoke("SelectAll", null, new object[0]);
+		}
+
+		public void SelectColumn(string column)
+		{
+			Invoke("SelectColumn", null, new object[] { column });
+		}
+
+		public void DeselectColumn(string column)
+		{
+			Invoke("DeselectColumn", null, new object[] { column });
+		}
+
+		/// <summary>
+		/// Tells the server that the selection has changed.
+		/// </summary>
+		public void SelectionChanged()
+		{
+			Invoke("SelectionChanged", null, new object[0]);
+		}
+
+		/// <summary>
+		/// Tells the server that the current cell has moved.
+		/// </summary>
+		public void CurrentCellMoved()
+		{
+			Invoke("CurrentCellMoved", null, new object[0]);
+		}
+
+		public void Click(int row, string column)
+		{
+			Invoke("Click", null, new object[] { row, column });
+		}
+
+		public void ClickCurrentCell()
+		{
+			Invoke("ClickCurrentCell", null, new object[0]);
+		}
+
+		public void DoubleClick(int row, string column)
+		{
+			Invoke("DoubleClick", null, new object[] { row, column });
+		}
+
+		public void DoubleClickCurrentCell()
+		{
+			Invoke("DoubleClickCurrentCell", null, new object[0]);
+		}
+
+		/// <summary>
+		/// Presses the button in the cell at that row and column.
+		/// </summary>
+		public void PressButton(int row, string column)
+		{
+			Invoke("PressButton", null, new object[] { row, column });
+		}
+
+		public void PressButtonCurrentCell()
+		{
+			Invoke("PressButtonCurrentCell", null, new object[0]);
+		}
+
+		/// <summary>
+		/// Presses the total row button in the cell at that row and column.
+		/// </summary>
+		public void PressTotalRow(int row, string column)
+		{
+			Invoke("PressTotalRow", null, new object[] { row, column });
+		}
+
+		public void PressTotalRowCurrentCell()
+		{
+			Invoke("PressTotalRowCurrentCell", null, new object[0]);
+		}
+
+		public void PressColumnHeader(string column)
+		{
+			Invoke("PressColumnHeader", null, new object[] { column });
+		}
+
+		public void PressEnter()
+		{
+			Invoke("PressEnter", null, new object[0]);
+		}
+
+		public void PressF1()
+		{
+			Invoke("PressF1", null, new object[0]);
+		}
+
+		public void PressF4()
+		{
+			Invoke("PressF4", null, new object[0]);
+		}
+
+		public void PressToolbarButton(string id)
+		{
+			Invoke("PressToolbarButton", null, new object[] { id });
+		}
+
+		/// <summary>
+		/// Presses the toolbar button with that id that opens a context menu.
+		/// </summary>
+		public void PressToolbarContextButton(string id)
+		{
+			Invoke("PressToolbarContextButton", null, new object[] { id });
+		}
+
+		public void SelectToolbarMenuItem(string id)
+		{
+			Invoke("SelectToolbarMenuItem", null, new object[] { id });
+		}
+
+		public void ModifyCell(int row, string column, string val)
+		{
+			Invoke("ModifyCell", null, new object[] { row, column, val });
+		}
+
+		public void ModifyCheckBox(int row, string column, bool check)
+		{
+			Invoke("ModifyCheckBox", null, new object[] { row, column, check });
+		}
+
+		public void InsertRows(string rows)
+		{
+			Invoke("InsertRows", null, new object[] { rows });
+		}
+
+		public void DeleteRows(string rows)
+		{
+			Invoke("DeleteRows", null, new object[] { rows });
+		}
+
+		public void DuplicateRows(string rows)
+		{
+			Invoke("DuplicateRows", null, new object[] { rows });
+		}
+
+		/// <summary>
+		/// Moves the rows fromRow to toRow before the row destRow.
+		/// </summary>
+		public void MoveRows(int fromRow, int toRow, int destRow)
+		{
+			Invoke("MoveRows", null, new object[] { fromRow, toRow, destRow });
+		}
+
+		public string GetCellValue(int row, string column)
+		{
+			return (string)Invoke("GetCellValue", null, new object[] { row, column });
+		}
+
+		public string GetCellType(int row, string column)
+		{
+			return (string)Invoke("GetCellType", null, new object[] { row, column });
+		}
+
+		public bool GetCellCheckBoxChecked(int row, string column)
+		{
+			return (bool)Invoke("GetCellCheckBoxChecked", null, new object[] { row, column });
+		}
+
+		public int GetCellMaxLength(int row, string column)
+		{
+			return (int)Invoke("GetCellMaxLength", null, new object[] { row, column });
+		}
+
+		public bool GetCellChangeable(int row, string column)
+		{
+			return (bool)Invoke("GetCellChangeable", null, new object[] { row, column });
+		}
+
+		public int GetRowTotalLevel(int row)
+		{
+			return (int)Invoke("GetRowTotalLevel", null, new object[] { row });
+		}
+
+		/// <summary>
+		/// The position of the column among those shown, from 1.
+		/// </summary>
+		public int GetColumnPosition(string column)
+		{
+			return (int)Invoke("GetColumnPosition", null, new object[] { column });
+		}
+
+		public string GetDisplayedColumnTitle(string column)
+		{
+			return (string)Invoke("GetDisplayedColumnTitle", null, new object[] { column });
+		}
+
+		/// <summary>
+		/// The name of the column with that title.
+		/// </summary>
+		public string GetColumnName(string columnTitle)
+		{
+			return (string)Invoke("GetColumnName", null, new object[] { columnTitle });
+		}
+
+		public string GetToolbarButtonId(int buttonPos)
+		{
+			return (string)Invoke("GetToolbarButtonId", null, new object[] { buttonPos });
+		}
+
+		public string GetToolbarButtonText(int buttonPos)
+		{
+			return (string)Invoke("GetToolbarButtonText", null, new object[] { buttonPos });
+		}
+
+		public string GetToolbarButtonType(int buttonPos)
+		{
+			return (string)Invoke("GetToolbarButtonType", null, new object[] { buttonPos });
+		}
+
+		public bool GetToolbarButtonEnabled(int buttonPos)
+		{
+			return (bool)Invoke("GetToolbarButtonEnabled", null, new object[] { buttonPos });
+		}
+
+		public bool GetToolbarButtonChecked(int buttonPos)
+		{
+			return (bool)Invoke("GetToolbarButtonChecked", null, new object[] { buttonPos });
+		}
+
+		/// <summary>
+		/// The title of the column at that index (from 0) of the grid's ColumnOrder, or null when
+		/// there is none. As in SAPGuiTableControlProxy.GetColumnTitle, the titles are kept in
+		/// columnTitles and read again only for an index beyond them.
+		/// </summary>
+		public string GetColumnTitle(int columnNumber)
+		{
+			if (columnNumber < 0)
+			{
+				return null;
+			}
+			if (columnTitles != null && columnNumber < columnTitles.Length)
+			{
+				return columnTitles[columnNumber];
+			}
+
+			GuiCollection columnOrder = (GuiCollection)Invoke("get_ColumnOrder", null, new object[0]);
+			int count = columnOrder.Count;
+			columnTitles = new string[count];
+			for (int i = 0; i < count; i++)
+			{
+				columnTitles[i] = GetDisplayedColumnTitle((string)columnOrder.ElementAt(i));
+			}
+
+			return columnNumber < count ? columnTitles[columnNumber] : null;
 		}
         #endregion Methods
 

@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -17,7 +13,7 @@ namespace Rational.Test.Ft.Domain.SAP
 	/// </summary>
 	public class SAPGuiCtrlHTMLViewerProxy : SAPGuiShellProxy
 	{
-		public SAPGuiCtrlHTMLViewerProxy( SAPTestDomainImplementation domain, IChannel channel, Object theTestObject  ):base( domain, channel, theTestObject )
+		public SAPGuiCtrlHTMLViewerProxy( SAPTestDomainImplementation domain, IChannel channel, object theTestObject  ):base( domain, channel, theTestObject )
 		{
 		}
 
@@ -42,6 +38,14 @@ namespace Rational.Test.Ft.Domain.SAP
 		public override Hashtable GetTestDataTypes()
 		{
 			return null ;
+		}
+
+		/// <summary>
+		/// Raises the page's sapevent: the frame name, the post data and the URL of the event.
+		/// </summary>
+		public void SapEvent( string frameName, string postData, string url )
+		{
+			Invoke( "SapEvent", null, new object[] { frameName, postData, url } );
 		}
 	}
 }

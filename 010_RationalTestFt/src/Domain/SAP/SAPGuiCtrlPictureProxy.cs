@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -21,7 +17,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected const string PROPERTY_ICON = "Icon" ;
 		protected const string PROPERTY_URL = "Url" ;
 
-		public SAPGuiCtrlPictureProxy( SAPTestDomainImplementation domain, IChannel channel, Object theTestObject  ):base( domain, channel, theTestObject )
+		public SAPGuiCtrlPictureProxy( SAPTestDomainImplementation domain, IChannel channel, object theTestObject  ):base( domain, channel, theTestObject )
 		{
 		}
 
@@ -58,7 +54,7 @@ namespace Rational.Test.Ft.Domain.SAP
 			return b;
        }
 
-        public override void SetProperty( String propertyName, Object propertyValue )
+        public override void SetProperty( String propertyName, object propertyValue )
         {
             // These three picture properties are read-only, so writes are rejected and other names
             // go to the base class.
@@ -72,6 +68,36 @@ namespace Rational.Test.Ft.Domain.SAP
         }
 		#endregion Properties
 
+
+		#region Methods
+		public void ClickControlArea( int x, int y )
+		{
+			Invoke( "ClickControlArea", null, new object[] { x, y } );
+		}
+
+		public void ClickPictureArea( int x, int y )
+		{
+			Invoke( "ClickPictureArea", null, new object[] { x, y } );
+		}
+
+		/// <summary>
+		/// Opens the context menu at that point.
+		/// </summary>
+		public void ContextMenu( int x, int y )
+		{
+			Invoke( "ContextMenu", null, new object[] { x, y } );
+		}
+
+		public void DoubleClickControlArea( int x, int y )
+		{
+			Invoke( "DoubleClickControlArea", null, new object[] { x, y } );
+		}
+
+		public void DoubleClickPictureArea( int x, int y )
+		{
+			Invoke( "DoubleClickPictureArea", null, new object[] { x, y } );
+		}
+		#endregion Methods
 
 	}
 }

@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
 using System.Collections.Generic;
 using Interop.SAPScripting;
@@ -27,7 +23,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected const string PROPERTY_SELECTIONINDEXEND				= "SelectionIndexEnd" ;
 
 
-		public SAPGuiCtrlTextEditProxy ( SAPTestDomainImplementation domain, IChannel channel, Object theTestObject ) : base ( domain, channel, theTestObject )
+		public SAPGuiCtrlTextEditProxy ( SAPTestDomainImplementation domain, IChannel channel, object theTestObject ) : base ( domain, channel, theTestObject )
 		{
 		}
 
@@ -116,9 +112,9 @@ namespace Rational.Test.Ft.Domain.SAP
        }
 
 
-        public override Object GetProperty( String propertyName )
+        public override object GetProperty( String propertyName )
         {
-			Object val							= null;
+			object val							= null;
 
 			switch ( propertyName )
 			{
@@ -148,7 +144,7 @@ namespace Rational.Test.Ft.Domain.SAP
 			return ConvertProperty ( val );
 		}
 
-        public override void SetProperty( String propertyName, Object propertyValue )
+        public override void SetProperty( String propertyName, object propertyValue )
         {
 
 			switch ( propertyName )

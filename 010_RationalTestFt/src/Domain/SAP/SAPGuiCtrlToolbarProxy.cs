@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Map;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Script.Internal;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
-using Rational.Test.Ft.Domain.SAP.Constants;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -24,7 +20,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected readonly string TESTDATA_LIST_DESCRIPTION		= Rational.Test.Ft.Util.Message.Fmt	( "sap.control.datavp_list" );
 
 
-		public SAPGuiCtrlToolbarProxy( SAPTestDomainImplementation domain, IChannel channel, Object theTestObject  ):base( domain, channel, theTestObject )
+		public SAPGuiCtrlToolbarProxy( SAPTestDomainImplementation domain, IChannel channel, object theTestObject  ):base( domain, channel, theTestObject )
 		{
 		}
 
@@ -57,7 +53,7 @@ namespace Rational.Test.Ft.Domain.SAP
 			return b;
         }
 
-        public override void SetProperty( String propertyName, Object propertyValue )
+        public override void SetProperty( String propertyName, object propertyValue )
         {
             // ButtonCount can be read but never written.
             if ( propertyName == PROPERTY_BUTTONCOUNT )
@@ -80,6 +76,65 @@ namespace Rational.Test.Ft.Domain.SAP
 			return new HashtableEx() {
 										{ TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION },
 			} ;
+		}
+
+		/// <summary>
+		/// Whether the button at that position, from zero, is checked.
+		/// </summary>
+		public bool GetButtonChecked( int pos )
+		{
+			return (bool)Invoke( "GetButtonChecked", null, new object[] { pos } );
+		}
+
+		public bool GetButtonEnabled( int pos )
+		{
+			return (bool)Invoke( "GetButtonEnabled", null, new object[] { pos } );
+		}
+
+		public string GetButtonIcon( int pos )
+		{
+			return (string)Invoke( "GetButtonIcon", null, new object[] { pos } );
+		}
+
+		public string GetButtonId( int pos )
+		{
+			return (string)Invoke( "GetButtonId", null, new object[] { pos } );
+		}
+
+		public string GetButtonText( int pos )
+		{
+			return (string)Invoke( "GetButtonText", null, new object[] { pos } );
+		}
+
+		public string GetButtonTooltip( int pos )
+		{
+			return (string)Invoke( "GetButtonTooltip", null, new object[] { pos } );
+		}
+
+		public string GetButtonType( int pos )
+		{
+			return (string)Invoke( "GetButtonType", null, new object[] { pos } );
+		}
+
+		/// <summary>
+		/// The id of the context menu item at that position, from zero.
+		/// </summary>
+		public string GetMenuItemIdFromPosition( int pos )
+		{
+			return (string)Invoke( "GetMenuItemIdFromPosition", null, new object[] { pos } );
+		}
+
+		public void PressButton( string id )
+		{
+			Invoke( "PressButton", null, new object[] { id } );
+		}
+
+		/// <summary>
+		/// Presses the button with that id in the context menu.
+		/// </summary>
+		public void PressContextButton( string id )
+		{
+			Invoke( "PressContextButton", null, new object[] { id } );
 		}
 		#endregion Methods
 	}

@@ -1062,6 +1062,10 @@ namespace Rational.Test.Ft.Domain.SAP
 			object[] pArgs = new object[1]{GetKeyFromSubitemPath((nodePath as List))};
 			Submit("DoubleClickNode","Method",pArgs);
 		}
+		public virtual void DoubleClickNodeByKey(string nodeKey)
+		{
+			Invoke("DoubleClickNodeByKey", null, new object[] { nodeKey });
+		}
 		/// <summary>
 		/// Adjusts the visible part of the horizontal scroll bar of a node.
 		/// </summary>
@@ -1405,6 +1409,17 @@ namespace Rational.Test.Ft.Domain.SAP
 		public virtual int GetTreeType()
 		{
 			return (int)Submit("GetTreeType","Method",null);
+		}
+		public virtual int GetSelectionMode()
+		{
+			return (int)Invoke("GetSelectionMode", null, new object[0]);
+		}
+		/// <summary>
+		/// Returns the text of the item in that column of the node with that key.
+		/// </summary>
+		public virtual string GetItemText(string key, string name)
+		{
+			return (string)Invoke("GetItemText", null, new object[] { key, name });
 		}
 		/// <summary>
 		/// Returns the icon of a particular item at a specific node.

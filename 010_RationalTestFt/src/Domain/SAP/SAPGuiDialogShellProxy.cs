@@ -2,13 +2,12 @@ using System;
 using System.Runtime.Remoting.Channels;
 using System.Collections;
 using System.Drawing;
+using Point = System.Drawing.Point;
 
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.Drivers;
-using Rational.Test.Ft.Vu;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys.Graphical;
 
@@ -321,5 +320,33 @@ namespace Rational.Test.Ft.Domain.SAP
         {
             return (this.GetOwner() as SAPGuiFrameWindowProxy).GetConnection() ;
         }
-    }
+
+        /// <summary>
+        /// A dialog shell has no CreateSession of its own, so this always throws, as
+        /// SAPGuiFrameWindowProxy.CreateSession does.
+        /// </summary>
+        public void CreateSession()
+        {
+			throw new UnsupportedMethodException(this.GetObjectClassName(), "CreateSession");
+		}
+    
+        /// <summary>
+        /// The frame window the dialog opens over: its nearest frame window parent.
+        /// </summary>
+        public override ProxyTestObject GetOwner()
+        {
+            ProxyTestObject owner = GetParent();
+            while (owner != null && !(owner is SAPGuiFrameWindowProxy))
+                owner = owner.GetParent();
+            return owner;
+        }
+
+        /// <summary>
+        /// The native window of the frame the dialog opens over, which takes its keys and clicks.
+        /// </summary>
+        protected TopLevelWindow GetWindow()
+        {
+            return new TopLevelWindow(Convert.ToInt64(GetOwner().GetProperty("Handle")));
+        }
+}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using Point = System.Drawing.Point;
 using System.Runtime.Remoting.Channels;
 using System.Diagnostics;
 using System.Globalization;
@@ -9,10 +10,7 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.Collections;
-using Rational.Test.Ft.Sys.Drivers;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Vu;
 using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -400,6 +398,11 @@ namespace Rational.Test.Ft.Domain.SAP
         public void Resize(int width, int height)
         {
             this.GetWindow().Resize(width, height);
+        }
+
+        public void ResizeWorkingPane(int width, int height, bool throwOnFail)
+        {
+            Invoke("ResizeWorkingPane", null, new object[] { width, height, throwOnFail });
         }
 
         /// <summary>

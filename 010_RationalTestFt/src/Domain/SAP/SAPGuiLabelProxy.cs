@@ -5,8 +5,6 @@ using System.Runtime.Remoting.Channels;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.Drivers;
-using Rational.Test.Ft.Vu;
 using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -139,5 +137,10 @@ namespace Rational.Test.Ft.Domain.SAP
             // Labels are read-only, so setting text always throws.
             throw new UnsupportedMethodException(this.GetObjectClassName(), "SetText");
         }
+
+		public void SetCaretPosition(int position)
+		{
+			Invoke("set_CaretPosition", null, new object[] { position });
+		}
 	}
 }

@@ -7,12 +7,9 @@ using System.Threading;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Sys.Drivers;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Vu;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Script;
-using Rational.Temporal.CTMap;
 
 
 namespace Rational.Test.Ft.Domain.SAP

@@ -117,6 +117,24 @@ namespace Rational.Test.Ft.Domain.SAP
         {
             ((Interop.SAPScripting.ISapShell)((Interop.SAPScripting.GuiShell)theTestObject)).SelectContextMenuItemByPosition(positionDescription);
         }
+
+        /// <summary>
+        /// Opens the control's context menu.
+        /// </summary>
+        public void ContextMenu()
+        {
+            Invoke("ContextMenu", null, new object[0]);
+        }
+
+        public void SelectMenuItem(string id)
+        {
+            Invoke("SelectMenuItem", null, new object[] { id });
+        }
+
+        public void SelectMenuItemByText(string text)
+        {
+            Invoke("SelectMenuItemByText", null, new object[] { text });
+        }
        
 	}
 }

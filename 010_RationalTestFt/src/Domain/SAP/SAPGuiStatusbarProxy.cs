@@ -61,6 +61,14 @@ namespace Rational.Test.Ft.Domain.SAP
                     break;
             }
         }       
+
+        /// <summary>
+        /// The message parameter at that index (SAP's indexed property MessageParameter).
+        /// </summary>
+        public string get_MessageParameter( int index )
+        {
+            return (string)Invoke( "get_MessageParameter", null, new object[] { index } );
+        }
         
     }
 }

@@ -79,6 +79,11 @@ namespace Rational.Test.Ft.Domain.SAP
 		}
 
 		#endregion 
+
+		public void SelectTab(string tabText)
+		{
+			Invoke("SelectTab", null, new object[] { tabText });
+		}
 		
 	}
 

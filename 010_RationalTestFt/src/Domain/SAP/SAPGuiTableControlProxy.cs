@@ -5,7 +5,6 @@ using Interop.SAPScripting;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.VP;
 
 namespace Rational.Test.Ft.Domain.SAP
 {

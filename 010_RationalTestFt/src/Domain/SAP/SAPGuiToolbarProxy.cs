@@ -31,7 +31,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected readonly string TESTDATA_LIST_DESCRIPTION = Message.Fmt("sap.control.datavp_list");
 
 		// Constructor.
-		public SAPGuiToolbarProxy(SAPTestDomainImplementation domain, IChannel channel, Object theTestObject) : base(domain, channel, theTestObject)
+		public SAPGuiToolbarProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
 		{
 			Log("SAPToolbar Proxy created :");
 		}

@@ -153,5 +153,15 @@ namespace Rational.Test.Ft.Domain.SAP
 			// table.
 			return null;
 		}
+
+		public void SelectContextMenuItem(string functionCode)
+		{
+			Invoke("SelectContextMenuItem", null, new object[] { functionCode });
+		}
+
+		public void SelectContextMenuItemByPosition(string positionDescription)
+		{
+			Invoke("SelectContextMenuItemByPosition", null, new object[] { positionDescription });
+		}
 	}
 }

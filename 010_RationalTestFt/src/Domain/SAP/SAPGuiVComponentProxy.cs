@@ -2,16 +2,15 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
+using Point = System.Drawing.Point;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Library;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Services.Interfaces;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Util.Interfaces;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Interop.SAPScripting;
@@ -44,7 +43,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// Each proxy wraps one GuiVComponent. The hosted object is passed in as theTestObject, and
 		/// most members here cast it straight to GuiVComponent without checking its type.
 		/// </summary>
-		public SAPGuiVComponentProxy(SAPTestDomainImplementation d, IChannel c, Object theTestObject) : base(d, c, theTestObject)
+		public SAPGuiVComponentProxy(SAPTestDomainImplementation d, IChannel c, object theTestObject) : base(d, c, theTestObject)
 		{
 		}
 
@@ -184,9 +183,9 @@ namespace Rational.Test.Ft.Domain.SAP
 		#endregion
 
 		#region Get/Set Properties
-		public override Object GetProperty(String propertyName)
+		public override object GetProperty(String propertyName)
 		{
-			Object result = null;
+			object result = null;
 			switch (propertyName)
 			{
 				case PROPERTY_ID:
@@ -679,7 +678,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// an item at a point. This is due to the recent SAP methodolog being
 		/// unreliable.
 		///</summary>
-		public virtual Object GetChildAtPoint(Point pt)
+		public virtual object GetChildAtPoint(Point pt)
 		{
 			ProxyTestObject retVal = null;
 
@@ -1215,6 +1214,10 @@ namespace Rational.Test.Ft.Domain.SAP
 		public void ShowContextMenu()
 		{
 			((GuiVComponent)theTestObject).ShowContextMenu();
+		}
+		public void Press()
+		{
+			Invoke("Press", null, new object[0]);
 		}
 		public ProxyTestObject[] DumpState(string innerObject)
 		{

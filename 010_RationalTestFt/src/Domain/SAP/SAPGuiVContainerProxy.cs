@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
+using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp;
 using Interop.SAPScripting;
-using Rational.Test.Ft.Omi.Manifest.Interfaces;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -177,6 +177,65 @@ namespace Rational.Test.Ft.Domain.SAP
 			// properties, and setting it is refused in SetProperty.
 			props.Add(PROPERTY_CHILDREN, GetPropertyInternal(PROPERTY_CHILDREN));
 			return props;
+		}
+
+		public ProxyTestObject FindById(string id, bool raise)
+		{
+			return domain.GetProxy(Invoke("FindById", null, new object[] { id, raise }), channel);
+		}
+
+		public ProxyTestObject FindByName(string name, string type)
+		{
+			return domain.GetProxy(Invoke("FindByName", null, new object[] { name, type }), channel);
+		}
+
+		/// <summary>
+		/// The proxy of the first component with that name and type number (TypeAsNumber).
+		/// </summary>
+		public ProxyTestObject FindByNameEx(string name, long type)
+		{
+			return domain.GetProxy(Invoke("FindByNameEx", null, new object[] { name, type }), channel);
+		}
+
+		public ProxyTestObject[] FindAllByName(string name, string type)
+		{
+			return GetProxies((GuiComponentCollection)Invoke("FindAllByName", null, new object[] { name, type }));
+		}
+
+		/// <summary>
+		/// The proxies of all the components with that name and type number (TypeAsNumber).
+		/// </summary>
+		public ProxyTestObject[] FindAllByNameEx(string name, long type)
+		{
+			return GetProxies((GuiComponentCollection)Invoke("FindAllByNameEx", null, new object[] { name, type }));
+		}
+
+		/// <summary>
+		/// The proxy of the first component of that type that follows a label with that text.
+		/// </summary>
+		public ProxyTestObject FindByLabel(string text, string type)
+		{
+			return domain.GetProxy(Invoke("FindByLabel", null, new object[] { text, type }), channel);
+		}
+
+		public void SetVerticalScrollBar(Position pos)
+		{
+			Invoke("SetVerticalScrollBar", null, new object[] { pos });
+		}
+
+		public void SetHorizontalScrollBar(Position pos)
+		{
+			Invoke("SetHorizontalScrollBar", null, new object[] { pos });
+		}
+
+		private ProxyTestObject[] GetProxies(GuiComponentCollection components)
+		{
+			ProxyTestObject[] proxies = new ProxyTestObject[components.Length];
+			for (int i = 0; i < components.Length; i++)
+			{
+				proxies[i] = domain.GetProxy(components.ElementAt(i), channel);
+			}
+			return proxies;
 		}
 	}
 }

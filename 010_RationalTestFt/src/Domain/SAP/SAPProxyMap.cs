@@ -61,7 +61,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// one from its SAP type and registers it transiently. Returns null for null or
 		/// non-GuiComponent objects and when construction throws.
 		/// </summary>
-		public ProxyTestObject GetProxy(SAPTestDomainImplementation domain, IChannel channel, Object theTestObject)
+		public ProxyTestObject GetProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject)
 		{
 			if(theTestObject == null)
 			{
@@ -96,7 +96,7 @@ namespace Rational.Test.Ft.Domain.SAP
 
 						if(ctor != null)
 						{
-							proxy = FtReflection.InvokeConstructor(ctor,new Object [] {domain,channel,theTestObject}) as ProxyTestObject;
+							proxy = FtReflection.InvokeConstructor(ctor,new object [] {domain,channel,theTestObject}) as ProxyTestObject;
 							if(proxy != null)
 							{
 								proxy.RegisterTransiently();
@@ -121,7 +121,7 @@ namespace Rational.Test.Ft.Domain.SAP
 							 ctor = GetProxyConstructor(className);
 							// If no generic proxy is registered either, ctor is null here and the
 							// call throws into the catch below, so the result stays null.
-							proxy = FtReflection.InvokeConstructor(ctor,new Object [] {domain,channel,theTestObject}) as ProxyTestObject;
+							proxy = FtReflection.InvokeConstructor(ctor,new object [] {domain,channel,theTestObject}) as ProxyTestObject;
 							if(proxy != null)
 							{
 								proxy.RegisterTransiently();

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.Threading;
 
-using Rational.Test.Util;
 using Rational.Test.Ft.Services;
 
 using Rational.Test.Ft.Value;
@@ -12,10 +11,7 @@ using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 
-using Rational.Test.Ft.Exception;
 using Rational.Test.Ft.Object.Map;
-using Rational.Test.Ft.Object.Manager;
-using Rational.Test.Ft.Recognition;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -25,7 +21,7 @@ namespace Rational.Test.Ft.Domain.SAP
         private SAPProxyMap proxyMap;
         private static FtDebug debug = new FtDebug("SAPDomainEvent");
 
-        public Object SAPAppObj;
+        public object SAPAppObj;
         public ArrayList sessions;
         public int sessionCount;
         private static readonly object recordLocker = new object();
@@ -47,6 +43,96 @@ namespace Rational.Test.Ft.Domain.SAP
         private const string PROPERTY_ROLE = "#role";
 
         private Hashtable channels;
+
+		public SAPTestDomainImplementation() : base(NAME)
+		{
+			sessions = new ArrayList();
+			channels = new Hashtable();
+			sapApps = new String[0];
+		}
+
+		/// <summary>
+		/// The frame windows of every session of every connection of the running SAP GUI (none
+		/// when SAP GUI doesn't run); each session met is kept for recording.
+		/// </summary>
+		public override IEnumerator GetTopLevelObjects()
+		{
+			ArrayList windows = new ArrayList();
+			theApp = SAPUtils.Instance.Application;
+			SAPAppObj = theApp;
+			for (int c = 0; theApp != null && c < theApp.Connections.Length; c++)
+			{
+				theConnection = (Interop.SAPScripting.GuiConnection)theApp.Connections.ElementAt(c);
+				for (int s = 0; s < theConnection.Sessions.Length; s++)
+				{
+					theSession = (Interop.SAPScripting.GuiSession)theConnection.Sessions.ElementAt(s);
+					lock (sessions)
+					{
+						if (!sessions.Contains(theSession))
+							sessions.Add(theSession);
+					}
+					for (int w = 0; w < theSession.Children.Length; w++)
+					{
+						if (theSession.Children.ElementAt(w) is Interop.SAPScripting.GuiFrameWindow)
+							windows.Add(GetProxy(theSession.Children.ElementAt(w), null));
+					}
+				}
+			}
+			return windows.GetEnumerator();
+		}
+
+		/// <summary>
+		/// Records the sessions' changes from now on: their change and destroy events are
+		/// handled and SAP GUI is asked to raise them.
+		/// </summary>
+		private void StartSessions()
+		{
+			isRecorderRunning = true;
+			processEvents = true;
+			lock (sessions)
+			{
+				foreach (Interop.SAPScripting.GuiSession session in sessions)
+				{
+					session.Change += SAPSessionChangeEvent;
+					session.Destroy += DestroySAPSessionEvent;
+					session.Record = true;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Stops recording the sessions' changes.
+		/// </summary>
+		private void EndSessions()
+		{
+			processEvents = false;
+			lock (sessions)
+			{
+				foreach (Interop.SAPScripting.GuiSession session in sessions)
+				{
+					session.Record = false;
+					session.Change -= SAPSessionChangeEvent;
+					session.Destroy -= DestroySAPSessionEvent;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Records afresh, on the sessions that run now.
+		/// </summary>
+		private void ResetSessionEvents()
+		{
+			try
+			{
+				EndSessions();
+				GetTopLevelObjects();
+				StartSessions();
+			}
+			catch (Exception ex)
+			{
+				debug.Error("Exception resetting the SAP session events: " + ex.ToString());
+			}
+		}
 
         /// <summary>
         /// Entry point for recorder callbacks; serialises event handling with SetPlayBackMode on
@@ -72,7 +158,7 @@ namespace Rational.Test.Ft.Domain.SAP
                 //create method spec and set it
                 try
                 {
-                    Object[] cmdArray = commandArray as Object[];
+                    object[] cmdArray = commandArray as object[];
 
                     if (cmdArray != null && cmdArray.Length != 0 && component != null)
                     {
@@ -405,7 +491,7 @@ namespace Rational.Test.Ft.Domain.SAP
             return newChannel;
         }
 
-		public ProxyTestObject GetProxy(Object testObj,IChannel channel)
+		public ProxyTestObject GetProxy(object testObj,IChannel channel)
 		{
             return proxyMap.GetProxy(this, channel, testObj);			
 		}
@@ -420,7 +506,7 @@ namespace Rational.Test.Ft.Domain.SAP
 			return new SAPDomainProxy(this);
 		}
 
-		public override ProxyTestObject GetProxy(Object theObject)
+		public override ProxyTestObject GetProxy(object theObject)
 		{
 			// The domain object itself maps to its domain proxy; any other object goes through the
 			// proxy map with no channel.
@@ -512,7 +598,7 @@ namespace Rational.Test.Ft.Domain.SAP
                                 }
                                 else
                                 {
-                                    handle = owner.GetHandle();
+                                    handle = (int)owner.GetHandle();
                                     if(handle.Equals(SapFrameWindow.GetProperty("Handle")))
                                     {
                                         retVal = SapFrameWindow;

@@ -100,7 +100,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		/// <summary>
 		/// Returns true when the object is null.
 		/// </summary>
-		public bool isConnected(Object SAPAppObj)
+		public bool isConnected(object SAPAppObj)
 		{
 				if (SAPAppObj == null)
 				return true;

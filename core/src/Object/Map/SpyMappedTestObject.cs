@@ -9,7 +9,7 @@ namespace Rational.Test.Ft.Object.Map
 	/// A test object as the script names it: recognition properties that find it again among
 	/// the proxies of the running application, under an anchor or from the top level.
 	/// </summary>
-	public class SpyMappedTestObject
+	public class SpyMappedTestObject : IMappedTestObject
 	{
 		private string name;
 		private Hashtable recognitionProperties;
@@ -25,14 +25,39 @@ namespace Rational.Test.Ft.Object.Map
 			return name;
 		}
 
+		public ICollection GetPropertyNames()
+		{
+			return recognitionProperties.Keys;
+		}
+
+		public object GetProperty(string propertyName)
+		{
+			return recognitionProperties[propertyName];
+		}
+
 		/// <summary>
-		/// The best-scoring proxy of the object map below the anchor (or of the top-level objects
+		/// The object a domain that finds its own objects finds for the path of mapped objects
+		/// down to this one (a domain whose host is missing here finds none); otherwise the best-scoring proxy of the object map below the anchor (or of the top-level objects
 		/// and the map below them). Each recognition property that differs costs the weight the
 		/// candidate's proxy gives it; the candidate that costs least wins, if it costs less than
 		/// half of all the weights. Each part of the map is searched on its own channel.
 		/// </summary>
-		public ProxyTestObject Find(TestObject anchor)
+		public ProxyTestObject Find(TestObject anchor, ArrayList path)
 		{
+			foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
+			{
+				FindResult result;
+				try
+				{
+					result = domain.Find((IMappedTestObject[])path.ToArray(typeof(IMappedTestObject)));
+				}
+				catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+				{
+					continue;
+				}
+				if (result != null && result.GetCode() == FindResult.FOUND)
+					return result.GetMatches()[0];
+			}
 			ArrayList roots = new ArrayList();
 			if (anchor != null)
 				roots.Add(anchor.GetReference().GetProxy());

@@ -39,6 +39,21 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return Win32Layer.IsZoomed(Hwnd);
 		}
 
+		public void Maximize()
+		{
+			Win32Layer.ShowWindow(Hwnd, Win32Layer.SW_SHOWMAXIMIZED);
+		}
+
+		public void Minimize()
+		{
+			Win32Layer.ShowWindow(Hwnd, Win32Layer.SW_MINIMIZE);
+		}
+
+		public void Restore()
+		{
+			Win32Layer.ShowWindow(Hwnd, Win32Layer.SW_RESTORE);
+		}
+
 		public void Move(System.Drawing.Point screenPt)
 		{
 			Rectangle bounds = GetBounds();

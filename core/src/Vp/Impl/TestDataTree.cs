@@ -12,6 +12,13 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.rootNodes = rootNodes;
 		}
 
+		/// <summary>
+		/// A tree with no nodes.
+		/// </summary>
+		public TestDataTree() : this(new TestDataTreeNodes((ITestDataTreeNode[])null))
+		{
+		}
+
 		public override bool Equals(object other)
 		{
 			TestDataTree otherTree = other as TestDataTree;

@@ -12,6 +12,10 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.nodes = rootNodes == null ? new ITestDataTreeNode[0] : rootNodes;
 		}
 
+		public TestDataTreeNodes(ITestDataTreeNode rootNode) : this(new ITestDataTreeNode[] { rootNode })
+		{
+		}
+
 		public int GetNodeCount()
 		{
 			return nodes.Length;

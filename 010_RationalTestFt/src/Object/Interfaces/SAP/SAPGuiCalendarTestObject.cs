@@ -5,10 +5,7 @@ using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Object.Interfaces.SAP;
-using Rational.Test.Ft.Object.Interfaces.Java;
 using Rational.Test.Ft.Object.Map;
-using Rational.Test.Ft.Vu.SAP;
-using Rational.Test.Ft.Vu.Java;
 
 namespace Rational.Test.Ft.Object.Interfaces.SAP
 {

@@ -2,12 +2,7 @@ using System;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Ui;
 using Rational.Test.Ft.Vp;
-using Rational.Test.Script.RuntimeErrors;
-using Rational.Test.Script.Util.Package;
-using Rational.Test.Util.CodeFlags;
-using Rational.Test.Vp.CheckInfo;
 using Array = System.Array;
 using Char = System.Char;
 using Exception = System.Exception;
@@ -830,9 +825,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> Name of the selected column. </returns>
     public virtual string SelectedItemColumn()
     {
-        // The proxy name is spelled "SelecteditemColumn" with a lowercase i. The text must stay
-        // exactly as the proxy expects.
-        return (string)InvokeProxyWithGuiDelay( "SelecteditemColumn" );
+        return (string)InvokeProxyWithGuiDelay( "SelectedItemColumn" );
     }
     
     /// <summary>
@@ -841,9 +834,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> Key of the selected node. </returns>
     public virtual string SelectedItemNode()
     {
-        // The proxy name is spelled "SelecteditemNode" with a lowercase i, and must stay exactly
-        // as the proxy expects.
-        return (string)InvokeProxyWithGuiDelay( "SelecteditemNode" );
+        return (string)InvokeProxyWithGuiDelay( "SelectedItemNode" );
     }
     
     /// <summary>

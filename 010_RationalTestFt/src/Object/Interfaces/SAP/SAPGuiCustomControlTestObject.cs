@@ -2,8 +2,6 @@ using System;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Vp;
-using Rational.Test.Script.Util.GenericObject;
-using Rational.Test.Script.Util.Package;
 
 namespace Rational.Test.Ft.Object.Interfaces.SAP
 {

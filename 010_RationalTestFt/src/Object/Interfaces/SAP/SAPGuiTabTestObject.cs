@@ -1,16 +1,7 @@
 using System;
-using mshtml;
-using Rational.Test.Vp.Object;
-using System.Windows.Forms;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Object.Interfaces.Flex;
-using Rational.Test.Ft.PlaybackProxies;
-using Rational.Test.Ft.Ecl;
-using Rational.Test.Ft.CompletionServices;
-using SAPGuiLib;
-using Rational.Test.Ft.VsTest.Settings;
 
 
 namespace Rational.Test.Ft.Object.Interfaces.SAP

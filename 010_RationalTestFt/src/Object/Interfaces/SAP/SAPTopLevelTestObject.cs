@@ -1,5 +1,4 @@
 using System;
-using Rational.Test.Ft.Domain.Java;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
@@ -8,7 +7,6 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Util.Debug;
 using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Object.Interfaces.SAP

@@ -9,6 +9,7 @@ using System.Drawing;
 
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Object.Library;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Sys.Graphical;

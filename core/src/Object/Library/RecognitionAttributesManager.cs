@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 
-namespace Rational.Test.Ft.Sys
+namespace Rational.Test.Ft.Object.Library
 {
 	/// <summary>
 	/// The recognition properties of each class of a domain, with their weights, from the

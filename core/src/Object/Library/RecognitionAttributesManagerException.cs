@@ -1,4 +1,4 @@
-namespace Rational.Test.Ft
+namespace Rational.Test.Ft.Object.Library
 {
 	/// <summary>
 	/// Thrown when the recognition properties of a class are not known.

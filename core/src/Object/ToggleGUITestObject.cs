@@ -1,0 +1,30 @@
+using Rational.Test.Ft.Object.Map;
+
+namespace Rational.Test.Ft.Object
+{
+	/// <summary>
+	/// A control with a checked state: a check box, toggle or radio button.
+	/// </summary>
+	public class ToggleGUITestObject : GuiTestObject
+	{
+		public ToggleGUITestObject(SpyMappedTestObject mappedObject) : base(mappedObject)
+		{
+		}
+
+		public ToggleGUITestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor)
+		{
+		}
+
+		public ToggleGUITestObject(SpyMappedTestObject mappedObject, TestObject anchor, long scriptCommandFlags) : base(mappedObject, anchor, scriptCommandFlags)
+		{
+		}
+
+		public ToggleGUITestObject(TestObjectReference reference) : base(reference)
+		{
+		}
+
+		public ToggleGUITestObject(TestObject obj) : base(obj)
+		{
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using System.IO;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Sys;
+
+namespace Rational.Test.Ft.Services
+{
+	/// <summary>
+	/// The recorder's side of domains that record through their own events: when a domain has
+	/// recorded steps waiting, it takes them from the domain's proxy (GetProxyEvents) and writes
+	/// them as script lines.
+	/// </summary>
+	public class ActionRecorderEventService : IActionRecorderEventService
+	{
+		private TextWriter output;
+
+		public ActionRecorderEventService(TextWriter output)
+		{
+			this.output = output;
+		}
+
+		public void SetPendingEventsDomain(string domainName)
+		{
+			DomainProxy domainProxy = TestContext.GetRunningTestContext().FindDomainImplementation(domainName).GetDomainProxy();
+			string steps = FtReflection.InvokeMethod(domainProxy, "GetProxyEvents", null, null).ToString();
+			lock (output)
+			{
+				if (steps.Length > 0)
+					output.WriteLine(steps + ";");
+			}
+		}
+	}
+}
