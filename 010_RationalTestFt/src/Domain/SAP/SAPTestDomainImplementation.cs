@@ -53,11 +53,12 @@ namespace Rational.Test.Ft.Domain.SAP
 
 		/// <summary>
 		/// The frame windows of every session of every connection of the running SAP GUI (none
-		/// when SAP GUI doesn't run); each session met is kept for recording.
+		/// when SAP GUI doesn't run); these sessions are the ones recorded.
 		/// </summary>
 		public override IEnumerator GetTopLevelObjects()
 		{
 			ArrayList windows = new ArrayList();
+			ArrayList running = new ArrayList();
 			theApp = SAPUtils.Instance.Application;
 			SAPAppObj = theApp;
 			for (int c = 0; theApp != null && c < theApp.Connections.Length; c++)
@@ -66,17 +67,18 @@ namespace Rational.Test.Ft.Domain.SAP
 				for (int s = 0; s < theConnection.Sessions.Length; s++)
 				{
 					theSession = (Interop.SAPScripting.GuiSession)theConnection.Sessions.ElementAt(s);
-					lock (sessions)
-					{
-						if (!sessions.Contains(theSession))
-							sessions.Add(theSession);
-					}
+					running.Add(theSession);
 					for (int w = 0; w < theSession.Children.Length; w++)
 					{
 						if (theSession.Children.ElementAt(w) is Interop.SAPScripting.GuiFrameWindow)
 							windows.Add(GetProxy(theSession.Children.ElementAt(w), null));
 					}
 				}
+			}
+			lock (sessions)
+			{
+				sessions.Clear();
+				sessions.AddRange(running);
 			}
 			return windows.GetEnumerator();
 		}

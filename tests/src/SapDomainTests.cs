@@ -1,0 +1,176 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using Interop.SAPScripting;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Domain.SAP;
+using Rational.Test.Ft.Object.Interfaces.SAP;
+using Rational.Test.Ft.Object.Map;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Start;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Value;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>
+	/// The SAP domain as ft loads it, on the session of the SAP GUI stand-in
+	/// (stubs/SAPScripting/session.txt), which ft starts afresh for each script.
+	/// </summary>
+	public class SapDomainTests
+	{
+		private static readonly string SapGui = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Interop.SAPScripting.exe");
+
+		private static SpyMappedTestObject Id(string id)
+		{
+			return new SpyMappedTestObject(id, new Hashtable { { "Id", id } });
+		}
+
+		private static SpyMappedTestObject MainWindow()
+		{
+			return new SpyMappedTestObject("window", new Hashtable { { ".connectionNumber", 0 }, { ".sessionNumber", 0 }, { "Id", "/wnd[0]" } });
+		}
+
+		private static int Play(string scriptClass)
+		{
+			return Program.Playback(typeof(SapDomainTests).Assembly.Location, "Tests.SapDomainTests+" + scriptClass, SapGui, new string[0]);
+		}
+
+		/// <summary>
+		/// A member of the stand-in session's component at that Id (below wnd[0]), read late-bound.
+		/// </summary>
+		private static object State(string id, string member, params object[] args)
+		{
+			GuiSession session = (GuiSession)((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.ElementAt(0);
+			object component = session.FindById("wnd[0]" + id, false);
+			return component.GetType().InvokeMember(member, args.Length == 0 ? BindingFlags.GetProperty : BindingFlags.InvokeMethod, null, component, args);
+		}
+
+		private static SAPTestDomainImplementation Domain()
+		{
+			return (SAPTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("SAP");
+		}
+
+		public class ActionsScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject window = new SAPTopLevelTestObject(MainWindow());
+				new SAPGuiTextTestObject(Id("/usr/txtNAME"), window).SetText("Smith");
+				new SAPGuiToggleTestObject(Id("/usr/chkVIP"), window).SetSelected(true);
+				new SAPGuiTabTestObject(Id("/usr/tabsROUTE/tabpARR"), window).Select();
+				new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), window).SetVerticalScrollBar(new Position(2));
+				SAPGuiCtrlGridViewTestObject grid = new SAPGuiCtrlGridViewTestObject(Id("/usr/cntlBOOKINGS/shellcont/shell"), window);
+				grid.ModifyCell(1, "CUSTOMER", "Brown");
+				grid.SetCurrentCell(3, "CUSTOMER");
+				new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), window).ExpandNodeByKey("AM");
+				window.SendVKey(0);
+				window.Invoke("Iconify");
+			}
+		}
+
+		[Fact]
+		public void ScriptActionsChangeTheSession()
+		{
+			Assert.Equal(0, Play("ActionsScript"));
+			Assert.Equal("Smith", State("/usr/txtNAME", "Text"));
+			Assert.Equal(true, State("/usr/chkVIP", "Selected"));
+			Assert.Equal("Arrival", ((GuiVComponent)State("/usr/tabsROUTE", "SelectedTab")).Text);
+			Assert.Equal(2, ((GuiScrollbar)State("/usr/tblFLIGHTS", "VerticalScrollbar")).Position);
+			Assert.Equal("Brown", State("/usr/cntlBOOKINGS/shellcont/shell", "GetCellValue", 1, "CUSTOMER"));
+			Assert.Equal(3, State("/usr/cntlBOOKINGS/shellcont/shell", "CurrentCellRow"));
+			Assert.Equal(true, State("/usr/cntlROUTES/shellcont/shell", "IsFolderExpanded", "AM"));
+			Assert.Equal(true, State("", "Iconic"));
+		}
+
+		public class DataScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject window = new SAPTopLevelTestObject(MainWindow());
+				new SAPGuiTextTestObject(Id("/usr/tabsROUTE/tabpDEP/ctxtCITYFROM"), window).PerformTest(new VerificationPoint("from", "text", new TestDataText("FRANKFURT")));
+				TestData notSelected = new TestData();
+				notSelected.SetData(Rational.Test.Ft.Script.State.NotSelected());
+				new SAPGuiToggleTestObject(Id("/usr/chkVIP"), window).PerformTest(new VerificationPoint("vip", "state", notSelected));
+				new SAPGuiTextTestObject(Id("/usr/txtNAME"), window).PerformTest(new VerificationPoint("name", "text", new TestDataText("Smith")));
+				SAPGuiCtrlTreeTestObject tree = new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), window);
+				TestLog.LogInfo("tree " + tree.GetReference().GetProxy().GetTestData("tree"));
+			}
+		}
+
+		[Fact]
+		public void VerificationPointsCompareTheSessionsData()
+		{
+			Assert.Equal(1, Play("DataScript"));
+			Assert.Contains("VP from passed: expected \"FRANKFURT\", actual \"FRANKFURT\"", TestLog.GetLines());
+			Assert.Contains("VP vip passed: expected State.NotSelected(), actual State.NotSelected()", TestLog.GetLines());
+			Assert.Contains("VP name FAILED: expected \"Smith\", actual \"\"", TestLog.GetLines());
+			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}}}}", TestLog.GetLines());
+		}
+
+		[Fact]
+		public void ObjectsAreFoundByTheirJoinedIdPath()
+		{
+			Play("DataScript");
+			SAPTestDomainImplementation domain = Domain();
+			FindResult found = domain.Find(new IMappedTestObject[] { MainWindow(), Id("/usr/tabsROUTE"), Id("/tabpDEP/ctxtCITYFROM") });
+			Assert.Equal(FindResult.FOUND, found.GetCode());
+			Assert.Equal("FRANKFURT", found.GetMatches()[0].GetProperty("Text"));
+			Assert.Equal(FindResult.NOT_FOUND, domain.Find(new IMappedTestObject[] { MainWindow(), Id("/usr/txtNOSUCH") }).GetCode());
+			Assert.Equal(FindResult.CAN_NOT_FIND, domain.Find(new IMappedTestObject[] { MainWindow(), new SpyMappedTestObject("any", new Hashtable { { "Id", new RegularExpression("/usr/txt.*") } }) }).GetCode());
+		}
+
+		[Fact]
+		public void PropertiesAndRecognitionPropertiesComeFromTheComponent()
+		{
+			Play("DataScript");
+			ProxyTestObject name = Domain().Find(new IMappedTestObject[] { MainWindow(), Id("/usr/txtNAME") }).GetMatches()[0];
+			Assert.Equal(30, name.GetProperty("MaxLength"));
+			name.SetProperty("Text", "Jones");
+			Assert.Equal("Jones", State("/usr/txtNAME", "Text"));
+			Assert.Throws<Rational.Test.Ft.PropertyAccessException>(() => name.SetProperty("Id", "/usr/txtOTHER"));
+
+			Hashtable recognition = name.GetRecognitionProperties();
+			Assert.Equal("GuiTextField", recognition["Type"]);
+			Assert.Equal("NAME", recognition["Name"]);
+			Assert.Equal(90, name.GetRecognitionPropertyWeight("Name"));
+			Assert.Equal(0, Domain().Find(new IMappedTestObject[] { MainWindow() }).GetMatches()[0].GetRecognitionProperties()[".sessionNumber"]);
+		}
+
+		[Fact]
+		public void ComponentsWithoutAProxyOfTheirTypeGetThatOfTheirKind()
+		{
+			Play("DataScript");
+			SAPTestDomainImplementation domain = Domain();
+			GuiSession session = (GuiSession)((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.ElementAt(0);
+			Assert.IsType<SAPGuiCtrlGridViewProxy>(domain.GetProxy(session.FindById("wnd[0]/usr/cntlBOOKINGS/shellcont/shell", false)));
+			Assert.IsType<SAPGuiCtrlTreeProxy>(domain.GetProxy(session.FindById("wnd[0]/usr/cntlROUTES/shellcont/shell", false)));
+			Assert.IsType<SAPGuiVContainerProxy>(domain.GetProxy(session.FindById("wnd[0]/usr/cntlROUTES/shellcont", false)));
+			Assert.IsType<SAPGuiVComponentProxy>(domain.GetProxy(session.FindById("wnd[0]/titl", false)));
+		}
+
+		[Fact]
+		public void SessionChangesAreRecordedAsScriptSteps()
+		{
+			StringWriter recorded = new StringWriter();
+			TextReader input = Console.In;
+			Console.SetIn(new StringReader("wnd[0]/usr/txtNAME text Smith\nwnd[0]/usr/tblFLIGHTS verticalScrollbar.position 2\nwnd[0]/usr/cntlROUTES/shellcont/shell expandNode AM\nwnd[0] sendVKey 0\n"));
+			try
+			{
+				Program.Record(SapGui, recorded);
+				for (int waited = 0; waited < 100 && recorded.ToString().Split('\n').Length < 5; waited++)
+					Thread.Sleep(100);
+			}
+			finally
+			{
+				Console.SetIn(input);
+			}
+			Assert.Equal(new[] { "NAME.SetText(\"Smith\");", "FLIGHTS.SetVerticalScrollBar(atPosition(2));", "shell.ExpandNode(atPath(\"America\"));", "FlightBookings.SendVKey(SAPTopLevelTestObject.VKEY_ENTER);", "" }, recorded.ToString().Replace("\r", "").Split('\n'));
+		}
+	}
+}
