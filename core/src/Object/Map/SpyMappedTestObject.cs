@@ -37,7 +37,8 @@ namespace Rational.Test.Ft.Object.Map
 
 		/// <summary>
 		/// The object a domain that finds its own objects finds for the path of mapped objects
-		/// down to this one (a domain whose host is missing here finds none); otherwise the best-scoring proxy of the object map below the anchor (or of the top-level objects
+		/// down to this one (a domain that can't search it, as when its host is missing here or the
+		/// path is of another domain's objects, finds none); otherwise the best-scoring proxy of the object map below the anchor (or of the top-level objects
 		/// and the map below them). Each recognition property that differs costs the weight the
 		/// candidate's proxy gives it; the candidate that costs least wins, if it costs less than
 		/// half of all the weights. Each part of the map is searched on its own channel.
@@ -51,7 +52,7 @@ namespace Rational.Test.Ft.Object.Map
 				{
 					result = domain.Find((IMappedTestObject[])path.ToArray(typeof(IMappedTestObject)));
 				}
-				catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+				catch (Exception)
 				{
 					continue;
 				}
@@ -75,16 +76,28 @@ namespace Rational.Test.Ft.Object.Map
 			return best.proxy;
 		}
 
+		/// <summary>
+		/// What the candidate's differing recognition properties weigh, or int.MaxValue when they
+		/// weigh half or more, or when its domain has no weight for one of them (an object of
+		/// another domain).
+		/// </summary>
 		private int Cost(ProxyTestObject candidate)
 		{
-			Hashtable actual = candidate.GetRecognitionProperties();
 			int cost = 0, total = 0;
-			foreach (DictionaryEntry property in recognitionProperties)
+			try
 			{
-				int weight = candidate.GetRecognitionPropertyWeight((string)property.Key);
-				total += weight;
-				if (Convert.ToString(property.Value) != Convert.ToString(actual[property.Key]))
-					cost += weight;
+				Hashtable actual = candidate.GetRecognitionProperties();
+				foreach (DictionaryEntry property in recognitionProperties)
+				{
+					int weight = candidate.GetRecognitionPropertyWeight((string)property.Key);
+					total += weight;
+					if (Convert.ToString(property.Value) != Convert.ToString(actual[property.Key]))
+						cost += weight;
+				}
+			}
+			catch (RationalTestException)
+			{
+				return int.MaxValue;
 			}
 			return cost * 2 < total ? cost : int.MaxValue;
 		}
