@@ -44,11 +44,7 @@ namespace Rational.Test.Ft.Domain.SAP
 		// localized message strings
 		protected readonly string TESTDATA_LIST_DESCRIPTION = Message.Fmt("sap.control.datavp_list");
 		protected readonly string TESTDATA_SELECTED_ROWS_DESCRIPTION = Message.Fmt("sap.table.datavp_selectedrows");	
-		/// <summary>
-		/// This reuses the selected-rows message key, so selected columns get the same description
-		/// text as selected rows.
-		/// </summary>
-		protected readonly string TESTDATA_SELECTED_COLUMNS_DESCRIPTION = Message.Fmt("sap.table.datavp_selectedrows");	
+		protected readonly string TESTDATA_SELECTED_COLUMNS_DESCRIPTION = Message.Fmt("sap.table.datavp_selectedcolumns");	
 		
 		public SAPGuiTableControlProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
 		{
