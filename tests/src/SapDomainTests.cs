@@ -100,6 +100,7 @@ namespace Tests
 				new SAPGuiTextTestObject(Id("/usr/txtNAME"), window).PerformTest(new VerificationPoint("name", "text", new TestDataText("Smith")));
 				SAPGuiCtrlTreeTestObject tree = new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), window);
 				TestLog.LogInfo("tree " + tree.GetReference().GetProxy().GetTestData("tree"));
+				TestLog.LogInfo("table " + new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), window).GetReference().GetProxy().GetTestData("list"));
 			}
 		}
 
@@ -111,6 +112,7 @@ namespace Tests
 			Assert.Contains("VP vip passed: expected State.NotSelected(), actual State.NotSelected()", TestLog.GetLines());
 			Assert.Contains("VP name FAILED: expected \"Smith\", actual \"\"", TestLog.GetLines());
 			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}}}}", TestLog.GetLines());
+			Assert.Contains("table [Airline, Flight, Destination, Free seats | LH, 0400, NEW YORK, 12 | LH, 0454, SAN FRANCISCO, 0 | AZ, 0555, ROME, 31]", TestLog.GetLines());
 		}
 
 		[Fact]

@@ -317,19 +317,6 @@ namespace Interop.SAPScripting
 			return "";
 		}
 
-		/// <summary>
-		/// The scripts call SelectedItemNode so (COM's late binding ignores case).
-		/// </summary>
-		public string SelecteditemNode()
-		{
-			return SelectedItemNode();
-		}
-
-		public string SelecteditemColumn()
-		{
-			return SelectedItemColumn();
-		}
-
 		public void ClickLink(string NodeKey, string ItemName)
 		{
 			throw NoItemOfKind(NodeKey, ItemName, "link");

@@ -5,6 +5,8 @@ using Interop.SAPScripting;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -580,6 +582,41 @@ namespace Rational.Test.Ft.Domain.SAP
 				{ TESTDATA_SELECTED_ROWS, TESTDATA_SELECTED_ROWS_DESCRIPTION },							
 				{ TESTDATA_SELECTED_COLUMNS, TESTDATA_SELECTED_COLUMNS_DESCRIPTION },							
 			};
+		}
+
+		/// <summary>
+		/// "list": the visible rows' cell texts under the column titles; "selected_rows": those of
+		/// the selected rows; "selected_columns": the titles of the selected columns.
+		/// </summary>
+		public override ITestData GetTestData(string testDataType)
+		{
+			GuiTableControl control = (GuiTableControl)theTestObject;
+			if (testDataType == TESTDATA_SELECTED_COLUMNS)
+			{
+				ArrayList titles = new ArrayList();
+				for (int i = 0; i < control.Columns.Length; i++)
+				{
+					if (((GuiTableColumn)control.Columns.ElementAt(i)).Selected)
+						titles.Add(GetColumnTitle(i));
+				}
+				return new TestDataList(new TestDataElementList(titles.ToArray()));
+			}
+			if (testDataType != TESTDATA_LIST && testDataType != TESTDATA_SELECTED_ROWS)
+				return base.GetTestData(testDataType);
+			TestDataTable table = new TestDataTable("Table data", testDataType, Message.Fmt("sap.control.datavp_list"));
+			for (int i = 0; i < control.Columns.Length; i++)
+				table.SetColumnHeader(i, GetColumnTitle(i));
+			for (int r = 0; r < control.Rows.Length; r++)
+			{
+				GuiTableRow row = (GuiTableRow)control.Rows.ElementAt(r);
+				if (testDataType == TESTDATA_SELECTED_ROWS && !row.Selected)
+					continue;
+				object[] cells = new object[row.Length];
+				for (int c = 0; c < row.Length; c++)
+					cells[c] = ((GuiVComponent)row.ElementAt(c)).Text;
+				table.Add(cells);
+			}
+			return table;
 		}
 		#endregion
 
