@@ -78,8 +78,10 @@ namespace Rational.Test.Ft.Start
 		public static int Record(string app, TextWriter output)
 		{
 			LoadDomains();
+			ActionRecorderEventService recorder = new ActionRecorderEventService(output);
+			recorder.Start();
+			ServiceBroker.GetServiceBroker().ProvideService(typeof(IActionRecorderEventService).FullName, recorder);
 			Thread application = StartApplication(app);
-			ServiceBroker.GetServiceBroker().AddService(typeof(IActionRecorderEventService).FullName, new ActionRecorderEventService(output));
 			foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
 			{
 				if (domain.GetDomainProxy() != null)
@@ -87,10 +89,11 @@ namespace Rational.Test.Ft.Start
 			}
 			if (Application.OpenForms.Count == 0)
 				return 0;
-			NetRecorder recorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
-			((Form)Application.OpenForms[0]).Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(recorder); }));
+			NetRecorder mouseRecorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
+			((Form)Application.OpenForms[0]).Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(mouseRecorder); }));
 			application.Join();
-			recorder.Flush();
+			mouseRecorder.Flush();
+			recorder.Stop();
 			return 0;
 		}
 

@@ -20,6 +20,14 @@ namespace Rational.Test.Ft.Domain
 		}
 
 		/// <summary>
+		/// Whether image verification points can be taken of this domain's objects.
+		/// </summary>
+		public virtual bool HasImageVPSupport()
+		{
+			return true;
+		}
+
+		/// <summary>
 		/// Recording is about to start: the domain readies the events it records through.
 		/// </summary>
 		public virtual void PrepareDomainsForRecording()

@@ -48,6 +48,22 @@ namespace Rational.Test.Ft.Domain
 			return theTestObject;
 		}
 
+		/// <summary>
+		/// The key this proxy is registered under: the object it stands beside.
+		/// </summary>
+		public virtual object GetRegisteredId()
+		{
+			return theTestObject;
+		}
+
+		/// <summary>
+		/// The proxy that does the work for this object: this one, unless it hands it on.
+		/// </summary>
+		public virtual ProxyTestObject GetProxy()
+		{
+			return this;
+		}
+
 		public virtual TestDomainImplementation GetTestDomain()
 		{
 			return null;

@@ -79,6 +79,78 @@ namespace Rational.Test.Ft.Object
 		}
 
 		/// <summary>
+		/// The value of the object's property of that name.
+		/// </summary>
+		public object GetProperty(string propertyName)
+		{
+			return InvokeProxy("getProperty", "(L.String;)", new object[] { propertyName });
+		}
+
+		/// <summary>
+		/// The test objects below this one (its children only, or all its descendants, as the
+		/// anchor says) that have all the anchor's properties.
+		/// </summary>
+		public TestObject[] Find(Anchor anchor)
+		{
+			ProxyTestObject proxy = GetReference().GetProxy();
+			ArrayList found = (ArrayList)proxy.GetChannel().Send(new FindRunnable(proxy, anchor));
+			TestObject[] objects = new TestObject[found.Count];
+			for (int i = 0; i < found.Count; i++)
+				objects[i] = Create((ProxyTestObject)found[i]);
+			return objects;
+		}
+
+		private class FindRunnable : ChannelRunnable
+		{
+			private ProxyTestObject root;
+			private Anchor anchor;
+			private ArrayList found = new ArrayList();
+
+			public FindRunnable(ProxyTestObject root, Anchor anchor)
+			{
+				this.root = root;
+				this.anchor = anchor;
+			}
+
+			public override object Send()
+			{
+				Search(root);
+				return found;
+			}
+
+			private void Search(ProxyTestObject parent)
+			{
+				ProxyTestObject[] children = parent.GetChildren();
+				for (int i = 0; children != null && i < children.Length; i++)
+				{
+					if (Matches(children[i]))
+						found.Add(children[i]);
+					if (!anchor.IsChildOnly())
+						Search(children[i]);
+				}
+			}
+
+			private bool Matches(ProxyTestObject candidate)
+			{
+				foreach (Property property in anchor.GetProperties())
+				{
+					object actual;
+					try
+					{
+						actual = property.GetName() == ".domain" ? candidate.GetTestDomain().GetName() : candidate.GetProperty(property.GetName());
+					}
+					catch (PropertyNotFoundException)
+					{
+						return false;
+					}
+					if (Convert.ToString(actual) != Convert.ToString(property.GetValue()))
+						return false;
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
 		/// Calls the method of this name on the object under test, through its proxy.
 		/// </summary>
 		public virtual object Invoke(string method)
@@ -99,8 +171,8 @@ namespace Rational.Test.Ft.Object
 		/// <summary>
 		/// Calls the proxy's method of this name (first letter in either case), chosen among its
 		/// overloads by the signature, or by the arguments when there is none. While the object
-		/// or the subitem is not found (not shown yet, or a level of a path is being opened), the
-		/// call is made again, FIND_TRIES times in all.
+		/// or the subitem is not found (not shown yet, or a level of a path is being opened), or the
+		/// failure asks for it (IAutomaticRetry), the call is made again, FIND_TRIES times in all.
 		/// </summary>
 		protected internal object InvokeProxy(string method, string methodSignature, object[] args)
 		{
@@ -110,7 +182,7 @@ namespace Rational.Test.Ft.Object
 				{
 					return GetReference().InvokeProxy(method, methodSignature, args);
 				}
-				catch (RationalTestException e) when (tries < FIND_TRIES && (e is SubitemNotFoundException || e is ObjectNotFoundException))
+				catch (RationalTestException e) when (tries < FIND_TRIES && (e is SubitemNotFoundException || e is ObjectNotFoundException || e is IAutomaticRetry))
 				{
 					Transaction.Sleep(FIND_RETRY_DELAY);
 				}

@@ -5,11 +5,11 @@ using Rational.Test.Ft.Sys;
 namespace Rational.Test.Ft.Services
 {
 	/// <summary>
-	/// The recorder's side of domains that record through their own events: when a domain has
-	/// recorded steps waiting, it takes them from the domain's proxy (GetProxyEvents) and writes
-	/// them as script lines.
+	/// The recorder's side of domains that record through their own events: while it runs, when
+	/// a domain has recorded steps waiting, it takes them from the domain's proxy
+	/// (GetProxyEvents) and writes them as script lines.
 	/// </summary>
-	public class ActionRecorderEventService : IActionRecorderEventService
+	public class ActionRecorderEventService : BaseActionRecorderEventService
 	{
 		private TextWriter output;
 
@@ -18,7 +18,23 @@ namespace Rational.Test.Ft.Services
 			this.output = output;
 		}
 
-		public void SetPendingEventsDomain(string domainName)
+		public void Start()
+		{
+			SetRunningRecorder(this);
+		}
+
+		public void Stop()
+		{
+			if (GetRunningRecorder() == this)
+				SetRunningRecorder(null);
+		}
+
+		public override bool IsRecorderRunning()
+		{
+			return GetRunningRecorder() == this;
+		}
+
+		public override void SetPendingEventsDomain(string domainName)
 		{
 			DomainProxy domainProxy = TestContext.GetRunningTestContext().FindDomainImplementation(domainName).GetDomainProxy();
 			string steps = FtReflection.InvokeMethod(domainProxy, "GetProxyEvents", null, null).ToString();

@@ -18,6 +18,15 @@ namespace Rational.Test.Ft.Services
 		}
 
 		/// <summary>
+		/// The current user's registry key of the tool's settings (HKCU), where the domains keep
+		/// theirs.
+		/// </summary>
+		public static string GetPelmevanRegistryKey()
+		{
+			return "Software\\Rational\\Test\\Ft";
+		}
+
+		/// <summary>
 		/// The option as a flag, or the default when it is not set.
 		/// </summary>
 		public static bool GetBooleanOption(string name, bool defaultValue)

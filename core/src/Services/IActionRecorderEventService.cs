@@ -7,6 +7,8 @@ namespace Rational.Test.Ft.Services
 	/// </summary>
 	public interface IActionRecorderEventService
 	{
+		bool IsRecorderRunning();
+
 		void SetPendingEventsDomain(string domainName);
 	}
 }

@@ -15,7 +15,7 @@ namespace Rational.Test.Ft.Services
 			return broker;
 		}
 
-		public void AddService(string name, object service)
+		public void ProvideService(string name, object service)
 		{
 			services[name] = service;
 		}

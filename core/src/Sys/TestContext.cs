@@ -3,6 +3,8 @@ using System.Collections;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Util;
 
+using Rational.Test.Ft.Services;
+
 namespace Rational.Test.Ft.Sys
 {
 	/// <summary>
@@ -27,6 +29,24 @@ namespace Rational.Test.Ft.Sys
 		public static BaseChannel GetBaseChannel()
 		{
 			return baseChannel;
+		}
+
+		/// <summary>
+		/// Ends the running test context: its domains and registered proxies are dropped and the
+		/// next GetRunningTestContext starts a new one.
+		/// </summary>
+		public static void Delete()
+		{
+			runningTestContext = new TestContext();
+		}
+
+		/// <summary>
+		/// Whether a recorder runs: the recorder's event service says so.
+		/// </summary>
+		public static bool IsRecorderRunning()
+		{
+			IActionRecorderEventService recorder = (IActionRecorderEventService)ServiceBroker.GetServiceBroker().FindService(typeof(IActionRecorderEventService).FullName);
+			return recorder != null && recorder.IsRecorderRunning();
 		}
 
 		public RegisteredObjects GetRegisteredObjects()

@@ -1,10 +1,11 @@
 using System.Drawing;
+using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Object.Interfaces
 {
 	/// <summary>
-	/// A proxy of an object on screen, as the recorder sees it: where it is, and which of its
-	/// children lies under a screen point.
+	/// A proxy of an object on screen: where it is, which of its children lies under a screen
+	/// point, and the mouse actions on it (points relative to the object).
 	/// </summary>
 	public interface IGraphical
 	{
@@ -18,5 +19,28 @@ namespace Rational.Test.Ft.Object.Interfaces
 		bool IsShowing();
 
 		object GetChildAtPoint(Point pt);
+
+		/// <summary>
+		/// The screen point of the object's center, where its mouse actions go by default.
+		/// </summary>
+		Point GetScreenPoint();
+
+		void MouseMove(Point pt);
+
+		void Drag();
+
+		void Drag(MouseModifiers modifiers);
+
+		void Drag(Point pt1, Point pt2);
+
+		void DragToScreenPoint(Point screenPt);
+
+		void DragToScreenPoint(Point objectPt, Point screenPt);
+
+		void Hover();
+
+		void Hover(Point pt);
+
+		void Hover(double secondDelay);
 	}
 }
