@@ -1,4 +1,4 @@
-namespace Privaro.Test.Ft.Domain.Siebel
+namespace Rational.Test.Ft.Domain.Siebel
 {
 	/// <summary>
 	/// Common wrappers for HRESULT values that may be returned by SiebelDomain server - PELMEVANAddIn

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace Privaro.Test.Ft.Domain.Siebel
+namespace Rational.Test.Ft.Domain.Siebel
 {
     /// <summary>
     /// Interface to install Siebel listener and thereby

@@ -8,5 +8,9 @@ namespace Rational.Test.Ft
 		public UnsupportedMethodException(string className, string method) : base(className + " has no method " + method)
 		{
 		}
+
+		public UnsupportedMethodException(string className, string method, string reason) : base(className + " has no method " + method + ": " + reason)
+		{
+		}
 	}
 }

@@ -1,10 +1,10 @@
 using System;
 using Interop.Shdocvw;
 using mshtml;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Domain;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Domain;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
     /// <summary>
     /// Find the Object Moniker for the invisible element 'CAS' in the given 
@@ -12,6 +12,16 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
     /// </summary>
     public class CASFinder : ChannelRunnable
     {
+        /// <summary>
+        /// Releases an object of the browser or of the automation server when it is a COM object;
+        /// a host that is no COM server (a stand-in) has nothing to release.
+        /// </summary>
+        private static void ReleaseComObject(object comObject)
+        {
+            if (System.Runtime.InteropServices.Marshal.IsComObject(comObject))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject);
+        }
+
         private static FtDebug debug = new FtDebug("SiebelDomain");
         private IWebBrowser2 m_browser;
 
@@ -76,14 +86,14 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                             finally
                             {
                                 // Release the object
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(el);
+                                ReleaseComObject(el);
                             }
                         }
                     }
                     finally
                     {
                         // Release the document
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                        ReleaseComObject(doc);
                     }
                 }
             }
@@ -115,8 +125,8 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                 // whole search.
                 if (System.Convert.ToInt32(s.height) != 0)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(wfr);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(s);
+                    ReleaseComObject(wfr);
+                    ReleaseComObject(s);
                     continue;
                 }
                 debug.Debug("Frame name:" + wfr.name);
@@ -124,19 +134,19 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                 IHTMLFrameBase2 f = wfr.frameElement as IHTMLFrameBase2;
                 // This can throw when the frame holds a page from another origin.
                 IHTMLDocument3 doc = f.contentWindow.document as IHTMLDocument3;
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(f);
+                ReleaseComObject(f);
                 // Check if there is an 'CAS' element in the frame
                 IHTMLElement el;
                 if (doc != null)
                 {
                     // The caller takes ownership of the returned element and must release it.
                     el = doc.getElementById("S_CAS");
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    ReleaseComObject(doc);
                     if (el != null)
                     {
                         debug.Debug("Found element in frame:" + wfr.name);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(wfr);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(s);
+                        ReleaseComObject(wfr);
+                        ReleaseComObject(s);
                         return el;
                     }
                 }
@@ -144,12 +154,12 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                 el = Find(wfr.frames);
                 if (el != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(wfr);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(s);
+                    ReleaseComObject(wfr);
+                    ReleaseComObject(s);
                     return el;
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(wfr);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(s);
+                ReleaseComObject(wfr);
+                ReleaseComObject(s);
             }
 
             return null;

@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
     /// <summary>
     /// Recorder Event Listener class - listens to the Recorder#Ivory (PELMEVANDomain) 

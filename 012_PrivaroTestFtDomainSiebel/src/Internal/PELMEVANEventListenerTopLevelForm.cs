@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
     /// <summary>
     ///     A top level window that listens to siebel events

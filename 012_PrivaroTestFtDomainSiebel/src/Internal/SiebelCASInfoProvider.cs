@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
 using Interop.cascomLib;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Sys;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Services;
-using Privaro.Test.Util;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Services;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
     /// <summary>
     /// Impl for CAS object
@@ -22,7 +21,7 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
         // Data for current CAS event
         private string   m_casODS = null;
         private string   m_eventName = null;
-        private Object   m_args = null;
+        private object   m_args = null;
         private SiebelCASListener m_casListener;
         /// <summary>
         /// A FIFO queue of EventInfo filled by Record and emptied by GetLastCASInfo; it has no
@@ -73,7 +72,54 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
             Dispose();
         }
 
+        /// <summary>
+        /// What the CAS calls answer.
+        /// </summary>
+        public enum ResultCodes
+        {
+            InfoHandlerSuccess = 0
+        }
+
         #region ISiebelCASInfoProvider Members
+
+        /// <summary>
+        /// Starts recording the user's actions that the automation server reports; -1 when there is
+        /// no server.
+        /// </summary>
+        public int StartRecording(out string err)
+        {
+            err = null;
+            ISSCASAutomation casServer = m_casListener.CASAutomationObject;
+            if (casServer == null)
+            {
+                err = "no Siebel automation server";
+                return -1;
+            }
+            if (!m_bRecording)
+            {
+                casServer.CASEvent += RecordCASEvent;
+                m_bRecording = true;
+            }
+            return (int)ResultCodes.InfoHandlerSuccess;
+        }
+
+        /// <summary>
+        /// Stops recording; the events not yet taken stay queued. A provider already disposed
+        /// (its listener gone) records nothing more anyway.
+        /// </summary>
+        public int StopRecording(out string err)
+        {
+            err = null;
+            if (m_bRecording && m_casListener != null && m_casListener.CASAvailable)
+                m_casListener.CASAutomationObject.CASEvent -= RecordCASEvent;
+            m_bRecording = false;
+            return (int)ResultCodes.InfoHandlerSuccess;
+        }
+
+        private void RecordCASEvent(string casODS, string eventName, object args)
+        {
+            Record(casODS, eventName, ref args);
+        }
         /// <summary>
         /// Get recording status
         /// </summary>

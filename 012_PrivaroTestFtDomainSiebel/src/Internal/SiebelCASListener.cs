@@ -5,11 +5,11 @@ using System.Windows.Forms;
 using System.Runtime.Remoting.Lifetime;
 using System.Runtime.Remoting;
 using System.Threading;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Sys;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Sys;
 using System.Runtime.InteropServices;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
     /// <summary>
     /// Listens to siebel events
@@ -21,6 +21,16 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
     [ClassInterface(ClassInterfaceType.None)]
 	public partial class SiebelCASListener : MarshalByRefObject, ISiebelCASListener, IInfestSiebel, IDisposable
     {
+        /// <summary>
+        /// Releases an object of the browser or of the automation server when it is a COM object;
+        /// a host that is no COM server (a stand-in) has nothing to release.
+        /// </summary>
+        private static void ReleaseComObject(object comObject)
+        {
+            if (System.Runtime.InteropServices.Marshal.IsComObject(comObject))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject);
+        }
+
         private static FtDebug debug = new FtDebug("SiebelDomain");
         private SiebelCASInfoProvider m_SblCASInfoPrv;
         private object m_lastSite = null;
@@ -73,6 +83,16 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                 debug.Verbose("SiebelCASListener Creating a listener window.");
                 m_listenerForm = new PELMEVANEventListenerTopLevelForm(this);
             }
+        }
+
+        /// <summary>
+        /// Follows the browser's pages: each completed document is searched for the automation
+        /// server.
+        /// </summary>
+        private void Attach(interopWEBBROWSER.IWebBrowser2 browser)
+        {
+            if (browser != null)
+                ((interopWEBBROWSER.DWebBrowserEvents2_Event)browser).DocumentComplete += WebBrowserDocumentComplete;
         }
 
         /// <summary>
@@ -156,7 +176,7 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                 // Recording is stopped before the COM object is released; m_pAutomation is cleared
                 // even if stopping throws.
                 GetCASInfoProvider().StopRecording(out errMsg);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_pAutomation);
+                ReleaseComObject(m_pAutomation);
             }
             finally
             {
@@ -222,13 +242,13 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
                             retObj = objElement.@object;
                         }
                         // Release the object
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(el);
+                        ReleaseComObject(el);
                     }
 					if(fc != null)
 					{
-						Marshal.ReleaseComObject(fc);
+						ReleaseComObject(fc);
 					}
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(doc);
+                    ReleaseComObject(doc);
                 }
             }
             catch (Exception ex) // continue if we can't find the automation object
@@ -307,9 +327,9 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
             IsDocumentComplete(fc, ref bRet);
             if(fc != null)
             {
-                Marshal.ReleaseComObject(fc);
+                ReleaseComObject(fc);
             }
-            Marshal.ReleaseComObject(doc);
+            ReleaseComObject(doc);
             return bRet;
         }
 
@@ -337,11 +357,11 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
 							// A single frame not yet complete makes the whole result false;
 							// AND-ing keeps it false once it is false.
 							bComplete &= (doc2.readyState.ToLower() == "complete");
-							Marshal.ReleaseComObject(doc2);
+							ReleaseComObject(doc2);
 						}
-						Marshal.ReleaseComObject(window2);
+						ReleaseComObject(window2);
 					}
-                    Marshal.ReleaseComObject(frmEle);
+                    ReleaseComObject(frmEle);
                 }
 
                 mshtml.FramesCollection frames = wfr.frames;
@@ -350,9 +370,9 @@ namespace Privaro.Test.Ft.Domain.Siebel.Internal
 
                 if (frames != null)
 				{
-					Marshal.ReleaseComObject(frames);
+					ReleaseComObject(frames);
 				}
-                Marshal.ReleaseComObject(wfr);
+                ReleaseComObject(wfr);
             }
         }
         #endregion

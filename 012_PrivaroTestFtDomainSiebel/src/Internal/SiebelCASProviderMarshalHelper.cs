@@ -1,7 +1,7 @@
 using System;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
     /// <summary>
     /// Helper to ensure same object is marshalled only once

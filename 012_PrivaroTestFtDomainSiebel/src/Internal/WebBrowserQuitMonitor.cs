@@ -1,7 +1,7 @@
 using Interop.Shdocvw;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.Siebel.Internal
+namespace Rational.Test.Ft.Domain.Siebel.Internal
 {
 	/// <summary>
 	/// Monitors WebBrowser quit event on an instance of 'IWebBrowser2' COM object.

@@ -169,7 +169,7 @@ namespace Rational.Test.Ft.Object
 		}
 
 		/// <summary>
-		/// Calls the proxy's method of this name (first letter in either case), chosen among its
+		/// Calls the proxy's method of this name (in any case), chosen among its
 		/// overloads by the signature, or by the arguments when there is none. While the object
 		/// or the subitem is not found (not shown yet, or a level of a path is being opened), or the
 		/// failure asks for it (IAutomaticRetry), the call is made again, FIND_TRIES times in all.

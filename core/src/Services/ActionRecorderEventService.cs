@@ -1,3 +1,4 @@
+using System.Collections;
 using System.IO;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Sys;
@@ -6,8 +7,8 @@ namespace Rational.Test.Ft.Services
 {
 	/// <summary>
 	/// The recorder's side of domains that record through their own events: while it runs, when
-	/// a domain has recorded steps waiting, it takes them from the domain's proxy
-	/// (GetProxyEvents) and writes them as script lines.
+	/// a domain has recorded steps waiting, it takes them (GetProxyEvents) and writes them as
+	/// script lines.
 	/// </summary>
 	public class ActionRecorderEventService : BaseActionRecorderEventService
 	{
@@ -34,10 +35,21 @@ namespace Rational.Test.Ft.Services
 			return GetRunningRecorder() == this;
 		}
 
+		/// <summary>
+		/// Writes the steps the domain has waiting: its domain proxy gives them, or the proxy of its
+		/// top-level object when the domain proxy has no GetProxyEvents.
+		/// </summary>
 		public override void SetPendingEventsDomain(string domainName)
 		{
-			DomainProxy domainProxy = TestContext.GetRunningTestContext().FindDomainImplementation(domainName).GetDomainProxy();
-			string steps = FtReflection.InvokeMethod(domainProxy, "GetProxyEvents", null, null).ToString();
+			TestDomainImplementation domain = TestContext.GetRunningTestContext().FindDomainImplementation(domainName);
+			object events = domain.GetDomainProxy();
+			if (events.GetType().GetMethod("GetProxyEvents") == null)
+			{
+				IEnumerator topLevelObjects = domain.GetTopLevelObjects();
+				topLevelObjects.MoveNext();
+				events = topLevelObjects.Current as ProxyTestObject ?? domain.GetProxy(topLevelObjects.Current);
+			}
+			string steps = FtReflection.InvokeMethod(events, "GetProxyEvents", null, null).ToString();
 			lock (output)
 			{
 				if (steps.Length > 0)

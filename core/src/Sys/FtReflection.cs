@@ -11,8 +11,8 @@ namespace Rational.Test.Ft.Sys
 	public class FtReflection
 	{
 		/// <summary>
-		/// Calls the public instance method of target named method (its first letter in either
-		/// case). A signature such as "(L.MouseMods;L.script.Subitem;)V" picks the overload by its
+		/// Calls the public instance method of target named method (in any case: scripts write
+		/// "click" for Click, recorded steps "GoTo" for Goto). A signature such as "(L.MouseMods;L.script.Subitem;)V" picks the overload by its
 		/// parameter types; without one, the overload is picked by the arguments.
 		/// </summary>
 		public static object InvokeMethod(object target, string method, string methodSignature, object[] args)
@@ -21,7 +21,7 @@ namespace Rational.Test.Ft.Sys
 			string[] parameterTypes = methodSignature == null ? null : ParseSignature(methodSignature);
 			foreach (MethodInfo candidate in target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
 			{
-				if (FoldFirstLetter(candidate.Name) == FoldFirstLetter(method) && Fits(candidate.GetParameters(), parameterTypes, args))
+				if (string.Equals(candidate.Name, method, StringComparison.OrdinalIgnoreCase) && Fits(candidate.GetParameters(), parameterTypes, args))
 				{
 					try
 					{
@@ -112,14 +112,11 @@ namespace Rational.Test.Ft.Sys
 			return Type.GetType(qualifiedName);
 		}
 
-		private static string FoldFirstLetter(string name)
-		{
-			return name.Length == 0 ? name : char.ToUpperInvariant(name[0]) + name.Substring(1);
-		}
 
 		/// <summary>
-		/// The parameter type names of a signature: "I", "Z", "J", "D" ... for primitives, the last
-		/// part of "L...;" for classes, with "[" before an array's element type.
+		/// The parameter type names of a signature: "I", "Z", "J", "D" ... for primitives (a ";"
+		/// after one, as in "(I;)", is passed over), the last part of "L...;" for classes, with "["
+		/// before an array's element type.
 		/// </summary>
 		public static string[] ParseSignature(string methodSignature)
 		{
@@ -130,6 +127,8 @@ namespace Rational.Test.Ft.Sys
 			for (int i = 0; i < parameters.Length; i++)
 			{
 				char c = parameters[i];
+				if (c == ';')
+					continue;
 				if (c == '[')
 				{
 					array += "[";

@@ -18,7 +18,11 @@ namespace Rational.Test.Ft.Sys
 		private object[] args;
 		private string comment;
 		private long commandFlags;
+		public const int PROXY_METHOD = 1;
+		public const int SCRIPT_METHOD = 2;
+
 		private string constant;
+		private bool arrayConstructor;
 		private ArrayList sequence;
 
 		private MethodSpecification(ProxyTestObject proxy, string method, object[] args, string comment)
@@ -74,6 +78,46 @@ namespace Rational.Test.Ft.Sys
 			MethodSpecification sequence = new MethodSpecification(null, null, null, null);
 			sequence.sequence = commands;
 			return sequence;
+		}
+
+		/// <summary>
+		/// A step that checks the object is there, with these properties, before the next ones.
+		/// </summary>
+		public static MethodSpecification VerifyState(ProxyTestObject proxy, Hashtable properties, ScriptCommandFlags flags)
+		{
+			return ProxyMethod(proxy, "VerifyState", new object[0]);
+		}
+
+		/// <summary>
+		/// A check of the state the script is in, of no object in particular.
+		/// </summary>
+		public static MethodSpecification VerifyState(ScriptCommandFlags flags)
+		{
+			return ScriptMethod("VerifyState");
+		}
+
+		/// <summary>
+		/// An array of that element class made of the elements, as the script writes it.
+		/// </summary>
+		public static MethodSpecification ArrayConstructor(string elementClass, object[] elements)
+		{
+			MethodSpecification array = ScriptMethod("new " + elementClass + "[] ", elements);
+			array.arrayConstructor = true;
+			return array;
+		}
+
+		/// <summary>
+		/// PROXY_METHOD for a call of a proxy's method, SCRIPT_METHOD for a script method, 0 for
+		/// the others.
+		/// </summary>
+		public int GetSpecificationType()
+		{
+			return method == null ? 0 : proxy != null ? PROXY_METHOD : SCRIPT_METHOD;
+		}
+
+		public object[] GetArgs()
+		{
+			return args;
 		}
 
 		public static MethodSpecification ScriptMethod(string method, params object[] args)
@@ -132,6 +176,8 @@ namespace Rational.Test.Ft.Sys
 			}
 			foreach (object arg in args)
 				parts.Add(Format(arg));
+			if (arrayConstructor)
+				return method + "{" + string.Join(", ", (string[])parts.ToArray(typeof(string))) + "}";
 			return (proxy == null ? "" : proxy.GetDescriptiveName() + ".") + method + "(" + string.Join(", ", (string[])parts.ToArray(typeof(string))) + ")";
 		}
 

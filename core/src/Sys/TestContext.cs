@@ -75,7 +75,8 @@ namespace Rational.Test.Ft.Sys
 		/// <summary>
 		/// The proxies of every domain's top-level objects (a domain gives the objects or their
 		/// proxies), where a search of the application starts. A domain whose host is missing
-		/// here (its DLL or the DLL's functions) gives none, which the debug log tells once.
+		/// here (its DLL or the DLL's functions, or its application is not running) gives none,
+		/// which the debug log tells once.
 		/// </summary>
 		public ArrayList GetTopLevelProxies()
 		{
@@ -87,7 +88,7 @@ namespace Rational.Test.Ft.Sys
 				{
 					objects = domain.GetTopLevelObjects();
 				}
-				catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+				catch (Exception e)
 				{
 					if (!hostlessDomains.Contains(domain.GetName()))
 						debug.Warning("domain " + domain.GetName() + " finds no windows: " + e.Message);

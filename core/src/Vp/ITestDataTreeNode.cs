@@ -6,6 +6,8 @@ namespace Rational.Test.Ft.Vp
 	public interface ITestDataTreeNode
 	{
 		object GetNode();
+		ITestDataTreeNode[] GetChildren();
+		int GetChildCount();
 
 		void SetChildren(ITestDataTreeNode[] children);
 

@@ -32,15 +32,11 @@ namespace Rational.Test.Ft.Domain.Siebel
     /// </code>
     /// </para>
 	/// </summary>
-	public class SiebAlphaTabsProxy : SiebelObjectProxy
+	public partial class SiebAlphaTabsProxy : SiebelObjectProxy
 	{
         /// <summary>
         /// internal constructor to help plumb our interfaces into NetDomainProxies
         /// </summary>
-        public SiebAlphaTabsProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
-            : base(domain, channel, theObject)
-		{
-		}
 
 
         /// <summary>
@@ -105,7 +101,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         /// <param name="letter">The letter to be selected.</param>
         public void SelectLetter(string letter, bool hasSubDataObjWdgt, int upperProcLvl)
         {
-            Submit("GotoIndex", letter, hasSubDataObjWdgt, upperProcLvl);
+            Submit("GotoIndex", new object[] { letter, hasSubDataObjWdgt, upperProcLvl });
         }
 
 

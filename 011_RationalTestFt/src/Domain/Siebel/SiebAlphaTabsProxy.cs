@@ -3,7 +3,6 @@ using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp;
-using Rational.Test.Ft.Wscript;
 using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.Siebel
@@ -11,7 +10,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 	/// <summary>
 	/// The proxy for alphabet tabs; a click on it is turned into PerformAction.
 	/// </summary>
-	public class SiebAlphaTabsProxy : SiebelObjectProxy
+	public partial class SiebAlphaTabsProxy : SiebelObjectProxy
 	{
 		public SiebAlphaTabsProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
 			: base( domain, channel, theObject )

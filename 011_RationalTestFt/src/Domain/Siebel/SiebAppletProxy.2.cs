@@ -30,15 +30,11 @@ namespace Rational.Test.Ft.Domain.Siebel
     /// </code>
     /// </para>
 	/// </summary>
-	public class SiebAppletProxy : SiebelObjectProxy
+	public partial class SiebAppletProxy : SiebelObjectProxy
     {
         /// <summary>
         /// internal constructor to help plumb our interfaces into NetDomainProxies
         /// </summary>
-        public SiebAppletProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
-            : base(domain, channel, theObject)
-		{
-		}
 
         /// <summary>
         /// Internal method.
@@ -94,7 +90,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         /// <param name="tabName">The label of the tab to be selected.</param>
         public void SelectTab(string tabName, string altTabName, bool hasSubDataObjWdgt, int upperProcLvl)
         {
-            Submit("ActivateTab", tabName, altTabName, hasSubDataObjWdgt, upperProcLvl);
+            Submit("ActivateTab", new object[] { tabName, altTabName, hasSubDataObjWdgt, upperProcLvl });
         }
 
 
@@ -118,7 +114,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         public Boolean VerifyHTMLId()
         {
 			// The cast assumes the client returns a bool; a null or non-bool result throws.
-			return (bool)Submit("ProcessKeyboardAccelerator",  " ");
+			return (bool)Submit("ProcessKeyboardAccelerator", new object[] { " " });
         }
 
         #region ProxyTestObjectMethods
@@ -178,15 +174,6 @@ namespace Rational.Test.Ft.Domain.Siebel
 			return desc;		
 		}
 
-		public override String GetRole()
-		{
-            Log("GetRole -");
-            SiebelWrapperObject sObj = (SiebelWrapperObject)theTestObject;
-            string role = sObj != null ? sObj.ClassName : null;
-            Log("GetRole returning " + role);
-			return role;		
-
-		}
 
 		public override ProxyTestObject[] GetMappableChildren()
 		{

@@ -1,9 +1,7 @@
 using System;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.Behavior;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NetSupport;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -13,14 +11,14 @@ using Rational.Test.Ft.Domain;
 namespace Rational.Test.Ft.Domain.Siebel
 {
 	// SiebApplet class
-	public class SiebAppletProxy : SiebelObjectProxy
+	public partial class SiebAppletProxy : SiebelObjectProxy
 	{
 		public const string OBJECT_CLASSNAME = "SiebAppletTestObject";	// per ODL
 		/// <summary>
 		/// Proxy for an applet control; every call is forwarded to the wrapped object's ODS and
 		/// returns a sentinel when no wrapper object is present.
 		/// </summary>
-		public SiebAppletProxy( SiebelTestDomainImplementation domain, IChannel channel, Object theObject ) : base( domain, channel, theObject )
+		public SiebAppletProxy( SiebelTestDomainImplementation domain, IChannel channel, object theObject ) : base( domain, channel, theObject )
 		{
 			Log( "SiebAppletProxy created:" + GetObjectClassName() );
 		}
@@ -57,7 +55,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			}
 			// A null reply is turned into an empty string, while a missing wrapper gives null, so
 			// callers can tell the two cases apart.
-			Object res							= Submit( testObj.ODS, "GetActiveControlName", null );
+			object res							= Submit( testObj.ODS, "GetActiveControlName", null );
 			if ( res == null )
 			{
 				return String.Empty;
@@ -75,7 +73,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			}
 			// Unlike the application proxy, this index is not range-checked here; a null reply is
 			// passed on as null.
-			Object res							= Submit( testObj.ODS, "GetRepositoryNameByIndex", new object[] { ClassName, Index } );
+			object res							= Submit( testObj.ODS, "GetRepositoryNameByIndex", new object[] { ClassName, Index } );
 			if ( res == null )
 			{
 				return null;
@@ -91,7 +89,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplet::GetRepositoryName testObj is null. returning" );
 				return null;
 			}
-			Object res							= Submit( testObj.ODS, "GetRepositoryName", new object[] { ClassName,  UIName } );
+			object res							= Submit( testObj.ODS, "GetRepositoryName", new object[] { ClassName,  UIName } );
 			if ( res == null )
 			{
 				return null;
@@ -108,7 +106,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplet::IsControlExists testObj is null. returning" );
 				return false;
 			}
-			Object res							= Submit( testObj.ODS, "IsControlExists", new object[] { ControlName } );
+			object res							= Submit( testObj.ODS, "IsControlExists", new object[] { ControlName } );
 			if ( res == null )
 			{
 				return false;
@@ -128,7 +126,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplet::GetClassCount testObj is null. returning" );
 				return -1;
 			}
-			Object res							= Submit( testObj.ODS, "GetClassCount", new object[] { ClassName } );
+			object res							= Submit( testObj.ODS, "GetClassCount", new object[] { ClassName } );
 			if ( res == null )
 			{
 				return -1;
@@ -140,7 +138,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		{
 			// Version gate comes first: on 7.7 or older this throws even when the wrapper object
 			// is missing.
-			int CurrentVersion = SiebelWrapperObject.GetVersion();
+			string CurrentVersion = SiebelWrapperObject.GetVersion();
 			if ( compareVersion( CurrentVersion, siebel77Version ) <= 0 )
 			{
 				throw new SiebelInvalidMethodException(string.Format("SetActiveControl() API is supported only from Siebel 7.8 onwards for SiebApplet Control"));

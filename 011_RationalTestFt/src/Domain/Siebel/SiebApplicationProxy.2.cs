@@ -26,15 +26,11 @@ namespace Rational.Test.Ft.Domain.Siebel
     /// </code>
     /// </para>
 	/// </summary>
-	public class SiebApplicationProxy : SiebelObjectProxy
+	public partial class SiebApplicationProxy : SiebelObjectProxy
     {
         /// <summary>
         /// internal constructor to help plumb our interfaces into NetDomainProxies
         /// </summary>
-        public SiebApplicationProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
-            : base(domain, channel, theObject)
-		{
-		}
 
         #region ProxyTestObjectMethods
 		/// <summary>

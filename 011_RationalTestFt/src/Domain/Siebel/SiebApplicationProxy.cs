@@ -1,27 +1,26 @@
 using System;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.Behavior;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NetSupport;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Domain;
 using System.Drawing;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Siebel
 {
 	// SiebApplication class
-	public class SiebApplicationProxy : SiebelObjectProxy
+	public partial class SiebApplicationProxy : SiebelObjectProxy
 	{
 		public const string OBJECT_CLASSNAME = "SiebApplicationTestObject";	// per ODL
 		/// <summary>
 		/// Proxy for the top-level application object; other proxies reach it through GetTopParent
 		/// to call Sync after actions that change the page.
 		/// </summary>
-		public SiebApplicationProxy( SiebelTestDomainImplementation domain, IChannel channel, Object theObject ) : base( domain, channel, theObject )
+		public SiebApplicationProxy( SiebelTestDomainImplementation domain, IChannel channel, object theObject ) : base( domain, channel, theObject )
 		{
 			Log( "SiebApplicationProxy created:" + GetObjectClassName() );
 		}
@@ -78,7 +77,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplication::GetClassCount testObj is null. returning" );
 				return -1;
 			}
-			Object res							= Submit( testObj.ODS, "GetClassCount", new object[] { ClassName } );
+			object res							= Submit( testObj.ODS, "GetClassCount", new object[] { ClassName } );
 			if ( res == null )
 			{
 				return -1;
@@ -103,7 +102,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				throw new SiebelItemNotFoundException( string.Format( "SiebApplication.GetRepositoryNameByIndex(\"{2}\", {0}), Index {0} is not valid for \"{2}\" class; Valid range is [0..{1}];", Index, iCount - 1, ClassName ) );
 			}
 
-			Object res							= Submit( testObj.ODS, "GetRepositoryNameByIndex", new object[] { ClassName, Index } );
+			object res							= Submit( testObj.ODS, "GetRepositoryNameByIndex", new object[] { ClassName, Index } );
 			if ( res == null )
 			{
 				// The empty string stands for a null reply; null is only returned when the wrapper
@@ -121,7 +120,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplication::GetRepositoryName testObj is null. returning" );
 				return null;
 			}
-			Object res							= Submit( testObj.ODS, "GetRepositoryName", new object[] { ClassName,  UIName } );
+			object res							= Submit( testObj.ODS, "GetRepositoryName", new object[] { ClassName,  UIName } );
 			if ( res == null )
 			{
 				return "";
@@ -137,7 +136,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplication::GetLastErrorCode testObj is null. returning" );
 				return -1;
 			}
-			Object res							= Submit( testObj.ODS, "GetLastErrorCode", null );
+			object res							= Submit( testObj.ODS, "GetLastErrorCode", null );
 			if ( res == null )
 			{
 				return -1;
@@ -153,7 +152,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplication::GetLastErrorMessage testObj is null. returning" );
 				return null;
 			}
-			Object res							= Submit( testObj.ODS, "GetLastErrorMessage", null );
+			object res							= Submit( testObj.ODS, "GetLastErrorMessage", null );
 			if ( res == null )
 			{
 				return "";
@@ -172,7 +171,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				Log ( "SiebApplication::SetTimeOut testObj is null. returning" );
 				return -1;
 			}
-			Object res							= Submit( testObj.ODS, "SetTimeOut", new object[] { NewTimeOutInSecs } );
+			object res							= Submit( testObj.ODS, "SetTimeOut", new object[] { NewTimeOutInSecs } );
 			if ( res == null )
 			{
 				return -1;

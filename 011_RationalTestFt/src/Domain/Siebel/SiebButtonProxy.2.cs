@@ -24,15 +24,11 @@ namespace Rational.Test.Ft.Domain.Siebel
     /// </code>
     /// </para>
 	/// </summary>
-	public class SiebButtonProxy : SiebelObjectProxy
+	public partial class SiebButtonProxy : SiebelObjectProxy
 	{
         /// <summary>
         /// internal constructor to help plumb our interfaces into NetDomainProxies
         /// </summary>
-        public SiebButtonProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
-            : base(domain, channel, theObject)
-		{
-		}
 
              
         /// <summary>
@@ -68,7 +64,7 @@ namespace Rational.Test.Ft.Domain.Siebel
                 if (desc == null)
                 {
                     desc = sObj.RepositoryName;
-                    if (this.GetParent() is SiebThreadbarObject)
+                    if (this.GetParent() is SiebThreadbarProxy)
                         desc = "Thread Bar " + desc;
                 }
                 if (desc != null)
@@ -93,7 +89,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         {
             Log("GetUniqueId -");
             // Uses the wrapper's Name, not its ODS, so two buttons with the same name share an id.
-            return ((SiebelWrapperObject)theTestObject).Name;
+            return ((SiebelWrapperObject)theTestObject).RepositoryName;
         }
 
 		/// <summary> 

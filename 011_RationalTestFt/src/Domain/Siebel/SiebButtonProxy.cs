@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.Behavior;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NetSupport;
 using Rational.Test.Ft.Sys.Graphical;
 
 using Rational.Test.Ft.Vp;
@@ -18,7 +16,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 	/// <summary>
 	/// Proxy for a button; a recorded Click is replayed through PerformAction.
 	/// </summary>
-	public class SiebButtonProxy : SiebelObjectProxy
+	public partial class SiebButtonProxy : SiebelObjectProxy
 	{
 		public const string OBJECT_CLASSNAME	= "SiebButtonTestObject";	// per ODL
 
@@ -26,7 +24,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		protected readonly string TESTDATA_TEXT_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("siebel.button.datavp_text");
 		private static Rational.Test.Ft.Util.FtDebug debug = new Rational.Test.Ft.Util.FtDebug("SiebButtonProxy");
 
-		public SiebButtonProxy( SiebelTestDomainImplementation domain, IChannel channel, Object theObject ) : base( domain, channel, theObject )
+		public SiebButtonProxy( SiebelTestDomainImplementation domain, IChannel channel, object theObject ) : base( domain, channel, theObject )
 		{
 			Log( "SiebButtonProxy created:" + GetObjectClassName() );
 		}

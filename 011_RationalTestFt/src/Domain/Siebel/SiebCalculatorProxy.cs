@@ -1,9 +1,7 @@
 using System;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.Behavior;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NetSupport;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Script;
@@ -17,7 +15,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 	/// </summary>
 	public class SiebCalculatorProxy : SiebelObjectProxy
 	{
-		public SiebCalculatorProxy( SiebelTestDomainImplementation domain, IChannel channel, Object theObject ) : base( domain, channel, theObject )
+		public SiebCalculatorProxy( SiebelTestDomainImplementation domain, IChannel channel, object theObject ) : base( domain, channel, theObject )
 		{
 
 			Log( "SiebCalculatorProxy created:" + GetObjectClassName() );
@@ -109,7 +107,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 
 		public void ProcessKey( string KeyName )
 		{
-			int		CurrentVersion				= SiebelWrapperObject.GetVersion();
+			string		CurrentVersion				= SiebelWrapperObject.GetVersion();
 			// Only supported after Siebel 7.7; 7.7 or older throws before the wrapper object is
 			// checked.
 			if ( compareVersion( CurrentVersion, siebel77Version ) <= 0 )

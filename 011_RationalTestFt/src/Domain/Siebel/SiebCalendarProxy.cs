@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.Behavior;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NetSupport;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -25,7 +23,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		/// </summary>
 		private static bool	 isYearAtTheEnd = false;
 
-		public SiebCalendarProxy( SiebelTestDomainImplementation domain, IChannel channel, Object theObject ) : base( domain, channel, theObject )
+		public SiebCalendarProxy( SiebelTestDomainImplementation domain, IChannel channel, object theObject ) : base( domain, channel, theObject )
 		{
 
 			Log( "SiebCalendarProxy created:" + GetObjectClassName() );
@@ -243,7 +241,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 
 		public void ProcessKey( string KeyName )
 		{
-			int		CurrentVersion						= SiebelWrapperObject.GetVersion();
+			string		CurrentVersion						= SiebelWrapperObject.GetVersion();
 			if ( compareVersion( CurrentVersion, siebel77Version ) <= 0 )
 			{
 				throw new SiebelInvalidMethodException(string.Format("ProcessKey() API is supported only from Siebel 7.8 onwards for SiebCalendar  Control"));

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 
 using Rational.Test.Ft;
-using Rational.Test.Ft.Behavior;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NetSupport;
 using System.Drawing;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -24,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		protected readonly string CHECKBOX_STATE_DESCRIPTION= Rational.Test.Ft.Util.Message.Fmt("siebel.checkbox.datavp_state");
 		protected readonly string CHECKBOX_TEXT_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("siebel.button.datavp_text");
 
-		public SiebCheckboxProxy( SiebelTestDomainImplementation domain, IChannel channel, Object theObject ) : base( domain, channel, theObject )
+		public SiebCheckboxProxy( SiebelTestDomainImplementation domain, IChannel channel, object theObject ) : base( domain, channel, theObject )
 		{
 
 			Log( "SiebCheckboxProxy created:" + GetObjectClassName() );
@@ -76,7 +74,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		{
 			// SetIndeterminate only works after Siebel 7.7; older versions throw before the
 			// wrapper object is checked.
-			int		CurrentVersion				= SiebelWrapperObject.GetVersion();
+			string		CurrentVersion				= SiebelWrapperObject.GetVersion();
 			if ( compareVersion( CurrentVersion, siebel77Version ) <= 0 )
 			{
 				throw new SiebelInvalidMethodException(string.Format("SetIndeterminate() API is supported only from Siebel 7.8 onwards for SiebCheckbox Control"));
@@ -93,7 +91,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 
 		public void ProcessKey( string KeyName )
 		{
-			int		CurrentVersion				= SiebelWrapperObject.GetVersion();
+			string		CurrentVersion				= SiebelWrapperObject.GetVersion();
 			if ( compareVersion( CurrentVersion, siebel77Version ) <= 0 )
 			{
 				throw new SiebelInvalidMethodException(string.Format("ProcessKey() API is supported only from Siebel 7.8 onwards for SiebCheckbox  Control"));

@@ -83,7 +83,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         Log("SiebCommunicationsToolbar::GetButtonTooltip testObj is null. returning");
         return null;
       }
-      Object result=Submit(sWrapper.ODS,"GetButtonTooltip",new object[] {ButtonName});
+      object result=Submit(sWrapper.ODS,"GetButtonTooltip",new object[] {ButtonName});
       if (result==null) return null;
       return (string) result;
     }   
@@ -121,7 +121,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         Log("SiebCommunicationsToolbar::GetButtonState testObj is null. returning");
         return null;
       }
-      Object result=Submit(sWrapper.ODS,"GetButtonState",new object[] {ButtonName});
+      object result=Submit(sWrapper.ODS,"GetButtonState",new object[] {ButtonName});
       if (result==null) return null;
       return (string) result;     
     }   

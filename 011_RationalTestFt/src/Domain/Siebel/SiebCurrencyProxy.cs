@@ -112,7 +112,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         Log("SiebCurrency::GetClassCount testObj is null. returning");
         return -1;
       }
-      Object result=Submit(sWrapper.ODS,"GetClassCount",new object[] {ClassName});
+      object result=Submit(sWrapper.ODS,"GetClassCount",new object[] {ClassName});
       if (result==null) return -1;
       return (int) result;
     }
@@ -125,7 +125,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         Log("SiebCurrency::GetRepositoryNameByIndex testObj is null. returning");
         return null;
       }
-      Object result=Submit(sWrapper.ODS,"GetRepositoryNameByIndex",new object[] {ClassName,Index});
+      object result=Submit(sWrapper.ODS,"GetRepositoryNameByIndex",new object[] {ClassName,Index});
       if (result==null) return null;
       return (string) result;
     }   
@@ -141,7 +141,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         Log("SiebCurrency::GetRepositoryName testObj is null. returning");
         return null;
       }
-      Object result=Submit(sWrapper.ODS,"GetRepositoryName",new object[] {ClassName,UIName});
+      object result=Submit(sWrapper.ODS,"GetRepositoryName",new object[] {ClassName,UIName});
       if (result==null) return string.Empty;
       return (string) result;
     }   

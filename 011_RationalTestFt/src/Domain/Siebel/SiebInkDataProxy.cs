@@ -12,7 +12,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 	{
 		private static object[] m_properties = {"ClassName", "RepositoryName", "UIName", "IsEnabled"};
 
-		public SiebInkDataProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject) : base (domain, channel, theObject)
+		public SiebInkDataProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject) : base (domain, channel, theObject)
 		{
 			Log("SiebInkDataProxy created:" + GetObjectClassName());
             	}

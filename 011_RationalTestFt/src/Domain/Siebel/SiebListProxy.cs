@@ -23,7 +23,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		protected const string TESTDATA_SELECTEDTEXT = "selected text";
 		protected readonly string TESTDATA_SELECTEDTEXT_DESCRIPTION = Message.Fmt("siebel.list.datavp_selectedelements");
 
-		public SiebListProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject) : base (domain, channel, theObject)
+		public SiebListProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject) : base (domain, channel, theObject)
 		{
 			Log("SiebListProxy created - ");
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using System.Windows.Forms;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
 using Rational.Test.Ft.Sys;
@@ -44,7 +43,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				{ "table", "GetData", "table", "table", "0" },
 			};
 		
-		public SiebPDQProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject)
+		public SiebPDQProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
 			: base(domain, channel, theObject) 
 		{
 			Log ("SiebPDQProxy created:" + GetObjectClassName ());
@@ -100,7 +99,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			cas_ret = SiebelInfoProviderHelper.GetSiebelCASInfoProvider ().Submit (ods, "GetData", null, out data, out errMessage);
 			// An item list is only filled when the call succeeds and no error text comes back;
 			// otherwise the datapool gets an all-null array of Count slots.
-			if ((cas_ret == (int)SiebelInfoProvider.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
+			if ((cas_ret == (int)Internal.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
 				((errMessage == string.Empty) || (errMessage == null))) 
 			{
 				if (data != null)
@@ -145,7 +144,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			ITestData testData = null;
 			GetDataMethods ();
 
-			Object data = null;
+			object data = null;
 			String errMessage = null;
 			int cas_ret = -1;
 
@@ -165,7 +164,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 						Log("GetTestData - Exception:" + exc.ToString());
 						return new TestDataList (new TestDataElementList ((new ArrayList()).ToArray()));
 					}
-					if ((cas_ret == (int)SiebelInfoProvider.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
+					if ((cas_ret == (int)Internal.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
 						((errMessage == string.Empty) || (errMessage == null)) && 
 						(data != null))
 					{
@@ -186,8 +185,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 					testData = new TestDataList ((new TestDataElementList (val.ToArray())));
 					break;
 				default:
-					// The base result is not assigned, so testData stays null here.
-					base.GetTestData (testDataType);
+					testData = base.GetTestData (testDataType);
 					break;
 			}
 			return testData;
@@ -235,7 +233,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 					String.Format ("SiebPDQ.GetPDQByIndex({0}), Index {0} is not valid; Valid range is [0..{1}];", 
 						Index, (itemCount - 1)));
 
-			Object result = Submit(wrapper.ODS, "GetPDQByIndex", new object[] {Index});
+			object result = Submit(wrapper.ODS, "GetPDQByIndex", new object[] {Index});
 			if (result == null)
 				return null;
 
@@ -255,7 +253,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			}
 			
 			// A null reply from the control is treated as the item being absent.
-			Object	result = Submit(wrapper.ODS, "IsExists", new String [] {ItemName});
+			object	result = Submit(wrapper.ODS, "IsExists", new String [] {ItemName});
 
 			// If the object cannot be found by this proxy then by default the value is false.
 			if (result == null)

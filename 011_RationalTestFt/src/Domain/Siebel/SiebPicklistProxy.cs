@@ -31,7 +31,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		// Static Fields
 		private static object[] m_properties = new object[] {"ClassName", "RepositoryName", "UIName", "IsEnabled", "IsRequired", "IsOpen", "ActiveItem", "Count"};
 		
-		public SiebPicklistProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject) : base(domain, channel, theObject)
+		public SiebPicklistProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject) : base(domain, channel, theObject)
 		{
 			Log ("SiebPicklistProxy created:" + GetObjectClassName ());
 		}
@@ -66,7 +66,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			// fewer leave null entries.
 			itemArray				= new String [Convert.ToInt32 (GetProperty ("Count"))];
 			cas_ret = SiebelInfoProviderHelper.GetSiebelCASInfoProvider ().Submit (ods, "GetData", null, out data, out errMessage);
-			if ((cas_ret == (int)SiebelInfoProvider.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
+			if ((cas_ret == (int)Internal.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
 				((errMessage == string.Empty) || (errMessage == null))) 
 			{
 				if (data != null)
@@ -117,7 +117,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			ITestData testData = null;
 			GetDataMethods ();
 
-			Object data = null;
+			object data = null;
 			String errMessage = null;
 
 			ArrayList val = new ArrayList();
@@ -128,7 +128,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				case TESTDATA_LIST :
 					// Unlike the saved-query list, a provider exception here is not caught and
 					// propagates to the caller.
-					if ((SiebelInfoProviderHelper.GetSiebelCASInfoProvider ().Submit (ods, "GetData", null, out data, out errMessage) == (int)SiebelInfoProvider.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
+					if ((SiebelInfoProviderHelper.GetSiebelCASInfoProvider ().Submit (ods, "GetData", null, out data, out errMessage) == (int)Internal.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
 						((errMessage == string.Empty) || (errMessage == null)) && 
 						(data != null))
 					{
@@ -154,8 +154,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 					break;
 
 				default:
-					// The base result is discarded and null is returned for unknown types.
-					base.GetTestData (testDataType);
+					testData = base.GetTestData (testDataType);
 					break;
 			}
 			return testData;
@@ -239,7 +238,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 					String.Format ("SiebPickList.GetItemByIndex({0}), Index {0} is not valid; Valid range is [0..{1}];", 
 						Index, (itemCount - 1)));
 
-			Object result = Submit(wrapper.ODS, "GetItemByIndex", new object[] {Index});
+			object result = Submit(wrapper.ODS, "GetItemByIndex", new object[] {Index});
 			if (result == null)
 				return null;
 
@@ -259,7 +258,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				return false; 
 			}
 			
-			Object	result = Submit(wrapper.ODS, "IsExists", new String [] {LOVItem});
+			object	result = Submit(wrapper.ODS, "IsExists", new String [] {LOVItem});
 
 			// If the object cannot be found by this proxy then by default the value is false.
 			if (result == null)

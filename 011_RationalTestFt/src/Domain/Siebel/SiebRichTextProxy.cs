@@ -23,7 +23,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				{ "Text", "Text", "text", "Visible Text", "0" },
 			};
 		
-		public SiebRichTextProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject) : base(domain, channel, theObject)
+		public SiebRichTextProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject) : base(domain, channel, theObject)
 		{
 			Log ("SiebRichTextProxy created:" + GetObjectClassName ());
 		}

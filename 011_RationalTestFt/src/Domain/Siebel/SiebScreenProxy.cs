@@ -15,7 +15,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 	{
 		private static object[] m_properties = new object[] {"ClassName", "RepositoryName", "UIName"};
 		
-		public SiebScreenProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject)
+		public SiebScreenProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
 			: base(domain, channel, theObject) 
 		{
 			Log ("SiebScreenProxy created:" + GetObjectClassName ());
@@ -50,7 +50,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				return -1; 
 			}
 			
-			Object result = Submit(wrapper.ODS, "GetClassCount", new string [] {ClassName});
+			object result = Submit(wrapper.ODS, "GetClassCount", new string [] {ClassName});
 			
 			if (result == null)
 				return -1;
@@ -73,7 +73,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			
 			// Index goes as an int alongside the class name, so the argument array is object[]
 			// rather than string[].
-			Object result = Submit(wrapper.ODS, "GetRepositoryNameByIndex", new object [] {ClassName, Index});
+			object result = Submit(wrapper.ODS, "GetRepositoryNameByIndex", new object [] {ClassName, Index});
 			
 			if (result == null)
 				return null;
@@ -93,7 +93,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				return null; 
 			}
 			
-			Object result = Submit(wrapper.ODS, "GetRepositoryName", new string [] {ClassName, UIName});
+			object result = Submit(wrapper.ODS, "GetRepositoryName", new string [] {ClassName, UIName});
 			
 			if (result == null)
 				return null;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Windows.Forms;
 
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
@@ -34,7 +33,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			{	{"table", "GetData", "table", "table", "0"},
 			};
 		
-		public SiebScreenViewsProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject)
+		public SiebScreenViewsProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
 			: base(domain, channel, theObject) 
 		{
 			Log ("SiebScreenViewsProxy created:" + GetObjectClassName ());
@@ -83,7 +82,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			//Get scrren views of all levels, checks activeview is one of them
 			//if matches prepares a datapool containing repository names of all
 			//views of that level.
-			if (cas_ret == (int)SiebelInfoProvider.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) {
+			if (cas_ret == (int)Internal.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) {
 				if ((errMessage == string.Empty) || (errMessage == null)) {
 					if (data != null) {
 						string repoName; 
@@ -152,12 +151,12 @@ namespace Rational.Test.Ft.Domain.Siebel
 			ITestData testData = null;
 			GetDataMethods ();
 
-			Object data = null;
+			object data = null;
 			String errMessage = null;
 
 			if (testDataType == TESTDATA_LIST) 
 			{
-				if ((SiebelInfoProviderHelper.GetSiebelCASInfoProvider ().Submit (ods, "GetData", null, out data, out errMessage) == (int)SiebelInfoProvider.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
+				if ((SiebelInfoProviderHelper.GetSiebelCASInfoProvider ().Submit (ods, "GetData", null, out data, out errMessage) == (int)Internal.SiebelCASInfoProvider.ResultCodes.InfoHandlerSuccess) && 
 					((errMessage == string.Empty) || (errMessage == null)) && 
 					(data != null))
 				{
@@ -174,7 +173,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				}
 			} 
 			else
-				base.GetTestData(testDataType);
+				testData = base.GetTestData(testDataType);
 			
 			return testData;
 		}
@@ -214,7 +213,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				return null; 
 			}
 			
-			Object result = Submit(wrapper.ODS, "GetRepositoryName", new string [] {ViewUIName, Level});
+			object result = Submit(wrapper.ODS, "GetRepositoryName", new string [] {ViewUIName, Level});
 
 			if (result == null)
 				return null;
@@ -253,7 +252,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 					String.Format ("SiebScreenView.GetRepositoryNameByIndex({0}, \"{1}\"), {1} index {0} is not valid; Valid range is [0..{2}];", 
 						Index, Level, (viewCount - 1)));
 			
-			Object result = Submit(wrapper.ODS, "GetRepositoryNameByIndex", new object [] {Index, Level});
+			object result = Submit(wrapper.ODS, "GetRepositoryNameByIndex", new object [] {Index, Level});
 
 			if (result == null)
 				return null;
@@ -277,7 +276,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				throw new SiebelItemNotFoundException (
 					String.Format ("SiebScreenView.GetUIName(\"{0}\", \"{1}\"), {1} view repository name \"{0}\" is not valid;", ViewRepositoryName, Level));
 
-			Object result = Submit(wrapper.ODS, "GetUIName", new string [] {ViewRepositoryName, Level});
+			object result = Submit(wrapper.ODS, "GetUIName", new string [] {ViewRepositoryName, Level});
 
 			if (result == null)
 				return null;
@@ -298,7 +297,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				return false; 
 			}
 			
-			Object result = Submit(wrapper.ODS, "IsExists", new string [] {ViewRepositoryName, Level});
+			object result = Submit(wrapper.ODS, "IsExists", new string [] {ViewRepositoryName, Level});
 
 			// If the object cannot be found by this proxy then by default the value is false.
 			if (result == null)

@@ -15,7 +15,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		/// </summary>
 		private static object[] m_properties = new object[] {"ClassName", "RepositoryName", "UIName", "StepCount", "TaskCount", "ActiveStepNum", "ActiveTaskId", "ActiveTask"};
 		
-		public SiebTaskAssistantProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject)
+		public SiebTaskAssistantProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
 			: base(domain, channel, theObject) 
 		{
 			Log ("SiebTaskAssistantProxy created:" + GetObjectClassName ());

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Windows.Forms;
 
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object;
@@ -26,7 +25,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		// Static Fields
 		private static object[] m_properties = new object[] {"ClassName", "RepositoryName", "UIName"};
 		
-		public SiebTaskLinkProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject)
+		public SiebTaskLinkProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject)
 			: base(domain, channel, theObject) 
 		{
 			Log ("SiebTaskLinkProxy created:" + GetObjectClassName ());

@@ -1,8 +1,6 @@
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Util.Debug;
-using Rational.Test.Ft.Std;
 
 namespace Rational.Test.Ft.Domain.Siebel
 {

@@ -7,8 +7,6 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 
-using Rational.Test.Ft.Util.Debug;
-using Rational.Test.Ft.Std;
 
 namespace Rational.Test.Ft.Domain.Siebel
 {

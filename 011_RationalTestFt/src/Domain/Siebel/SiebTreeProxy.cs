@@ -3,17 +3,12 @@ using System.Collections;
 
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Object.Interfaces.AccessibilityGuidelines;
-using Rational.Test.Ft.Object.Interfaces.AccessibilityGuidelines.Actions;
-using Rational.Test.Ft.Object.Interfaces.AccessibilityGuidelines.Properties;
-using Rational.Test.Ft.Object.Interfaces.Web;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Util.Internal;
 
 namespace Rational.Test.Ft.Domain.Siebel
 {
@@ -941,25 +936,25 @@ namespace Rational.Test.Ft.Domain.Siebel
 			if (checkForExistance)
 			{
 				methodName = "IsExists";
-				this.SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, methodName, nodeArgs, out retVal, out errorMsg);
+				SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, methodName, nodeArgs, out retVal, out errorMsg);
 				if (retVal == null || !(bool)retVal) // Check if treenode available as entry point to pass for search
 					return null;
 			}
 
 			methodName = "GetTreeItemName";
-			this.SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, methodName, nodeArgs, out retVal, out errorMsg);
+			SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, methodName, nodeArgs, out retVal, out errorMsg);
 			if (root != null)
 				root.SetNode((object)(string)retVal);
 			
 			Log("populateNodeData Data - " + position + " - " + retVal);	
 
 			methodName = "GetChildCount";
-			this.SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, methodName, nodeArgs, out retVal, out errorMsg);
+			SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, methodName, nodeArgs, out retVal, out errorMsg);
 			if (retVal != null && (int)retVal > 0)
 			{
 				int extraOption = 0;
 				object objTemp = null;
-				this.SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, "GetTreeItemName", position+".1", out objTemp, out errorMsg);
+				SiebelInfoProviderHelper.GetSiebelCASInfoProvider().Submit(treeOds, "GetTreeItemName", position+".1", out objTemp, out errorMsg);
 
 				// When the first child is named "...", the children array gets one extra slot, so
 				// an entry beyond the reported child count is also read.

@@ -2,10 +2,6 @@ using System;
 
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Object.Interfaces.AccessibilityGuidelines;
-using Rational.Test.Ft.Object.Interfaces.AccessibilityGuidelines.Actions;
-using Rational.Test.Ft.Object.Interfaces.AccessibilityGuidelines.Properties;
-using Rational.Test.Ft.Object.Interfaces.Web;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft;

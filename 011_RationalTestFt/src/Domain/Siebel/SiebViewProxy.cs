@@ -7,7 +7,7 @@ namespace Rational.Test.Ft.Domain.Siebel{
 	/// </summary>
 	public class SiebViewProxy : SiebelObjectProxy
 	{
-		public SiebViewProxy(SiebelTestDomainImplementation domain, IChannel channel, Object theObject) : base(domain,channel,theObject)
+		public SiebViewProxy(SiebelTestDomainImplementation domain, IChannel channel, object theObject) : base(domain,channel,theObject)
 		{
 		 	Log("SiebViewProxy created:" + GetObjectClassName());
 		}
@@ -171,7 +171,7 @@ namespace Rational.Test.Ft.Domain.Siebel{
 			return (string)retval;
 		}
 
-		protected override Object[] GetPropertyNames()
+		protected override object[] GetPropertyNames()
 		{
 			return m_properties;
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Diagnostics;
-using Rational.Vb.Utility;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Util;
@@ -11,8 +10,7 @@ using Rational.Test.Ft.Domain.ActiveX;
 using Rational.Test.Ft.Domain.Siebel.Internal;
 using Rational.Test.Ft.Vp;
 using mshtml;
-using Rational.Test.Ft.Domain.Win;
-using Rational.Test.Ft.Domain.ObjectTable;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Script;
 using System.Runtime.InteropServices;
 namespace Rational.Test.Ft.Domain.Siebel

@@ -1,21 +1,16 @@
 // SIEBEL
 using Rational.Test.Ft.Domain.Siebel.Internal;
 using System.Drawing;
-using Rational.Vb.Utility;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Diag;
 using Rational.Test.Ft.Vp;
-using Rational.Test.Ft.Vp.IE;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Script;
-using Rational.Logging;
 using Rational.Test;
 using Rational.Test.Ft.Sys;
 using mshtml;
 using Microsoft.Win32;
-using Rational.Test.Ft.Util.Debug;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 
@@ -29,7 +24,7 @@ namespace Rational.Test.Ft.Domain.Siebel
   {
     // RATLC01149520
     private static FtDebug debug = new FtDebug("SiebelDomain");
-    public SiebelForwardingProxy(Rational.Test.Ft.Domain.Win.WinTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject)
+    public SiebelForwardingProxy(Rational.Test.Ft.Domain.Pdf.PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject)
     {
       debug.Verbose("SiebelForwardingProxy created:" + GetObjectClassName());
     }

@@ -1,6 +1,6 @@
 namespace Rational.Test.Ft.Domain.Siebel
 {
-    using Rational.Test.Ft.Domain.Win;
+    using Rational.Test.Ft.Domain.Pdf;
     using Rational.Test.Ft.Domain;
     using Rational.Test.Ft.Sys;
     using Rational.Test.Ft.Script;
@@ -14,10 +14,10 @@ namespace Rational.Test.Ft.Domain.Siebel
     /// Navigation drop-down shown as a Windows list box but resolved to Siebel objects when
     /// picking.
     /// </summary>
-    public class SiebelNavDropProxy : Rational.Test.Ft.Domain.Win.ListBoxProxy
+    public class SiebelNavDropProxy : Rational.Test.Ft.Domain.Pdf.ListBoxProxy
     {
         private static Rational.Test.Ft.Util.FtDebug debug = new Rational.Test.Ft.Util.FtDebug ("SiebelDomain");
-        public SiebelNavDropProxy(WinTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject) 
+        public SiebelNavDropProxy(PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject) 
         {
             debug.Verbose("SiebelNavDropProxy created:" + GetObjectClassName());
         }

@@ -1,6 +1,7 @@
 using Rational.Test.Ft.Sys.Graphical;
 using System.Collections;
 using System.Drawing;
+using Point = System.Drawing.Point;
 using System.Runtime.InteropServices;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Object.Interfaces;
@@ -8,7 +9,6 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Object.Library;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Domain.Siebel.Internal;
-using Rational.Test.Ft.Exceptions;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Value;
@@ -213,11 +213,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         private const int CAS_INVALID_METHOD = -1011;
         private const int CAS_INVALID_ARG_COUNT = -1012;
         private const int CAS_INVALID_ARG_TYPE = -1013;
-        /// <summary>
-        /// This value is positive while its neighbours are negative, so it only matches a positive
-        /// return code.
-        /// </summary>
-        private const int CAS_INVALID_ARG_VALUE = 1014;
+        private const int CAS_INVALID_ARG_VALUE = -1014;
         private const int CAS_ODS_NOT_UNIQUE = -1015;
         private const int SIEBEL_APP_NOT_FOUND = -1018;
         /// <summary>
@@ -1386,7 +1382,7 @@ namespace Rational.Test.Ft.Domain.Siebel
                 ("Html");
             try
             {
-                XmlNode nodes = SiebelWrapperObject.GetNode(doc.DocumentElement, GetClassName(), GetRepositoryName());
+                XmlElement nodes = SiebelWrapperObject.GetNode(doc.DocumentElement, GetClassName(), GetRepositoryName());
                 String s = SiebelWrapperObject.GetLastChild(nodes).OuterXml;
                 int i = s.IndexOf("s_");
                 // Takes the text from the first "s_" up to the last double quote of the last

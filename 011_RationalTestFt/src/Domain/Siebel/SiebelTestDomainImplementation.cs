@@ -6,11 +6,9 @@ using System.Diagnostics;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.ActiveX;
 using Rational.Test.Ft.Object.Map;
-using Rational.Test.Ft.Object.Manager;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Util.Collections;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Script;
@@ -619,7 +617,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			this.bounds = bounds;
 		}
 
-		public override Object Send ()
+		public override object Send ()
 		{
 			debug.Debug ("Attempting to unmarshal meow: {0:x}", meowPacket);
 

@@ -608,5 +608,22 @@ namespace Rational.Test.Ft.Domain.Siebel
 				}
 			}
 		}
-	}
+	
+		/// <summary>
+		/// The class of the object of the ODS and the repository name of its applet (itself, or
+		/// the innermost applet around it).
+		/// </summary>
+		public static CasPair GetCasPair(string ODS)
+		{
+			System.Xml.XmlElement obj = GetLastChild(ODS);
+			CasPair pair = new CasPair();
+			pair.class_name = obj.GetAttribute("ClassName");
+			for (System.Xml.XmlElement applet = obj; applet != null && pair.applet_id == null; applet = applet.ParentNode as System.Xml.XmlElement)
+			{
+				if (applet.GetAttribute("ClassName") == "SiebApplet")
+					pair.applet_id = applet.GetAttribute("RepositoryName");
+			}
+			return pair;
+		}
+}
 }

@@ -10,6 +10,8 @@ namespace Rational.Test.Ft.Object.Map
 	{
 		ICollection GetPropertyNames();
 
+		bool HasProperty(string propertyName);
+
 		object GetProperty(string propertyName);
 	}
 }

@@ -35,6 +35,11 @@ namespace Rational.Test.Ft.Object.Map
 			return recognitionProperties[propertyName];
 		}
 
+		public bool HasProperty(string propertyName)
+		{
+			return recognitionProperties.Contains(propertyName);
+		}
+
 		/// <summary>
 		/// The object a domain that finds its own objects finds for the path of mapped objects
 		/// down to this one (a domain that can't search it, as when its host is missing here or the

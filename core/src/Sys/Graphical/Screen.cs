@@ -20,6 +20,11 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return screen;
 		}
 
+		public void Click(System.Drawing.Point point)
+		{
+			Click(MouseModifiers.Left(), point);
+		}
+
 		public void Click(MouseModifiers modifiers, System.Drawing.Point point)
 		{
 			NClick(1, modifiers, point);

@@ -140,6 +140,15 @@ namespace Rational.Test.Ft.Sys.Graphical
 		[DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetWindowTextW")]
 		private static extern int GetWindowText(IntPtr hwnd, StringBuilder text, int maxCount);
 
+		[DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetWindowModuleFileNameW")]
+		private static extern int GetWindowModuleFileName(IntPtr hwnd, StringBuilder fileName, int maxCount);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetFocus();
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr SetFocus(IntPtr hwnd);
+
 		[DllImport("user32.dll", EntryPoint = "GetWindowTextLengthW")]
 		private static extern int GetWindowTextLength(IntPtr hwnd);
 
@@ -286,6 +295,15 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public static void SetWindowText(IntPtr hwnd, string text)
 		{
 			SendMessage(hwnd, 0x000C, IntPtr.Zero, text);
+		}
+
+		/// <summary>
+		/// The file of the module that made the window (GetWindowModuleFileName).
+		/// </summary>
+		public static string GetModuleFileName(IntPtr hwnd)
+		{
+			StringBuilder name = new StringBuilder(260);
+			return GetWindowModuleFileName(hwnd, name, name.Capacity) == 0 ? null : name.ToString();
 		}
 
 		public static System.Drawing.Point GetCursorPos()

@@ -19,6 +19,18 @@ namespace Rational.Test.Ft.Sys.Graphical
 		}
 
 		/// <summary>
+		/// The window that has the keyboard focus now (of the calling thread's input).
+		/// </summary>
+		public Window() : this(Win32Layer.GetFocus().ToInt64())
+		{
+		}
+
+		public void SetFocus()
+		{
+			Win32Layer.SetFocus(Hwnd);
+		}
+
+		/// <summary>
 		/// The window at that point of the screen.
 		/// </summary>
 		public Window(System.Drawing.Point screenPoint) : this(WindowAt(screenPoint))

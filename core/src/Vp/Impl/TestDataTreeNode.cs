@@ -7,6 +7,7 @@ namespace Rational.Test.Ft.Vp.Impl
 	public class TestDataTreeNode : ITestDataTreeNode
 	{
 		private object data;
+		private ITestDataTreeNode[] childNodes;
 		private TestDataTreeNodes children;
 		private ITestDataTreeNode parent;
 		private bool masked;
@@ -14,6 +15,14 @@ namespace Rational.Test.Ft.Vp.Impl
 		public TestDataTreeNode(object data)
 		{
 			this.data = data;
+		}
+
+		/// <summary>
+		/// A node below that parent, its data set later.
+		/// </summary>
+		public TestDataTreeNode(ITestDataTreeNode parent) : this((object)null)
+		{
+			SetParent(parent);
 		}
 
 		public TestDataTreeNode(ITestDataTreeNode parent, object data, ITestDataTreeNode[] children, bool masked) : this(data)
@@ -31,12 +40,36 @@ namespace Rational.Test.Ft.Vp.Impl
 			return data;
 		}
 
+		public void SetNode(object data)
+		{
+			this.data = data;
+		}
+
+		/// <summary>
+		/// The children as they were set, or null for a leaf.
+		/// </summary>
+		public ITestDataTreeNode[] GetChildren()
+		{
+			return childNodes;
+		}
+
+		public int GetChildCount()
+		{
+			return childNodes == null ? 0 : childNodes.Length;
+		}
+
+		public ITestDataTreeNode GetChild(int index)
+		{
+			return childNodes[index];
+		}
+
 		/// <summary>
 		/// Sets the children in order; null or none makes the node a leaf.
 		/// </summary>
 		public void SetChildren(ITestDataTreeNode[] children)
 		{
-			this.children = children == null || children.Length == 0 ? null : new TestDataTreeNodes(children);
+			this.childNodes = children == null || children.Length == 0 ? null : children;
+			this.children = childNodes == null ? null : new TestDataTreeNodes(children);
 		}
 
 		public void SetParent(ITestDataTreeNode parent)

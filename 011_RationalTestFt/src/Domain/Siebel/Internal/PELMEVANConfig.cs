@@ -87,6 +87,14 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
 			}
 		}
 		
+		/// <summary>
+		/// Whether applets go into the object map: only when the value MapSiebelApplet is 1.
+		/// </summary>
+		public static bool MapSiebelApplet
+		{
+			get { return GetIntValue("MapSiebelApplet", 0) == 1; }
+		}
+
 		public static bool UseUINameInScript 
 		{
 			get {

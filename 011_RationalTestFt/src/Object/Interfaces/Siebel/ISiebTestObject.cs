@@ -18,6 +18,6 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
 		/// </summary>
 		/// <param name="method">the method to call</param>
 		/// <param name="methodArguments">the arguments to the method</param>
-		object Submit(string method,params Object[] methodArguments);
+		object Submit(string method,params object[] methodArguments);
 	}
 }

@@ -1022,21 +1022,21 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
         
         public virtual void GotoInBox()
         {
-            this.InvokeProxyWithGuiDelay("Close");
+            this.InvokeProxyWithGuiDelay("GotoInbox");
         }
         
-        public virtual int GetTaskByIndex(int taskIndex)
+        public virtual string GetTaskByIndex(int taskIndex)
         {
             object[] args = new object[1];
             args[0] = taskIndex;
-            return ((int)(this.InvokeProxyWithGuiDelay("GetClassCount", "(I;)", args)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetTaskByIndex", "(I)", args)));
         }
         
-        public virtual int GetStepByIndex(int stepIndex)
+        public virtual string GetStepByIndex(int stepIndex)
         {
             object[] args = new object[1];
             args[0] = stepIndex;
-            return ((int)(this.InvokeProxyWithGuiDelay("GetClassCount", "(I;)", args)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetStepByIndex", "(I)", args)));
         }
     }
 }
