@@ -9,6 +9,7 @@ using Rational.Test.Ft.Domain.SAP;
 using Rational.Test.Ft.Object.Interfaces.SAP;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Services;
 using Rational.Test.Ft.Start;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Value;
@@ -171,6 +172,7 @@ namespace Tests
 			finally
 			{
 				Console.SetIn(input);
+				((ActionRecorderEventService)BaseActionRecorderEventService.GetRunningRecorder()).Stop();
 			}
 			Assert.Equal(new[] { "NAME.SetText(\"Smith\");", "FLIGHTS.SetVerticalScrollBar(atPosition(2));", "shell.ExpandNode(atPath(\"America\"));", "FlightBookings.SendVKey(SAPTopLevelTestObject.VKEY_ENTER);", "" }, recorded.ToString().Replace("\r", "").Split('\n'));
 		}

@@ -17,7 +17,7 @@ namespace Rational.Test.Ft.Services
 			runningRecorder = recorder;
 		}
 
-		protected static IActionRecorderEventService GetRunningRecorder()
+		public static IActionRecorderEventService GetRunningRecorder()
 		{
 			return runningRecorder;
 		}
