@@ -5,17 +5,13 @@ using System.Windows.Forms;
 
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Java;
-using Rational.Test.Ft.Domain.Java.Helper;
-using Rational.Test.Ft.Domain.Java.Operator;
-using Rational.Test.Ft.Domain.Java.Operator.Impl;
-using Rational.Test.Ft.Domain.Java.Proxy;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
+using Message = Rational.Test.Ft.Util.Message;
 
 namespace Rational.Test.Ft.Domain.Net.PB{
 	[ThreadingModel(ThreadingModel.JOM)]
@@ -131,7 +127,7 @@ private static FtDebug debugProxy = new FtDebug("proxy");
 				}
 
 				public override object Send() {
-					((CheckBoxProxy)Proxy).Drag(modifiers);
+					((CheckBoxPB)Proxy).Drag(modifiers);
 					return null;
 				}
 			}
@@ -144,7 +140,7 @@ private static FtDebug debugProxy = new FtDebug("proxy");
 				}
 
 				public override object Send() {
-					((CheckBoxProxy)Proxy).Hover(.05);
+					((CheckBoxPB)Proxy).Hover(.05);
 					return null;
 				}
 			}

@@ -12,7 +12,7 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using System.IO;
@@ -44,7 +44,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
 
         #region ProxyTestObject
         private ArrayList DataWindowData = null;
-        public DataWindowControlProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public DataWindowControlProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             myTestObject = new DataWindowWrapper(theTestObject);
@@ -402,7 +402,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             return info;
         }
 
-        public override Object GetChildAtPoint(Point pt)
+        public override object GetChildAtPoint(Point pt)
         {
             IntPtr hWnd = Win32Layer.WindowFromPoint(new Rational.Test.Ft.Sys.Graphical.Point() { x = pt.X, y = pt.Y });
             // The object built for a foreign window is dropped; the base method decides the
@@ -485,7 +485,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             GraphicObjectWrapper gob = oop.Gob;
             // Only editable columns get an offset inside the cell. Any other object returns
             // Point.Empty, and GetActionArgs then records the cell with no offset.
-            if (gob.GetType().Name.CompareTo("GraphicObjectEditableColumn") == 0)
+            if (gob.graphicObject != null && gob.graphicObject.GetType().Name.CompareTo("GraphicObjectEditableColumn") == 0)
             {
                 Point ptClient = ((Control)theTestObject).PointToClient(point);
 
@@ -808,7 +808,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             /// Clicks the given point, then always throws SubitemNotFoundException, so no value is
             /// ever returned.
             /// </summary>
-            override public Object Send()
+            override public object Send()
             {
                 if (FtDebug.DEBUG)
                 {

@@ -9,7 +9,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
     {
         private static FtDebug debug = new FtDebug("GraphicObject");
 
-        private object graphicObject = null;
+        public object graphicObject = null;
 
         public GraphicObjectWrapper(object obj)
         {

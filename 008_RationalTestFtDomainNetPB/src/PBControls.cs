@@ -99,6 +99,14 @@ namespace Rational.Test.Ft.Domain.Net.PB {
 		/// A grid DataWindow combined with a TreeView
 		/// </summary>
 		GridTreeView,
+		/// <summary>
+		/// A form with its columns on lines
+		/// </summary>
+		FormLine,
+		/// <summary>
+		/// A form with its columns in a grid
+		/// </summary>
+		FormGrid,
 	};
 
 	/// <summary>

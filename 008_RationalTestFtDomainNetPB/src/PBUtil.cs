@@ -1,10 +1,7 @@
 using System;
 
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Win;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.SDK;
-using Rational.Test.Ft.SDK.Mapping;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
@@ -26,9 +23,9 @@ namespace Rational.Test.Ft.Domain.Net.PB
         /// Looks up a public property by reflection. Returns null when either argument is null, the
         /// property is not found, its value is null, or the read throws; the error is only traced.
         /// </summary>
-        public static Object GetPowerBuilderPropertyValue(Object obj, string propertyName)
+        public static object GetPowerBuilderPropertyValue(object obj, string propertyName)
         {
-            Object tt = null;
+            object tt = null;
 
             if ((null == obj) || (null == propertyName))
             {

@@ -18,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
         private FtDebug debug = new FtDebug("PBFormProxy");
         private Form myTestObject;
 
-		public PbFormProxy(NetTestDomainImplementation domain,IChannel channel,Object theTestObject) : base(domain,channel,theTestObject)
+		public PbFormProxy(NetTestDomainImplementation domain,IChannel channel,object theTestObject) : base(domain,channel,theTestObject)
 		{
 			// The cast throws unless the test object is a Form.
 			myTestObject = (Form)theTestObject;
@@ -29,7 +29,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             // A maximized MDI child's system menu sits in the parent's menu bar, so the click is
             // routed to the parent menu's proxy.
             if ((myTestObject.IsMdiChild) && (myTestObject.WindowState == FormWindowState.Maximized)
-                     && (((Location)subitem).IsSystemMenu())) 
+                     && (subitem is Location) && (((Location)subitem).IsSystemMenu())) 
             {
                 Type parentType = myTestObject.MdiParent.Menu.GetType();
                 // Only an owner-drawn main menu is handled; for other menu types the click is

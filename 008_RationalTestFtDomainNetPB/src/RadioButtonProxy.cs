@@ -9,6 +9,7 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Object.Interfaces;
+using Message = Rational.Test.Ft.Util.Message;
 
 namespace Rational.Test.Ft.Domain.Net.PB
 {
@@ -21,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
         private FtDebug debug = new FtDebug("RadioButtonProxy");
         private RadioButtonPBWrapper myTestObject;
 
-        public RadioButtonProxy(NetTestDomainImplementation domain,IChannel channel,Object theTestObject) : base(domain,channel,theTestObject)
+        public RadioButtonProxy(NetTestDomainImplementation domain,IChannel channel,object theTestObject) : base(domain,channel,theTestObject)
 		{
 			myTestObject = new RadioButtonPBWrapper(theTestObject);
 		}

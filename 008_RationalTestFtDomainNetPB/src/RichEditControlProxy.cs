@@ -7,7 +7,7 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Win;
+using Rational.Test.Ft.Domain.Pdf;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Object.Interfaces;
 
@@ -18,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net.PB {
     [ThreadingModelAttribute(ThreadingModel.DEDICATED)]
     public class RichEditControlProxy : ControlProxy
     {
-        public RichEditControlProxy(NetTestDomainImplementation domain,IChannel channel,Object theTestObject) : base(
+        public RichEditControlProxy(NetTestDomainImplementation domain,IChannel channel,object theTestObject) : base(
             domain,channel,theTestObject) 
         {
         }

@@ -28,7 +28,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
                 {
                     debug.Trace("Type Found");
                     // Activator needs a public parameterless constructor on Utility.
-                    Object theTestObject = Activator.CreateInstance(type);
+                    object theTestObject = Activator.CreateInstance(type);
                     MethodInfo m = theTestObject.GetType().GetMethod(convType);
                     if (m != null)
                     {

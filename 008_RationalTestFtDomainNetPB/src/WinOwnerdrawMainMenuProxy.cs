@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Rational.Test.Ft.Domain.Win;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Domain;
+using Message = Rational.Test.Ft.Util.Message;
 
 namespace Rational.Test.Ft.Domain.Net.PB
 {
@@ -20,7 +20,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
         private MainMenu myTestObject;
         protected ProxyTestObject pTestObject;
 
-        public WinOwnerdrawMainMenuProxy(NetTestDomainImplementation domain,IChannel channel,Object theTestObject) : base(domain,channel,theTestObject)
+        public WinOwnerdrawMainMenuProxy(NetTestDomainImplementation domain,IChannel channel,object theTestObject) : base(domain,channel,theTestObject)
 		{
 			myTestObject = (MainMenu)theTestObject;
 		}
@@ -84,11 +84,11 @@ namespace Rational.Test.Ft.Domain.Net.PB
         /// Walks the menu path level by level, matching the managed Menu tree against the
         /// accessibility tree, and returns the screen rectangle of the last item.
         /// </summary>
-        protected SubitemInfo FindSubitemInfo(Subitem subitem,IntPtr hWnd,Rational.Test.Ft.Domain.Win.IWinControl window) {
+        protected SubitemInfo FindSubitemInfo(Subitem subitem,IntPtr hWnd,Rational.Test.Ft.Domain.Pdf.IWinControl window) {
 
             IntPtr hMenu = MenuBarLayer.GetMenu(hWnd);
 
-            Rational.Test.Ft.Domain.Win.IWinControl[] children = window.AccessibleChildren;
+            Rational.Test.Ft.Domain.Pdf.IWinControl[] children = window.AccessibleChildren;
 
             Menu nextMenu = myTestObject;
             if (subitem is List) {
@@ -129,7 +129,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
                     }
                     bool found = false;
                     // Both trees must contain the item before descending.
-                    if (children.Length <= menuItemIdx) {
+                    if (children.Length <= childrenIndex) {
                         return null;
                     }
                     else if (menuItemIdx >= visibleMenuItems.Count) {
@@ -181,7 +181,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             // Menu positions are resolved against the owning form's window.
             IntPtr hWnd = (theTestObject as MainMenu).GetForm().Handle;
 
-            Rational.Test.Ft.Domain.Win.IWinControl window = GetWinObjectOfMenuBar();
+            Rational.Test.Ft.Domain.Pdf.IWinControl window = GetWinObjectOfMenuBar();
 
             return this.FindSubitemInfo(subitem,hWnd,window);
         }

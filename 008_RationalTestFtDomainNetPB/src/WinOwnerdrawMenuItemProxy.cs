@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
 	{
 		private MenuItem myTestObject;
 
-        public WinOwnerdrawMenuItemProxy(NetTestDomainImplementation domain,IChannel channel,Object theTestObject) : base(domain,channel,theTestObject)
+        public WinOwnerdrawMenuItemProxy(NetTestDomainImplementation domain,IChannel channel,object theTestObject) : base(domain,channel,theTestObject)
 		{
 			// The cast throws unless the test object is a MenuItem.
 			myTestObject = (MenuItem)theTestObject;

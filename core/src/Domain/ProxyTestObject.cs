@@ -329,6 +329,17 @@ namespace Rational.Test.Ft.Domain
 		}
 
 		/// <summary>
+		/// The data drivable commands of this object and of its mappable children down to
+		/// includeChildren levels.
+		/// </summary>
+		public virtual MethodSpecification[] GetDataDrivableCommands(int includeChildren)
+		{
+			ArrayList commands = new ArrayList();
+			AddDataDrivableCommands(this, commands, includeChildren);
+			return (MethodSpecification[])commands.ToArray(typeof(MethodSpecification));
+		}
+
+		/// <summary>
 		/// Adds the data drivable commands of a proxy, and of its mappable children down to
 		/// includeChildren levels, to the list.
 		/// </summary>

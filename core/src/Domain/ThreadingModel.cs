@@ -12,6 +12,9 @@ namespace Rational.Test.Ft.Domain
 		Main,
 		Free,
 		MultiThreaded,
-		NETTHREADED
+		NETTHREADED,
+		JOM,
+		DEDICATED,
+		AVOID_RECORD_PLAYBACK
 	}
 }

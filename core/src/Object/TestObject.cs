@@ -137,7 +137,7 @@ namespace Rational.Test.Ft.Object
 					object actual;
 					try
 					{
-						actual = property.GetName() == ".domain" ? candidate.GetTestDomain().GetName() : candidate.GetProperty(property.GetName());
+						actual = property.GetPropertyName() == ".domain" ? candidate.GetTestDomain().GetName() : candidate.GetProperty(property.GetPropertyName());
 					}
 					catch (PropertyNotFoundException)
 					{

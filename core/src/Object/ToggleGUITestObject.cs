@@ -5,7 +5,7 @@ namespace Rational.Test.Ft.Object
 	/// <summary>
 	/// A control with a checked state: a check box, toggle or radio button.
 	/// </summary>
-	public class ToggleGUITestObject : GuiTestObject
+	public class ToggleGUITestObject : ToggleTestObject
 	{
 		public ToggleGUITestObject(SpyMappedTestObject mappedObject) : base(mappedObject)
 		{

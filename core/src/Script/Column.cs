@@ -62,6 +62,14 @@ namespace Rational.Test.Ft.Script
 			return subitem;
 		}
 
+		/// <summary>
+		/// The name the column is given by, or null when it is given otherwise.
+		/// </summary>
+		public Name GetName()
+		{
+			return subitem as Name;
+		}
+
 		public override string ToString()
 		{
 			return "atColumn(" + (index != null ? index.GetIndex().ToString() : header != null ? "\"" + header + "\"" : subitem.ToString()) + ")";

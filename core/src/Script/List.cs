@@ -29,6 +29,10 @@ namespace Rational.Test.Ft.Script
 			this.subitems = subitems;
 		}
 
+		public List(Subitem subitem) : this(new Subitem[] { subitem })
+		{
+		}
+
 		public List(Subitem first, Subitem second) : this(new Subitem[] { first, second })
 		{
 		}

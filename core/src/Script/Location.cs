@@ -146,6 +146,44 @@ namespace Rational.Test.Ft.Script
 			return location == "SCROLL_RIGHTBUTTON";
 		}
 
+		public bool IsScrollUp()
+		{
+			return location == "SCROLL_UP";
+		}
+
+		public bool IsScrollDown()
+		{
+			return location == "SCROLL_DOWN";
+		}
+
+		public bool IsScrollLeft()
+		{
+			return location == "SCROLL_LEFT";
+		}
+
+		public bool IsScrollRight()
+		{
+			return location == "SCROLL_RIGHT";
+		}
+
+		public bool IsVerticalScrollElevator()
+		{
+			return location == "SCROLL_VERTICAL_ELEVATOR";
+		}
+
+		public bool IsHorizontalScrollElevator()
+		{
+			return location == "SCROLL_HORIZONTAL_ELEVATOR";
+		}
+
+		/// <summary>
+		/// The window's system menu (its icon at the left of the caption).
+		/// </summary>
+		public bool IsSystemMenu()
+		{
+			return location == "SYSTEM_MENU";
+		}
+
 		public bool IsYear()
 		{
 			return location == "YEAR";

@@ -15,7 +15,7 @@ namespace Rational.Test.Ft.Script
 			this.value = value;
 		}
 
-		public string GetName()
+		public string GetPropertyName()
 		{
 			return name;
 		}

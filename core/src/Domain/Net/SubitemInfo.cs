@@ -9,6 +9,7 @@ namespace Rational.Test.Ft.Domain.Net
 	public class SubitemInfo
 	{
 		private Rectangle subitemRect = Rectangle.Empty;
+		private bool clientSubitem = true;
 
 		public SubitemInfo()
 		{
@@ -29,7 +30,12 @@ namespace Rational.Test.Ft.Domain.Net
 		/// </summary>
 		public virtual bool IsClientSubitem()
 		{
-			return true;
+			return clientSubitem;
+		}
+
+		public void SetClientSubitem(bool clientSubitem)
+		{
+			this.clientSubitem = clientSubitem;
 		}
 	}
 }

@@ -321,6 +321,14 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return delay;
 		}
 
+		/// <summary>
+		/// The part of the window under a screen point (WM_NCHITTEST).
+		/// </summary>
+		public static NonClientObject GetNonClientObject(IntPtr hwnd, System.Drawing.Point point)
+		{
+			return (NonClientObject)SendMessage(hwnd, WM_NCHITTEST, 0, (point.Y << 16) | (point.X & 0xFFFF));
+		}
+
 		public static bool IsDesktopWindow(IntPtr hwnd)
 		{
 			return hwnd == GetDesktopWindow();

@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+using Accessibility;
+using Rational.Test.Ft.Domain.Pdf;
+using Rational.Test.Ft.Sys.Graphical;
+
+namespace Rational.Test.Ft.Domain.Net
+{
+	/// <summary>
+	/// The proxy of a form's main menu (a WinForms MainMenu). Its items are matched with the menu
+	/// bar's accessible objects, which are those of the Win domain (part 002); so this class of
+	/// the framework's .NET domain is built here, above part 002, and not in core.
+	/// </summary>
+	public class MainMenuProxy : MenuProxy
+	{
+		private const int OBJID_MENU = -3;
+
+		public MainMenuProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
+		{
+		}
+
+		/// <summary>
+		/// The accessible object of the menu bar of the menu's form, or null when it has none.
+		/// </summary>
+		protected IWinControl GetWinObjectOfMenuBar()
+		{
+			IntPtr hWnd = ((MainMenu)theTestObject).GetForm().Handle;
+			IAccessible menuBar;
+			if (AccessibilityLayer.AccessibleObjectFromWindow(hWnd, OBJID_MENU, ref AccessibilityLayer.IAccessibleGuid, out menuBar) != AccessibilityLayer.S_OK)
+				return null;
+			return new AccessibilityObject(null, menuBar, hWnd, IntPtr.Zero);
+		}
+
+		/// <summary>
+		/// An item's text as the user reads it: without its mnemonic '&amp;' ("&amp;&amp;" is a
+		/// '&amp;') and without the shortcut after a tab.
+		/// </summary>
+		protected string GetItemText(string text)
+		{
+			if (text == null)
+				return "";
+			int tab = text.IndexOf('\t');
+			if (tab >= 0)
+				text = text.Substring(0, tab);
+			return text.Replace("&&", "\0").Replace("&", "").Replace("\0", "&");
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+using Rational.Test.Ft.Sys.Graphical;
+using Point = System.Drawing.Point;
+
+namespace Rational.Test.Ft.Domain.Net
+{
+	/// <summary>
+	/// The proxy of a WinForms form: its controls, and the parts of its frame (caption, buttons,
+	/// scroll bars) that Windows tells by hit-testing a point.
+	/// </summary>
+	public class FormProxy : ControlWithSubobjectsProxy
+	{
+		public FormProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
+		{
+		}
+
+		/// <summary>
+		/// The part of the form's window under a screen point.
+		/// </summary>
+		protected virtual Win32Layer.NonClientObject GetNonClientObject(Point point)
+		{
+			return Win32Layer.GetNonClientObject(((Form)theTestObject).Handle, point);
+		}
+
+		/// <summary>
+		/// Whether a screen point lies on one of the form's own scroll bars.
+		/// </summary>
+		protected virtual bool IsPointWithinScrollBar(Point point)
+		{
+			Win32Layer.NonClientObject part = GetNonClientObject(point);
+			return part == Win32Layer.NonClientObject.HTHSCROLL || part == Win32Layer.NonClientObject.HTVSCROLL;
+		}
+	}
+}
