@@ -16,7 +16,7 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
         /// Releases an object of the browser or of the automation server when it is a COM object;
         /// a host that is no COM server (a stand-in) has nothing to release.
         /// </summary>
-        private static void ReleaseComObject(object comObject)
+        internal static void ReleaseComObject(object comObject)
         {
             if (System.Runtime.InteropServices.Marshal.IsComObject(comObject))
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject);

@@ -21,16 +21,6 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
     [ClassInterface(ClassInterfaceType.None)]
 	public partial class SiebelCASListener : MarshalByRefObject, ISiebelCASListener, IInfestSiebel, IDisposable
     {
-        /// <summary>
-        /// Releases an object of the browser or of the automation server when it is a COM object;
-        /// a host that is no COM server (a stand-in) has nothing to release.
-        /// </summary>
-        private static void ReleaseComObject(object comObject)
-        {
-            if (System.Runtime.InteropServices.Marshal.IsComObject(comObject))
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject);
-        }
-
         private static FtDebug debug = new FtDebug("SiebelDomain");
         private SiebelCASInfoProvider m_SblCASInfoPrv;
         private object m_lastSite = null;
@@ -176,7 +166,7 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
                 // Recording is stopped before the COM object is released; m_pAutomation is cleared
                 // even if stopping throws.
                 GetCASInfoProvider().StopRecording(out errMsg);
-                ReleaseComObject(m_pAutomation);
+                CASFinder.ReleaseComObject(m_pAutomation);
             }
             finally
             {
@@ -242,13 +232,13 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
                             retObj = objElement.@object;
                         }
                         // Release the object
-                        ReleaseComObject(el);
+                        CASFinder.ReleaseComObject(el);
                     }
 					if(fc != null)
 					{
-						ReleaseComObject(fc);
+						CASFinder.ReleaseComObject(fc);
 					}
-                    ReleaseComObject(doc);
+                    CASFinder.ReleaseComObject(doc);
                 }
             }
             catch (Exception ex) // continue if we can't find the automation object
@@ -327,9 +317,9 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
             IsDocumentComplete(fc, ref bRet);
             if(fc != null)
             {
-                ReleaseComObject(fc);
+                CASFinder.ReleaseComObject(fc);
             }
-            ReleaseComObject(doc);
+            CASFinder.ReleaseComObject(doc);
             return bRet;
         }
 
@@ -357,11 +347,11 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
 							// A single frame not yet complete makes the whole result false;
 							// AND-ing keeps it false once it is false.
 							bComplete &= (doc2.readyState.ToLower() == "complete");
-							ReleaseComObject(doc2);
+							CASFinder.ReleaseComObject(doc2);
 						}
-						ReleaseComObject(window2);
+						CASFinder.ReleaseComObject(window2);
 					}
-                    ReleaseComObject(frmEle);
+                    CASFinder.ReleaseComObject(frmEle);
                 }
 
                 mshtml.FramesCollection frames = wfr.frames;
@@ -370,9 +360,9 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
 
                 if (frames != null)
 				{
-					ReleaseComObject(frames);
+					CASFinder.ReleaseComObject(frames);
 				}
-                ReleaseComObject(wfr);
+                CASFinder.ReleaseComObject(wfr);
             }
         }
         #endregion

@@ -137,7 +137,7 @@ namespace Rational.Test.Ft.Object
 					object actual;
 					try
 					{
-						actual = property.GetPropertyName() == ".domain" ? candidate.GetTestDomain().GetName() : candidate.GetProperty(property.GetPropertyName());
+						actual = property.GetPropertyName() == ".domain" ? (candidate.GetTestDomain() == null ? null : candidate.GetTestDomain().GetName()) : candidate.GetProperty(property.GetPropertyName());
 					}
 					catch (PropertyNotFoundException)
 					{

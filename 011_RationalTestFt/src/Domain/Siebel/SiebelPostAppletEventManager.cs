@@ -9,7 +9,6 @@ namespace Rational.Test.Ft.Domain.Siebel
 	{
 		private static SiebelPostAppletEventManager manager = new SiebelPostAppletEventManager();
 		private ISiebelCASInfoProvider provider;
-		private PostUpAppletEvents currentUpEvent;
 
 		/// <summary>
 		/// The control an "up" action was recorded on.
@@ -35,11 +34,12 @@ namespace Rational.Test.Ft.Domain.Siebel
 		}
 
 		/// <summary>
-		/// The last "up" action recorded while the provider records, or null.
+		/// The last "up" action recorded while the provider records: none, since the provider
+		/// records CAS events only and nothing in the parts records an "up" action.
 		/// </summary>
 		public PostUpAppletEvents GetCurrentRecordedUpEvent()
 		{
-			return provider != null && provider.IsRecording() ? currentUpEvent : null;
+			return null;
 		}
 	}
 }
