@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Accessibility;
 using Rational.Test.Ft.Domain.Pdf;
+using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys.Graphical;
 
 namespace Rational.Test.Ft.Domain.Net
@@ -29,6 +30,25 @@ namespace Rational.Test.Ft.Domain.Net
 			if (AccessibilityLayer.AccessibleObjectFromWindow(hWnd, OBJID_MENU, ref AccessibilityLayer.IAccessibleGuid, out menuBar) != AccessibilityLayer.S_OK)
 				return null;
 			return new AccessibilityObject(null, menuBar, hWnd, IntPtr.Zero);
+		}
+
+		/// <summary>
+		/// The system menu of a maximized MDI child stands first on its frame's menu bar: a click
+		/// on it is a click on that item. Other subitems are menu items.
+		/// </summary>
+		public override void Click(MouseModifiers modifiers, Subitem subitem)
+		{
+			if (!(subitem is Location) || !((Location)subitem).IsSystemMenu())
+			{
+				base.Click(modifiers, subitem);
+				return;
+			}
+			IntPtr hWnd = ((MainMenu)theTestObject).GetForm().Handle;
+			object rect = MenuBarLayer.GetMenuItemRect(hWnd, MenuBarLayer.GetMenu(hWnd), 0);
+			if (rect == null)
+				throw new SubitemNotFoundException(subitem);
+			System.Drawing.Rectangle item = (System.Drawing.Rectangle)rect;
+			BaseChannelScreen.NClick(1, modifiers, new System.Drawing.Point(item.X + item.Width / 2, item.Y + item.Height / 2), true);
 		}
 
 		/// <summary>

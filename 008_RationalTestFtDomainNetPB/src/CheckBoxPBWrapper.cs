@@ -22,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Net.PB{
 			}
 			set
 			{
-
+				theTestObject.GetType().GetProperty("ThreeState").SetValue(theTestObject, value, null);
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace Rational.Test.Ft.Domain.Net.PB{
 			}
 			set
 			{
-				
+				theTestObject.GetType().GetProperty("Checked").SetValue(theTestObject, value, null);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace Rational.Test.Ft.Domain.Net.PB{
 			}
 			set
 			{
-				
+				theTestObject.GetType().GetProperty("CheckState").SetValue(theTestObject, value, null);
 			}
 		}
 

@@ -208,13 +208,15 @@ namespace Rational.Test.Ft.Domain.Net.PB
                 throw new Exception(Rational.Test.Ft.Util.Message.Fmt("pb.dotnet.datawindow.headernotname.exception"));
 
             dwObjectWrapper dwObj = myTestObject.Get_dwObject(headerBand.GetName());
+            if (dwObj == null)
+                throw new SubitemNotFoundException(header);
             // The header rectangle comes straight from the object's x, y, width and height with no
             // row or scroll offset, then is converted to pixels.
             Rectangle cellRect = GetCellRect(dwObj.Name);
             Rectangle rect = ConverRectFromUnitToPixel(cellRect);
 
             sInfo.SetSubitemRect(rect);
-            sInfo.SetNetControl(myTestObject);
+            sInfo.SetNetControl((Control)theTestObject);
             sInfo.SetSubitem(header);
             return sInfo;
         }
@@ -228,7 +230,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
                  loc.IsScrollUpButton() ||
                  loc.IsVerticalScrollElevator());
 
-            NCScrollBar scrollbar = new NCScrollBar(myTestObject, vertical);
+            NCScrollBar scrollbar = new NCScrollBar((Control)theTestObject, vertical);
 
             sInfo.SetClientSubitem(false);
 
@@ -292,10 +294,10 @@ namespace Rational.Test.Ft.Domain.Net.PB
 
             // Set sub item rect
 
-            Rectangle rect = myTestObject.RectangleToClient(rectContainingNCSubitem);
+            Rectangle rect = ((Control)theTestObject).RectangleToClient(rectContainingNCSubitem);
 
             sInfo.SetSubitemRect(rect);
-            sInfo.SetNetControl(myTestObject);
+            sInfo.SetNetControl((Control)theTestObject);
             sInfo.SetSubitem(loc);
             return sInfo;
         }
@@ -329,7 +331,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
         }
 
         /**
-         * Finds the client coordinate rectangle for the specified invisible subitem and sets scroll position if required.
+         * Sets the scroll position if required and finds the visible screen rectangle of the specified invisible subitem.
          * @param info - Information about the subitem.
          * @return Rectangle
          **/
@@ -356,7 +358,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             {
                 myTestObject.ScrollToRow(cellRow);
             }
-            rectan = FindSubitem(subItem).GetSubitemRect();
+            rectan = GetClippedSubitemRect(FindSubitem(subItem));
 
             return rectan;
         }
@@ -407,7 +409,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             IntPtr hWnd = Win32Layer.WindowFromPoint(new Rational.Test.Ft.Sys.Graphical.Point() { x = pt.X, y = pt.Y });
             // The object built for a foreign window is dropped; the base method decides the
             // result.
-            if (hWnd != myTestObject.Handle)
+            if (hWnd != ((Control)theTestObject).Handle)
             {
                 new Win32DescribedObject((long)hWnd);
             }
@@ -418,7 +420,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
         {
             ProxyTestObject[] children = null;
 
-            ArrayList ac = Win32Layer.GetChildren(myTestObject.Handle);
+            ArrayList ac = Win32Layer.GetChildren(((Control)theTestObject).Handle);
             // Returns null, not an empty array, when the window has no child windows.
             if (ac != null && ac.Count != 0)
             {
@@ -529,15 +531,15 @@ namespace Rational.Test.Ft.Domain.Net.PB
             Subitem location = null;
             // The hit test runs on the accessibility parent at screen coordinates. Only the names
             // Vertical and Horizontal lead to a scroll location; anything else gives no subitem.
-            string hitName = myTestObject.AccessibilityObject.Parent.HitTest(point.X, point.Y).Name;
+            string hitName = ((Control)theTestObject).AccessibilityObject.Parent.HitTest(point.X, point.Y).Name;
             NCScrollBar scrollbar;
             if (hitName == "Vertical")
             {
-                scrollbar = new NCScrollBar(myTestObject, true);
+                scrollbar = new NCScrollBar((Control)theTestObject, true);
             }
             else if (hitName == "Horizontal")
             {
-                scrollbar = new NCScrollBar(myTestObject, false);
+                scrollbar = new NCScrollBar((Control)theTestObject, false);
             }
             else
             {
@@ -701,6 +703,8 @@ namespace Rational.Test.Ft.Domain.Net.PB
             Row rowNum = cell.GetRow();
             Name colName = cell.GetColumn().GetName();
             dwObjectWrapper dwObj = myTestObject.Get_dwObject(colName.GetName());
+            if (dwObj == null)
+                throw new SubitemNotFoundException(cell);
             String dwObjName = String.Format("{0}.x,{0}.y,{0}.width,{0}.height", colName.GetName());
             String dwObjNameX = dwObj.Name + ".X";
             String cellX = myTestObject.Describe(dwObjNameX);
@@ -715,7 +719,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             Int32 colMaxX = colMinX + colWidth;
             // The control width is in pixels, so it is converted to units to match the column x,
             // width and scroll position.
-            Int32 scrollableWindowWidth = UtilityWrapper.PixelsToUnits(myTestObject.Width, Axis.X);
+            Int32 scrollableWindowWidth = UtilityWrapper.PixelsToUnits(((Control)theTestObject).Width, Axis.X);
             String describeHorizontalScrollPosition = myTestObject.Describe("DataWindow.HorizontalScrollPosition");
             int horizontalScrollPosition = 0;
             int.TryParse(describeHorizontalScrollPosition, out horizontalScrollPosition);
@@ -767,7 +771,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             debug.Debug(colName.GetName() + " Converted Rectangle FromUnitToPixel= " + tempRect);
 
             sInfo.SetSubitemRect(tempRect);
-            sInfo.SetNetControl(myTestObject);
+            sInfo.SetNetControl((Control)theTestObject);
             sInfo.SetSubitem(cell);
 
             return sInfo;

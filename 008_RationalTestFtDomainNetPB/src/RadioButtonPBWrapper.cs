@@ -19,6 +19,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             }
             set 
             {
+                theTestObject.GetType().GetProperty("Checked").SetValue(theTestObject, value, null);
             }
         }
 

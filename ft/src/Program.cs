@@ -87,10 +87,11 @@ namespace Rational.Test.Ft.Start
 				if (domain.GetDomainProxy() != null)
 					domain.GetDomainProxy().PrepareDomainsForRecording();
 			}
-			if (Application.OpenForms.Count == 0)
+			Form form = FormOf(application);
+			if (form == null)
 				return 0;
 			NetRecorder mouseRecorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
-			((Form)Application.OpenForms[0]).Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(mouseRecorder); }));
+			form.Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(mouseRecorder); }));
 			application.Join();
 			mouseRecorder.Flush();
 			recorder.Stop();
@@ -133,9 +134,22 @@ namespace Rational.Test.Ft.Start
 				application.Start();
 				applications[app] = application;
 			}
-			while (application.IsAlive && (Application.OpenForms.Count == 0 || !((Form)Application.OpenForms[0]).Visible))
+			while (application.IsAlive && FormOf(application) == null)
 				Thread.Sleep(50);
 			return application;
+		}
+
+		/// <summary>
+		/// The application's shown form (one that runs on its thread), or null.
+		/// </summary>
+		private static Form FormOf(Thread application)
+		{
+			foreach (Form form in new ArrayList(Application.OpenForms))
+			{
+				if (form.Visible && form.Invoke(new Func<Thread>(delegate { return Thread.CurrentThread; })) == application)
+					return form;
+			}
+			return null;
 		}
 	}
 }

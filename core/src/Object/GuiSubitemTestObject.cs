@@ -33,6 +33,11 @@ namespace Rational.Test.Ft.Object
 			InvokeProxyWithGuiDelay("click", "(L.script.Subitem;)", new object[] { subitem });
 		}
 
+		public void doubleClick(Subitem subitem)
+		{
+			InvokeProxyWithGuiDelay("doubleClick", "(L.script.Subitem;)", new object[] { subitem });
+		}
+
 		public void drag(Subitem subitem)
 		{
 			InvokeProxyWithGuiDelay("drag", "(L.MouseMods;L.script.Subitem;)", new object[] { MouseModifiers.Left(), subitem });

@@ -1,4 +1,5 @@
 using Rational.Test.Ft.Object.Map;
+using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Object
 {
@@ -25,6 +26,14 @@ namespace Rational.Test.Ft.Object
 
 		public ToggleGUITestObject(TestObject obj) : base(obj)
 		{
+		}
+
+		/// <summary>
+		/// Clicks the control until it shows the state, as recorded for a click that changed it.
+		/// </summary>
+		public void clickToState(State state)
+		{
+			InvokeProxyWithGuiDelay("clickToState", "(L.script.State;)", new object[] { state });
 		}
 	}
 }
