@@ -3,23 +3,20 @@ using System.Collections;
 using System.Windows.Automation;
 using System.Drawing;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Exception;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Object.Library;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Value;
-using Rational.Test.Ft.Value.Property;
-using Rational.Test.Ft.Notification;
 using Rational.Test.Ft.Object.Interfaces;
 using System.Collections.Generic;
-using Rational.Test.Ft.Object.Verification;
 namespace Rational.Test.Ft.Domain.UIA
 {
 	public class AutomationElementProxy : ProxyTestObject, Rational.Test.Ft.Object.Interfaces.IGraphical
 	{
 		protected static Rational.Test.Ft.Util.FtDebug debug = new Rational.Test.Ft.Util.FtDebug("AutomationElementProxy");
+		protected static Rational.Test.Ft.Util.FtDebug debug1 = debug;
 		protected System.Windows.Automation.AutomationElement myTestObject;
 		protected Rational.Test.Ft.Domain.UIA.UIATestDomainImplementation domain;
 		protected System.Drawing.Rectangle PredownScreenRect = System.Drawing.Rectangle.Empty;
@@ -39,7 +36,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		protected const string TESTDATA_TREE_HIERARCHY = "tree";
 		protected string TESTDATA_TEXT_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("pdfsupport.winproxy.text");
 		protected string TESTDATA_LIST_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("sap.control.datavp_list");
-		protected string c = Rational.Test.Ft.Util.Message.Fmt("sap.combobox.datavp_listselected");
+		protected string TESTDATA_SELECTED_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("sap.combobox.datavp_listselected");
 		protected string TESTDATA_CURRENT_TEXT_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("sap.vcomp.datavp_text");
 		protected readonly string TESTDATA_TABLE_CONTENTS_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("wpf.listview.datavp_tablecontents");
 		protected readonly string TESTDATA_TABLE_CONTENTS_SELECTED_DESCRIPTION = Rational.Test.Ft.Util.Message.Fmt("wpf.listview.datavp_tablecontents_selected");
@@ -454,7 +451,7 @@ namespace Rational.Test.Ft.Domain.UIA
                 return GetDefaultRecognitionProperties();
             }
             else {
-                Hashtable propertiesAndValues = new HashtableEx();
+                HashtableEx propertiesAndValues = new HashtableEx();
                 System.Collections.IEnumerator keys = properties.Keys.GetEnumerator();
 
                 while (keys.MoveNext()) {
@@ -538,7 +535,7 @@ namespace Rational.Test.Ft.Domain.UIA
 				}
 				if (parent == null) {
 					debug.error ("GetTopSilverlightContainer : parent is null, should not be here... !");
-					child = parent;
+					return null;
 				}
 				else if (UIAHelper.IsSilverlightHost (parent)) {
 					debug.debug ("GetTopSilverlightContainer, found top container, breaking");
@@ -1130,6 +1127,7 @@ namespace Rational.Test.Ft.Domain.UIA
 						return GetRectContainedMappableParent (parent);
 					}
 				}
+				return parent;
 			}
 			return null;
 		}

@@ -5,7 +5,6 @@ using System.Windows.Automation;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Domain.UIA;
-using Rational.Test.FtInternalFramework;
 
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
@@ -13,8 +12,6 @@ using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 
-using Rational.Test.Ft.Log;
-using Rational.Test.Ft.Logging;
 
 using System.Windows.Interop;
 
@@ -41,7 +38,7 @@ namespace Rational.Test.Ft.Domain.UIA
                 string hostName = UIAHelper.GetParent(myTestObject).Current.ControlType.ProgrammaticName;
                 // Buttons hosted directly in a tree view or tree item are not proxied on their
                 // own, so recording is directed to the host.
-                if (hostName.Equals("ControlType.TreeView") || hostName.Equals("ControlType.TreeItem"))
+                if (hostName.Equals("ControlType.Tree") || hostName.Equals("ControlType.TreeItem"))
                     return false;
             }
 

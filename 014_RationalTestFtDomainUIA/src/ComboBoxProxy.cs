@@ -5,14 +5,12 @@ using System.Windows.Automation;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Domain.UIA;
-using Rational.Test.FtInternalFramework;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using System.Drawing;
-using Rational.Test.Ft.Log;
 using ScriptSubitem = Rational.Test.Ft.Script.Subitem;
 using UIAHelper = Rational.Test.Ft.Domain.UIA.UIAHelper;
 
@@ -139,7 +137,7 @@ namespace Rational.Test.Ft.Domain.UIA
 					break;
 				case TESTDATA_LIST:
                     // int.MaxValue requests the whole list.
-                    Object[] list = getItems(int.MaxValue);
+                    object[] list = getItems(int.MaxValue);
 					ret = new TestDataList(new TestDataElementList(list));
 					break;
 				default:

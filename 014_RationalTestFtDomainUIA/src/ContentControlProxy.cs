@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Automation;
 using System.Windows;
 
-using Rational.Test.FtInternalFramework;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain.UIA;
 using Rational.Test.Ft.Script;
@@ -12,7 +11,6 @@ using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Log;
 
 namespace Rational.Test.Ft.Domain.UIA
 {
@@ -58,7 +56,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		/// </summary>
 		/// <param name="element"></param>
 		/// <returns></returns>
-		protected virtual string GetTextContent(Object element)
+		protected virtual string GetTextContent(object element)
 		{
 			return string.Empty;
 		}

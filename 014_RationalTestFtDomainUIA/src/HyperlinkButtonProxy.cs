@@ -1,7 +1,6 @@
 using System.Windows.Automation;
 
 using Rational.Test.Ft.Domain.UIA;
-using Rational.Test.FtInternalFramework;
 
 namespace Rational.Test.Ft.Domain.UIA
 {

@@ -206,7 +206,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		{
 			Hashtable testDataTypes = new HashtableEx();
 			testDataTypes.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
-			testDataTypes.Add(TESTDATA_SELECTED, TESTDATA_SELECTED_TEXT_DESCRIPTION);
+			testDataTypes.Add(TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION);
 			return testDataTypes;
 		}
 		
@@ -224,7 +224,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
 				// All items are read, which may scroll each offscreen item into view.
 				case TESTDATA_LIST:
-					Object[] items = getItems(int.MaxValue);
+					object[] items = getItems(int.MaxValue);
 					data = new TestDataList(new TestDataElementList(items));
 					break;
 				

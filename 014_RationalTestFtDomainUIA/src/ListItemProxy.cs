@@ -20,7 +20,7 @@ namespace Rational.Test.Ft.Domain.UIA
         /// Keeps the element typed as AutomationElement, since every tree walk and pattern lookup
         /// in this class works on that type.
         /// </summary>
-        public ListItemProxy(UIATestDomainImplementation domain, Object theTestObject)
+        public ListItemProxy(UIATestDomainImplementation domain, object theTestObject)
             : base(domain, theTestObject)
         {
             myTestObject = (AutomationElement)theTestObject;
@@ -155,7 +155,7 @@ namespace Rational.Test.Ft.Domain.UIA
             subitems = base.GetActionArgs(pt);
             if (subitems != null)
             {
-                Object[] subitemsArray = new Object[subitems.Count];
+                object[] subitemsArray = new object[subitems.Count];
                 for (int i = 0; i < subitems.Count; i++)
                 {
                     subitemsArray[i] = subitems[i];

@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.UIA
 	public class ListProxy : ItemsControlProxy, ISelect
 	{
 		private const string ROW_COUNT = "rowCount";
-		public ListProxy(UIATestDomainImplementation domain,  Object theTestObject)
+		public ListProxy(UIATestDomainImplementation domain,  object theTestObject)
 			: base(domain, theTestObject)
 			{
 			}
@@ -49,7 +49,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		public override ITestData GetTestData(string testDataType)
 		{
 			ITestData td = null;
-			Object[] text = null;			
+			object[] text = null;			
 			switch(testDataType)
 			{
 				case TESTDATA_SELECTED:
@@ -77,7 +77,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		{
 			// The current selection is the datapool value. Candidate values are capped at the
 			// configured datapool item count.
-			return MethodSpecification.ProxyMethod(this, "Select", new Object[] { MethodSpecification.DatapoolRef(GetSelectedText(), getItems(ProxyUtilities.GetMaxDatapoolItemCount())) });
+			return MethodSpecification.ProxyMethod(this, "Select", new object[] { MethodSpecification.DatapoolRef(GetSelectedText(), getItems(ProxyUtilities.GetMaxDatapoolItemCount())) });
 		}
 
 		public override String[] getItems(Int32 maxItem)
@@ -135,7 +135,7 @@ namespace Rational.Test.Ft.Domain.UIA
 			return sb.ToString();
 		}
 
-		public Object GetSubitem(Subitem subitem)
+		public object GetSubitem(Subitem subitem)
 		{
 			ArrayList itemText = new ArrayList();
 			string[] result = null;
@@ -170,9 +170,9 @@ namespace Rational.Test.Ft.Domain.UIA
 		}
             
 		
-		public override Object GetProperty(String propertyName)
+		public override object GetProperty(String propertyName)
 		{
-			Object result = null;
+			object result = null;
 			if ((propertyName == null) || (propertyName.Trim().Length == 0))
 			{
 				return result;

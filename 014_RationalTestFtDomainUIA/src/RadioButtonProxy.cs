@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Domain.UIA
 	public class RadioButtonProxy : AutomationElementProxy, IToggle,IRadioButtonProxy
 	{
 		protected const string TESTDATA_STATE = "state";
-		public RadioButtonProxy(UIATestDomainImplementation domain,  Object theTestObject)
+		public RadioButtonProxy(UIATestDomainImplementation domain,  object theTestObject)
 			: base(domain, theTestObject)
 		{
 		}

@@ -10,7 +10,6 @@ using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using TestObject = Rational.Test.Ft.Script.TestObject;
 using Rational.Test.Ft.Util;
 
 namespace Rational.Test.Ft.Domain.UIA
@@ -73,13 +72,13 @@ namespace Rational.Test.Ft.Domain.UIA
 		  if (TESTDATA_ITEM_COUNT.Equals(testDataType)) {
 			  testData = new TestDataText(""+GetItemsCount());
 		  } else if (TESTDATA_ALL_ITEMS_TEXT.Equals(testDataType)) {
-			  Object[] itemsText = GetAllItemsData();
+			  object[] itemsText = GetAllItemsData();
 			  testData = new TestDataList(new TestDataElementList(itemsText));
 		  } else if (TESTDATA_SELECTED_ITEM_TEXT.Equals(testDataType)) {
 			  String selItemText = GetSelectedItemText();
 			  // Selected text is always a one-element list, holding the empty string when nothing
 			  // is selected.
-			  testData = new TestDataList(new TestDataElementList(new Object[] {selItemText}));
+			  testData = new TestDataList(new TestDataElementList(new object[] {selItemText}));
 		  } else if (TESTDATA_SELECTED_INDEX.Equals(testDataType)) {
 			  testData = new TestDataList(new TestDataElementList(GetSelectedIndices()));
 		  } else {
@@ -98,7 +97,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		/// without SelectionItemPattern still advances the index, so positions stay aligned with
 		/// GetAllItemsData.
 		/// </summary>
-		protected Object[] GetSelectedIndices() {
+		protected object[] GetSelectedIndices() {
 			debug.debug("TabControlProxy, get selected indices");
 			ArrayList selectionIndices = new ArrayList();
 			IEnumerator enumerator = UIAHelper.GetSelectionItemsFromContainer(myTestObject).GetEnumerator();

@@ -5,7 +5,6 @@ using System.Windows.Automation;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain.UIA;
 using Rational.Test.Ft.Object.Interfaces;
-using TestObject = Rational.Test.Ft.Domain.TestObject;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;

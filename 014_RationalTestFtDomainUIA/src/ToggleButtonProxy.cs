@@ -7,10 +7,8 @@ using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
-using Rational.Test.Ft.Detector.MsExcel;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using TestObject = Rational.Test.Ft.Script.TestObject;
 
 namespace Rational.Test.Ft.Domain.UIA
 {

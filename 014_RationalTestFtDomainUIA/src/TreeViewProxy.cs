@@ -44,8 +44,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
       if (action.IsCollapse() || action.IsExpand())
       {
-				// Index and Image are cast to Text here, so those subitem kinds fail at the cast.
-				if (subitem is Text || subitem is Index || subitem is Image)
+				if (subitem is Text)
 				{
 					string items = ((Text)subitem).GetText();
 					ArrayList children = UIAHelper.GetChildren(myTestObject);
@@ -104,6 +103,8 @@ namespace Rational.Test.Ft.Domain.UIA
 						}
 					}
 				}
+				else
+					throw new UnsupportedSubitemException(subitem);
 			}
     }
 
@@ -112,7 +113,7 @@ namespace Rational.Test.Ft.Domain.UIA
 			UIASubitemInfo info = new UIASubitemInfo();
 			SelectionPattern sPattern = AutomationHelper.GetControlPattern(myTestObject, SelectionPattern.Pattern) as SelectionPattern;
 
-			if (subitem is Text || subitem is Image)
+			if (subitem is Text)
 			{
 				string items = ((Text)subitem).GetText();
 				ArrayList children = UIAHelper.GetChildren(myTestObject);

@@ -1,6 +1,5 @@
 using System.Windows.Automation;
 
-using Rational.Test.Ft.Wpf;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Object.Interfaces;

@@ -4,7 +4,6 @@ using System.Windows.Automation;
 using System.Diagnostics;
 using Microsoft.Win32;
 
-using Rational.Test.Ft.Wpf;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Object.Interfaces;

@@ -7,12 +7,9 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Wpf;
 using Rational.Test.Ft.Object.Interfaces;
-using Rational.Test.Ft.Behavior.Core;
 using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Sys;
-using Rational.Test.Ft.Sys.NonGraphical;
 using Rational.Test.Ft.Domain;
 
 namespace Rational.Test.Ft.Domain.UIA

@@ -5,6 +5,10 @@ namespace Rational.Test.Ft
 	/// </summary>
 	public class UnsupportedMethodException : RationalTestException
 	{
+		public UnsupportedMethodException(string method) : base("no method " + method)
+		{
+		}
+
 		public UnsupportedMethodException(string className, string method) : base(className + " has no method " + method)
 		{
 		}

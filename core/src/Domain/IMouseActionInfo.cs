@@ -22,6 +22,8 @@ namespace Rational.Test.Ft.Domain
 
 		MethodSpecification GetActionMethodSpecification();
 
+		MethodSpecification GetDropPointMethodSpecification();
+
 		/// <summary>
 		/// Which of the action's later events (a bit map of MouseState values) the proxy that set
 		/// it still takes.

@@ -83,6 +83,15 @@ namespace Rational.Test.Ft.Domain
 			return methodSpecification;
 		}
 
+		/// <summary>
+		/// The screen point where the action ended (the drop of a drag), as the script writes it.
+		/// </summary>
+		public MethodSpecification GetDropPointMethodSpecification()
+		{
+			IMouseEventInfo last = GetEventInfo(events.Count - 1);
+			return MethodSpecification.ScriptMethod("atPoint", last.GetX(), last.GetY());
+		}
+
 		public void SetMouseEventFilter(int mouseEventFilter)
 		{
 			this.mouseEventFilter = mouseEventFilter;

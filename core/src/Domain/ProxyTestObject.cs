@@ -49,6 +49,14 @@ namespace Rational.Test.Ft.Domain
 		}
 
 		/// <summary>
+		/// Whether the object is the one this proxy stands beside.
+		/// </summary>
+		public bool IsSameObject(object obj)
+		{
+			return object.Equals(theTestObject, obj);
+		}
+
+		/// <summary>
 		/// The key this proxy is registered under: the object it stands beside.
 		/// </summary>
 		public virtual object GetRegisteredId()

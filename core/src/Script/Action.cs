@@ -198,6 +198,14 @@ namespace Rational.Test.Ft.Script
 			return position;
 		}
 
+		/// <summary>
+		/// The action as the script writes it.
+		/// </summary>
+		public string GetActionImage()
+		{
+			return ToString();
+		}
+
 		public override string ToString()
 		{
 			return "Action." + action + "(" + (IsHScroll() || IsVScroll() ? position.ToString() : "") + ")";

@@ -35,6 +35,11 @@ namespace Rational.Test.Ft.Script
 			return bitmap;
 		}
 
+		public bool IsLeft()
+		{
+			return (bitmap & LEFT) != 0;
+		}
+
 		public override string ToString()
 		{
 			return bitmap == LEFT ? "MouseModifiers.Left()" : "new MouseModifiers(" + bitmap + ")";

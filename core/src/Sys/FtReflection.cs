@@ -91,6 +91,14 @@ namespace Rational.Test.Ft.Sys
 		}
 
 		/// <summary>
+		/// The name of the object's class without its namespace.
+		/// </summary>
+		public static string ComputeSimpleClassName(object obj)
+		{
+			return obj.GetType().Name;
+		}
+
+		/// <summary>
 		/// The assembly-qualified name of the loaded type of that full name, or the name as it is.
 		/// </summary>
 		public static string GetQualifiedNameForType(string typeName)

@@ -18,6 +18,8 @@ namespace Rational.Test.Ft.Object.Interfaces
 
 		bool IsShowing();
 
+		bool IsEnabled();
+
 		object GetChildAtPoint(Point pt);
 
 		/// <summary>

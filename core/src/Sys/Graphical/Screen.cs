@@ -102,6 +102,25 @@ namespace Rational.Test.Ft.Sys.Graphical
 		}
 
 		/// <summary>
+		/// Moves the mouse to the point, then presses the modifiers' keys and button there
+		/// ("mousedown"), or releases them ("mouseup"), or neither (null).
+		/// </summary>
+		public void MouseEvent(string buttonCommand, MouseModifiers modifiers, System.Drawing.Point point)
+		{
+			ArrayList args = MoveTo(point);
+			if (buttonCommand == "mousedown")
+				Press(args, "keydown", modifiers);
+			if (buttonCommand != null)
+			{
+				args.Add(buttonCommand);
+				args.Add(Button(modifiers));
+			}
+			if (buttonCommand == "mouseup")
+				Press(args, "keyup", modifiers);
+			Emit(args);
+		}
+
+		/// <summary>
 		/// The bounds of the whole screen.
 		/// </summary>
 		public Rectangle GetScreenRectangle()

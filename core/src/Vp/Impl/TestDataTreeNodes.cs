@@ -21,6 +21,11 @@ namespace Rational.Test.Ft.Vp.Impl
 			return nodes.Length;
 		}
 
+		public ITestDataTreeNode[] GetRootNodes()
+		{
+			return nodes;
+		}
+
 		public override bool Equals(object other)
 		{
 			TestDataTreeNodes otherNodes = other as TestDataTreeNodes;

@@ -1,12 +1,12 @@
 using System.Windows.Automation;
-using Privaro.Test.Ft.Object.Interfaces;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Object.Interfaces;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Util;
 using System.Drawing;
 using System;
 
-namespace Privaro.Test.Ft.Domain.UIA
+namespace Rational.Test.Ft.Domain.UIA
 {
 	/// <summary>
 	/// Summary description for ControlWithSubobjectsProxy.
