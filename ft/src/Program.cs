@@ -105,7 +105,17 @@ namespace Rational.Test.Ft.Start
 			{
 				if (line.Trim().Length == 0 || line.StartsWith("#"))
 					continue;
-				TestDomainImplementation domain = (TestDomainImplementation)Activator.CreateInstance(Type.GetType(line.Trim(), true));
+				TestDomainImplementation domain;
+				try
+				{
+					domain = (TestDomainImplementation)Activator.CreateInstance(Type.GetType(line.Trim(), true));
+				}
+				catch (Exception e) when (e is TypeLoadException || e is IOException)
+				{
+					// A domain whose host is missing here (UI Automation on Mono): the others go on.
+					Console.Error.WriteLine("domain " + line.Trim() + " not loaded: " + e.Message);
+					continue;
+				}
 				string proxies = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, domain.GetName() + ".proxies");
 				if (File.Exists(proxies))
 					domain.RegisterProxies(Proxy2.ReadProxyList(proxies).GetEnumerator());

@@ -91,6 +91,22 @@ namespace Rational.Test.Ft.Sys
 		}
 
 		/// <summary>
+		/// The types of the assembly; none when they do not all load, as those of a domain whose
+		/// host is missing (UI Automation on Mono).
+		/// </summary>
+		public static Type[] GetLoadableTypes(Assembly assembly)
+		{
+			try
+			{
+				return assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException)
+			{
+				return Type.EmptyTypes;
+			}
+		}
+
+		/// <summary>
 		/// The name of the object's class without its namespace.
 		/// </summary>
 		public static string ComputeSimpleClassName(object obj)
