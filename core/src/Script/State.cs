@@ -12,6 +12,11 @@ namespace Rational.Test.Ft.Script
 
 		private string state;
 
+		// One value of each state, so that states compare as the same object.
+		private static readonly State selected = new State(SELECTED);
+		private static readonly State notSelected = new State(NOT_SELECTED);
+		private static readonly State indeterminate = new State(INDETERMINATE);
+
 		private State(string state)
 		{
 			this.state = state;
@@ -19,17 +24,17 @@ namespace Rational.Test.Ft.Script
 
 		public static State Selected()
 		{
-			return new State(SELECTED);
+			return selected;
 		}
 
 		public static State NotSelected()
 		{
-			return new State(NOT_SELECTED);
+			return notSelected;
 		}
 
 		public static State Indeterminate()
 		{
-			return new State(INDETERMINATE);
+			return indeterminate;
 		}
 
 		/// <summary>
