@@ -74,9 +74,9 @@ namespace Rational.Test.Ft.Sys
 
 		/// <summary>
 		/// The proxies of every domain's top-level objects (a domain gives the objects or their
-		/// proxies), where a search of the application starts. A domain whose host is missing
-		/// here (its DLL or the DLL's functions, or its application is not running) gives none,
-		/// which the debug log tells once.
+		/// proxies, or null for none), where a search of the application starts. A domain whose
+		/// host is missing here (its DLL or the DLL's functions, or its application is not
+		/// running) gives none, which the debug log tells once.
 		/// </summary>
 		public ArrayList GetTopLevelProxies()
 		{
@@ -95,7 +95,7 @@ namespace Rational.Test.Ft.Sys
 					hostlessDomains[domain.GetName()] = true;
 					continue;
 				}
-				while (objects.MoveNext())
+				while (objects != null && objects.MoveNext())
 					proxies.Add(objects.Current as ProxyTestObject ?? domain.GetProxy(objects.Current));
 			}
 			return proxies;
