@@ -21,7 +21,7 @@ namespace Tests
 	/// dw_orders (300 x 120 pixels: a header and five rows of 20 pixels, four columns of 100
 	/// pixels) holds the eight rows of orders.txt.
 	/// </summary>
-	public class PowerBuilderNetTests
+	public class PowerBuilderNetTests : IDisposable
 	{
 		private static readonly string App = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PBApp.exe");
 
@@ -30,7 +30,13 @@ namespace Tests
 			return new SpyMappedTestObject(name, new Hashtable { { ".name", name } });
 		}
 
-		private static GuiSubitemTestObject Orders() { return new GuiSubitemTestObject(Named("dw_orders")); }
+		/// <summary>
+		/// The application's window, below which its controls are looked for (the tests' other
+		/// applications have controls of the same names).
+		/// </summary>
+		private static TestObject Window() { return new GuiTestObject(Named("w_orders")); }
+
+		private static GuiSubitemTestObject Orders() { return new GuiSubitemTestObject(Named("dw_orders"), Window()); }
 
 		private static Cell At(int row, string column)
 		{
@@ -39,7 +45,7 @@ namespace Tests
 
 		private static void Status(string expected)
 		{
-			new GuiTestObject(Named("status")).PerformTest(new VerificationPoint(expected, "text", new TestDataText(expected)));
+			new GuiTestObject(Named("status"), Window()).PerformTest(new VerificationPoint(expected, "text", new TestDataText(expected)));
 		}
 
 		private static void State(ToggleTestObject toggle, State expected)
@@ -63,6 +69,23 @@ namespace Tests
 			foreach (int row in rows)
 				table.Add(lines[row].Split('\t'));
 			return table;
+		}
+
+		/// <summary>
+		/// Closes the application's window, so that the next test starts it afresh and later tests
+		/// see only their own application.
+		/// </summary>
+		public void Dispose()
+		{
+			foreach (Form form in new ArrayList(Application.OpenForms))
+			{
+				if (form.Name == "w_orders")
+				{
+					Thread application = (Thread)form.Invoke(new Func<Thread>(delegate { return Thread.CurrentThread; }));
+					form.Invoke(new MethodInvoker(form.Close));
+					application.Join(10000);
+				}
+			}
 		}
 
 		private static int Playback(string scriptClass)
@@ -143,7 +166,7 @@ namespace Tests
 		{
 			public void TestMain(object[] args)
 			{
-				ToggleGUITestObject rush = new ToggleGUITestObject(Named("cbx_rush"));
+				ToggleGUITestObject rush = new ToggleGUITestObject(Named("cbx_rush"), Window());
 				rush.Invoke("setState", "(L.script.State;)", new object[] { Rational.Test.Ft.Script.State.Selected() });
 				State(rush, Rational.Test.Ft.Script.State.Selected());
 				rush.Invoke("deselect");
@@ -152,10 +175,10 @@ namespace Tests
 				State(rush, Rational.Test.Ft.Script.State.Selected());
 				Status("cbx_rush Checked");
 
-				ToggleTestObject air = new ToggleTestObject(Named("rb_air"));
+				ToggleTestObject air = new ToggleTestObject(Named("rb_air"), Window());
 				air.Invoke("select");
 				State(air, Rational.Test.Ft.Script.State.Selected());
-				State(new ToggleTestObject(Named("rb_sea")), Rational.Test.Ft.Script.State.NotSelected());
+				State(new ToggleTestObject(Named("rb_sea"), Window()), Rational.Test.Ft.Script.State.NotSelected());
 				try
 				{
 					air.Invoke("indeterminate");
@@ -164,7 +187,7 @@ namespace Tests
 				{
 					TestLog.LogInfo(e.Message);
 				}
-				new ToggleTestObject(Named("rb_sea")).Invoke("select");
+				new ToggleTestObject(Named("rb_sea"), Window()).Invoke("select");
 			}
 		}
 
@@ -181,7 +204,7 @@ namespace Tests
 			{
 				foreach (string name in new string[] { "hpb_done", "vpb_stock", "p_logo" })
 				{
-					GuiTestObject control = new GuiTestObject(Named(name));
+					GuiTestObject control = new GuiTestObject(Named(name), Window());
 					TestLog.LogInfo(name + " " + control.GetProperty(".class") + " " + (control.Invoke("getTestDataTypes") == null ? "no data" : "data"));
 				}
 			}
@@ -200,11 +223,11 @@ namespace Tests
 		{
 			public void TestMain(object[] args)
 			{
-				new ToggleGUITestObject(Named("cbx_rush")).Invoke("setState", "(L.script.State;)", new object[] { Rational.Test.Ft.Script.State.NotSelected() });
+				new ToggleGUITestObject(Named("cbx_rush"), Window()).Invoke("setState", "(L.script.State;)", new object[] { Rational.Test.Ft.Script.State.NotSelected() });
 				Orders().click(At(2, "order_id"));
 				Orders().click(new Header(new Name("amount_t")));
-				new ToggleGUITestObject(Named("cbx_rush")).clickToState(Rational.Test.Ft.Script.State.Selected());
-				new ToggleTestObject(Named("rb_air")).Invoke("click");
+				new ToggleGUITestObject(Named("cbx_rush"), Window()).clickToState(Rational.Test.Ft.Script.State.Selected());
+				new ToggleTestObject(Named("rb_air"), Window()).Invoke("click");
 				Thread.Sleep(500);
 			}
 		}
@@ -217,8 +240,7 @@ namespace Tests
 			recording.Start();
 			Thread.Sleep(2000);
 			Play("RecordedScript");
-			Form window = Application.OpenForms[0];
-			window.Invoke(new MethodInvoker(window.Close));
+			Dispose();
 			Assert.True(recording.Join(30000));
 			string[] lines = recorded.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 			Assert.Equal(new string[] {
