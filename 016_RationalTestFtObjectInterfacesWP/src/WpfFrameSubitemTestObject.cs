@@ -11,7 +11,7 @@ namespace Rational.Test.Ft.Object.Interfaces.WPF {
 /// Frame operations on a WPF subitem, each sent to the proxy by name with the GUI delay applied
 /// after the call.
 /// </summary>
-public class WpfFrameSubitemTestObject : WpfGuiSubitemTestObject, IFrame, IGraphical {
+public class WpfFrameSubitemTestObject : WpfGuiSubitemTestObject, IFrame, IWpfGraphical {
 		public WpfFrameSubitemTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) {}
 		public WpfFrameSubitemTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) {}
 		public WpfFrameSubitemTestObject(SpyMappedTestObject mappedObject, TestObject anchor, long scriptCommandFlags) : base(mappedObject, anchor, scriptCommandFlags) {}

@@ -10,7 +10,7 @@ namespace Rational.Test.Ft.Object.Interfaces.WPF {
 /// <summary>
 /// Frame operations on a top-level WPF window, matching the subitem frame wrapper call for call.
 /// </summary>
-public class WpfFrameTestObject : WpfGuiTestObject, IFrame, IGraphical {
+public class WpfFrameTestObject : WpfGuiTestObject, IFrame, IWpfGraphical {
 		public WpfFrameTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) {}
 		public WpfFrameTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) {}
 		public WpfFrameTestObject(SpyMappedTestObject mappedObject, TestObject anchor, long scriptCommandFlags) : base(mappedObject, anchor, scriptCommandFlags) {}

@@ -1,5 +1,8 @@
+using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Sys.Graphical;
 
 namespace Rational.Test.Ft.Object
 {
@@ -39,6 +42,30 @@ namespace Rational.Test.Ft.Object
 		{
 			object result = InvokeProxy(method, methodSignature, args);
 			Transaction.Sleep((long)(OptionManager.GetDouble(DELAY_AFTER_GUI_ACTION) * 1000));
+			return result;
+		}
+
+		/// <summary>
+		/// The test object of the domain that finds the container's described object, or the
+		/// container when none does.
+		/// </summary>
+		protected TestObject GetDescribedObject(CrossDomainContainer container)
+		{
+			DescribedObject described = (DescribedObject)container.GetReference().GetProxy();
+			foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
+			{
+				ProxyTestObject proxy = domain.getDescribedObject(described);
+				if (proxy != null)
+					return Create(proxy);
+			}
+			return container;
+		}
+
+		protected TestObject[] GetDescribedObjects(TestObject[] objects)
+		{
+			TestObject[] result = new TestObject[objects.Length];
+			for (int i = 0; i < objects.Length; i++)
+				result[i] = objects[i] is CrossDomainContainer ? GetDescribedObject((CrossDomainContainer)objects[i]) : objects[i];
 			return result;
 		}
 	}
