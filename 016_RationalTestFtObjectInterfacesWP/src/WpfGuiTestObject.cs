@@ -115,13 +115,9 @@ public class WpfGuiTestObject : WpfVisualTestObject, IWpfGraphical {
 				NClickDragToScreenPoint(clickCount, modifiers, objectPt, new DPoint(screenPt));
 			}
 			
-		/// <summary>
-		/// clickCount is not put in args, and the signature has no int, so the proxy gets only
-		/// modifiers and the two points.
-		/// </summary>
 		public virtual void NClickDragToScreenPoint(Int32 clickCount, MouseModifiers modifiers, DPoint objectPt, DPoint screenPt) {
-				object[] args={modifiers, objectPt, screenPt};
-				InvokeProxyWithGuiDelay("nClickDragToScreenPoint", "(L.MouseMods;L.DPoint;L.DPoint;)", args);
+				object[] args={clickCount, modifiers, objectPt, screenPt};
+				InvokeProxyWithGuiDelay("nClickDragToScreenPoint", "(IL.MouseMods;L.DPoint;L.DPoint;)", args);
 			}
 			
 		public virtual void MouseMove(DPoint pt) {

@@ -46,7 +46,7 @@ namespace Rational.Test.Ft.Object.Interfaces.WPF
 		/// </summary>
 		public  void  ClickTo(Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem, System.Drawing.Point pt)
 		{
-			InvokeProxyWithGuiDelay("clickTo", "(L.MouseMods;L.script.Subitem;L.Point)", new System.Object[]{modifiers, subitem, pt});
+			InvokeProxyWithGuiDelay("clickTo", "(L.MouseMods;L.script.Subitem;L.Point;)", new System.Object[]{modifiers, subitem, pt});
 		}
 	}
 }

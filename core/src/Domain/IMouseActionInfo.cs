@@ -27,5 +27,11 @@ namespace Rational.Test.Ft.Domain
 		/// it still takes.
 		/// </summary>
 		void SetMouseEventFilter(int mouseEventFilter);
+
+		/// <summary>
+		/// The screen point where the action's last event was (where a drag dropped), as a script
+		/// argument.
+		/// </summary>
+		MethodSpecification GetDropPointMethodSpecification();
 	}
 }

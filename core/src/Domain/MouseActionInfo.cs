@@ -83,6 +83,12 @@ namespace Rational.Test.Ft.Domain
 			return methodSpecification;
 		}
 
+		public MethodSpecification GetDropPointMethodSpecification()
+		{
+			IMouseEventInfo last = GetEventInfo(events.Count - 1);
+			return MethodSpecification.ScriptMethod("new Point", last.GetX(), last.GetY());
+		}
+
 		public void SetMouseEventFilter(int mouseEventFilter)
 		{
 			this.mouseEventFilter = mouseEventFilter;

@@ -90,6 +90,11 @@ namespace Rational.Test.Ft.Domain
 		/// Keeps this proxy as the one of its object, so that later calls and mouse events reach
 		/// the same proxy.
 		/// </summary>
+		public virtual bool IsSameObject(object theObject)
+		{
+			return Equals(theTestObject, theObject);
+		}
+
 		public void RegisterTransiently()
 		{
 			TestContext.GetRunningTestContext().GetRegisteredObjects().Add(theTestObject, this);

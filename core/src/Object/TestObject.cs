@@ -213,7 +213,7 @@ namespace Rational.Test.Ft.Object
 			if (type == null)
 			{
 				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-					foreach (Type candidate in assembly.GetTypes())
+					foreach (Type candidate in Rational.Test.Ft.Sys.FtReflection.GetLoadableTypes(assembly))
 						if (candidate.Name == className && typeof(TestObject).IsAssignableFrom(candidate))
 							type = candidate;
 				testObjectClasses[className] = type;

@@ -58,6 +58,11 @@ namespace Rational.Test.Ft.Script
 			return new Location("CAPTION");
 		}
 
+		public static Location GetSystemMenu()
+		{
+			return new Location("SYSTEM_MENU");
+		}
+
 		public static Location GetCheckbox()
 		{
 			return new Location("CHECKBOX");

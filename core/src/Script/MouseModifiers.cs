@@ -30,6 +30,11 @@ namespace Rational.Test.Ft.Script
 			return new MouseModifiers(bitmap);
 		}
 
+		public bool IsLeft()
+		{
+			return (bitmap & LEFT) != 0;
+		}
+
 		public int GetBitmap()
 		{
 			return bitmap;

@@ -29,6 +29,15 @@ namespace Rational.Test.Ft.Services
 		/// <summary>
 		/// The option as a flag, or the default when it is not set.
 		/// </summary>
+		/// <summary>
+		/// The option's value as text, or null when it is not set.
+		/// </summary>
+		public static string GetOption(string name)
+		{
+			object value = OptionManager.GetOption(name);
+			return value == null ? null : value.ToString();
+		}
+
 		public static bool GetBooleanOption(string name, bool defaultValue)
 		{
 			object value = OptionManager.GetOption(name);

@@ -37,6 +37,44 @@ namespace Rational.Test.Ft.Sys
 		}
 
 		/// <summary>
+		/// The assembly's types that can load here (not those that stand on an assembly this
+		/// machine lacks, such as WPF's).
+		/// </summary>
+		public static Type[] GetLoadableTypes(Assembly assembly)
+		{
+			Type[] types;
+			try
+			{
+				types = assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				types = e.Types;
+			}
+			return Array.FindAll(types, Loads);
+		}
+
+		/// <summary>
+		/// Whether the type sets up (Mono sets a type up, and finds what it lacks, only when it is
+		/// first used).
+		/// </summary>
+		private static bool Loads(Type type)
+		{
+			try
+			{
+				return type != null && typeof(object).IsAssignableFrom(type);
+			}
+			catch (TypeLoadException)
+			{
+				return false;
+			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
 		/// Makes an object of the type with its constructor of that signature; what the constructor
 		/// throws is thrown as it is.
 		/// </summary>

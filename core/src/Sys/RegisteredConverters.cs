@@ -45,7 +45,7 @@ namespace Rational.Test.Ft.Sys
 				{
 					converters = new Hashtable();
 					foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-						foreach (Type type in assembly.GetTypes())
+						foreach (Type type in FtReflection.GetLoadableTypes(assembly))
 							if (typeof(IConvertPropertyClass).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract)
 							{
 								IConvertPropertyClass converter = (IConvertPropertyClass)Activator.CreateInstance(type);

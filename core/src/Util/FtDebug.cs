@@ -48,6 +48,11 @@ namespace Rational.Test.Ft.Util
 			Write("error", message + "\n" + e.StackTrace);
 		}
 
+		public void StackTrace(string message, System.Exception e, DebugTrace.MessageLevel level)
+		{
+			StackTrace(message, e);
+		}
+
 		public void Debug(string message)
 		{
 			Write("debug", message);

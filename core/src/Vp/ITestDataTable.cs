@@ -5,5 +5,6 @@ namespace Rational.Test.Ft.Vp
 	/// </summary>
 	public interface ITestDataTable : ITestData
 	{
+		object GetCell(int row, int column);
 	}
 }

@@ -5,5 +5,6 @@ namespace Rational.Test.Ft.Vp
 	/// </summary>
 	public interface ITestDataTree : ITestData
 	{
+		ITestDataTreeNodes GetTreeNodes();
 	}
 }

@@ -6,5 +6,7 @@ namespace Rational.Test.Ft.Vp
 	public interface ITestDataTreeNodes
 	{
 		int GetNodeCount();
+
+		ITestDataTreeNode[] GetRootNodes();
 	}
 }

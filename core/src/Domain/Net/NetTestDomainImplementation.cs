@@ -3,13 +3,16 @@ using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
 using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Sys.Graphical;
 
 namespace Rational.Test.Ft.Domain.Net
 {
 	/// <summary>
 	/// The .NET (WinForms) domain. Its top-level objects are the application's open forms. Each
 	/// object gets the proxy its proxy list names for its class or, failing that, for its nearest
-	/// base class; the proxy is made with (domain, channel, object) and kept for the object.
+	/// base class; the proxy is made with (domain, channel, object) and kept for the object. A
+	/// proxy class is loaded when an object first needs it, so a list entry whose assembly cannot
+	/// load here (WPF's proxies without WPF) leaves the other objects' proxies alone.
 	/// </summary>
 	public class NetTestDomainImplementation : TestDomainImplementation
 	{
@@ -27,7 +30,7 @@ namespace Rational.Test.Ft.Domain.Net
 			{
 				Proxy2 proxy = (Proxy2)proxies.Current;
 				foreach (string hostClass in proxy.GetClasses())
-					proxyClasses[hostClass] = Type.GetType(proxy.GetProxy(), true);
+					proxyClasses[hostClass] = proxy.GetProxy();
 			}
 		}
 
@@ -52,9 +55,32 @@ namespace Rational.Test.Ft.Domain.Net
 			Type type = theObject.GetType();
 			while (!proxyClasses.Contains(type.FullName))
 				type = type.BaseType;
-			proxy = (ProxyTestObject)Activator.CreateInstance((Type)proxyClasses[type.FullName], new object[] { this, channel, theObject });
+			proxy = (ProxyTestObject)Activator.CreateInstance(Type.GetType((string)proxyClasses[type.FullName], true), new object[] { this, channel, theObject });
 			proxy.RegisterTransiently();
 			return proxy;
+		}
+
+		/// <summary>
+		/// The handles of all top-level windows.
+		/// </summary>
+		public static IntPtr[] GetTopLevelWindows()
+		{
+			return (IntPtr[])Win32Layer.GetTopLevelWindows().ToArray(typeof(IntPtr));
+		}
+
+		/// <summary>
+		/// What stands for the window of another technology that a control hosts: this domain's
+		/// proxy when the window is a WinForms control's, else a reference by which the domain that
+		/// owns the window finds it (.window).
+		/// </summary>
+		public ProxyTestObject[] GetCrossDomainProxies(IntPtr hwnd)
+		{
+			Control control = Control.FromHandle(hwnd);
+			if (control != null)
+				return new ProxyTestObject[] { GetProxy(control) };
+			DescribedObjectReference described = new DescribedObjectReference("CrossDomainContainer");
+			described.SetProperty(".window", hwnd.ToInt64());
+			return new ProxyTestObject[] { described };
 		}
 
 		/// <summary>

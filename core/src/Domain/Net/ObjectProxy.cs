@@ -1,3 +1,5 @@
+using Rational.Test.Ft.Util;
+
 namespace Rational.Test.Ft.Domain.Net
 {
 	/// <summary>
@@ -8,6 +10,8 @@ namespace Rational.Test.Ft.Domain.Net
 	{
 		public NetTestDomainImplementation domain;
 		public IChannel channel;
+
+		protected static FtDebug debug = new FtDebug("ObjectProxy");
 
 		public ObjectProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(theTestObject)
 		{

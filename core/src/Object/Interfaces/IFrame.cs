@@ -6,5 +6,7 @@ namespace Rational.Test.Ft.Object.Interfaces
 	public interface IFrame
 	{
 		bool IsIconified();
+
+		void Restore();
 	}
 }

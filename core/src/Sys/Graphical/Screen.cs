@@ -84,6 +84,28 @@ namespace Rational.Test.Ft.Sys.Graphical
 			Emit(args);
 		}
 
+		/// <summary>
+		/// A drag whose end is a point of the screen.
+		/// </summary>
+		public void DragToScreenPoint(MouseModifiers modifiers, System.Drawing.Point from, System.Drawing.Point screenPoint)
+		{
+			Drag(modifiers, from, screenPoint);
+		}
+
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, System.Drawing.Point from, System.Drawing.Point screenPoint)
+		{
+			NClickDrag(clickCount, modifiers, from, screenPoint);
+		}
+
+		/// <summary>
+		/// Moves the mouse to the point and rests it there for the delay (in seconds).
+		/// </summary>
+		public void Hover(double secondDelay, System.Drawing.Point point)
+		{
+			MouseMove(point);
+			System.Threading.Thread.Sleep((int)(secondDelay * 1000));
+		}
+
 		public void MouseMove(System.Drawing.Point point)
 		{
 			Emit(MoveTo(point));

@@ -25,6 +25,7 @@ namespace Rational.Test.Ft.Sys.Graphical
 			HTNOWHERE = 0,
 			HTCLIENT = 1,
 			HTCAPTION = 2,
+			HTSYSMENU = 3,
 			HTSIZE = 4,
 			HTHSCROLL = 6,
 			HTVSCROLL = 7,
@@ -38,6 +39,7 @@ namespace Rational.Test.Ft.Sys.Graphical
 			HTBOTTOM = 15,
 			HTBOTTOMLEFT = 16,
 			HTBOTTOMRIGHT = 17,
+			HTBORDER = 18,
 			HTCLOSE = 20,
 			HTHELP = 21
 		}

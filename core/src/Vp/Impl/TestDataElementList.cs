@@ -5,7 +5,7 @@ namespace Rational.Test.Ft.Vp.Impl
 	/// <summary>
 	/// The elements of list test data, compared in order by their string form.
 	/// </summary>
-	public class TestDataElementList
+	public class TestDataElementList : ITestDataElementList
 	{
 		private object[] elements;
 

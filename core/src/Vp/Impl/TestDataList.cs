@@ -5,9 +5,9 @@ namespace Rational.Test.Ft.Vp.Impl
 	/// </summary>
 	public class TestDataList : TestData, ITestDataList
 	{
-		private TestDataElementList elements;
+		private ITestDataElementList elements;
 
-		public TestDataList(TestDataElementList elements)
+		public TestDataList(ITestDataElementList elements)
 		{
 			this.elements = elements;
 		}

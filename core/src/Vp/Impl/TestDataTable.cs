@@ -25,6 +25,26 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.description = description;
 		}
 
+		/// <summary>
+		/// A table without a name, type or description of its own.
+		/// </summary>
+		public TestDataTable() : this(null, null, null)
+		{
+		}
+
+		/// <summary>
+		/// The number of columns: of the headers, or else of the first row.
+		/// </summary>
+		public int GetColumnCount()
+		{
+			return headers.Count > 0 ? headers.Count : rows.Count > 0 ? ((object[])rows[0]).Length : 0;
+		}
+
+		public object GetCell(int row, int column)
+		{
+			return ((object[])rows[row])[column];
+		}
+
 		public void SetColumnHeaders(object[] headers)
 		{
 			this.headers = new ArrayList(headers);

@@ -19,6 +19,11 @@ namespace Rational.Test.Ft.Vp.Impl
 		{
 		}
 
+		public ITestDataTreeNodes GetTreeNodes()
+		{
+			return rootNodes;
+		}
+
 		public override bool Equals(object other)
 		{
 			TestDataTree otherTree = other as TestDataTree;

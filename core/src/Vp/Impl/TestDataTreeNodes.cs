@@ -12,8 +12,20 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.nodes = rootNodes == null ? new ITestDataTreeNode[0] : rootNodes;
 		}
 
+		/// <summary>
+		/// No nodes.
+		/// </summary>
+		public TestDataTreeNodes() : this((ITestDataTreeNode[])null)
+		{
+		}
+
 		public TestDataTreeNodes(ITestDataTreeNode rootNode) : this(new ITestDataTreeNode[] { rootNode })
 		{
+		}
+
+		public ITestDataTreeNode[] GetRootNodes()
+		{
+			return nodes;
 		}
 
 		public int GetNodeCount()

@@ -5,9 +5,7 @@ using System.Net.Sockets;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Impl;
 using Rational.Test.Ft.Value;
-using Rational.Test.Ft.Value.Impl;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using System.Windows.Forms;
@@ -21,7 +19,7 @@ namespace Rational.Test.Ft.Domain.Net
 	/// This proxy is never mapped itself. Its job is to bridge the hosted Windows Forms panel back
 	/// to the WPF element that hosts it.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.MTA)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class WinFormsAdapterProxy : ControlProxy
 	{
 		private ContainerControl myTestObject = null;

@@ -8,25 +8,21 @@ using System.Windows.Automation.Peers;
 using System.Drawing;
 using System.Collections;
 
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Vp.Impl;
-using Privaro.Test.Ft.Services;
-using Privaro.Test.Ft.Transport;
-using Privaro.Test.Ft.Persistence.Stream;
-using StreamPortion = Privaro.Test.Ft.Persistence.Stream.StreamPortion;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Rec;
-using Privaro.Test.Ft.Sys;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
+using Rational.Test.Ft.Services;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Sys;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Proxy for a WPF ContainerVisual, exposing its visual children and hit-testing them at screen
 	/// points.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.Control)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class ContainerVisualProxy : VisualProxy
 	{
 		public ContainerVisualProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
@@ -38,7 +34,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 		/// Falls back to the base children only when the visual collection is null or empty, so an
 		/// empty ContainerVisual never returns an empty array from here.
 		/// </summary>
-		public override Privaro.Test.Ft.Domain.ProxyTestObject[] GetChildren()
+		public override Rational.Test.Ft.Domain.ProxyTestObject[] GetChildren()
 		{
 			ArrayList children = new ArrayList();
 			System.Windows.Media.ContainerVisual dpo = (System.Windows.Media.ContainerVisual)theTestObject;
@@ -49,9 +45,9 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 				}
 			}
 			// Stays null only if base.GetChildren() itself returns null.
-			Privaro.Test.Ft.Domain.ProxyTestObject[] results=null;
+			Rational.Test.Ft.Domain.ProxyTestObject[] results=null;
 			if (children.Count > 0) {			
-				results = new Privaro.Test.Ft.Domain.ProxyTestObject[children.Count];
+				results = new Rational.Test.Ft.Domain.ProxyTestObject[children.Count];
 				children.CopyTo(results);
 			}
 			else
@@ -83,14 +79,14 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			// The shared result lists are cleared before each hit test, so results from an earlier
 			// call never leak into this one.
 			hitTestRslts.Clear();
-			childrenHit.Clear();
+			c.Clear();
 			dpo.HitTest(new System.Windows.Media.HitTestFilterCallback(HitTestFilterFunc),
 				new System.Windows.Media.HitTestResultCallback(HitTestResultFunc), 
 				new System.Windows.Media.PointHitTestParameters(pt));
-			if (childrenHit.Count > 0) {
-				results = new ProxyTestObject[childrenHit.Count];
-				for (int i=0; i < childrenHit.Count; i++) {
-					results[i] =  domain.GetProxy(childrenHit[i],channel);
+			if (c.Count > 0) {
+				results = new ProxyTestObject[c.Count];
+				for (int i=0; i < c.Count; i++) {
+					results[i] =  domain.GetProxy(c[i],channel);
 				}
 			}
 			return results;

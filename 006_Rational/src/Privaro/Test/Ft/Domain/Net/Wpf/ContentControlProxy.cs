@@ -1,23 +1,23 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Script;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Script;
 using System.Drawing;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Vp.Impl;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 using System.Collections;
 using System.Windows.Automation;
 using System.Windows.Automation.Peers;
-using Privaro.Test.Ft.Services;
+using Rational.Test.Ft.Services;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Proxy for WPF ContentControl, adding text and content test data and subitems for text blocks
 	/// and images inside its content.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.Control)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class ContentControlProxy : ControlWithSubobjectsProxy
 	{
 		protected const string TEXTPROPERTY = "Text";
@@ -29,7 +29,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 		public override ProxyTestObject[] GetChildren() {
 			// Visual children replace the base children only when this option is exactly "false";
 			// a missing option or any other value uses the base children.
-			string visualEnabled = FtInstallOptions.GetOption("privaro.test.ft.Wpf.visual.enabled");
+			string visualEnabled = FtInstallOptions.GetOption("rational.test.ft.Wpf.visual.enabled");
 
 			ProxyTestObject[] results = null;
 			if (visualEnabled != null && visualEnabled.Equals("false")) {
@@ -96,9 +96,9 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			return data;
 		}
 
-		public override Privaro.Test.Ft.Vp.ITestData GetTestData(string testDataType)
+		public override Rational.Test.Ft.Vp.ITestData GetTestData(string testDataType)
 		{
-			Privaro.Test.Ft.Vp.ITestData data = null;
+			Rational.Test.Ft.Vp.ITestData data = null;
 
 			switch (testDataType)
 			{
@@ -165,10 +165,10 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 				// from that image's tag, which makes the identifier more specific.
 				if (subitem == null) {
 					subitem = GetSubitemInContentControl(control);
-					if (subitem != null && subitem is Privaro.Test.Ft.Script.Image && image != null) {
+					if (subitem != null && subitem is Rational.Test.Ft.Script.Image && image != null) {
 						// Need to sharpen the identifier if it matches
 						string theString = GetTagForImage(image);
-						subitem = new Privaro.Test.Ft.Script.Image(theString);
+						subitem = new Rational.Test.Ft.Script.Image(theString);
 					}
 				}
 			}
@@ -211,7 +211,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 		/// </summary>
 		protected override WpfSubitemInfo FindSubitem(Subitem subitem) {
 			WpfSubitemInfo theInfo = null;
-			if (subitem is Text || subitem is Privaro.Test.Ft.Script.Image) {
+			if (subitem is Text || subitem is Rational.Test.Ft.Script.Image) {
 				theInfo = FindSubitemInfoInContentControl((System.Windows.Controls.ContentControl) theTestObject, subitem);
 			} else {
 				theInfo = base.FindSubitem(subitem);

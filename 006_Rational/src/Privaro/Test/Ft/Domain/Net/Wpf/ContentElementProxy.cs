@@ -1,18 +1,18 @@
 using System.Windows;
 using System.Windows.Controls;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Vp.Impl;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Services;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Services;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Proxy for WPF ContentElement, exposing its enabled and focus state and focus moves.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.Control)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class ContentElementProxy : ObjectProxy
 	{
 		public ContentElementProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)

@@ -2,23 +2,20 @@ using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Vp.Impl;
-using Privaro.Test.Ft.Services;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Transport;
-using Privaro.Test.Ft.Persistence.Stream;
-using StreamPortion = Privaro.Test.Ft.Persistence.Stream.StreamPortion;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Vp.Impl;
+using Rational.Test.Ft.Services;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Proxy for WPF ContentPresenter that reports the owning item container as its parent where
 	/// possible.
 	/// </summary>
-	[ThreadingModelAttribute(ThreadingModel.Control)]
+	[ThreadingModelAttribute(ThreadingModel.STA)]
 	public class ContentPresenterProxy : FrameworkElementProxy
 	{
 		public ContentPresenterProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
@@ -31,7 +28,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			FrameworkElement content = (FrameworkElement)theTestObject;
 			// The templated parent is considered only when this option is exactly "false";
 			// otherwise the base parent is used.
-			string visualEnabled = FtInstallOptions.GetOption("privaro.test.ft.Wpf.visual.enabled");
+			string visualEnabled = FtInstallOptions.GetOption("rational.test.ft.Wpf.visual.enabled");
 			if (visualEnabled != null && visualEnabled.Equals("false") && content.TemplatedParent != null)
 				testParent = content.TemplatedParent;
 			if(testParent is ItemsControl) {

@@ -2,24 +2,21 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Transport;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Persistence.Stream;
-using StreamPortion = Privaro.Test.Ft.Persistence.Stream.StreamPortion;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Vp.Impl;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 using System.Windows.Automation;
 using System.Windows.Automation.Peers;
-using Privaro.Test.Ft.Services;
+using Rational.Test.Ft.Services;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Proxy for WPF ContextMenu, choosing a parent by a configurable priority.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.Control)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class ContextMenuProxy : MenuBaseProxy
 	{
 		private System.Windows.Controls.ContextMenu myMenuObject;
@@ -36,7 +33,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			bool beforeTemplatedParent = false;
 			// When set, the logical Parent is tried before TemplatedParent; by default
 			// TemplatedParent wins.
-			beforeTemplatedParent = FtInstallOptions.GetBooleanOption("privaro.test.ft.Wpf.parent.beforetemplatedparent", false);
+			beforeTemplatedParent = FtInstallOptions.GetBooleanOption("rational.test.ft.Wpf.parent.beforetemplatedparent", false);
 			if (beforeTemplatedParent) {
 				if (content.Parent != null)
 					testParent = content.Parent;

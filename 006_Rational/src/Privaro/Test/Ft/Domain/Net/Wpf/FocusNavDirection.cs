@@ -1,17 +1,17 @@
 using System;
 
-using Privaro.Test.Ft.Util;
+using Rational.Test.Ft.Util;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Class FocusNavDirection specifies the direction to move focus.
 	/// </summary>
 	/// <remarks> The direction to move the focus can be specified explicitly by using 
 	/// class FocusNavDirection, which is a subclass of class 
-	/// <code>Privaro.Test.Ft.Script.Subitem</code>.
+	/// <code>Rational.Test.Ft.Script.Subitem</code>.
 	/// </remarks>
-	public class FocusNavDirection : Privaro.Test.Ft.Script.Subitem
+	public class FocusNavDirection : Rational.Test.Ft.Script.Subitem
 	{
 		/// <summary>
 		/// The constant identifying the down direction in focus navigation.

@@ -1,27 +1,25 @@
 using System;
-using Privaro.Logging;
-using Privaro.Test.Ft;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Domain.Net.Wpf;
-using Privaro.Test.Ft.Object.Interfaces;
-using Privaro.Test.Ft.PELMEVAN;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Vp.Impl;
+using Rational.Test.Ft;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Domain.Net.Wpf;
+using Rational.Test.Ft.Object.Interfaces;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 using System.Collections;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 /// <summary>
 /// <p>Default .NET proxy class for .NET System.Windows.Controls.TextBox.</p> 
 /// </summary>
-[ThreadingModelAttribute(ThreadingModel.RUN_NOT_ON_HOST)]
+[ThreadingModelAttribute(ThreadingModel.STA)]
 public class TextBoxProxy : TextBoxBaseProxy, IText, ISetTextCallback
 {
-    public TextBoxProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+    public TextBoxProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
         : base(domain, channel, theTestObject) 
     {
 
@@ -89,7 +87,7 @@ public class TextBoxProxy : TextBoxBaseProxy, IText, ISetTextCallback
     /// <summary>
     /// A read-only box returns null, so no data-driven SetText command is offered for it.
     /// </summary>
-    public override Privaro.Test.Ft.Sys.MethodSpecification GetDataDrivableCommand()
+    public override Rational.Test.Ft.Sys.MethodSpecification GetDataDrivableCommand()
      {
         if (!IsEditable())
         {
@@ -97,8 +95,8 @@ public class TextBoxProxy : TextBoxBaseProxy, IText, ISetTextCallback
         }
         // The current text becomes the datapool reference, so a recorded value can later be
         // replaced from the datapool.
-        object[] args = new object[] { Privaro.Test.Ft.Sys.MethodSpecification.DatapoolRef(GetText()) };
-        return Privaro.Test.Ft.Sys.MethodSpecification.ProxyMethod(this, "SetText", args);
+        object[] args = new object[] { Rational.Test.Ft.Sys.MethodSpecification.DatapoolRef(GetText()) };
+        return Rational.Test.Ft.Sys.MethodSpecification.ProxyMethod(this, "SetText", args);
    }
 }
 }

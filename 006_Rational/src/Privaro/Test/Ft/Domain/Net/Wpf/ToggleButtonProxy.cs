@@ -1,24 +1,23 @@
-using Privaro.Logging;
-using Privaro.Test.Ft;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Domain.Net.Wpf;
-using Privaro.Test.Ft.Object.Interfaces;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Vp;
-using Privaro.Test.Ft.Vp.Impl;
+using Rational.Test.Ft;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Domain.Net.Wpf;
+using Rational.Test.Ft.Object.Interfaces;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 using System;
 using System.Collections;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 
 /// <summary>
 /// <p>Default .NET proxy class for .NET System.Windows.Controls.Primitives.ToggleButton.</p> 
 /// </summary>
-[ThreadingModelAttribute(ThreadingModel.RUN_NOT_ON_HOST)]
+[ThreadingModelAttribute(ThreadingModel.STA)]
 public class ToggleButtonProxy : ButtonBaseProxy,IToggle
 {
-    public ToggleButtonProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+    public ToggleButtonProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
         : base(domain, channel, theTestObject)
     {
 

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Controls;
-using Privaro.Test.Ft.Domain;
+using Rational.Test.Ft.Domain;
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 
 /// <summary>
@@ -14,7 +14,7 @@ public class ToolBarTrayProxy : FrameworkElementProxy
     /// <summary>
     /// Unlike the other proxies in this group, this class has no ThreadingModel attribute.
     /// </summary>
-    public ToolBarTrayProxy(NetTestDomainImplementation domain, IChannel channel,Object theTestObject)
+    public ToolBarTrayProxy(NetTestDomainImplementation domain, IChannel channel,object theTestObject)
 		: base(domain,channel, theTestObject)
 	{
 

@@ -5,39 +5,39 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Drawing;
-using Privaro.Test.Ft;
-using Privaro.Test.Ft.Domain;
-using Privaro.Test.Ft.Object;
-using Privaro.Test.Ft.Object.Interfaces;
-using Privaro.Test.Ft.Object.Interfaces.WPF;
-using Privaro.Test.Ft.Script;
-using Privaro.Test.Ft.Util;
-using Privaro.Test.Ft.Value;
+using Rational.Test.Ft;
+using Rational.Test.Ft.Domain;
+using Rational.Test.Ft.Object;
+using Rational.Test.Ft.Object.Interfaces;
+using Rational.Test.Ft.Object.Interfaces.WPF;
+using Rational.Test.Ft.Script;
+using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Value;
 
 
-namespace Privaro.Test.Ft.Domain.Net.Wpf
+namespace Rational.Test.Ft.Domain.Net.Wpf
 {
 	/// <summary>
 	/// Summary description for VisualProxy.
 	/// </summary>
-	[ThreadingModelAttribute(ThreadingModel.SINGLE_THREADED_MODEL)]
+	[ThreadingModelAttribute(ThreadingModel.STA)]
 	public class VisualProxy : ObjectProxy, IWpfGraphical, IGraphical
 	{
 		#region DisconnectObject class names
-		public	 new	 const	string	WPFVISUALTESTOBJECT_CLASSNAME	=	"WPFVisualTestObject";
-		public	 new	 const	string	WPFGUITESTOBJECT_CLASSNAME									=	"WPFGuiTestObject";
-		public	 new	 const	string	WPFGUISUBITEMTESTOBJECT_CLASSNAME							=	"WPFGuiSubitemTestObject";
-		public	 new	 const	string	WPFSTATELESSGUISUBITEMTESTOBJECT_CLASSNAME					=	"WPFStatelessGuiSubitemTestObject";			
-		public	 new	 const	string	WPFTOPLEVELSUBITEMTESTOBJECT_CLASSNAME						=	"WPFTopLevelSubitemTestObject";		    
-		public	 new	 const	string	WPFTOPLEVELTESTOBJECT_CLASSNAME								=	"WPFTopLevelTestObject";							
-		public	 new	 const	string	WPFFRAMETESTOBJECT_CLASSNAME								=	"WPFFrameTestObject";			
-		public	 new	 const	string	WPFFRAMESUBITEMTESTOBJECT_CLASSNAME							=	"WPFFrameSubitemTestObject";				
-		public	 new	 const	string	WPFTEXTGUISUBITEMTESTOBJECT_CLASSNAME						=	"WPFTextGuiSubitemTestObject";				
-		public	 new	 const	string	WPFTEXTSELECTGUISUBITEMTESTOBJECT_CLASSNAME					=	"WPFTextSelectGuiSubitemTestObject";			
-		public	 new	 const	string	WPFTOGGLEGUITESTOBJECT_CLASSNAME							=	"WPFToggleGUITestObject";				
-		public   new	 const  string  WPFTOGGLETESTOBJECT_CLASSNAME								=   "WPFToggleTestObject";
-		public	 new	 const	string	WPFTRACKBARTESTOBJECT_CLASSNAME								=	"WPFTrackbarTestObject";				    
-		public	 new	 const	string	WPFSELECTGUISUBITEMTESTOBJECT_CLASSNAME						=	"WPFSelectGuiSubitemTestObject";
+		public	 new	 const	string	WPFVISUALTESTOBJECT_CLASSNAME	=	"WpfVisualTestObject";
+		public	 new	 const	string	WPFGUITESTOBJECT_CLASSNAME									=	"WpfGuiTestObject";
+		public	 new	 const	string	WPFGUISUBITEMTESTOBJECT_CLASSNAME							=	"WpfGuiSubitemTestObject";
+		public	 new	 const	string	WPFSTATELESSGUISUBITEMTESTOBJECT_CLASSNAME					=	"WpfStatelessGuiSubitemTestObject";			
+		public	 new	 const	string	WPFTOPLEVELSUBITEMTESTOBJECT_CLASSNAME						=	"WpfTopLevelSubitemTestObject";		    
+		public	 new	 const	string	WPFTOPLEVELTESTOBJECT_CLASSNAME								=	"WpfTopLevelTestObject";							
+		public	 new	 const	string	WPFFRAMETESTOBJECT_CLASSNAME								=	"WpfFrameTestObject";			
+		public	 new	 const	string	WPFFRAMESUBITEMTESTOBJECT_CLASSNAME							=	"WpfFrameSubitemTestObject";				
+		public	 new	 const	string	WPFTEXTGUISUBITEMTESTOBJECT_CLASSNAME						=	"WpfTextGuiSubitemTestObject";				
+		public	 new	 const	string	WPFTEXTSELECTGUISUBITEMTESTOBJECT_CLASSNAME					=	"WpfTextSelectGuiSubitemTestObject";			
+		public	 new	 const	string	WPFTOGGLEGUITESTOBJECT_CLASSNAME							=	"WpfToggleGUITestObject";				
+		public   new	 const  string  WPFTOGGLETESTOBJECT_CLASSNAME								=   "WpfToggleTestObject";
+		public	 new	 const	string	WPFTRACKBARTESTOBJECT_CLASSNAME								=	"WpfTrackbarTestObject";				    
+		public	 new	 const	string	WPFSELECTGUISUBITEMTESTOBJECT_CLASSNAME						=	"WpfSelectGuiSubitemTestObject";
 		#endregion DisconnectObject class names
 		#region Members
 		/// <summary>
@@ -268,7 +268,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			}
 			catch(System.InvalidOperationException)
 			{
-				if(Privaro.Test.Ft.Util.FtDebug.DEBUG)
+				if(Rational.Test.Ft.Util.FtDebug.DEBUG)
 				{
 					debug.debug("InvalidOperation in GetVisualParent. Using delegate..");
 				}
@@ -285,7 +285,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			}
 			catch (Exception e)
 			{
-				if(Privaro.Test.Ft.Util.FtDebug.DEBUG)
+				if(Rational.Test.Ft.Util.FtDebug.DEBUG)
 				{
 					debug.Error("UnExpected Exception in GetParent:  " +	e.GetType().ToString());
 				}
@@ -392,7 +392,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			ProxyTestObject obj =   GetVisualParent();
 			if(obj==null)
 			{
-				if(Privaro.Test.Ft.Util.FtDebug.DEBUG)
+				if(Rational.Test.Ft.Util.FtDebug.DEBUG)
 				{
 					debug.debug("VisualParent " + (obj==null ? "<NULL>": obj.GetType().ToString()));
 				}
@@ -404,9 +404,9 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 				}
 				catch(Exception e)
 				{
-					if(Privaro.Test.Ft.Util.FtDebug.DEBUG)
+					if(Rational.Test.Ft.Util.FtDebug.DEBUG)
 					{
-						debug.StackTrace("exception calling FromVisual,will use delegate " + e.GetType().ToString(),e,Privaro.Test.Ft.Util.DebugTrace.MessageLevel.CRITICAL);
+						debug.StackTrace("exception calling FromVisual,will use delegate " + e.GetType().ToString(),e,Rational.Test.Ft.Util.DebugTrace.MessageLevel.CRITICAL);
 					}
 					if(e is System.InvalidOperationException)
 					{
@@ -418,7 +418,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 						{
 							ps = (PresentationSource)rslt;
 						}
-						if(Privaro.Test.Ft.Util.FtDebug.DEBUG)
+						if(Rational.Test.Ft.Util.FtDebug.DEBUG)
 						{
 							debug.verbose("FromHandle using delegate gave  " + (rslt==null ? "<NULL>" : rslt.GetType().ToString()));
 						}
@@ -431,10 +431,10 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 					if(ps is System.Windows.Interop.HwndSource)
 					{
 						IntPtr hndl = ((System.Windows.Interop.HwndSource)ps).Handle;
-						Privaro.Test.Ft.Domain.Win.IWinControl win = new Privaro.Test.Ft.Domain.Win.Win32Object(hndl);
+						Rational.Test.Ft.Domain.Pdf.IWinControl win = new Rational.Test.Ft.Domain.Pdf.Win32Object(hndl);
 				
 						IntPtr hwndParent = System.IntPtr.Zero;
-						Privaro.Test.Ft.Domain.Win.IWinControl accessibleParent = win.AccessibleParent;
+						Rational.Test.Ft.Domain.Pdf.IWinControl accessibleParent = win.AccessibleParent;
 						if(accessibleParent!=null)
 						{
 							hwndParent = accessibleParent.HWND; 
@@ -480,7 +480,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 		{
 			ProxyTestObject[]	o = null;
 			ProxyTestObject[]	list = GetChildren();
-			if(Privaro.Test.Ft.Util.FtDebug.DEBUG)
+			if(Rational.Test.Ft.Util.FtDebug.DEBUG)
 			{
 				debug.Debug(this.theTestObject.ToString() +"->GetMappableChildren () children=" + list);
 			}
@@ -994,7 +994,7 @@ namespace Privaro.Test.Ft.Domain.Net.Wpf
 			{
 				if (FtDebug.DEBUG)
 				{
-					debug.Error("VisualProxy:NClick: screen point is empty , not going to click anywhere");
+					debug.Error("VisualProxy:NClick: screen point is outside the visible rectangle, not going to click anywhere");
 				}
 			}
 			else

@@ -6,11 +6,8 @@ using System.Net.Sockets;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Value;
 using Value = Rational.Test.Ft.Value;
-using Rational.Test.Ft.Value.Impl;
 using Rational.Test.Ft;
-using SDotNet.Reflection;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Impl;
 using System.Windows.Automation;
 using System.Windows.Forms;
 using Rational.Test.Ft.Script;
@@ -20,7 +17,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// <summary>
 	/// Spy definition for System.Windows.Documents.AnchoredBlock
 	/// </summary>
-	[ThreadingModel(ThreadingModel.MTA)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class AnchoredBlockProxy : TextElementProxy
 	{
 		public AnchoredBlockProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)

@@ -5,20 +5,18 @@ using System.Net.Sockets;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Value;
 using Value = Rational.Test.Ft.Value;
-using Rational.Test.Ft.Value.Impl;
 using Rational.Test.Ft;
-using SDotNet.Reflection;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Domain.Impl;
 using System.Windows.Automation;
 using System.Windows.Forms;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Point = System.Drawing.Point;
+using Message = Rational.Test.Ft.Util.Message;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.MTA)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class CheckBoxProxy : ToggleButtonProxy, Rational.Test.Ft.Object.Interfaces.IToggleGUI, Rational.Test.Ft.Object.Interfaces.IToggle
 	{
 		protected State initState;
@@ -66,26 +64,26 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			int eventState = action.GetEventState();
  
 			switch (eventState) {
-				case (MouseButtonState.PRE_DOWN) :
+				case (MouseEventArgs.PRE_DOWN) :
 					// Multi-clicks and drags are handled at pre-up, and single clicks at post-up.
 					if (action.GetClickCount() != SINGLE_CLICK) {
 						return;		
 					}
 					ProcessPreDownMouseEvent (action);
 					break;					
-				case (MouseButtonState.PRE_UP) :
+				case (MouseEventArgs.PRE_UP) :
 					if ((action.GetClickCount() == SINGLE_CLICK) && (!action.IsDrag())) {
 						return;		
 					}
 					ProcessPreUpMouseEvent (action);
 					break;
-				case  (MouseButtonState.POST_UP) :
+				case  (MouseEventArgs.POST_UP) :
 					if ((action.GetClickCount() != SINGLE_CLICK) || (!IsPointInObject (lastPoint))) {
 						return;		
 					}				
 					ProcessPostUpMouseEvent (action);
 					break;
-				case  (MouseButtonState.MOVE) :
+				case  (MouseEventArgs.HOVER) :
 					ProcessHoverMouseEvent (action);
 					break;
 			}

@@ -22,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// Implements ControlWithSubobjectsProxy.
     /// </summary>
-    [ThreadingModel (ThreadingModel.BOTH)]
+    [ThreadingModel (ThreadingModel.STA)]
     public class ControlWithSubobjectsProxy : ControlProxy, IWpfGraphicalSubitem
     {
         protected ArrayList ScrollArgs;
@@ -499,7 +499,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             // is also added as the last argument.
             if (DragMethod == false && nthPointArgs != null)
             {
-                object[] bracketArgs = new Object[nthPointArgs.Count];
+                object[] bracketArgs = new object[nthPointArgs.Count];
                 for (int i = 0; i < nthPointArgs.Count; ++i)
                     bracketArgs[i] = nthPointArgs[i];
 
@@ -1121,9 +1121,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         protected virtual bool IsScrollSubitem(SubitemInfo info1, SubitemInfo info2)
         {
-            if (info1 is ScrollSubitemInfo ||
+            if (info1 is WpfScrollSubitemInfo ||
                     info1 is ClientScrollSubitemInfo ||
-                    info2 is ScrollSubitemInfo ||
+                    info2 is WpfScrollSubitemInfo ||
                     info2 is ClientScrollSubitemInfo)
                 return true;
 

@@ -10,7 +10,7 @@ using Rational.Test.Ft.Vp;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class DecoratorProxy : FrameworkElementProxy
 	{
 		public DecoratorProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

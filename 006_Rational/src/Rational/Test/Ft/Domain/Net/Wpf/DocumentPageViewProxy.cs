@@ -12,7 +12,7 @@ using Rational.Test.Ft.Vp;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class DocumentPageViewProxy : FrameworkElementProxy
 	{
 		public DocumentPageViewProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

@@ -9,7 +9,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// Adds no behaviour of its own; document viewer elements are handled entirely as controls with
 	/// subobjects.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class DocumentViewerBaseProxy : ControlWithSubobjectsProxy
 	{
 		public DocumentViewerBaseProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

@@ -8,12 +8,11 @@ using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.Net;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Vp;
-using Rational.Test.Ft.Value.Net;
 
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class ElementHostProxy : Rational.Test.Ft.Domain.Net.ControlProxy
 	{
 		/// <summary> 
@@ -23,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		/// <param name="channel"> The channel which the TestDomain used to 
 		/// create this proxy, the returned data will be sent by this channel</param>
 		/// <param name="theTestObject"> The object which this proxy stands for.</param>
-		 public ElementHostProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : base (domain, channel, theTestObject)
+		 public ElementHostProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base (domain, channel, theTestObject)
 		 {}
 
 		 /// <summary>

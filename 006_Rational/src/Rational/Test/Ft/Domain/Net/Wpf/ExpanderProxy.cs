@@ -14,7 +14,7 @@ using Action = Rational.Test.Ft.Script.Action;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class ExpanderProxy : HeaderedContentControlProxy
 	{
 		/// <summary>

@@ -4,7 +4,7 @@ using Rational.Test.Ft.Domain.Net;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class FixedDocumentProxy : FrameworkContentElementProxy
 	{
 		FixedDocument myFixedDoc;

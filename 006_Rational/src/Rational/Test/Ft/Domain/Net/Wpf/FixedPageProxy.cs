@@ -5,7 +5,7 @@ using Rational.Test.Ft.Domain.Net;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class FixedPageProxy : FrameworkElementProxy
 	{
 		public FixedPageProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

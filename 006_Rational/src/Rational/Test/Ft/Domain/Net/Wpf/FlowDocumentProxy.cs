@@ -5,7 +5,7 @@ using Rational.Test.Ft.Domain.Net;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class FlowDocumentProxy : FrameworkContentElementProxy
 	{
 		public FlowDocumentProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

@@ -6,7 +6,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// <summary>
 	/// Adds nothing to ControlProxy; children and recognition come from the base class.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class FlowDocumentReaderProxy : ControlProxy
 	{
 		public FlowDocumentReaderProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

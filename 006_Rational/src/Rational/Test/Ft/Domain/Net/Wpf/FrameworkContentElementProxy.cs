@@ -11,7 +11,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// Base for WPF content elements that are not visuals: parent comes from the logical tree and
 	/// children are flattened down to mappable ones.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.SINGLE_THREADED)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class FrameworkContentElementProxy : ContentElementProxy
 	{
 		#region Consts
@@ -20,7 +20,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		public const String ROLEINDEX = ".roleIndex";
 		#endregion
 
-		public FrameworkContentElementProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : base (domain, channel, theTestObject)
+		public FrameworkContentElementProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base (domain, channel, theTestObject)
 		{
 		}
 		

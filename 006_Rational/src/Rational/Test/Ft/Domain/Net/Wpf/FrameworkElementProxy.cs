@@ -31,7 +31,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// Every member here touches WPF elements, so calls are expected on the WPF dispatcher thread
 	/// that owns theTestObject.
 	/// </summary>
-	[ThreadingModel (ThreadingModel.WPF)]
+	[ThreadingModel (ThreadingModel.STA)]
 	public class FrameworkElementProxy : UIElementProxy
 	{
 		/// <summary>
@@ -934,7 +934,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			return child;
 		}
 
-		public override Object GetProperty(string propertyName)
+		public override object GetProperty(string propertyName)
 		{
 			if(propertyName == TOOLTIPTEXTPROPERTY)
 			{
@@ -949,7 +949,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			// Returns an empty string, never null, when there is no tooltip.
 			string tooltipText = string.Empty;
 			if(myTestObject.ToolTip!= null){
-				Object toolTip = myTestObject.ToolTip;
+				object toolTip = myTestObject.ToolTip;
 				if(toolTip is String){
 					tooltipText = toolTip as String;
 				}

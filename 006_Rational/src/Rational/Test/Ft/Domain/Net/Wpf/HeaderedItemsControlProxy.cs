@@ -477,7 +477,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 					subitemValue = ( ( Text ) subitem ).GetText();
 					foundCnt = ( ( Text ) subitem ).GetIndex();
 
-					Object header = hdrItmsCtrl.Header;
+					object header = hdrItmsCtrl.Header;
 					if( header is string )
 					{
 						if( header.ToString().Equals( subitemValue ) )

@@ -8,7 +8,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	using Vp;
 	
 	
-	[ThreadingModel(Rational.Test.Ft.Domain.ThreadingModel.Main)]
+	[ThreadingModel(Rational.Test.Ft.Domain.ThreadingModel.STA)]
 	public class InlineUIContainerProxy:TextElementProxy
 	{
 		

@@ -18,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	using System.Collections.Generic;
     using System.Windows.Automation.Peers;
 
-	[Rational.Test.Ft.Domain.ThreadingModel(Rational.Test.Ft.Domain.ThreadingModel.Main)]
+	[Rational.Test.Ft.Domain.ThreadingModel(Rational.Test.Ft.Domain.ThreadingModel.STA)]
     public class ItemsControlProxy : ControlWithSubobjectsProxy
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	using Rational.Test.Ft.Vp;
 	using Rational.Test.Ft.Vp.Impl;
 
-	[Rational.Test.Ft.Domain.ThreadingModel(Rational.Test.Ft.Domain.ThreadingModel.Main)]
+	[Rational.Test.Ft.Domain.ThreadingModel(Rational.Test.Ft.Domain.ThreadingModel.STA)]
 	public class LabelProxy : ContentControlProxy
 	{
 		

@@ -15,14 +15,13 @@ using Rational.Test.Ft;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using Rational.Test.Ft.Values;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
     /// <summary>
     /// <para>Child Controls: <see cref="ListItemProxy"/></para>
     /// </summary>
-    [ThreadingModel(ThreadingModel.Both)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class ListBoxProxy : SelectorProxy, ISelect
     {
         /// <summary>
@@ -38,7 +37,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         /// <param name="domain"></param>
         /// <param name="channel"></param>
         /// <param name="theTestObject"></param>
-        public ListBoxProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public ListBoxProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             // The cast throws if the domain ever binds this proxy to something that is not a
@@ -704,7 +703,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 this.subitem = subitem;
             }
 
-            public override Object Send()
+            public override object Send()
             {
                 throw new SubitemNotFoundException(subitem);
             }

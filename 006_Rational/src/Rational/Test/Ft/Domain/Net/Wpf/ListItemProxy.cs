@@ -11,10 +11,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// <para>Child Controls: <see cref="ParagraphProxy"/> and nested <see cref="ListProxy"/></para>
     /// </summary>
-    [ThreadingModel(ThreadingModel.Both)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class ListItemProxy : ParagraphProxy
     {
-        public ListItemProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public ListItemProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         { }
 

@@ -11,10 +11,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// <para>Child Controls: <see cref="ListItemProxy"/></para>
     /// </summary>
-    [ThreadingModel(ThreadingModel.Both)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class ListProxy : ParagraphProxy
     {
-        public ListProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public ListProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         { }
 

@@ -16,7 +16,6 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using Rational.Test.Net.Wpf;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
@@ -33,7 +32,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         /// <param name="domain"></param>
         /// <param name="channel"></param>
         /// <param name="theTestObject"></param>
-        public ListViewItemProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public ListViewItemProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             this.myTestObject = (ListViewItem)theTestObject;

@@ -11,13 +11,11 @@ using System.Windows.Media;
 
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.SubitemInfo;
 using Rational.Test.Ft.Sys;
 
 
 using Rational.Test.Ft.Util;
 
-using Rational.Test.Ft.Util.Debug;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 
@@ -36,7 +34,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 		protected readonly String TESTDATA_TABLE_CONTENTS_SELECTED_TEXT_DESCRIPTION = Message.Fmt("wpf.listview.datavp_tablecontents_selectedtext");
 
 
-		public ListViewProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : base(domain, channel, theTestObject) {
+		public ListViewProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject) {
 			myTestObject = (ListView) theTestObject;
 		}
 
@@ -326,7 +324,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 						// The width comes from the headers already set on the table, so each item
 						// contributes only as many cells as there are columns.
 						columnCount = data.GetColumnCount();
-						Object[] row = new Object[columnCount];
+						object[] row = new object[columnCount];
 						for (int k = 0; k < columnCount; k++) {
 							// Row 0 of the item's data holds that item's cells.
 							row[k] = itemData.GetCell(0, k);
@@ -370,7 +368,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 								itemData = (ITestDataTable) itemProxyTestObject.GetTestData(TESTDATA_CONTENT);
 							}
 							columnCount = data.GetColumnCount();
-							Object[] row = new Object[columnCount];
+							object[] row = new object[columnCount];
 							for (int k = 0; k < columnCount; k++) {
 								row[k] = itemData.GetCell(0, k);
 							}
@@ -438,7 +436,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 
 				while (enumeration.MoveNext()) {
 					GridViewColumn col = enumeration.Current;
-					Object header = col.Header;
+					object header = col.Header;
 					if (header is System.Windows.Media.Visual) {
 						base_children.Add(domain.GetProxy(header, channel));
 					}
@@ -459,7 +457,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 		/// Returns boxed row indices of the selected items. Rows without a realized container are
 		/// never reported.
 		/// </summary>
-		protected override Object[] GetSelectedIndices() {
+		protected override object[] GetSelectedIndices() {
 			ArrayList selectedItems = new ArrayList();
 			if ((myTestObject.Items != null) && (myTestObject.Items.Count > 0)) {
 				ItemCollection ic = myTestObject.Items;
@@ -473,7 +471,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 				}
 			}
 
-			Object[] objArray = new Object[selectedItems.Count];
+			object[] objArray = new object[selectedItems.Count];
 			selectedItems.CopyTo(objArray);
 			return objArray;
 		}
@@ -509,7 +507,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 				gvc.CopyTo(gvcArray, 0);
 
 				if (index < gvcArray.Length) {
-					Object header = gvcArray[index].Header;
+					object header = gvcArray[index].Header;
 					if ((header is String) && (header != null)) {
 						columnHeader = header.ToString();
 					}

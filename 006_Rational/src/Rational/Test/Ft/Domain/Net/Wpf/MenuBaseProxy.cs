@@ -14,7 +14,6 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     using System.Windows.Controls.Primitives;
     using Rational.Test.Ft;
     using Rational.Test.Ft.Util;
-    using Rational.Test.Script;
     using System.Collections.Generic;
     using Rational.Test.Ft.Script;
     using Point = System.Windows.Point;
@@ -23,7 +22,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// Proxy for a WPF MenuBase. It exposes the menu tree as test data and resolves a recorded
     /// label or index path to a point that can be clicked.
     /// </summary>
-    [ThreadingModel(ThreadingModel.MAIN_STA_THREAD)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class MenuBaseProxy : ItemsControlProxy
     {
         private MenuBase myMenuBaseObject;
@@ -205,8 +204,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                             ItemsControlProxy parentProxy = (ItemsControlProxy)domain.GetProxy(parent, channel);
                             Point pt = getTextClickablePoint(curMenuObject);
                             // The automation point is in screen space, so it is mapped into
-                            // myScreen's coordinates before the rectangle is built.
-                            Point ptInCorrectVirtualScreen = myScreen.PointFromScreen(pt);
+                            // the menu element's coordinates before the rectangle is built.
+                            Point ptInCorrectVirtualScreen = ((UIElement)theTestObject).PointFromScreen(pt);
 
                             // This is a 2x2 rectangle around the click point. For example, (100,
                             // 50) gives (99, 49) to (101, 51).

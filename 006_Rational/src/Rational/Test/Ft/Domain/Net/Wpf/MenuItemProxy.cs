@@ -15,7 +15,6 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     using Rational.Test.Ft;
     using Rational.Test.Ft.Vp.Impl;
     using Rational.Test.Ft.Util;
-    using Rational.Test.Script;
     using System.Collections.Generic;
     using Rational.Test.Ft.Script;
     using Point = System.Windows.Point;
@@ -24,7 +23,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// Proxy for a single WPF MenuItem. A click on it is recorded against the enclosing menu as a
     /// path of labels or positions.
     /// </summary>
-    [ThreadingModel(ThreadingModel.MAIN_STA_THREAD)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class MenuItemProxy : HeaderedItemsControlProxy
     {
         private MenuItem myMenuItemObject;

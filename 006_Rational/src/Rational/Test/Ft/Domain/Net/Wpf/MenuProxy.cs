@@ -1,14 +1,13 @@
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
     using Rational.Test.Ft.Domain;
-    using Rational.Test.Script;
     using System.Windows.Controls;
     using Rational.Test.Ft;
 
     /// <summary>
     /// Adds nothing to MenuBaseProxy beyond keeping a typed reference to the Menu.
     /// </summary>
-    [ThreadingModel(ThreadingModel.MAIN_STA_THREAD)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class MenuProxy : MenuBaseProxy
     {
         private Menu myMenuObject;

@@ -6,6 +6,8 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys.Graphical;
 using NonClientObject = Rational.Test.Ft.Sys.Graphical.Win32Layer.NonClientObject;
 using Size = System.Windows.Size;
+using Rect = System.Windows.Rect;
+using Window = System.Windows.Window;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
@@ -58,7 +60,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             {
                 case NonClientObject.HTCLOSE:
                     return new NCClose(window);
-                case NonClientObject.HTMAXBUTTON:
+                case NonClientObject.HTMAXIMIZE:
                     return new NCMaximize(window);
                 case NonClientObject.HTMINBUTTON:
                     return new NCMinimize(window);

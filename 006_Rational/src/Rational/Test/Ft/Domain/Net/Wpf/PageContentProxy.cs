@@ -54,7 +54,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
             if (testDataType == TESTDATA_LINK_TARGETS)
             {
-                Object[] testDataRows = getLinksData();
+                object[] testDataRows = getLinksData();
                 ITestDataElementList linkTargetList = new TestDataElementList(testDataRows);
                 ITestDataList linkTargetRows = new TestDataList(linkTargetList);
                 testData = linkTargetRows;
@@ -71,9 +71,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         /// Returns null, not an empty array, when there are no link targets; names keep collection
         /// order and may be null.
         /// </summary>
-        private Object[] getLinksData()
+        private object[] getLinksData()
         {
-            Object[] retVal = null;
+            object[] retVal = null;
             LinkTargetCollection linkTargets = ((PageContent)theTestObject).LinkTargets;
             if (linkTargets != null && linkTargets.Count > 0)
             {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Drawing;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Util;

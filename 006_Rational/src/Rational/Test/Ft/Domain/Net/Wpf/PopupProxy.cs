@@ -2,7 +2,6 @@ using System.Collections;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Drawing;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using rs = Rational.Test.Ft.Script;

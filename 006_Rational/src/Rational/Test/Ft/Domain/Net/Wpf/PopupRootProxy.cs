@@ -3,12 +3,10 @@ using System.Drawing;
 
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
-using Rational.Test.Ft.Drawing;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using Win = Rational.Test.Ft.Domain.Win32;
 using rsys = Rational.Test.Ft.Sys;
 using System.Windows;
 

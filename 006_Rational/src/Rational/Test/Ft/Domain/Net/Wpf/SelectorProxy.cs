@@ -20,7 +20,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 	/// Proxy for a WPF Selector that reports the single selected item, its text and its index as
 	/// check data.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.EITHER)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class SelectorProxy : ItemsControlProxy {
 
 		private Selector mySelectorObject;

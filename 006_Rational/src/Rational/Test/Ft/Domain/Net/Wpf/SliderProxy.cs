@@ -17,7 +17,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
     /// Proxy for a WPF Slider that records clicks and drags as position steps and replays them by
     /// setting Value directly.
     /// </summary>
-    [ThreadingModel(ThreadingModel.EITHER)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class SliderProxy : RangeBaseProxy, IClickTo {
 
         /// <summary>
@@ -32,10 +32,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
         /// Event state flags as reported by the mouse action; each state is handled once in
         /// ProcessMouseEvent.
         /// </summary>
-        private const int EVENT_PRE_DOWN = 1;
-        private const int EVENT_PRE_UP = 2;
-        private const int EVENT_POST_UP = 4;
-        private const int EVENT_HOVER = 8;
+        private const int EVENT_PRE_DOWN = MouseEventArgs.PRE_DOWN;
+        private const int EVENT_PRE_UP = MouseEventArgs.PRE_UP;
+        private const int EVENT_POST_UP = MouseEventArgs.POST_UP;
+        private const int EVENT_HOVER = MouseEventArgs.HOVER;
 
         private Slider myTestObject;
         /// <summary>

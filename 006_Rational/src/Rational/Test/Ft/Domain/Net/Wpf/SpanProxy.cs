@@ -12,7 +12,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 	/// <summary>
 	/// Dotnet Span class
 	/// </summary>
-	[ThreadingModel(ThreadingModel.EITHER)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class SpanProxy : TextElementProxy {
 		public SpanProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
 			: base(domain, channel, theTestObject) {

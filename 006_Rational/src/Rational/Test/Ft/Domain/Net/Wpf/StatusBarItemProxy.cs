@@ -8,7 +8,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 	/// <summary>
 	/// Proxy for a StatusBarItem; the item itself is kept out of the test object map.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.EITHER)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class StatusBarItemProxy : ContentControlProxy {
 
 		public StatusBarItemProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)

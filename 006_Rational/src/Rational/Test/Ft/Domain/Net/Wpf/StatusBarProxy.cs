@@ -18,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
     /// Proxy for a WPF StatusBar; it only gives the role, and the rest comes from the items control
     /// proxy.
     /// </summary>
-    [ThreadingModel(ThreadingModel.EITHER)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class StatusBarProxy : ItemsControlProxy {
 
         private StatusBar myStatusBarObject;

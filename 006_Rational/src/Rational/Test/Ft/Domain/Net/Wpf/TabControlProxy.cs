@@ -13,7 +13,7 @@ using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.SingleThreaded)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TabControlProxy : SelectorProxy
     {
         /// <summary>

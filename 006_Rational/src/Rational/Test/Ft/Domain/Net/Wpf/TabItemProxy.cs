@@ -8,7 +8,6 @@ using System.Windows.Automation.Peers;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Settings;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 
@@ -19,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// Proxy for WPF Tabitem.
     /// </summary>
-    [ThreadingModel(ThreadingModel.SingleThreaded)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TabItemProxy : HeaderedContentControlProxy
     {
         private TabItem myTabItemtObject;

@@ -9,7 +9,7 @@ using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.SingleThreaded)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TableCellProxy: TextElementProxy
     {
         public TableCellProxy(NetTestDomainImplementation domain, Rational.Test.Ft.Domain.IChannel channel, object theTestObject): 

@@ -5,7 +5,7 @@ using System.Windows.Documents;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.SingleThreaded)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TableRowGroupProxy: TextElementProxy
     {
         public TableRowGroupProxy(NetTestDomainImplementation domain, Rational.Test.Ft.Domain.IChannel channel, object theTestObject): 

@@ -14,7 +14,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// WPF TextBlockProxy object
     /// </summary>
-    [ThreadingModel(ThreadingModel.SingleThreaded)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TextBlockProxy : FrameworkElementProxy
     {
         private TextBlock myTestObject;

@@ -7,7 +7,7 @@ using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.SingleThreaded)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TextBoxBaseProxy : ControlProxy
     {
         public TextBoxBaseProxy(NetTestDomainImplementation domain, Rational.Test.Ft.Domain.IChannel channel, object theTestObject)

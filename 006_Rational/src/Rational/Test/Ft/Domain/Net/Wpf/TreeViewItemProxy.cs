@@ -11,6 +11,7 @@ using Rational.Test.Ft.Sys.Graphical;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
+using Point = System.Drawing.Point;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
@@ -19,7 +20,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// text, image or index path, and exposes the tree hierarchy as verification data. Recorded
     /// commands are attached to the enclosing TreeView, not to this item.
     /// </summary>
-    [ThreadingModel(ThreadingModel.MTA)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class TreeViewItemProxy : HeaderedItemsControlProxy
     {
         /// <summary>
@@ -77,7 +78,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             int eventState = action.GetEventState();
             switch (eventState)
             {
-                case (int)MouseEventState.M_PRE_DOWN:
+                case MouseEventArgs.PRE_DOWN:
                     {
                         // A click on the expander records a setState command. A click anywhere
                         // else is recorded by the base as an ordinary click.
@@ -87,7 +88,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                             //here or in base. If the mouse is clicked on the expander, the 
                             //expander state has to be recorded. If not, the command has to be 
                             //recorded using the base
-                            IMouseEventInfo mouseEvtInfo = action.GetEventInfo((int)EventState.INITIAL_STATE);
+                            IMouseEventInfo mouseEvtInfo = action.GetEventInfo(0);
                             System.Drawing.Point pt = new System.Drawing.Point(mouseEvtInfo.GetX(),
                                 mouseEvtInfo.GetY());
                             if (isPointInExpandCollapseRegion(pt))
@@ -123,7 +124,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         protected void ProcessPreDownMouseEvent(IMouseActionInfo action)
         {
             preDownState = GetScriptCommandFlags();
-            IMouseEventInfo mouseEvtInfo = action.GetEventInfo((int)EventState.INITIAL_STATE);
+            IMouseEventInfo mouseEvtInfo = action.GetEventInfo(0);
             Point pt = new Point(mouseEvtInfo.GetX(),
                 mouseEvtInfo.GetY());
             if (isPointInExpandCollapseRegion(pt))

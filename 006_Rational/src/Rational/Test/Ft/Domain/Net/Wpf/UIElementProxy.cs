@@ -14,7 +14,6 @@ using Rational.Test.Ft.Sys;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.ObjectMap;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Util;
 using RFS = Rational.Test.Ft.Script;
@@ -22,7 +21,7 @@ using Image = System.Windows.Controls.Image;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.HAS_SUBMAP_THREAD_AFFINITY)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class UIElementProxy : VisualProxy
 	{	
 
@@ -61,8 +60,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		protected readonly string TESTDATA_SELECTED_INDEX_DESCRIPTION	= Message.Fmt("wpf.selector.datavp_selectedindex");
 		protected readonly string TESTDATA_IMAGE_FILENAME_DESCRIPTION	= Message.Fmt("wpf.image.datavp_filename");
 		protected readonly string TESTDATA_TITLE_DESCRIPTION			= Message.Fmt("wpf.window.datavp_title");
-		protected readonly string TESTDATA_HEADER_DESCRIPTION			= Message.Fmt("wpf.headereditemscontrol.datavp_header");
-		protected readonly string TESTDATA_HEADER_TEXT_DESCRIPTION		= Message.Fmt("wpf.headereditemscontrol.datavp_headertext");
+		protected static readonly string TESTDATA_HEADER_DESCRIPTION			= Message.Fmt("wpf.headereditemscontrol.datavp_header");
+		protected static readonly string TESTDATA_HEADER_TEXT_DESCRIPTION		= Message.Fmt("wpf.headereditemscontrol.datavp_headertext");
 		protected readonly string TESTDATA_MENU_HIERARCHY_DESCRIPTION	= Message.Fmt("wpf.menubase.datavp_menuhierarchy");
 		protected readonly string TESTDATA_LINK_TARGETS_DESCRIPTION		= Message.Fmt("wpf.pagecontent.datavp_linktargets");
 		protected readonly string TESTDATA_REPEAT_CHARACTER_DESCRIPTION	= Message.Fmt("wpf.passwordbox.repeat_character");

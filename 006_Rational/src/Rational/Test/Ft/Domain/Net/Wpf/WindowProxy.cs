@@ -13,14 +13,14 @@ using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
-using Rational.Test.Utilities;
-using Rational.Test.Ft.Sys.Graphical.Win32Layer;
+using static Rational.Test.Ft.Sys.Graphical.Win32Layer;
+using Rect = System.Windows.Rect;
+using Window = System.Windows.Window;
 using Rational.Test.Ft;
-using Rational.Test.Ft.Log;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREAD)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class WindowProxy : ContentControlProxy, Rational.Test.Ft.Object.Interfaces.ITopWindow, Rational.Test.Ft.Object.Interfaces.IFrame, Rational.Test.Ft.Object.Interfaces.IGraphical
 	{
 		#region Constants
@@ -189,7 +189,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				// A minimized window is restored through ShowWindow with SW_RESTORE, while a
 				// maximized one is set back to Normal.
 				System.Windows.Interop.WindowInteropHelper wih = new System.Windows.Interop.WindowInteropHelper(myTestObject);
-				Win32Layer.ShowWindow(wih.Handle, ShowCommands.SW_RESTORE);
+				Win32Layer.ShowWindow(wih.Handle, Win32Layer.SW_RESTORE);
 			}
 			else if (myTestObject.WindowState == System.Windows.WindowState.Maximized)
 				myTestObject.WindowState = System.Windows.WindowState.Normal;
@@ -250,7 +250,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			// bits, e.g. (100, 50) becomes 100 + (50 << 16) = 3276900. A negative x on a monitor
 			// left of the primary is not masked to 16 bits here.
 			return (NonClientObject)Win32Layer.SendMessage(wih.Handle,
-				WindowMessage.WM_NCHITTEST, 0,
+				Win32Layer.WM_NCHITTEST, 0,
 				screenPt.X + (screenPt.Y << 16));
 		}
 		//--------------------------------------------------------------
@@ -261,12 +261,12 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			NonClientObject ncObject = GetNonClientObject(screenPt);
 			switch (ncObject)
 			{
-				case NonClientObject.MOVE:
-				case NonClientObject.SYSTEM_MENU:
-				case NonClientObject.MINIMIZE_BUTTON:
-				case NonClientObject.MAXIMIZE_BUTTON:
-				case NonClientObject.CLOSE:
-				case NonClientObject.HELP:
+				case NonClientObject.HTCAPTION:
+				case NonClientObject.HTSYSMENU:
+				case NonClientObject.HTMINBUTTON:
+				case NonClientObject.HTMAXIMIZE:
+				case NonClientObject.HTCLOSE:
+				case NonClientObject.HTHELP:
 					nc = NCButton.GetButton(myTestObject, ncObject);
 					break;
 			}
@@ -323,7 +323,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			int gestureState = action.GetEventState();
 			switch (gestureState)
 			{
-				case IMouseActionInfo.PRESS:
+				case MouseEventArgs.PRE_DOWN:
 					if (action.GetClickCount() == 1)
 					{
 						// record single click mouse down attributes
@@ -341,8 +341,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 					break;
 
-				case IMouseActionInfo.RELEASE:
-				case IMouseActionInfo.DRAG:
+				case MouseEventArgs.PRE_UP:
+				case MouseEventArgs.POST_UP:
 
 					bool isDrag = action.IsDrag();
 					// generate pre-mouse-up event
@@ -360,25 +360,25 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 					// Only a finished release outside the title bar's move area is filtered with
 					// 4; dragging the title bar keeps its events so SetDrag can record a move or
 					// drag.
-					if (action.GetEventState() != IMouseActionInfo.DRAG
-						&& this.ncObject != NonClientObject.MOVE)
+					if (action.GetEventState() != MouseEventArgs.POST_UP
+						&& this.ncObject != NonClientObject.HTCAPTION)
 					{
 						action.SetMouseEventFilter(4);
 					}
 
 					// Handle Double Click of the Nonclient area of the window by dispatching
 					// an additional action.
-					if (action.GetEventState() == IMouseActionInfo.DRAG
+					if (action.GetEventState() == MouseEventArgs.POST_UP
 						&& action.GetClickCount() == 2
 						&& !isDrag
-						&& ncObject == NonClientObject.MOVE)
+						&& ncObject == NonClientObject.HTCAPTION)
 					{
 						ProcessPostUpMouseEvent(action);
 					}
 
 					break;
 
-				case IMouseActionInfo.MOVE:
+				case MouseEventArgs.HOVER:
 
 					ProcessHoverMouseEvent(action);
 
@@ -446,7 +446,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 				// setup filter mask so that we only get note
 				// that a double mouse down occurred
-				action.SetMouseEventFilter(IMouseActionInfo.FILTER_NOTIFY_DOWN | IMouseActionInfo.GESTURE_DRAG);
+				action.SetMouseEventFilter(MouseEventArgs.PRE_UP | MouseEventArgs.POST_UP);
 			}
 		}
 
@@ -509,7 +509,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			NonClientObject nc = ncObject;
 			switch (nc)
 			{
-				case NonClientObject.MOVE:
+				case NonClientObject.HTCAPTION:
 					// A modifiers value of 1 means a plain title-bar drag, which is recorded as a
 					// move to a new top-left corner; any other value is recorded as a drag between
 					// two window-relative points.
@@ -541,36 +541,36 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 						decodedData.Add(new System.Drawing.Point(nthPoint.X - postUpRect.X, nthPoint.Y - postUpRect.Y));
 					}
 					break;
-				case NonClientObject.BOTTOM:
+				case NonClientObject.HTBOTTOM:
 					decodedData.Add(screenRect.Width);
 					decodedData.Add(screenRect.Height + movedY);
 					break;
-				case NonClientObject.TOP:
+				case NonClientObject.HTTOP:
 					decodedData.Add(screenRect.Width);
 					decodedData.Add(screenRect.Height - movedY);
 					break;
-				case NonClientObject.LEFT:
+				case NonClientObject.HTLEFT:
 					decodedData.Add(screenRect.Width - movedX);
 					decodedData.Add(screenRect.Height);
 					break;
-				case NonClientObject.RIGHT:
+				case NonClientObject.HTRIGHT:
 					decodedData.Add(screenRect.Width + movedX);
 					decodedData.Add(screenRect.Height);
 					break;
 
-				case NonClientObject.BOTTOM_LEFT:
+				case NonClientObject.HTBOTTOMLEFT:
 					decodedData.Add(screenRect.Width - movedX);
 					decodedData.Add(screenRect.Height + movedY);
 					break;
-				case NonClientObject.BOTTOM_RIGHT:
+				case NonClientObject.HTBOTTOMRIGHT:
 					decodedData.Add(screenRect.Width + movedX);
 					decodedData.Add(screenRect.Height + movedY);
 					break;
-				case NonClientObject.TOP_LEFT:
+				case NonClientObject.HTTOPLEFT:
 					decodedData.Add(screenRect.Width - movedX);
 					decodedData.Add(screenRect.Height - movedY);
 					break;
-				case NonClientObject.TOP_RIGHT:
+				case NonClientObject.HTTOPRIGHT:
 					decodedData.Add(screenRect.Width + movedX);
 					decodedData.Add(screenRect.Height - movedY);
 					break;
@@ -907,7 +907,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			IntPtr windowHandle = wih.Handle;
 			for (int i = 0; i < allTopWindows.Length; i++)
 			{
-				IntPtr ownedWindow = Win32Layer.GetWindow(allTopWindows[i], (uint)CommandMap.GW_OWNER);
+				IntPtr ownedWindow = Win32Layer.GetWindow(allTopWindows[i], (uint)Win32Layer.GW_OWNER);
 				if (windowHandle.Equals(ownedWindow))
 				{
 					foundWindows.Add(allTopWindows[i]);

@@ -6,16 +6,14 @@ using System.Resources;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
-using Rational.Test.Ft.Log;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Sys.Graphical.Win32Layer;
+using static Rational.Test.Ft.Sys.Graphical.Win32Layer;
 using Rational.Test.Ft.Value;
-using Rational.Test.Ft.Sys.NET3;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.SINGLE_THREAD)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class WindowsFormsHostProxy : HwndHostProxy
 	{
 		public WindowsFormsHostProxy(NetTestDomainImplementation domain, IChannel channel, System.Object theTestObject)

@@ -41,7 +41,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		{
 			// Walks up from the header to the nearest Visual ancestor whose proxy is mapped.
 			// Non-visual ancestors are skipped but still climbed through.
-			DependencyObject parentElem = WpfUtil.GetParent( this.b );
+			DependencyObject parentElem = WpfUtil.GetParent( (DependencyObject)this.theTestObject );
 
 			// find the parent that will respond to the same event
 			ProxyTestObject oParentProxy = null;

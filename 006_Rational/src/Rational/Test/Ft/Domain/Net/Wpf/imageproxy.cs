@@ -6,7 +6,6 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
-using Rational.Test.Ft.Window;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Collections;
