@@ -5,6 +5,7 @@ using System.Diagnostics;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.Net;
 using Rational.Test.Ft.Script;
+using Button = System.Windows.Controls.Button;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Vp;
@@ -23,7 +24,7 @@ using System.Windows.Controls.Primitives;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-	[ThreadingModel(ThreadingModel.ConfinedToCreatingThread)]
+	[ThreadingModel(ThreadingModel.STA)]
 	internal class CalenderItemProxy : ControlWithSubobjectsProxy
 	{
 		public CalendarItem myTestObject;
@@ -35,7 +36,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 		public override string GetTestObjectClassName()
 		{
-			return "WPFSelectGuiSubitemTestObject";
+			return "WpfSelectGuiSubitemTestObject";
 		}
 
 		public override string GetRole()

@@ -18,7 +18,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// <summary>
 	/// This proxy is bound to the thread that created it, like the CalendarItem proxy.
 	/// </summary>
-	[ThreadingModel(ThreadingModel.ConfinedToCreatingThread)]
+	[ThreadingModel(ThreadingModel.STA)]
 	internal class CalenderProxy : ControlProxy
 	{
 		/// <summary>

@@ -18,10 +18,11 @@ using Rational.Test.Ft.Sys.Graphical;
 using System.Reflection;
 using Rational.Test.Ft.Util;
 using System.Windows.Media;
+using Rect = System.Windows.Rect;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModelAttribute(ThreadingModel.DATA)]
+    [ThreadingModelAttribute(ThreadingModel.STA)]
     class DataGridProxy : ControlWithSubobjectsProxy
     {
         public DataGrid myTestObject;
@@ -75,11 +76,11 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             this.currentMethod = null;
             switch (action.GetEventState())
             {
-                case IMouseActionInfo_Fields.MOUSE_DOWN:
+                case MouseEventArgs.PRE_DOWN:
                     if (action.GetClickCount() == 1)
                         this.ProcessPreDownMouseEvent(action);
                     break;
-                case IMouseActionInfo_Fields.MOUSE_UP:
+                case MouseEventArgs.PRE_UP:
                     // A plain single click is recorded at mouse-down, so its mouse-up is skipped;
                     // drags, multi-clicks and expander clicks need the up event to finish the
                     // record.
@@ -87,7 +88,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                         break;
                     this.ProcessPreUpMouseEvent(action);
                     break;
-                case IMouseActionInfo_Fields.MOUSE_HOVER:
+                case MouseEventArgs.HOVER:
                     this.ProcessHoverMouseEvent(action);
                     break;
 
@@ -1151,7 +1152,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 int i = 0;
                 while (enumerator.MoveNext())
                 {
-                    Object current = enumerator.Current;
+                    object current = enumerator.Current;
                     string columnName = ((DataGridColumn)current).Header.ToString();
                     columncountbef++;
 
@@ -1324,7 +1325,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 int i = 0;
                 while (enumerator.MoveNext())
                 {
-                    Object current = enumerator.Current;
+                    object current = enumerator.Current;
                     string columnName = ((DataGridColumn)current).Header.ToString();
                     // columnIndex starts at -1 and moves with each column, so on break it equals
                     // the matching position. With no match it ends at count minus one, not -1.

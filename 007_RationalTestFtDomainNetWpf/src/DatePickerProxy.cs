@@ -8,13 +8,14 @@ using System.Windows.Media;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Script;
+using Button = System.Windows.Controls.Button;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Value;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.AST_MTA_REQUIRED)]
+    [ThreadingModel(ThreadingModel.STA)]
     class DatePickerProxy : ControlWithSubobjectsProxy
     {
         DatePicker myTestObject = null;
@@ -138,7 +139,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         #region Data Driven Support
         public override string GetTestObjectClassName()
         {
-            return "TextGuiSubitemTestObject";
+            return "WpfTextGuiSubitemTestObject";
         }
 
         public string GetText()

@@ -10,13 +10,13 @@ using System.Windows;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.AST_MTA_REQUIRED)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonApplicationMenuItemProxy : RibbonMenuItemProxy
     {
         RibbonApplicationMenuItem ribbonApplicationMenuItem;
 
         public RibbonApplicationMenuItemProxy
-            (NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : 
+            (NetTestDomainImplementation domain, IChannel channel, object theTestObject) : 
                base(domain, channel, theTestObject)
         {
             // The field stays null when the object is not a RibbonApplicationMenuItem; the base

@@ -16,17 +16,18 @@ using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Value;
 using Point = System.Windows.Point;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.AST_MTA_REQUIRED)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonApplicationMenuProxy : RibbonMenuButtonProxy
     {
         RibbonApplicationMenu ribbonApplicationMenu;
         FtDebug dbg = new FtDebug("RibbonApplicationMenuProxy");
         public RibbonApplicationMenuProxy(NetTestDomainImplementation domain, IChannel channel,
-                                            Object theTestObject) :
+                                            object theTestObject) :
             base(domain, channel, theTestObject)
         {
             if (theTestObject is RibbonApplicationMenu)

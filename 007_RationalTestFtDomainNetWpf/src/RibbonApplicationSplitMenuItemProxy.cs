@@ -11,13 +11,13 @@ using System.Windows.Automation.Peers;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
-    [ThreadingModel(ThreadingModel.AST_MTA_REQUIRED)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonApplicationSplitMenuItemProxy : RibbonSplitMenuItemProxy
     {
         RibbonApplicationSplitMenuItem ribbonApplicationSplitMenuItem;
 
         public RibbonApplicationSplitMenuItemProxy
-            (NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : 
+            (NetTestDomainImplementation domain, IChannel channel, object theTestObject) : 
                base(domain, channel, theTestObject)
         {
             // A non-matching object leaves the field null; it is never read here.

@@ -15,14 +15,14 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// Summary description for RibbonButtonProxy.
     /// </summary>
-    [ThreadingModel(ThreadingModel.AST_MTA_REQUIRED)]
+    [ThreadingModel(ThreadingModel.STA)]
     class RibbonButtonProxy : ButtonBaseProxy
     {
         FtDebug dbg = new FtDebug("RibbonButtonProxy");
         RibbonButton ribbonButton;
 
         public RibbonButtonProxy(NetTestDomainImplementation domain, IChannel channel,
-                                            Object theTestObject) :
+                                            object theTestObject) :
             base(domain, channel, theTestObject)
         {
             // The field is null if the object is not a RibbonButton, and the members below would

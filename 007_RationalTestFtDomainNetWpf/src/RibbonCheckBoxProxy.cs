@@ -11,13 +11,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// <summary>
 	/// Summary description for RibbonCheckBoxProxy.
     /// </summary>
-    [ThreadingModel(ThreadingModel.AST_MTA_REQUIRED)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonCheckBoxProxy : CheckBoxProxy
     {
         RibbonCheckBox ribbonCheckBox;
 
         public RibbonCheckBoxProxy(Rational.Test.Ft.Domain.Net.NetTestDomainImplementation domain, IChannel channel,
-            Object theTestObject) :base (domain, channel, theTestObject)
+            object theTestObject) :base (domain, channel, theTestObject)
         {
             if (theTestObject != null && theTestObject is System.Windows.Controls.Ribbon.RibbonCheckBox)
                 ribbonCheckBox = theTestObject as System.Windows.Controls.Ribbon.RibbonCheckBox;

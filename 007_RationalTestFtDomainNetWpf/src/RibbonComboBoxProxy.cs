@@ -11,6 +11,7 @@ using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Sys;
 
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
@@ -24,7 +25,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         FtDebug debug = new FtDebug("RibbonComboBoxProxy");
         
         public RibbonComboBoxProxy(NetTestDomainImplementation domain, IChannel channel,
-                                            Object theTestObject) :
+                                            object theTestObject) :
             base(domain, channel, theTestObject)
         {
             if (theTestObject is RibbonComboBox)

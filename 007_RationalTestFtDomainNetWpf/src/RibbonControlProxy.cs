@@ -20,13 +20,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     // This is a Proxy Class for a System.Windows.Controls.Ribbon.RibbonControl Class.
     // This proxy class supports Record and playback of Ribbon application
     // </summary>
-    [ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+    [ThreadingModel(ThreadingModel.STA)]
 	
 	public class RibbonControlProxy : ContentControlProxy
 	{
         private RibbonControl ribbonControl;
 
-        public RibbonControlProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonControlProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonControl)

@@ -23,7 +23,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         RibbonGalleryItem galleryItem;
         FtDebug debug = new FtDebug("RibbonGalleryItemProxy");
 
-        public RibbonGalleryItemProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonGalleryItemProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is RibbonGalleryItem)

@@ -17,7 +17,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         RibbonGallery ribbonGallery;
 
         public RibbonGalleryProxy(Rational.Test.Ft.Domain.Net.NetTestDomainImplementation domain, IChannel channel,
-            Object theTestObject) : base (domain,channel,theTestObject)
+            object theTestObject) : base (domain,channel,theTestObject)
         {
             if (theTestObject is RibbonGallery)
                 ribbonGallery = theTestObject as RibbonGallery;

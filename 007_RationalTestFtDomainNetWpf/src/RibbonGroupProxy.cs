@@ -10,7 +10,6 @@ using System.Collections;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Domain.Impl;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 
@@ -27,7 +26,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         public RibbonGroupProxy(NetTestDomainImplementation domain,
                                 IChannel channel,
-                                Object theTestObject)
+                                object theTestObject)
             : base(domain, channel, theTestObject)
         {
             // The field stays null when the wrapped object is not a RibbonGroup, so members that

@@ -29,7 +29,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         public RibbonMenuButtonProxy(NetTestDomainImplementation domain,
                                         IChannel channel,
-                                        Object theTestObject)
+                                        object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is RibbonMenuButton)

@@ -15,7 +15,7 @@ using System.Windows.Automation.Peers;
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
     // Thread affinity
-    [ThreadingModel(ThreadingModel.OwnerThread)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonProxy : SelectorProxy
     {
         /// <summary>
@@ -25,7 +25,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         public RibbonProxy(NetTestDomainImplementation domain,
                                IChannel channel,
-                               Object theTestObject) :
+                               object theTestObject) :
             base(domain, channel, theTestObject)
         {
 
@@ -220,7 +220,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 }
             }
 
-            Object helpObj = getHelpContent();
+            object helpObj = getHelpContent();
             if (helpObj != null)
             {
                 ProxyTestObject helpProxy =

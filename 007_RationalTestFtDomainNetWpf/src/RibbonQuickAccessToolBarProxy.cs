@@ -6,7 +6,7 @@ using System.Windows.Controls.Ribbon;
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
     // Thread affinity
-    [ThreadingModel(ThreadingModel.OwnerThread)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonQuickAccessToolBarProxy : ItemsControlProxy 
     {
         /// <summary>
@@ -16,7 +16,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 		public RibbonQuickAccessToolBarProxy(NetTestDomainImplementation domain,
                                 IChannel channel,
-                                Object theTestObject)
+                                object theTestObject)
 			: base(domain, channel, theTestObject)
 		{
             if (theTestObject is RibbonQuickAccessToolBar)

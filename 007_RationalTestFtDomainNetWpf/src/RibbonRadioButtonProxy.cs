@@ -10,7 +10,7 @@ using Rational.Test.Ft.Util;
 namespace Rational.Test.Ft.Domain.Net.Wpf
 {
     // Thread affinity
-    [ThreadingModel(ThreadingModel.OwnerThread)]
+    [ThreadingModel(ThreadingModel.STA)]
 
     public class RibbonRadioButtonProxy : RadioButtonProxy
     {
@@ -24,7 +24,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         public RibbonRadioButtonProxy(NetTestDomainImplementation domain,
                                  IChannel channel,
-                                 Object theTestObject) :
+                                 object theTestObject) :
             base(domain, channel, theTestObject)
         {
             if (theTestObject is RibbonRadioButton)
@@ -79,7 +79,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                     ArrayList clist = new ArrayList();
                     clist.Add(content);
 
-                    Object[] otherContent = null;
+                    object[] otherContent = null;
                     if (testDataType.Equals("textcontent"))
                     {
                         otherContent = base.GetContentData(true);
@@ -97,7 +97,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                     {
                         // The copy goes into a string array, so every inherited content entry must
                         // be a string.
-                        Object[] data = new String[clist.Count];
+                        object[] data = new String[clist.Count];
                         otherContent = data;
                         clist.CopyTo(otherContent);
                     }

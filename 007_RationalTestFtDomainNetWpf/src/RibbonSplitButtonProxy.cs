@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Collections;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Value;
-using Rational.Test.Ft.Value.Impl;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Util;
 using System.Windows.Shapes;
@@ -21,7 +20,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     // This is a Proxy Class for a System.Windows.Controls.Ribbon.RibbonSplitButton Class.
     // This proxy class supports Record and playback of Ribbon application
     // </summary>
-    [ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonSplitButtonProxy : RibbonMenuButtonProxy
 	{
         private RibbonSplitButton ribbonSplitButton;
@@ -29,7 +28,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         protected const String TEXTPROPERTY = "Text";
 
-        public RibbonSplitButtonProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonSplitButtonProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonSplitButton)

@@ -18,13 +18,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     // This is a Proxy Class for a System.Windows.Controls.Ribbon.RibbonSplitMenuItem Class.
     // This proxy class supports Record and playback of Ribbon application
     // </summary>
-    [ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+    [ThreadingModel(ThreadingModel.STA)]
 	
 	public class RibbonSplitMenuItemProxy : RibbonMenuItemProxy
 	{
         private RibbonSplitMenuItem ribbonSplitMenuItem;
 
-        public RibbonSplitMenuItemProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonSplitMenuItemProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonSplitMenuItem)

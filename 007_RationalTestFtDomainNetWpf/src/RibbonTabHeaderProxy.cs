@@ -19,13 +19,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     // This is a Proxy Class for a System.Windows.Controls.Ribbon.RibbonTabHeader Class.
     // This proxy class supports Record and playback of Ribbon application
     // </summary>
-    [ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonTabHeaderProxy : ContentControlProxy
     {
         private RibbonTabHeader ribbonTabHeader = null;
 		private FtDebug dbg = new FtDebug("RibbonTabHeaderProxy");
 
-        public RibbonTabHeaderProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : base(domain, channel, theTestObject) 
+        public RibbonTabHeaderProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject) 
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonTabHeader)
             {

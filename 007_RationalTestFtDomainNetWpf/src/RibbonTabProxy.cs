@@ -18,12 +18,12 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	/// Only a fixed role is supplied here; everything else is inherited from the headered items
 	/// control proxy.
 	/// </summary>
-	[ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+	[ThreadingModel(ThreadingModel.STA)]
 	public class RibbonTabProxy : HeaderedItemsControlProxy
 	{
         private RibbonTab ribbonTab = null;
 		
-        public RibbonTabProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonTabProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonTab)

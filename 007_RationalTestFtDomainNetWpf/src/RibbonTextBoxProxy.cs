@@ -24,7 +24,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 	{
 		private RibbonTextBox ribbonTextBox = null;
 
-        public RibbonTextBoxProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonTextBoxProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonTextBox)

@@ -22,14 +22,14 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// This is a Proxy Class for a System.Windows.Controls.Ribbon.RibbonToggleButton Class.
     /// This proxy class supports Record and playback of Ribbon application
     /// </summary>
-    [ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+    [ThreadingModel(ThreadingModel.STA)]
     class RibbonToggleButtonProxy : ToggleButtonProxy
     {
         private RibbonToggleButton toggleButton = null;
 
         private FtDebug dbg = new FtDebug("RibbonToggleButtonProxy");
 
-        public RibbonToggleButtonProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonToggleButtonProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonToggleButton)
@@ -82,7 +82,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 {
                     ArrayList values = new ArrayList();
                     values.Add(identifier);
-                    Object[] objects = null;
+                    object[] objects = null;
                     if (testDataType.Equals("textcontent"))
                     {
                         objects = this.GetContentData(true);

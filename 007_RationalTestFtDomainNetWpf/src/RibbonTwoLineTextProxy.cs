@@ -20,12 +20,12 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
     /// <summary>
     /// Proxy Class for System.Windows.Controls.Ribbon.RibbonTwoLineText
     /// </summary>
-    [ThreadingModel(ThreadingModelAttribute.SINGLEAGENT)]
+    [ThreadingModel(ThreadingModel.STA)]
     public class RibbonTwoLineTextProxy : ControlProxy
     {
         private RibbonTwoLineText twoLineText = null;
 
-        public RibbonTwoLineTextProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject)
+        public RibbonTwoLineTextProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
             : base(domain, channel, theTestObject)
         {
             if (theTestObject is System.Windows.Controls.Ribbon.RibbonTwoLineText)

@@ -16,6 +16,14 @@ namespace Rational.Test.Ft.Domain
 		/// A name fit to stand as a script identifier: letters, digits and underscores, not
 		/// starting with a digit, at most maxLength long.
 		/// </summary>
+		/// <summary>
+		/// A script identifier of at most 128 characters, as the proxies ask for.
+		/// </summary>
+		public static string GetIdentifier(string name)
+		{
+			return GetIdentifier(name, 128);
+		}
+
 		public static string GetIdentifier(string name, int maxLength)
 		{
 			System.Text.StringBuilder identifier = new System.Text.StringBuilder();

@@ -91,6 +91,11 @@ namespace Rational.Test.Ft.Util
 			Verbose(message, args);
 		}
 
+		public void fatal(string message)
+		{
+			Write("fatal", message);
+		}
+
 		public void warning(string message)
 		{
 			Warning(message);

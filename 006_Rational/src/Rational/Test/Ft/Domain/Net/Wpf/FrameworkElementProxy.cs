@@ -50,7 +50,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		/// getPotentialChildHit then scans it backwards, so it is cleared before every hit test.
 		/// </summary>
 		protected ArrayList potentialHitTestRslts = new ArrayList ();
-		FrameworkElement myTestObject;
+		protected FrameworkElement myTestObject;
 		private const string TOOLTIPTEXTPROPERTY = "ToolTipText";
 
 		public FrameworkElementProxy (NetTestDomainImplementation domain, IChannel channel, object theTestObject)
