@@ -30,8 +30,26 @@ namespace Rational.Test.Ft.Object
 			ProxyTestObject resultProxy = result as ProxyTestObject;
 			ProxyTestObject[] resultProxies = result as ProxyTestObject[];
 			if (resultProxies != null)
-				return System.Array.ConvertAll(resultProxies, p => p != null ? TestObject.Create(p) : null);
+				return Create(resultProxies);
 			return resultProxy != null ? TestObject.Create(resultProxy) : result;
+		}
+
+		/// <summary>
+		/// The proxies' test objects, in an array of the nearest class they all are (so that a
+		/// script may take it as an array of GuiTestObject, say).
+		/// </summary>
+		private static System.Array Create(ProxyTestObject[] proxies)
+		{
+			TestObject[] objects = System.Array.ConvertAll(proxies, p => p != null ? TestObject.Create(p) : null);
+			System.Type common = null;
+			foreach (TestObject testObject in objects)
+				if (testObject != null)
+					for (common = common ?? testObject.GetType(); !common.IsInstanceOfType(testObject); common = common.BaseType)
+					{
+					}
+			System.Array array = System.Array.CreateInstance(common ?? typeof(TestObject), objects.Length);
+			System.Array.Copy(objects, array, objects.Length);
+			return array;
 		}
 	}
 }

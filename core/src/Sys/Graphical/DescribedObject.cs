@@ -23,6 +23,15 @@ namespace Rational.Test.Ft.Sys.Graphical
 			return className;
 		}
 
+		/// <summary>
+		/// A script gets it as a test object of that class (CrossDomainContainer), from which a
+		/// domain finds its own object.
+		/// </summary>
+		public override string GetTestObjectClassName()
+		{
+			return className;
+		}
+
 		public override object GetProperty(string propertyName)
 		{
 			return properties[propertyName];
