@@ -30,14 +30,14 @@ namespace Rational.Test.Ft.Script
 			return new MouseModifiers(bitmap);
 		}
 
-		public int GetBitmap()
-		{
-			return bitmap;
-		}
-
 		public bool IsLeft()
 		{
 			return (bitmap & LEFT) != 0;
+		}
+
+		public int GetBitmap()
+		{
+			return bitmap;
 		}
 
 		public override string ToString()

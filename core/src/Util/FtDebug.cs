@@ -48,6 +48,11 @@ namespace Rational.Test.Ft.Util
 			Write("error", message + "\n" + e.StackTrace);
 		}
 
+		public void StackTrace(string message, System.Exception e, DebugTrace.MessageLevel level)
+		{
+			StackTrace(message, e);
+		}
+
 		public void Debug(string message)
 		{
 			Write("debug", message);
@@ -84,6 +89,11 @@ namespace Rational.Test.Ft.Util
 		public void verbose(string message, params object[] args)
 		{
 			Verbose(message, args);
+		}
+
+		public void fatal(string message)
+		{
+			Write("fatal", message);
 		}
 
 		public void warning(string message)

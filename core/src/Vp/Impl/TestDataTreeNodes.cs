@@ -12,18 +12,25 @@ namespace Rational.Test.Ft.Vp.Impl
 			this.nodes = rootNodes == null ? new ITestDataTreeNode[0] : rootNodes;
 		}
 
-		public TestDataTreeNodes(ITestDataTreeNode rootNode) : this(new ITestDataTreeNode[] { rootNode })
+		/// <summary>
+		/// No nodes.
+		/// </summary>
+		public TestDataTreeNodes() : this((ITestDataTreeNode[])null)
 		{
 		}
 
-		public int GetNodeCount()
+		public TestDataTreeNodes(ITestDataTreeNode rootNode) : this(new ITestDataTreeNode[] { rootNode })
 		{
-			return nodes.Length;
 		}
 
 		public ITestDataTreeNode[] GetRootNodes()
 		{
 			return nodes;
+		}
+
+		public int GetNodeCount()
+		{
+			return nodes.Length;
 		}
 
 		public override bool Equals(object other)
