@@ -106,26 +106,26 @@ namespace Rational.Test.Ft.Domain.UIA
 			Point pt2 = new Point(lastEvent.GetX(), lastEvent.GetY());
 			switch (action.GetEventState()) 
 			{ 
-				case ActionState.STATE_PRE_DOWN:
+				case MouseEventArgs.PRE_DOWN:
 					if (action.GetClickCount() == 1)
 						ProcessPreDownMouseEvent(action);
 					break; 
     
 				// Pre-up work is done only for multi-clicks or drags; a plain single click is
 				// finished at post-up.
-				case ActionState.STATE_PRE_UP: 
+				case MouseEventArgs.PRE_UP: 
 					if ((action.GetClickCount() != 1) || action.IsDrag())
 						ProcessPreUpMouseEvent(action);
 					break; 
     
 				// A single click counts only when it is released inside the control, so a press
 				// that slides off records nothing here.
-				case ActionState.STATE_POST_UP: 
+				case MouseEventArgs.POST_UP: 
 					if ((action.GetClickCount() == 1) && IsPointInObject(pt2)) 
 						ProcessPostUpMouseEvent(action); 
 					break; 
 
-				case ActionState.STATE_HOVER: 
+				case MouseEventArgs.HOVER: 
 					ProcessHoverMouseEvent(action); 
 					break; 
 			}  			
