@@ -155,18 +155,18 @@ namespace Tests
 			public void TestMain(object[] args)
 			{
 				SiebPageTabsTestObject tabs = new SiebPageTabsTestObject(Mapped("SiebPageTabs", "PageTabs"), App());
-				new SiebScreenViewsTestObject(Mapped("SiebScreenViews", "ScreenViews"), Accounts()).Goto("Account Explorer View", "L2");
+				new SiebScreenViewsTestObject(Mapped("SiebScreenViews", "ScreenViews"), Accounts()).GoTo("Account Explorer View", "L2");
 				LogShown(tabs);
 				SiebTreeTestObject tree = new SiebTreeTestObject(Mapped("SiebTree", "Tree"), new SiebAppletTestObject(Mapped("SiebApplet", "Account Tree Applet"), new SiebViewTestObject(Mapped("SiebView", "Account Explorer View"), Accounts())));
 				tree.Expand(new List("Accounts->Acme Corp->Contacts"));
 				TestLog.LogInfo("Acme Corp expanded " + tree.IsExpanded(new List("Accounts->Acme Corp")));
 				TestLog.LogInfo("node 1.1.1.2 " + tree.GetTreeItemName(new List(new Subitem[] { new Index(0), new Index(0), new Index(0), new Index(1) })));
 				TestLog.LogInfo("tree " + tree.GetReference().GetProxy().GetTestData("tree"));
-				new SiebThreadbarTestObject(Mapped("SiebThreadbar", "Threadbar"), App()).Goto("My Accounts");
+				new SiebThreadbarTestObject(Mapped("SiebThreadbar", "Threadbar"), App()).GoTo("My Accounts");
 				LogShown(tabs);
-				tabs.Goto("Contacts Screen");
+				tabs.GoTo("Contacts Screen");
 				LogShown(tabs);
-				tabs.Goto("Accounts Screen");
+				tabs.GoTo("Accounts Screen");
 				LogShown(tabs);
 			}
 		}

@@ -87,6 +87,14 @@ namespace Rational.Test.Ft.Object
 		}
 
 		/// <summary>
+		/// Sets the object's property of that name to the value.
+		/// </summary>
+		public void SetProperty(string propertyName, object propertyValue)
+		{
+			InvokeProxy("setProperty", "(L.String;L.Object;)", new object[] { propertyName, propertyValue });
+		}
+
+		/// <summary>
 		/// The test objects below this one (its children only, or all its descendants, as the
 		/// anchor says) that have all the anchor's properties.
 		/// </summary>

@@ -12,7 +12,7 @@ namespace Rational.Test.Ft.Sys
 	{
 		/// <summary>
 		/// Calls the public instance method of target named method (in any case: scripts write
-		/// "click" for Click, recorded steps "GoTo" for Goto). A signature such as "(L.MouseMods;L.script.Subitem;)V" picks the overload by its
+		/// "click" for Click). A signature such as "(L.MouseMods;L.script.Subitem;)V" picks the overload by its
 		/// parameter types; without one, the overload is picked by the arguments.
 		/// </summary>
 		public static object InvokeMethod(object target, string method, string methodSignature, object[] args)

@@ -76,8 +76,6 @@ namespace Rational.Test.Ft.Domain.Siebel
 				string pstrDefault = GetProperty("ActiveThreadItem") as string;
 				if ( pstrDefault == null)
 					pstrDefault = "";
-				// Records "GoTo", while the method is spelled Goto. Playback relies on the lookup
-				// treating these names as the same.
 				return MethodSpecification.ProxyMethod( this, "GoTo", new object[] {MethodSpecification.DatapoolRef( pstrDefault)});
 			}
 

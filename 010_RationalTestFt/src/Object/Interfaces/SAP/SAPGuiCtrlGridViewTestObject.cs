@@ -191,12 +191,11 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         	InvokeProxyWithGuiDelay("MoveRows", argSig, args);
         }
         				 
-        public virtual void ModifyCheckbox( int row, string column, bool check )
+        public virtual void ModifyCheckBox( int row, string column, bool check )
         {
         	object[] args = new object[] { row, column, check } ;
         	string argSig = "(I" + "L" + FtApiDefs.kJString + ";" + "Z" + ")";
-        	// The remote name is "ModifyCheckBox" with a capital B, unlike this method's name. "Z"
-        	// carries the check flag after the row and column.
+        	// "Z" carries the check flag after the row and column.
         	InvokeProxyWithGuiDelay("ModifyCheckBox", argSig, args);
         }
         				 

@@ -41,7 +41,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
         {
         }
         
-        public virtual void Goto(string Screen)
+        public virtual void GoTo(string Screen)
         {
             object[] args = new object[1];
             args[0] = Screen;
@@ -598,7 +598,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
         {
         }
         
-        public virtual void Goto(string View, string Level)
+        public virtual void GoTo(string View, string Level)
         {
             object[] args = new object[2];
             args[0] = View;

@@ -75,7 +75,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
 		/// <summary>
 		/// Activates a thread bar link.
 		/// </summary>
-		public virtual void Goto(String ThreadbarLinkName)
+		public virtual void GoTo(String ThreadbarLinkName)
 		{
 			// The link is named by a string, as the signature below declares.
 			object[] methodArguments = new object[]{ThreadbarLinkName};
