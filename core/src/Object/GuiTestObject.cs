@@ -1,3 +1,4 @@
+using Point = System.Drawing.Point;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Script;
@@ -43,6 +44,108 @@ namespace Rational.Test.Ft.Object
 			object result = InvokeProxy(method, methodSignature, args);
 			Transaction.Sleep((long)(OptionManager.GetDouble(DELAY_AFTER_GUI_ACTION) * 1000));
 			return result;
+		}
+
+		// The actions the recorders print for an object at a point of it (relative to the object; a
+		// screen point where the name says so), each on the proxy's method of that name.
+		public void click()
+		{
+			InvokeProxyWithGuiDelay("click");
+		}
+
+		public void click(Point pt)
+		{
+			InvokeProxyWithGuiDelay("click", "(L.MouseMods;L.Point;)", new object[] { MouseModifiers.Left(), pt });
+		}
+
+		public void click(MouseModifiers modifiers)
+		{
+			InvokeProxyWithGuiDelay("click", "(L.MouseMods;)", new object[] { modifiers });
+		}
+
+		public void click(MouseModifiers modifiers, Point pt)
+		{
+			InvokeProxyWithGuiDelay("click", "(L.MouseMods;L.Point;)", new object[] { modifiers, pt });
+		}
+
+		public void doubleClick()
+		{
+			InvokeProxyWithGuiDelay("doubleClick");
+		}
+
+		public void doubleClick(Point pt)
+		{
+			InvokeProxyWithGuiDelay("doubleClick", "(L.MouseMods;L.Point;)", new object[] { MouseModifiers.Left(), pt });
+		}
+
+		public void doubleClick(MouseModifiers modifiers)
+		{
+			InvokeProxyWithGuiDelay("doubleClick", "(L.MouseMods;)", new object[] { modifiers });
+		}
+
+		public void doubleClick(MouseModifiers modifiers, Point pt)
+		{
+			InvokeProxyWithGuiDelay("doubleClick", "(L.MouseMods;L.Point;)", new object[] { modifiers, pt });
+		}
+
+		public void hover()
+		{
+			InvokeProxyWithGuiDelay("hover");
+		}
+
+		public void hover(Point pt)
+		{
+			InvokeProxyWithGuiDelay("hover", "(L.Point;)", new object[] { pt });
+		}
+
+		public void drag()
+		{
+			InvokeProxyWithGuiDelay("drag");
+		}
+
+		public void drag(MouseModifiers modifiers)
+		{
+			InvokeProxyWithGuiDelay("drag", "(L.MouseMods;)", new object[] { modifiers });
+		}
+
+		public void drag(Point pt1, Point pt2)
+		{
+			InvokeProxyWithGuiDelay("drag", "(L.MouseMods;L.Point;L.Point;)", new object[] { MouseModifiers.Left(), pt1, pt2 });
+		}
+
+		public void drag(MouseModifiers modifiers, Point pt1, Point pt2)
+		{
+			InvokeProxyWithGuiDelay("drag", "(L.MouseMods;L.Point;L.Point;)", new object[] { modifiers, pt1, pt2 });
+		}
+
+		public void dragToScreenPoint(Point screenPt)
+		{
+			InvokeProxyWithGuiDelay("dragToScreenPoint", "(L.Point;)", new object[] { screenPt });
+		}
+
+		public void dragToScreenPoint(Point objectPt, Point screenPt)
+		{
+			InvokeProxyWithGuiDelay("dragToScreenPoint", "(L.Point;L.Point;)", new object[] { objectPt, screenPt });
+		}
+
+		public void dragToScreenPoint(MouseModifiers modifiers, Point objectPt, Point screenPt)
+		{
+			InvokeProxyWithGuiDelay("dragToScreenPoint", "(L.MouseMods;L.Point;L.Point;)", new object[] { modifiers, objectPt, screenPt });
+		}
+
+		public void nClick(int clickCount, MouseModifiers modifiers, Point pt)
+		{
+			InvokeProxyWithGuiDelay("nClick", "(IL.MouseMods;L.Point;)", new object[] { clickCount, modifiers, pt });
+		}
+
+		public void nClickDrag(int clickCount, MouseModifiers modifiers, Point pt1, Point pt2)
+		{
+			InvokeProxyWithGuiDelay("nClickDrag", "(IL.MouseMods;L.Point;L.Point;)", new object[] { clickCount, modifiers, pt1, pt2 });
+		}
+
+		public void nClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Point objectPt, Point screenPt)
+		{
+			InvokeProxyWithGuiDelay("nClickDragToScreenPoint", "(IL.MouseMods;L.Point;L.Point;)", new object[] { clickCount, modifiers, objectPt, screenPt });
 		}
 
 		/// <summary>

@@ -26,5 +26,15 @@ namespace Rational.Test.Ft.Object
 		public SelectGuiSubitemTestObject(TestObject obj) : base(obj)
 		{
 		}
+
+		public void select(string item)
+		{
+			InvokeProxyWithGuiDelay("select", "(L.String;)", new object[] { item });
+		}
+
+		public void select(int index)
+		{
+			InvokeProxyWithGuiDelay("select", "(I)", new object[] { index });
+		}
 	}
 }

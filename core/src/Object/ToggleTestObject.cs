@@ -1,4 +1,5 @@
 using Rational.Test.Ft.Object.Map;
+using Rational.Test.Ft.Script;
 
 namespace Rational.Test.Ft.Object
 {
@@ -25,6 +26,16 @@ namespace Rational.Test.Ft.Object
 
 		public ToggleTestObject(TestObject obj) : base(obj)
 		{
+		}
+
+		public void setState(State state)
+		{
+			InvokeProxyWithGuiDelay("setState", "(L.script.State;)", new object[] { state });
+		}
+
+		public void select()
+		{
+			InvokeProxyWithGuiDelay("select");
 		}
 	}
 }

@@ -26,5 +26,20 @@ namespace Rational.Test.Ft.Object
 		public TopLevelTestObject(TestObject obj) : base(obj)
 		{
 		}
+
+		public void Maximize()
+		{
+			InvokeProxyWithGuiDelay("Maximize");
+		}
+
+		public void Restore()
+		{
+			InvokeProxyWithGuiDelay("Restore");
+		}
+
+		public void Close()
+		{
+			InvokeProxyWithGuiDelay("Close");
+		}
 	}
 }

@@ -207,6 +207,12 @@ namespace Rational.Test.Ft.Domain.Net
 			NClick(2, modifiers, subitem, pt);
 		}
 
+		public virtual void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem)
+		{
+			GetObjectReadyForAction();
+			BaseChannelScreen.NClick(clickCount, modifiers, GetScreenPoint(subitem));
+		}
+
 		public virtual void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem, Point pt)
 		{
 			GetObjectReadyForAction();
@@ -256,25 +262,25 @@ namespace Rational.Test.Ft.Domain.Net
 		/// </summary>
 		public virtual void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Subitem subitem2)
 		{
-			NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2));
+			NClickDragOnScreen(clickCount, modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2));
 		}
 
 		public virtual void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Point pt1, Subitem subitem2, Point pt2)
 		{
-			NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(subitem2, pt2));
+			NClickDragOnScreen(clickCount, modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(subitem2, pt2));
 		}
 
 		public virtual void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, Point screenPt)
 		{
-			NClickDrag(clickCount, modifiers, GetScreenPoint(subitem), screenPt);
+			NClickDragOnScreen(clickCount, modifiers, GetScreenPoint(subitem), screenPt);
 		}
 
 		public virtual void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, Point subitemPt, Point screenPt)
 		{
-			NClickDrag(clickCount, modifiers, GetScreenPoint(subitem, subitemPt), screenPt);
+			NClickDragOnScreen(clickCount, modifiers, GetScreenPoint(subitem, subitemPt), screenPt);
 		}
 
-		private void NClickDrag(int clickCount, MouseModifiers modifiers, Point from, Point to)
+		private void NClickDragOnScreen(int clickCount, MouseModifiers modifiers, Point from, Point to)
 		{
 			GetObjectReadyForAction();
 			if (clickCount > 1)
