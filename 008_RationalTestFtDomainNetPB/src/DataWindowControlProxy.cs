@@ -210,9 +210,10 @@ namespace Rational.Test.Ft.Domain.Net.PB
             dwObjectWrapper dwObj = myTestObject.Get_dwObject(headerBand.GetName());
             if (dwObj == null)
                 throw new SubitemNotFoundException(header);
-            // The header rectangle comes straight from the object's x, y, width and height with no
-            // row or scroll offset, then is converted to pixels.
+            // The header rectangle comes from the object's x, y, width and height, shifted by the
+            // horizontal scroll position as the cells are, then is converted to pixels.
             Rectangle cellRect = GetCellRect(dwObj.Name);
+            cellRect.X -= int.Parse(Describe(DWObject.Horizontal_Scroll_Position));
             Rectangle rect = ConverRectFromUnitToPixel(cellRect);
 
             sInfo.SetSubitemRect(rect);
@@ -346,8 +347,13 @@ namespace Rational.Test.Ft.Domain.Net.PB
             Subitem sw = subitemInfo.GetSubitem();
 
             Rectangle rectan = Rectangle.Empty;
-            // Only cells are accepted here; a header or scroll location stored in the info makes
-            // this cast throw.
+            // A header is scrolled sideways to its left edge. Otherwise only cells are accepted
+            // here; a scroll location stored in the info makes this cast throw.
+            if (sw is Header)
+            {
+                myTestObject.Modify("DataWindow.HorizontalScrollPosition = " + GetCellRect(((Name)((Header)sw).GetHeader()).GetName()).X);
+                return GetClippedSubitemRect(FindSubitem(sw));
+            }
             Cell subItem = (Cell)sw;
             int cellRow = subItem.GetRow().GetIndex().GetIndex();
             int firstRowOnPage = myTestObject.FirstRowOnPage;

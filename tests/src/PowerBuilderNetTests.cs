@@ -109,6 +109,11 @@ namespace Tests
 				Rectangle control = (Rectangle)Orders().Invoke("getScreenRectangle", "()", null);
 				Rectangle cell = (Rectangle)Orders().Invoke("getScreenRectangle", "(L.script.Subitem;)", new object[] { At(8, "status") });
 				TestLog.LogInfo("cell " + (cell.X - control.X) + "," + (cell.Y - control.Y) + " " + cell.Width + "x" + cell.Height);
+				Orders().click(new Header(new Name("amount_t")));
+				Status("clicked row 0 amount_t");
+				Orders().click(At(1, "order_id"));
+				Orders().click(new Header(new Name("status_t")));
+				Status("clicked row 0 status_t");
 				try
 				{
 					Orders().click(At(1, "discount"));
@@ -121,11 +126,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CellsAreClickedAndDoubleClickedByColumnAndRowScrolledIntoViewAndAMissingColumnIsNotFound()
+		public void CellsAndHeadersAreClickedWhereShownScrolledIntoViewAndAMissingColumnIsNotFound()
 		{
 			Play("CellScript");
 			// Row 8 brought onto the page of five rows (rows 4 to 8: 20 + 4 x 20 pixels down), the
-			// last column scrolled as far as the columns go (400 units past 300 pixels: 100 pixels).
+			// last column scrolled as far as the columns go (400 units past 300 pixels: 100 pixels),
+			// where a header is clicked; the last header is scrolled back into view.
 			Assert.Contains("cell 200,100 100x20", TestLog.GetLines());
 			Assert.Contains("subitem not found: atCell(atRow(1), atColumn(atName(\"discount\")))", TestLog.GetLines());
 		}
