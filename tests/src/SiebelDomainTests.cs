@@ -236,6 +236,8 @@ namespace Tests
 			Assert.Equal(2, entry.GetChildrenOfType("SiebText").Length);
 			Assert.Equal(2, view.GetDescendantsOfName("Name").Length);
 			Assert.Equal(3, view.GetDescendantsOfType("SiebButton").Length);
+			Assert.Equal("Main Toolbar", App().Toolbars["HIMain"].GetProperty("UIName"));
+			Assert.Equal("PageTabs", App().TabPage.GetProperty("RepositoryName"));
 		}
 
 		[Fact]

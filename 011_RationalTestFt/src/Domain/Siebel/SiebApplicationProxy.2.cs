@@ -49,10 +49,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 
 		public override ProxyTestObject[] GetChildren()
 		{
-            // The base call still queries the client and can throw on errors, but the children it
-            // returns are discarded, so the application always reports none.
-            base.GetChildren();
-            return new ProxyTestObject[0];
+            return base.GetChildren();
 		}
         #endregion
    
