@@ -102,6 +102,7 @@ namespace Tests
 				SAPGuiCtrlTreeTestObject tree = new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), window);
 				TestLog.LogInfo("tree " + tree.GetReference().GetProxy().GetTestData("tree"));
 				TestLog.LogInfo("table " + new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), window).GetReference().GetProxy().GetTestData("list"));
+				TestLog.LogInfo("named NAME " + window.Find(new Anchor(false, new[] { new Property("Name", "NAME") })).Length);
 			}
 		}
 
@@ -114,6 +115,7 @@ namespace Tests
 			Assert.Contains("VP name FAILED: expected \"Smith\", actual \"\"", TestLog.GetLines());
 			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}}}}", TestLog.GetLines());
 			Assert.Contains("table [Airline, Flight, Destination, Free seats | LH, 0400, NEW YORK, 12 | LH, 0454, SAN FRANCISCO, 0 | AZ, 0555, ROME, 31]", TestLog.GetLines());
+			Assert.Contains("named NAME 2", TestLog.GetLines()); // the label and the text field
 		}
 
 		[Fact]
@@ -142,7 +144,9 @@ namespace Tests
 			Assert.Equal("GuiTextField", recognition["Type"]);
 			Assert.Equal("NAME", recognition["Name"]);
 			Assert.Equal(90, name.GetRecognitionPropertyWeight("Name"));
-			Assert.Equal(0, Domain().Find(new IMappedTestObject[] { MainWindow() }).GetMatches()[0].GetRecognitionProperties()[".sessionNumber"]);
+			ProxyTestObject window = Domain().Find(new IMappedTestObject[] { MainWindow() }).GetMatches()[0];
+			Assert.Equal(0, window.GetRecognitionProperties()[".sessionNumber"]);
+			Assert.Equal("Flight Bookings", window.GetProperty(".titlebarText"));
 		}
 
 		[Fact]

@@ -198,6 +198,19 @@ namespace Rational.Test.Ft.Domain.SAP {
 			return new ProxyTestObject[0];
 		}
 
+		/// <summary>
+		/// The proxies of the components of a collection, such as a container's children.
+		/// </summary>
+		protected ProxyTestObject[] GetProxies(GuiComponentCollection components)
+		{
+			ProxyTestObject[] proxies = new ProxyTestObject[components.Length];
+			for (int i = 0; i < components.Length; i++)
+			{
+				proxies[i] = domain.GetProxy(components.ElementAt(i), channel);
+			}
+			return proxies;
+		}
+
 		/*
 		 * Get the children of this object that will be mapped.
 		 *

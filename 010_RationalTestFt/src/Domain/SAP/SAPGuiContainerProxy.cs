@@ -21,6 +21,11 @@ namespace Rational.Test.Ft.Domain.SAP
 		{
 		}
 
+        public override ProxyTestObject[] GetChildren()
+        {
+            return GetProxies(((GuiContainer)theTestObject).Children);
+        }
+
         /// <summary>
         /// Walks the children and, for any child that should not be mapped itself, lifts its
         /// mappable descendants up a level, so unmapped wrappers are skipped in the object map.

@@ -20,6 +20,11 @@ namespace Rational.Test.Ft.Domain.SAP
 			base(domain, channel, theTestObject)
 		{
 		}
+		public override ProxyTestObject[] GetChildren()
+		{
+			return GetProxies(((GuiContainer)theTestObject).Children);
+		}
+
 		public override ProxyTestObject[] GetMappableChildren()
 		{
 			// check cache
@@ -226,16 +231,6 @@ namespace Rational.Test.Ft.Domain.SAP
 		public void SetHorizontalScrollBar(Position pos)
 		{
 			Invoke("SetHorizontalScrollBar", null, new object[] { pos });
-		}
-
-		private ProxyTestObject[] GetProxies(GuiComponentCollection components)
-		{
-			ProxyTestObject[] proxies = new ProxyTestObject[components.Length];
-			for (int i = 0; i < components.Length; i++)
-			{
-				proxies[i] = domain.GetProxy(components.ElementAt(i), channel);
-			}
-			return proxies;
 		}
 	}
 }
