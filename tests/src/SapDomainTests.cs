@@ -101,6 +101,7 @@ namespace Tests
 				new SAPGuiTextTestObject(Id("/usr/txtNAME"), window).PerformTest(new VerificationPoint("name", "text", new TestDataText("Smith")));
 				SAPGuiCtrlTreeTestObject tree = new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), window);
 				TestLog.LogInfo("tree " + tree.GetReference().GetProxy().GetTestData("tree"));
+				tree.PerformTest(new VerificationPoint("wrong tree", "tree", new TestDataTree(new TestDataTreeNodes(new TestDataTreeNode(null, "Root", new ITestDataTreeNode[] { new TestDataTreeNode("Asia") }, true)))));
 				TestLog.LogInfo("table " + new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), window).GetReference().GetProxy().GetTestData("list"));
 				TestLog.LogInfo("named NAME " + window.Find(new Anchor(false, new[] { new Property("Name", "NAME") })).Length);
 			}
@@ -113,6 +114,7 @@ namespace Tests
 			Assert.Contains("VP from passed: expected \"FRANKFURT\", actual \"FRANKFURT\"", TestLog.GetLines());
 			Assert.Contains("VP vip passed: expected State.NotSelected(), actual State.NotSelected()", TestLog.GetLines());
 			Assert.Contains("VP name FAILED: expected \"Smith\", actual \"\"", TestLog.GetLines());
+			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("VP wrong tree FAILED: expected {Root [masked]{Asia}}")); // the masked root's children compared
 			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}}}}", TestLog.GetLines());
 			Assert.Contains("table [Airline, Flight, Destination, Free seats | LH, 0400, NEW YORK, 12 | LH, 0454, SAN FRANCISCO, 0 | AZ, 0555, ROME, 31]", TestLog.GetLines());
 			Assert.Contains("named NAME 2", TestLog.GetLines()); // the label and the text field

@@ -2,7 +2,7 @@ namespace Rational.Test.Ft.Vp.Impl
 {
 	/// <summary>
 	/// One node of tree test data: its data (a TestDataMenu, a string or null) and its children.
-	/// A masked node matches any node.
+	/// A masked node leaves its own data out of the comparison, not its children.
 	/// </summary>
 	public class TestDataTreeNode : ITestDataTreeNode
 	{
@@ -85,16 +85,12 @@ namespace Rational.Test.Ft.Vp.Impl
 		public override bool Equals(object other)
 		{
 			TestDataTreeNode otherNode = other as TestDataTreeNode;
-			if (masked || (otherNode != null && otherNode.masked))
-			{
-				return true;
-			}
-			return otherNode != null && object.Equals(data, otherNode.data)
+			return otherNode != null && (masked || otherNode.masked || object.Equals(data, otherNode.data))
 				&& object.Equals(children, otherNode.children);
 		}
 
 		/// <summary>
-		/// Constant: a masked node equals every node, so the hash cannot depend on the data.
+		/// Constant: a masked node equals a node of any data, so the hash cannot depend on the data.
 		/// </summary>
 		public override int GetHashCode()
 		{
