@@ -34,13 +34,15 @@ namespace Tests
 				+ "-1,0\nBOT\n1,0\n\"Apple \"\"pie\"\"\"\n0,3.5\nV\n"
 				+ "-1,0\nBOT\n1,0\n\"Pear\"\n0,4,25\nV\n"
 				+ "-1,0\nBOT\n1,0\n\"\"\n0,0\nNA\n"
+				+ "-1,0\nBOT\n1,0\n\"\"\"\"\n0,1\nV\n"
 				+ "-1,0\nEOD\n");
 
 			Assert.Equal(new[] { "name", "price" }, data[0]);
 			Assert.Equal(new[] { "Apple \"pie\"", "3.5" }, data[1]);
 			Assert.Equal(new[] { "Pear", "4,25" }, data[2]);
 			Assert.Equal(new[] { "", "" }, data[3]);
-			Assert.Equal(4, data.Count);
+			Assert.Equal(new[] { "\"", "1" }, data[4]);
+			Assert.Equal(5, data.Count);
 		}
 
 		[Fact]

@@ -102,15 +102,11 @@ namespace Rational.Test.Ft.Domain.PBWin32
 				for(i=0;i<line.Length;i++,j++)
 				{
 					outline[j] = lineArray[i];
-					if(lineArray[i] == '\"')
+					// The opening quote (the first character copied) is no half of a doubled quote.
+					if(lineArray[i] == '\"' && j > 0)
 					{
 						if(i+1 < line.Length && lineArray[i+1] == '\"')
 						{
-							// A line consisting of just "" is the empty string, so it returns at
-							// once.
-							if(line.Length == 2)
-								return EMPTYSTRING;
-							
 							// A doubled quote stands for one quote: the first was copied, the
 							// second is skipped.
 							i++;
