@@ -58,6 +58,7 @@ namespace Tests
 				new FlexComboBoxTestObject(Mapped("colors"), panel).open("keyboard");
 				FlexTextAreaTestObject notes = new FlexTextAreaTestObject(Mapped("notes"));
 				TestLog.LogInfo("selected " + notes.getSelectedText());
+				TestLog.LogInfo("Html buttons " + panel.Find(new Anchor(false, new[] { new Property(".domain", "Html"), new Property(".class", "mx.controls.Button") })).Length);
 			}
 		}
 
@@ -69,6 +70,7 @@ namespace Tests
 			Assert.Contains("okButton received click []", TestLog.GetLines());
 			Assert.Contains("colors received open (L.String;) [\"2\"]", TestLog.GetLines());
 			Assert.Contains("selected world", TestLog.GetLines());
+			Assert.Contains("Html buttons 1", TestLog.GetLines());
 		}
 
 		public class FlexDelayScript

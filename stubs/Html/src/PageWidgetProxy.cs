@@ -55,6 +55,11 @@ namespace Rational.Test.Ft.Domain.Html
 			return "[" + string.Join(", ", (string[])items.ToArray(typeof(string))) + "]";
 		}
 
+		public override TestDomainImplementation GetTestDomain()
+		{
+			return domain;
+		}
+
 		public override string GetTestObjectClassName()
 		{
 			return widget.GetTestObjectClassName();
