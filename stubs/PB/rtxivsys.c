@@ -165,10 +165,11 @@ unsigned PBN_ObjectClassName(long hWnd, char *out, unsigned max)
 	return dw ? 1 : 0;
 }
 
-/* A tab strip's captions are its attribute "tabs", tab-separated; each tab is "tab.width" wide. */
+/* A tab strip's captions are its attribute "tabs", tab-separated; each tab is "tab.width" wide.
+ * A negative index (no tab) has none. */
 static const char *tab(long hWnd, int index, size_t *length)
 {
-	const char *caption = attribute(find(hWnd), "tabs");
+	const char *caption = index < 0 ? NULL : attribute(find(hWnd), "tabs");
 	for (int i = 0; caption && i < index; i++) {
 		caption = strchr(caption, '\t');
 		if (caption) caption++;

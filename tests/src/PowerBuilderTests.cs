@@ -11,7 +11,8 @@ namespace Tests
 {
 	/// <summary>
 	/// Part 009's logic on the stand-in windows of stubs/PB (DataWindow d_orders, handle 1, with
-	/// its drop-down child d_dept, handle 2; tab control tab_orders, handle 3), and its DIF parser
+	/// its drop-down child d_dept, handle 2; tab controls tab_orders, handle 3, and tab_items,
+	/// handle 4), and its DIF parser
 	/// on exports of its own.
 	/// </summary>
 	public class PowerBuilderTests
@@ -121,7 +122,7 @@ namespace Tests
 		/// </summary>
 		private class Tabs : Rational.Test.Ft.Domain.PBWin32.TabControlProxy
 		{
-			public Tabs() : base(new PdfTestDomainImplementation(), null, new PdfDomainTests.Control("PBTabControl32_100", "|PBTabControl32_100#0") { HWND = (System.IntPtr)3 })
+			public Tabs(int handle = 3) : base(new PdfTestDomainImplementation(), null, new PdfDomainTests.Control("PBTabControl32_100", "|PBTabControl32_100#0") { HWND = (System.IntPtr)handle })
 			{
 			}
 
@@ -147,6 +148,7 @@ namespace Tests
 			Tabs tabs = new Tabs();
 			Assert.Equal("[Orders, Items, Orders, ]", tabs.GetTestData("tab list").ToString());
 			Assert.Equal("[Items]", tabs.GetTestData("selected").ToString());
+			Assert.Equal("[]", new Tabs(4).GetTestData("selected").ToString()); // tab_items, none selected
 		}
 	}
 }
