@@ -153,6 +153,17 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			DragToState(MouseModifiers.Left(), state);
 		}
 		public void DragToState(MouseModifiers modifiers, State state) {
+			if (state == null || state.IsIndeterminate()) {
+				throw new UnableToPerformActionException(Message.Fmt("net.control.invalid_state", state));
+			}
+			// The state is read before the drag; already in it, the first drag toggles away, so a
+			// hover and a second drag bring it back.
+			bool isInCurrentState = GetState().Equals(state);
+			Drag(modifiers);
+			if (isInCurrentState) {
+				Hover(.05);
+				Drag(modifiers);
+			}
 		}
 
 		/// <summary>
