@@ -1327,13 +1327,11 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 {
                     object current = enumerator.Current;
                     string columnName = ((DataGridColumn)current).Header.ToString();
-                    // columnIndex starts at -1 and moves with each column, so on break it equals
-                    // the matching position. With no match it ends at count minus one, not -1.
-                    columnIndex++;
                     if (columnName != null && columnName.Equals(headerText))
                     {
                         if (headerTextOccurrenceIndex == 0)
                         {
+                            columnIndex = i;
                             break;
                         }
                         headerTextOccurrenceIndex--;
