@@ -276,10 +276,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 					month = WpfUtil.GetMonth(monthName);
 					year = Int32.Parse(text[2]);
 					result_month = month;
-					// The year is incremented before it is used, so "MONTH Mar 2011" sets
-					// DisplayDate to 1 March 2012. result_month keeps only the month number, and
-					// buttons are matched by month alone.
-					displayDate = new DateTime(++year ,month , 1);
+					// "MONTH Mar 2011" sets DisplayDate to 1 March 2011. result_month keeps only the
+					// month number, and buttons are matched by month alone.
+					displayDate = new DateTime(year ,month , 1);
 				}
 				if(text[0].Equals("YEAR"))
 				{
