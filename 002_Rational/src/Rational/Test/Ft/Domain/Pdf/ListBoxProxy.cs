@@ -472,7 +472,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			{
 				if (type.Equals(TESTDATA_SELECTED))
 				{
-					if ((Win32Layer.GetWindowLongPtr(hWnd, 8) & Win32Layer.LBS_MULTIPLESEL) == Win32Layer.LBS_MULTIPLESEL)
+					if (ListBoxLayer.hasStyle(hWnd, Win32Layer.LBS_MULTIPLESEL))
 					{
 						int nSelection = Win32Layer.SendMessage(hWnd, Win32Layer.LB_GETSELCOUNT, 0, 0);
 						// A positive maxRows caps how many selected items are collected. The scan
@@ -484,7 +484,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                             int n = 0;
                             for (int i = 0; i < itemCount; i++)
                             {
-                                if (ListViewLayer.IsItemSelected(hWnd, i))
+                                if (ListBoxLayer.IsItemSelected(hWnd, i))
                                 {
                                     itemList[n++] = GetItemText(hWnd, i);
                                     nSelection = nSelection - 1;
@@ -528,7 +528,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			{
 				if (type.Equals(TESTDATA_SELECTED))
 				{
-					if ((Win32Layer.GetWindowLongPtr(hWnd, 8) & Win32Layer.LBS_MULTIPLESEL) == Win32Layer.LBS_MULTIPLESEL)
+					if (ListBoxLayer.hasStyle(hWnd, Win32Layer.LBS_MULTIPLESEL))
 					{
 						int nSelection = Win32Layer.SendMessage(hWnd, Win32Layer.LB_GETSELCOUNT, 0, 0);
 						nSelection = (maxRows > 0) ? Math.Min(maxRows, nSelection) : nSelection;
@@ -538,7 +538,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                             int n = 0;
                             for (int i = 0; i < itemCount; i++)
                             {
-                                if (ListViewLayer.IsItemSelected(hWnd, i))
+                                if (ListBoxLayer.IsItemSelected(hWnd, i))
                                 {
                                     itemList[n++] = i;
                                     nSelection = nSelection - 1;
