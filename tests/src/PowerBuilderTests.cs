@@ -11,7 +11,8 @@ namespace Tests
 {
 	/// <summary>
 	/// Part 009's logic on the stand-in windows of stubs/PB (DataWindow d_orders, handle 1, with
-	/// its drop-down child d_dept, handle 2; tab control tab_orders, handle 3), and its DIF parser
+	/// its drop-down child d_dept, handle 2; tab controls tab_orders, handle 3, and tab_items,
+	/// handle 4), and its DIF parser
 	/// on exports of its own.
 	/// </summary>
 	public class PowerBuilderTests
@@ -34,13 +35,15 @@ namespace Tests
 				+ "-1,0\nBOT\n1,0\n\"Apple \"\"pie\"\"\"\n0,3.5\nV\n"
 				+ "-1,0\nBOT\n1,0\n\"Pear\"\n0,4,25\nV\n"
 				+ "-1,0\nBOT\n1,0\n\"\"\n0,0\nNA\n"
+				+ "-1,0\nBOT\n1,0\n\"\"\"\"\n0,1\nV\n"
 				+ "-1,0\nEOD\n");
 
 			Assert.Equal(new[] { "name", "price" }, data[0]);
 			Assert.Equal(new[] { "Apple \"pie\"", "3.5" }, data[1]);
 			Assert.Equal(new[] { "Pear", "4,25" }, data[2]);
 			Assert.Equal(new[] { "", "" }, data[3]);
-			Assert.Equal(4, data.Count);
+			Assert.Equal(new[] { "\"", "1" }, data[4]);
+			Assert.Equal(5, data.Count);
 		}
 
 		[Fact]
@@ -119,7 +122,7 @@ namespace Tests
 		/// </summary>
 		private class Tabs : Rational.Test.Ft.Domain.PBWin32.TabControlProxy
 		{
-			public Tabs() : base(new PdfTestDomainImplementation(), null, new PdfDomainTests.Control("PBTabControl32_100", "|PBTabControl32_100#0") { HWND = (System.IntPtr)3 })
+			public Tabs(int handle = 3) : base(new PdfTestDomainImplementation(), null, new PdfDomainTests.Control("PBTabControl32_100", "|PBTabControl32_100#0") { HWND = (System.IntPtr)handle })
 			{
 			}
 
@@ -145,6 +148,7 @@ namespace Tests
 			Tabs tabs = new Tabs();
 			Assert.Equal("[Orders, Items, Orders, ]", tabs.GetTestData("tab list").ToString());
 			Assert.Equal("[Items]", tabs.GetTestData("selected").ToString());
+			Assert.Equal("[]", new Tabs(4).GetTestData("selected").ToString()); // tab_items, none selected
 		}
 	}
 }
