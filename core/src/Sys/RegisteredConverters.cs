@@ -6,11 +6,14 @@ namespace Rational.Test.Ft.Sys
 {
 	/// <summary>
 	/// The property converters of the loaded assemblies (the classes implementing
-	/// IConvertPropertyClass), by the class of the values they convert.
+	/// IConvertPropertyClass), by the class of the values they convert; an assembly loaded after a
+	/// look-up adds its converters at the next one.
 	/// </summary>
 	public class RegisteredConverters
 	{
-		private static Hashtable converters;
+		private static Hashtable converters = new Hashtable();
+		private static Hashtable targets = new Hashtable();
+		private static Hashtable scanned = new Hashtable();
 
 		/// <summary>
 		/// Whether a converter takes values of this class, which are then not shown as plain text.
@@ -22,11 +25,12 @@ namespace Rational.Test.Ft.Sys
 
 		/// <summary>
 		/// Whether values of this class are plain values a test can compare: numbers, text,
-		/// enumerations and the classes a converter takes.
+		/// enumerations, the classes a converter takes and those a converter gives (the look-up of
+		/// the first has looked the loaded assemblies over).
 		/// </summary>
 		public static bool IsValueClass(Type type)
 		{
-			return type.IsPrimitive || type.IsEnum || type == typeof(string) || IsRegisteredClassName(type);
+			return type.IsPrimitive || type.IsEnum || type == typeof(string) || IsRegisteredClassName(type) || targets.Contains(type.FullName);
 		}
 
 		/// <summary>
@@ -41,16 +45,18 @@ namespace Rational.Test.Ft.Sys
 		{
 			lock (typeof(RegisteredConverters))
 			{
-				if (converters == null)
+				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 				{
-					converters = new Hashtable();
-					foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-						foreach (Type type in FtReflection.GetLoadableTypes(assembly))
-							if (typeof(IConvertPropertyClass).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract)
-							{
-								IConvertPropertyClass converter = (IConvertPropertyClass)Activator.CreateInstance(type);
-								converters[converter.GetSourceClassName()] = converter;
-							}
+					if (scanned.Contains(assembly))
+						continue;
+					scanned[assembly] = true;
+					foreach (Type type in FtReflection.GetLoadableTypes(assembly))
+						if (typeof(IConvertPropertyClass).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract)
+						{
+							IConvertPropertyClass converter = (IConvertPropertyClass)Activator.CreateInstance(type);
+							converters[converter.GetSourceClassName()] = converter;
+							targets[converter.GetTargetClassName()] = converter;
+						}
 				}
 				return converters;
 			}
