@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys.Graphical;
 using Point = System.Drawing.Point;
 
@@ -6,12 +7,28 @@ namespace Rational.Test.Ft.Domain.Net
 {
 	/// <summary>
 	/// The proxy of a WinForms form: its controls, and the parts of its frame (caption, buttons,
-	/// scroll bars) that Windows tells by hit-testing a point.
+	/// scroll bars) that Windows tells by hit-testing a point. The form is the top window of what
+	/// it shows (WPF content in an ElementHost too), activated and restored on the form.
 	/// </summary>
-	public class FormProxy : ControlWithSubobjectsProxy
+	public class FormProxy : ControlWithSubobjectsProxy, ITopWindow, IFrame
 	{
 		public FormProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
 		{
+		}
+
+		public void Activate()
+		{
+			((Form)theTestObject).Activate();
+		}
+
+		public bool IsIconified()
+		{
+			return ((Form)theTestObject).WindowState == FormWindowState.Minimized;
+		}
+
+		public void Restore()
+		{
+			((Form)theTestObject).WindowState = FormWindowState.Normal;
 		}
 
 		/// <summary>
