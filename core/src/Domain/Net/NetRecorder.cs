@@ -89,7 +89,7 @@ namespace Rational.Test.Ft.Domain.Net
 				Flush();
 			action = new MouseActionInfo(clickCount, SystemInformation.DragSize.Width);
 			action.AddEvent(pressEvent);
-			Control control = Control.FromHandle(m.HWnd);
+			Control control = Control.FromChildHandle(m.HWnd);
 			proxy = ProxyAt(control.TopLevelControl ?? control, point);
 			Process(MouseActionInfo.MOUSE_EVENT_DOWN);
 		}
@@ -102,7 +102,7 @@ namespace Rational.Test.Ft.Domain.Net
 			ProxyTestObject releasedProxy = proxy;
 			action = null;
 			// After the application has handled the release.
-			Control.FromHandle(m.HWnd).BeginInvoke(new MethodInvoker(delegate
+			Control.FromChildHandle(m.HWnd).BeginInvoke(new MethodInvoker(delegate
 			{
 				action = released;
 				proxy = releasedProxy;
@@ -124,7 +124,7 @@ namespace Rational.Test.Ft.Domain.Net
 		private IMouseEventInfo EventAt(ref Message m)
 		{
 			int lParam = m.LParam.ToInt32();
-			Point point = Control.FromHandle(m.HWnd).PointToScreen(new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16)));
+			Point point = Control.FromChildHandle(m.HWnd).PointToScreen(new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16)));
 			Keys keys = Control.ModifierKeys;
 			int modifiers = button | ((keys & Keys.Shift) != 0 ? MouseModifiers.SHIFT : 0) | ((keys & Keys.Control) != 0 ? MouseModifiers.CTRL : 0) | ((keys & Keys.Alt) != 0 ? MouseModifiers.ALT : 0);
 			return new MouseEventInfo(point.X, point.Y, modifiers);
