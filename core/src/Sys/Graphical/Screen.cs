@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
@@ -9,7 +11,8 @@ namespace Rational.Test.Ft.Sys.Graphical
 {
 	/// <summary>
 	/// The screen the application is shown on: emits real mouse input at screen points. Here that
-	/// is X11 input, sent with xdotool to the display in DISPLAY.
+	/// is X11 input, sent with xdotool to the display in DISPLAY; on Windows the same input goes
+	/// through user32 (SendInput).
 	/// </summary>
 	public class Screen
 	{
@@ -207,6 +210,11 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		private static void Emit(ArrayList args)
 		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				SendInput(args);
+				return;
+			}
 			ProcessStartInfo start = new ProcessStartInfo("xdotool", string.Join(" ", (string[])args.ToArray(typeof(string))));
 			start.UseShellExecute = false;
 			using (Process xdotool = Process.Start(start))
@@ -215,6 +223,80 @@ namespace Rational.Test.Ft.Sys.Graphical
 				if (xdotool.ExitCode != 0)
 					throw new UnableToPerformActionException("xdotool " + start.Arguments + " failed");
 			}
+		}
+
+		/// <summary>
+		/// The xdotool commands of the arguments as Windows input events, sent in one SendInput.
+		/// </summary>
+		private static void SendInput(ArrayList args)
+		{
+			ArrayList inputs = new ArrayList();
+			Rectangle desk = SystemInformation.VirtualScreen;
+			for (int i = 0; i < args.Count; i++)
+			{
+				string command = (string)args[i];
+				if (command == "mousemove")
+				{
+					int x = int.Parse((string)args[++i]), y = int.Parse((string)args[++i]);
+					inputs.Add(MouseInput(Win32Layer.MOUSEEVENTF_MOVE | Win32Layer.MOUSEEVENTF_ABSOLUTE | Win32Layer.MOUSEEVENTF_VIRTUALDESK,
+						(x - desk.Left) * 65535 / (desk.Width - 1), (y - desk.Top) * 65535 / (desk.Height - 1)));
+				}
+				else if (command == "keydown" || command == "keyup" || command == "key")
+				{
+					string key = (string)args[++i];
+					ushort virtualKey = (ushort)(key == "shift" ? Keys.ShiftKey : key == "ctrl" ? Keys.ControlKey : key == "alt" ? Keys.Menu : key == "BackSpace" ? Keys.Back : (Keys)Enum.Parse(typeof(Keys), key, true));
+					if (command != "keyup")
+						inputs.Add(KeyInput(virtualKey, 0, 0));
+					if (command != "keydown")
+						inputs.Add(KeyInput(virtualKey, 0, Win32Layer.KEYEVENTF_KEYUP));
+				}
+				else if (command == "type")
+				{
+					string text = (string)args[++i];
+					foreach (char c in text.Substring(1, text.Length - 2).Replace("\\\"", "\""))
+					{
+						inputs.Add(KeyInput(0, c, Win32Layer.KEYEVENTF_UNICODE));
+						inputs.Add(KeyInput(0, c, Win32Layer.KEYEVENTF_UNICODE | Win32Layer.KEYEVENTF_KEYUP));
+					}
+				}
+				else
+				{
+					// click --repeat n button, mousedown button, mouseup button
+					int count = command == "click" ? int.Parse((string)args[i += 2]) : 1;
+					int button = int.Parse((string)args[++i]);
+					int down = button == 3 ? Win32Layer.MOUSEEVENTF_RIGHTDOWN : button == 2 ? Win32Layer.MOUSEEVENTF_MIDDLEDOWN : Win32Layer.MOUSEEVENTF_LEFTDOWN;
+					for (int n = 0; n < count; n++)
+					{
+						if (command != "mouseup")
+							inputs.Add(MouseInput(down, 0, 0));
+						if (command != "mousedown")
+							inputs.Add(MouseInput(down * 2, 0, 0)); // a button's UP flag is twice its DOWN flag
+					}
+				}
+			}
+			Win32Layer.Input[] events = (Win32Layer.Input[])inputs.ToArray(typeof(Win32Layer.Input));
+			if (Win32Layer.SendInput(events.Length, events, Marshal.SizeOf(typeof(Win32Layer.Input))) != events.Length)
+				throw new UnableToPerformActionException("SendInput failed");
+		}
+
+		private static Win32Layer.Input MouseInput(int flags, int x, int y)
+		{
+			Win32Layer.Input input = new Win32Layer.Input();
+			input.type = Win32Layer.INPUT_MOUSE;
+			input.data.mouse.dwFlags = flags;
+			input.data.mouse.dx = x;
+			input.data.mouse.dy = y;
+			return input;
+		}
+
+		private static Win32Layer.Input KeyInput(ushort virtualKey, ushort character, int flags)
+		{
+			Win32Layer.Input input = new Win32Layer.Input();
+			input.type = Win32Layer.INPUT_KEYBOARD;
+			input.data.keyboard.wVk = virtualKey;
+			input.data.keyboard.wScan = character;
+			input.data.keyboard.dwFlags = flags;
+			return input;
 		}
 	}
 }

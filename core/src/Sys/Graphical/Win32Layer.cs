@@ -75,6 +75,63 @@ namespace Rational.Test.Ft.Sys.Graphical
 			public int[] rgstate;
 		}
 
+		/// <summary>
+		/// INPUT of SendInput: a mouse event (type INPUT_MOUSE) or a key event (INPUT_KEYBOARD).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct Input
+		{
+			public int type;
+			public InputEvent data;
+		}
+
+		[StructLayout(LayoutKind.Explicit)]
+		public struct InputEvent
+		{
+			[FieldOffset(0)]
+			public MouseInput mouse;
+			[FieldOffset(0)]
+			public KeyboardInput keyboard;
+		}
+
+		/// <summary>
+		/// MOUSEINPUT; with MOUSEEVENTF_ABSOLUTE, dx and dy run from 0 to 65535 over the screen.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct MouseInput
+		{
+			public int dx;
+			public int dy;
+			public int mouseData;
+			public int dwFlags;
+			public int time;
+			public IntPtr dwExtraInfo;
+		}
+
+		/// <summary>
+		/// KEYBDINPUT: a virtual key, or with KEYEVENTF_UNICODE a character in wScan.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct KeyboardInput
+		{
+			public ushort wVk;
+			public ushort wScan;
+			public int dwFlags;
+			public int time;
+			public IntPtr dwExtraInfo;
+		}
+
+		public const int INPUT_MOUSE = 0;
+		public const int INPUT_KEYBOARD = 1;
+		public const int MOUSEEVENTF_MOVE = 0x0001;
+		public const int MOUSEEVENTF_LEFTDOWN = 0x0002;
+		public const int MOUSEEVENTF_RIGHTDOWN = 0x0008;
+		public const int MOUSEEVENTF_MIDDLEDOWN = 0x0020;
+		public const int MOUSEEVENTF_VIRTUALDESK = 0x4000;
+		public const int MOUSEEVENTF_ABSOLUTE = 0x8000;
+		public const int KEYEVENTF_KEYUP = 0x0002;
+		public const int KEYEVENTF_UNICODE = 0x0004;
+
 		public const uint GA_PARENT = 1;
 
 		public const uint GW_HWNDFIRST = 0;
@@ -234,6 +291,9 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		[DllImport("user32.dll")]
 		public static extern int GetSystemMetrics(int index);
+
+		[DllImport("user32.dll")]
+		public static extern int SendInput(int count, Input[] inputs, int size);
 
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetDC(IntPtr hwnd);
