@@ -9,6 +9,7 @@ using Rational.Test.Ft.Domain.Net;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Services;
 using Rational.Test.Ft.Sys;
+using Message = Rational.Test.Ft.Util.Message;
 
 namespace Rational.Test.Ft.Start
 {
@@ -72,8 +73,9 @@ namespace Rational.Test.Ft.Start
 
 		/// <summary>
 		/// Writes the script lines of what the user does: the steps that domains recording through
-		/// their own events (SAP) report as they come, and the mouse actions on the application's
-		/// forms until the application has closed them all.
+		/// their own events (SAP) report as they come, the mouse actions on the application's
+		/// forms until the application has closed them all, and on Windows the mouse actions on the
+		/// other domains' windows (without an application, until standard input ends).
 		/// </summary>
 		public static int Record(string app, TextWriter output)
 		{
@@ -81,19 +83,37 @@ namespace Rational.Test.Ft.Start
 			ActionRecorderEventService recorder = new ActionRecorderEventService(output);
 			recorder.Start();
 			ServiceBroker.GetServiceBroker().ProvideService(typeof(IActionRecorderEventService).FullName, recorder);
+			HookRecorder hookRecorder = new HookRecorder(output);
+			try
+			{
+				hookRecorder.Start();
+			}
+			catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+			{
+				Console.Error.WriteLine(Message.Fmt("recorder.no_mouse_hook"));
+				hookRecorder = null;
+			}
 			Thread application = StartApplication(app);
 			foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
 			{
 				if (domain.GetDomainProxy() != null)
 					domain.GetDomainProxy().PrepareDomainsForRecording();
 			}
+			if (hookRecorder != null && app == null)
+				Console.In.ReadToEnd();
 			Form form = FormOf(application);
 			if (form == null)
+			{
+				if (hookRecorder != null)
+					hookRecorder.Flush();
 				return 0;
+			}
 			NetRecorder mouseRecorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
 			form.Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(mouseRecorder); }));
 			application.Join();
 			mouseRecorder.Flush();
+			if (hookRecorder != null)
+				hookRecorder.Flush();
 			recorder.Stop();
 			return 0;
 		}

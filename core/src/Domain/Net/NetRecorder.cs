@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -17,20 +18,20 @@ namespace Rational.Test.Ft.Domain.Net
 	/// </summary>
 	public class NetRecorder : IMessageFilter
 	{
-		private const int WM_MOUSEMOVE = 0x200;
-		private const int WM_LBUTTONDOWN = 0x201;
-		private const int WM_LBUTTONUP = 0x202;
+		protected const int WM_MOUSEMOVE = 0x200;
+		protected const int WM_LBUTTONDOWN = 0x201;
+		protected const int WM_LBUTTONUP = 0x202;
 		private const int WM_LBUTTONDBLCLK = 0x203;
-		private const int WM_RBUTTONDOWN = 0x204;
-		private const int WM_RBUTTONUP = 0x205;
+		protected const int WM_RBUTTONDOWN = 0x204;
+		protected const int WM_RBUTTONUP = 0x205;
 		private const int WM_RBUTTONDBLCLK = 0x206;
-		private const int WM_MBUTTONDOWN = 0x207;
-		private const int WM_MBUTTONUP = 0x208;
+		protected const int WM_MBUTTONDOWN = 0x207;
+		protected const int WM_MBUTTONUP = 0x208;
 		private const int WM_MBUTTONDBLCLK = 0x209;
 
 		private NetTestDomainImplementation domain;
 		private TextWriter output;
-		private MouseActionInfo action;
+		protected MouseActionInfo action;
 		private ProxyTestObject proxy;
 		private int button;
 		private int clickCount;
@@ -62,13 +63,13 @@ namespace Rational.Test.Ft.Domain.Net
 					break;
 				case WM_MOUSEMOVE:
 					if (action != null)
-						action.AddEvent(EventAt(ref m));
+						action.AddEvent(EventAt(ScreenPoint(ref m), Control.ModifierKeys));
 					break;
 				case WM_LBUTTONUP:
 				case WM_RBUTTONUP:
 				case WM_MBUTTONUP:
 					if (action != null)
-						Release(ref m);
+						Release(ScreenPoint(ref m), Control.ModifierKeys, Control.FromChildHandle(m.HWnd));
 					break;
 			}
 			return false;
@@ -76,9 +77,18 @@ namespace Rational.Test.Ft.Domain.Net
 
 		private void Press(ref Message m, int pressedButton)
 		{
+			Control control = Control.FromChildHandle(m.HWnd);
+			Press(pressedButton, ScreenPoint(ref m), Control.ModifierKeys, domain.GetProxy(control.TopLevelControl ?? control));
+		}
+
+		/// <summary>
+		/// The press of the button at the screen point, with the keys held, on the object of the
+		/// top-level proxy (its innermost object there gets the action).
+		/// </summary>
+		protected void Press(int pressedButton, Point point, Keys keys, ProxyTestObject topLevel)
+		{
 			button = pressedButton;
-			IMouseEventInfo pressEvent = EventAt(ref m);
-			Point point = new Point(pressEvent.GetX(), pressEvent.GetY());
+			IMouseEventInfo pressEvent = EventAt(point, keys);
 			Size doubleClickSize = SystemInformation.DoubleClickSize;
 			bool again = Environment.TickCount - lastPressTime <= SystemInformation.DoubleClickTime
 				&& Math.Abs(point.X - lastPressPoint.X) <= doubleClickSize.Width && Math.Abs(point.Y - lastPressPoint.Y) <= doubleClickSize.Height;
@@ -89,27 +99,30 @@ namespace Rational.Test.Ft.Domain.Net
 				Flush();
 			action = new MouseActionInfo(clickCount, SystemInformation.DragSize.Width);
 			action.AddEvent(pressEvent);
-			Control control = Control.FromChildHandle(m.HWnd);
-			proxy = ProxyAt(control.TopLevelControl ?? control, point);
+			proxy = ProxyAt(topLevel, point);
 			Process(MouseActionInfo.MOUSE_EVENT_DOWN);
 		}
 
-		private void Release(ref Message m)
+		/// <summary>
+		/// The release of the pressed action's button; its step after the application has handled
+		/// the release runs through afterUp.
+		/// </summary>
+		protected void Release(Point point, Keys keys, ISynchronizeInvoke afterUp)
 		{
-			action.AddEvent(EventAt(ref m));
+			action.AddEvent(EventAt(point, keys));
 			Process(MouseActionInfo.MOUSE_EVENT_UP);
 			MouseActionInfo released = action;
 			ProxyTestObject releasedProxy = proxy;
 			action = null;
 			// After the application has handled the release.
-			Control.FromChildHandle(m.HWnd).BeginInvoke(new MethodInvoker(delegate
+			afterUp.BeginInvoke(new MethodInvoker(delegate
 			{
 				action = released;
 				proxy = releasedProxy;
 				Process(MouseActionInfo.MOUSE_EVENT_AFTER_UP);
 				pending = released.GetActionMethodSpecification();
 				action = null;
-			}));
+			}), null);
 		}
 
 		private void Process(int eventState)
@@ -119,23 +132,29 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 
 		/// <summary>
-		/// The event at the message's point on screen, with the pressed button and the keys held.
+		/// The message's point on screen.
 		/// </summary>
-		private IMouseEventInfo EventAt(ref Message m)
+		private Point ScreenPoint(ref Message m)
 		{
 			int lParam = m.LParam.ToInt32();
-			Point point = Control.FromChildHandle(m.HWnd).PointToScreen(new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16)));
-			Keys keys = Control.ModifierKeys;
+			return Control.FromChildHandle(m.HWnd).PointToScreen(new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16)));
+		}
+
+		/// <summary>
+		/// The event at the point on screen, with the pressed button and the keys held.
+		/// </summary>
+		protected IMouseEventInfo EventAt(Point point, Keys keys)
+		{
 			int modifiers = button | ((keys & Keys.Shift) != 0 ? MouseModifiers.SHIFT : 0) | ((keys & Keys.Control) != 0 ? MouseModifiers.CTRL : 0) | ((keys & Keys.Alt) != 0 ? MouseModifiers.ALT : 0);
 			return new MouseEventInfo(point.X, point.Y, modifiers);
 		}
 
 		/// <summary>
-		/// The proxy of the innermost object under the point, from the top-level control down.
+		/// The proxy of the innermost object under the point, from the top-level one down.
 		/// </summary>
-		private ProxyTestObject ProxyAt(Control topLevel, Point point)
+		private ProxyTestObject ProxyAt(ProxyTestObject topLevel, Point point)
 		{
-			ProxyTestObject found = domain.GetProxy(topLevel);
+			ProxyTestObject found = topLevel;
 			while (found is IGraphical)
 			{
 				ProxyTestObject child = ((IGraphical)found).GetChildAtPoint(point) as ProxyTestObject;

@@ -16,6 +16,12 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public delegate bool EnumChildProc(IntPtr hwnd, IntPtr lParam);
 
 		/// <summary>
+		/// Callback of SetWindowsHookEx; for WH_MOUSE_LL, lParam points to an MSLLHOOKSTRUCT, which
+		/// begins with the point on screen.
+		/// </summary>
+		public delegate IntPtr HookProc(int code, IntPtr wParam, IntPtr lParam);
+
+		/// <summary>
 		/// The results of WM_NCHITTEST: the part of the window under a point.
 		/// </summary>
 		public enum NonClientObject
@@ -133,6 +139,7 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public const int KEYEVENTF_UNICODE = 0x0004;
 
 		public const uint GA_PARENT = 1;
+		public const uint GA_ROOT = 2;
 
 		public const uint GW_HWNDFIRST = 0;
 		public const uint GW_HWNDNEXT = 2;
@@ -144,6 +151,8 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public const int SW_RESTORE = 9;
 
 		public const int WM_NCHITTEST = 0x0084;
+
+		public const int WH_MOUSE_LL = 14;
 
 		public const int LB_GETCURSEL = 0x0188;
 		public const int LB_GETSELCOUNT = 0x0190;
@@ -294,6 +303,15 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		[DllImport("user32.dll")]
 		public static extern int SendInput(int count, Input[] inputs, int size);
+
+		[DllImport("user32.dll", EntryPoint = "SetWindowsHookExW")]
+		public static extern IntPtr SetWindowsHookEx(int hookId, HookProc proc, IntPtr module, int threadId);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr CallNextHookEx(IntPtr hook, int code, IntPtr wParam, IntPtr lParam);
+
+		[DllImport("user32.dll")]
+		public static extern short GetAsyncKeyState(int virtualKey);
 
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetDC(IntPtr hwnd);
