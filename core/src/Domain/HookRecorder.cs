@@ -11,7 +11,7 @@ using Rational.Test.Ft.Sys.Graphical;
 namespace Rational.Test.Ft.Domain
 {
 	/// <summary>
-	/// Records the mouse actions on the windows of the other domains than the .NET forms of this
+	/// Records the mouse actions on the windows of the domains other than the .NET forms of this
 	/// process (Windows only): a low-level mouse hook (user32 WH_MOUSE_LL), on a thread of its own,
 	/// hands each action to the proxy under the point in the domain whose top-level object the
 	/// window there shows, the way NetRecorder does on the forms, and writes the script commands
