@@ -16,6 +16,12 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public delegate bool EnumChildProc(IntPtr hwnd, IntPtr lParam);
 
 		/// <summary>
+		/// Callback of SetWindowsHookEx; for WH_MOUSE_LL, lParam points to an MSLLHOOKSTRUCT, which
+		/// begins with the point on screen.
+		/// </summary>
+		public delegate IntPtr HookProc(int code, IntPtr wParam, IntPtr lParam);
+
+		/// <summary>
 		/// The results of WM_NCHITTEST: the part of the window under a point.
 		/// </summary>
 		public enum NonClientObject
@@ -75,7 +81,65 @@ namespace Rational.Test.Ft.Sys.Graphical
 			public int[] rgstate;
 		}
 
+		/// <summary>
+		/// INPUT of SendInput: a mouse event (type INPUT_MOUSE) or a key event (INPUT_KEYBOARD).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct Input
+		{
+			public int type;
+			public InputEvent data;
+		}
+
+		[StructLayout(LayoutKind.Explicit)]
+		public struct InputEvent
+		{
+			[FieldOffset(0)]
+			public MouseInput mouse;
+			[FieldOffset(0)]
+			public KeyboardInput keyboard;
+		}
+
+		/// <summary>
+		/// MOUSEINPUT; with MOUSEEVENTF_ABSOLUTE, dx and dy run from 0 to 65535 over the screen.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct MouseInput
+		{
+			public int dx;
+			public int dy;
+			public int mouseData;
+			public int dwFlags;
+			public int time;
+			public IntPtr dwExtraInfo;
+		}
+
+		/// <summary>
+		/// KEYBDINPUT: a virtual key, or with KEYEVENTF_UNICODE a character in wScan.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct KeyboardInput
+		{
+			public ushort wVk;
+			public ushort wScan;
+			public int dwFlags;
+			public int time;
+			public IntPtr dwExtraInfo;
+		}
+
+		public const int INPUT_MOUSE = 0;
+		public const int INPUT_KEYBOARD = 1;
+		public const int MOUSEEVENTF_MOVE = 0x0001;
+		public const int MOUSEEVENTF_LEFTDOWN = 0x0002;
+		public const int MOUSEEVENTF_RIGHTDOWN = 0x0008;
+		public const int MOUSEEVENTF_MIDDLEDOWN = 0x0020;
+		public const int MOUSEEVENTF_VIRTUALDESK = 0x4000;
+		public const int MOUSEEVENTF_ABSOLUTE = 0x8000;
+		public const int KEYEVENTF_KEYUP = 0x0002;
+		public const int KEYEVENTF_UNICODE = 0x0004;
+
 		public const uint GA_PARENT = 1;
+		public const uint GA_ROOT = 2;
 
 		public const uint GW_HWNDFIRST = 0;
 		public const uint GW_HWNDNEXT = 2;
@@ -87,6 +151,8 @@ namespace Rational.Test.Ft.Sys.Graphical
 		public const int SW_RESTORE = 9;
 
 		public const int WM_NCHITTEST = 0x0084;
+
+		public const int WH_MOUSE_LL = 14;
 
 		public const int LB_GETCURSEL = 0x0188;
 		public const int LB_GETSELCOUNT = 0x0190;
@@ -234,6 +300,18 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		[DllImport("user32.dll")]
 		public static extern int GetSystemMetrics(int index);
+
+		[DllImport("user32.dll")]
+		public static extern int SendInput(int count, Input[] inputs, int size);
+
+		[DllImport("user32.dll", EntryPoint = "SetWindowsHookExW")]
+		public static extern IntPtr SetWindowsHookEx(int hookId, HookProc proc, IntPtr module, int threadId);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr CallNextHookEx(IntPtr hook, int code, IntPtr wParam, IntPtr lParam);
+
+		[DllImport("user32.dll")]
+		public static extern short GetAsyncKeyState(int virtualKey);
 
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetDC(IntPtr hwnd);
