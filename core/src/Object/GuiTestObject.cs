@@ -88,6 +88,14 @@ namespace Rational.Test.Ft.Object
 			InvokeProxyWithGuiDelay("doubleClick", "(L.MouseMods;L.Point;)", new object[] { modifiers, pt });
 		}
 
+		/// <summary>
+		/// Presses a button, as the SAP recorder prints it for a SAP button.
+		/// </summary>
+		public void Press()
+		{
+			InvokeProxyWithGuiDelay("Press");
+		}
+
 		public void hover()
 		{
 			InvokeProxyWithGuiDelay("hover");
