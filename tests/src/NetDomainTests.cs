@@ -10,6 +10,7 @@ using Rational.Test.Ft.Start;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Xunit;
+using static Rational.Test.Ft.Script.SubitemFactory;
 using Action = Rational.Test.Ft.Script.Action;
 
 namespace Tests
@@ -214,6 +215,27 @@ namespace Tests
 		public void ControlsAndItemsAreFoundByTheirRecognitionPropertiesAndClassIndex()
 		{
 			Play("RecognitionScript");
+		}
+
+		public class PrintedStepsScript
+		{
+			public void TestMain(object[] args)
+			{
+				GuiSubitemTestObject menuStrip = Menu(), grid = Grid(), split = new GuiSubitemTestObject(Mapped("SplitContainer", "split"));
+				menuStrip.click(atPath("File->Open"));
+				grid.click(new MouseModifiers(2), atCell(atRow(atRow("Id", "3")), atColumn(atText("Name"))));
+				grid.nClick(3, MouseModifiers.Left(), atCell(atRow(atRow("Id", "4")), atColumn(atText("Name"))));
+				Status("clicked cell 3,1");
+				grid.drag(atList(atColumnHeader(atText("Name")), atLocation("RIGHT_EDGE"), atPosition(120)));
+				split.drag(atPosition(320));
+				Status("splitter at 320");
+			}
+		}
+
+		[Fact]
+		public void RecordedStepsReplayAsTheyArePrinted()
+		{
+			Play("PrintedStepsScript");
 		}
 
 		public class RecordedScript
