@@ -224,8 +224,8 @@ namespace Tests
 				GuiSubitemTestObject menuStrip = Menu(), grid = Grid(), split = new GuiSubitemTestObject(Mapped("SplitContainer", "split"));
 				menuStrip.click(atPath("File->Open"));
 				grid.click(new MouseModifiers(2), atCell(atRow(atRow("Id", "3")), atColumn(atText("Name"))));
-				grid.nClick(3, MouseModifiers.Left(), atCell(atRow(atRow("Id", "4")), atColumn(atText("Name"))));
-				Status("clicked cell 3,1");
+				Status("clicked cell 2,1");
+				grid.nClick(3, MouseModifiers.Left(), atRowHeader(atRow("Id", "4")));
 				grid.drag(atList(atColumnHeader(atText("Name")), atLocation("RIGHT_EDGE"), atPosition(120)));
 				split.drag(atPosition(320));
 				Status("splitter at 320");

@@ -243,12 +243,14 @@ namespace Rational.Test.Ft.Sys.Graphical
 				}
 				else if (command == "keydown" || command == "keyup" || command == "key")
 				{
-					string key = (string)args[++i];
-					ushort virtualKey = (ushort)(key == "shift" ? Keys.ShiftKey : key == "ctrl" ? Keys.ControlKey : key == "alt" ? Keys.Menu : key == "BackSpace" ? Keys.Back : (Keys)Enum.Parse(typeof(Keys), key, true));
+					// a combination such as ctrl+a: its keys down in order, then up in reverse
+					string[] keys = ((string)args[++i]).Split('+');
 					if (command != "keyup")
-						inputs.Add(KeyInput(virtualKey, 0, 0));
+						foreach (string key in keys)
+							inputs.Add(KeyInput(VirtualKey(key), 0, 0));
 					if (command != "keydown")
-						inputs.Add(KeyInput(virtualKey, 0, Win32Layer.KEYEVENTF_KEYUP));
+						for (int k = keys.Length - 1; k >= 0; k--)
+							inputs.Add(KeyInput(VirtualKey(keys[k]), 0, Win32Layer.KEYEVENTF_KEYUP));
 				}
 				else if (command == "type")
 				{
@@ -277,6 +279,11 @@ namespace Rational.Test.Ft.Sys.Graphical
 			Win32Layer.Input[] events = (Win32Layer.Input[])inputs.ToArray(typeof(Win32Layer.Input));
 			if (Win32Layer.SendInput(events.Length, events, Marshal.SizeOf(typeof(Win32Layer.Input))) != events.Length)
 				throw new UnableToPerformActionException("SendInput failed");
+		}
+
+		private static ushort VirtualKey(string key)
+		{
+			return (ushort)(key == "shift" ? Keys.ShiftKey : key == "ctrl" ? Keys.ControlKey : key == "alt" ? Keys.Menu : key == "BackSpace" ? Keys.Back : (Keys)Enum.Parse(typeof(Keys), key, true));
 		}
 
 		private static Win32Layer.Input MouseInput(int flags, int x, int y)
