@@ -295,6 +295,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void RecordedObjectsArePrintedAsIdentifiersThatNoOtherObjectTakes()
+		{
+			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+			Process recorder = Process.Start(start);
+			recorder.StandardInput.Write("Accounts Screen/Account List View/Account Entry Applet/Parent Account | SetText | Brown Logistics\n"
+				+ "Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Holdings\nAccounts Screen/Account List View/Account List Applet/List/Name | SetText | Brown Freight\n"
+				+ "Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Group\n");
+			recorder.StandardInput.Close();
+			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
+			if (!recorder.WaitForExit(60000))
+				recorder.Kill();
+			Assert.Equal(new[] { "ParentAccount.SetText(\"Brown Logistics\");", "Name.SetText(\"Acme Holdings\");", "Name2.SetText(\"Brown Freight\");", "Name.SetText(\"Acme Group\");", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+		}
+
+		[Fact]
 		public void TheApplicationNameIsKeptInTheSettings()
 		{
 			RegistryKey settings = Registry.CurrentUser.CreateSubKey(FtInstallOptions.GetPelmevanRegistryKey());

@@ -22,6 +22,7 @@ namespace Rational.Test.Ft.Services
 		public void Start()
 		{
 			SetRunningRecorder(this);
+			MethodSpecification.ForgetNames();
 		}
 
 		public void Stop()

@@ -24,6 +24,8 @@ namespace Rational.Test.Ft.Sys
 		private string constant;
 		private bool arrayConstructor;
 		private ArrayList sequence;
+		// The objects named in this recording, and their names
+		private static ArrayList namedObjects = new ArrayList(), names = new ArrayList();
 
 		private MethodSpecification(ProxyTestObject proxy, string method, object[] args, string comment)
 		{
@@ -178,7 +180,43 @@ namespace Rational.Test.Ft.Sys
 				parts.Add(Format(arg));
 			if (arrayConstructor)
 				return method + "{" + string.Join(", ", (string[])parts.ToArray(typeof(string))) + "}";
-			return (proxy == null ? "" : proxy.GetDescriptiveName() + ".") + method + "(" + string.Join(", ", (string[])parts.ToArray(typeof(string))) + ")";
+			return (proxy == null ? "" : NameOf(proxy) + ".") + method + "(" + string.Join(", ", (string[])parts.ToArray(typeof(string))) + ")";
+		}
+
+		/// <summary>
+		/// A recording starts: its objects are named afresh.
+		/// </summary>
+		public static void ForgetNames()
+		{
+			lock (names)
+			{
+				namedObjects.Clear();
+				names.Clear();
+			}
+		}
+
+		/// <summary>
+		/// The proxy's object's name in the script: the name it took before in this recording, or
+		/// its descriptive name (or, without one, its role) as an identifier, numbered from 2 when
+		/// another object has it.
+		/// </summary>
+		private static string NameOf(ProxyTestObject proxy)
+		{
+			lock (names)
+			{
+				int index = namedObjects.IndexOf(proxy.GetObject());
+				if (index >= 0)
+					return (string)names[index];
+				string identifier = ProxyUtilities.GetIdentifier(proxy.GetDescriptiveName() ?? "");
+				if (identifier.Length == 0)
+					identifier = ProxyUtilities.GetIdentifier(proxy.GetRole());
+				string name = identifier;
+				for (int number = 2; names.Contains(name); number++)
+					name = identifier + number;
+				namedObjects.Add(proxy.GetObject());
+				names.Add(name);
+				return name;
+			}
 		}
 
 		private static string Format(object arg)
