@@ -428,6 +428,12 @@ namespace Rational.Test.Ft.Domain.UIA
 		}
 
 
+        public void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem)
+		{
+			NClick(clickCount, modifiers, subitem, false);
+		}
+
+
         public void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem, Point pt)
 		{
 			NClick(clickCount, modifiers, subitem, pt, false);
