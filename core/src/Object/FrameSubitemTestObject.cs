@@ -57,5 +57,10 @@ namespace Rational.Test.Ft.Object
 		{
 			InvokeProxyWithGuiDelay("resize", "(II)", new object[] { width, height });
 		}
+
+		public void clickDisabled()
+		{
+			InvokeProxyWithGuiDelay("clickDisabled");
+		}
 	}
 }

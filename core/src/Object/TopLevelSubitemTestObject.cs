@@ -26,10 +26,5 @@ namespace Rational.Test.Ft.Object
 		public TopLevelSubitemTestObject(TestObject obj) : base(obj)
 		{
 		}
-
-		public void clickDisabled()
-		{
-			InvokeProxyWithGuiDelay("clickDisabled");
-		}
 	}
 }
