@@ -283,6 +283,8 @@ namespace Rational.Test.Ft.Sys.Graphical
 
 		private static ushort VirtualKey(string key)
 		{
+			// an X key name: a digit is its key (D1), not that virtual key; Page_Up is PageUp
+			key = key.Length == 1 && char.IsDigit(key[0]) ? "D" + key : key.Replace("_", "");
 			return (ushort)(key == "shift" ? Keys.ShiftKey : key == "ctrl" ? Keys.ControlKey : key == "alt" ? Keys.Menu : key == "BackSpace" ? Keys.Back : (Keys)Enum.Parse(typeof(Keys), key, true));
 		}
 
