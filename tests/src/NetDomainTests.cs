@@ -198,6 +198,28 @@ namespace Tests
 			Assert.Contains("VP wrong row FAILED: expected [Id, Name, Done | 10, Task 9, False], actual [Id, Name, Done | 10, Task 10, False]", TestLog.GetLines());
 		}
 
+		public class PropertyScript
+		{
+			public void TestMain(object[] args)
+			{
+				GuiTestObject status = new GuiTestObject(Mapped("TextBox", "status"));
+				Tools().click(new Text("Italic"));
+				TestLog.LogInfo("Text is " + status.GetProperty("Text"));
+				status.SetProperty("ReadOnly", "false");
+				TestLog.LogInfo("ReadOnly is " + status.GetProperty("ReadOnly"));
+				status.SetProperty("Focused", true);
+			}
+		}
+
+		[Fact]
+		public void ControlPropertiesAreReadAndSetConvertedAndOneWithoutASetterIsRefused()
+		{
+			Assert.Equal(1, Program.Playback(typeof(NetDomainTests).Assembly.Location, "Tests.NetDomainTests+PropertyScript", Aut, new string[0]));
+			Assert.Contains("Text is clicked Italic", TestLog.GetLines());
+			Assert.Contains("ReadOnly is False", TestLog.GetLines());
+			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("script failed: Rational.Test.Ft.PropertyAccessException: Focused"));
+		}
+
 		public class RecognitionScript
 		{
 			public void TestMain(object[] args)
