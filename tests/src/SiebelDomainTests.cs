@@ -294,6 +294,66 @@ namespace Tests
 				"Tree.Expand(atPath(\"Accounts->Acme Corp\"));", "PageTabs.GoTo(\"Contacts Screen\");", "" }, recorded.Result.Replace("\r", "").Split('\n'));
 		}
 
+		public class ControlsScript
+		{
+			public void TestMain(object[] args)
+			{
+				SiebAppletTestObject entry = Applet("Account Entry Applet");
+				new SiebTextTestObject(Mapped("SiebText", "Name"), entry).ProcessKey("TabKey");
+				TestLog.LogInfo("status " + new SiebTestObject(Mapped("SiebLabel", "Status"), entry).GetProperty("Text"));
+				AccountsList().ActivateRow(0);
+				new SiebAlphaTabsTestObject(Mapped("SiebAlphaTabs", "AlphaTabs"), Applet("Account List Applet")).PerformAction(); // its focus step needs Windows
+			}
+		}
+
+		[Fact]
+		public void TheTabKeyMovesToTheNextControl()
+		{
+			Play("ControlsScript");
+			Assert.Equal("Parent Account", State(EntryApplet, "GetActiveControlName", null));
+		}
+
+		[Fact]
+		public void ObjectsOfAnUnlistedClassAreFoundAndRead()
+		{
+			Play("ControlsScript");
+			Assert.Contains("status Key account", TestLog.GetLines());
+		}
+
+		[Fact]
+		public void AlphaTabsTakeAClick()
+		{
+			Play("ControlsScript");
+			Assert.Equal("AlphaTabs", State(ListApplet, "GetActiveControlName", null));
+		}
+
+		public class AlphaTabsScript
+		{
+			public void TestMain(object[] args)
+			{
+				SiebAlphaTabsTestObject AlphaTabs = new SiebAlphaTabsTestObject(Mapped("SiebAlphaTabs", "AlphaTabs"), Applet("Account List Applet"));
+				AlphaTabs.SelectIndex(3, false, 0);
+				TestLog.LogInfo("alpha tab " + AlphaTabs.GetProperty("ActiveItem"));
+				AlphaTabs.SelectLetter("B", false, 0);
+			}
+		}
+
+		[Fact]
+		public void AlphaTabPicksAreRecordedAsStepsThatReplay()
+		{
+			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
+			Process recorder = Process.Start(new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+			recorder.StandardInput.Write("Accounts Screen/Account List View/Account List Applet/AlphaTabs | ActivateIndex | 3 | false | 0\nAccounts Screen/Account List View/Account List Applet/AlphaTabs | GotoIndex | B | false | 0\n");
+			recorder.StandardInput.Close();
+			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
+			if (!recorder.WaitForExit(60000))
+				recorder.Kill();
+			Assert.Equal(new[] { "AlphaTabs.SelectIndex(3, false, 0);", "AlphaTabs.SelectLetter(\"B\", false, 0);", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+			Assert.Equal(0, Play("AlphaTabsScript"));
+			Assert.Contains("alpha tab C", TestLog.GetLines());
+			Assert.Equal("B", State(ListApplet + "|SiebAlphaTabs|AlphaTabs", "GetProperty", "ActiveItem"));
+		}
+
 		[Fact]
 		public void TheApplicationNameIsKeptInTheSettings()
 		{

@@ -51,7 +51,7 @@ namespace Interop.cascomLib
 				{
 					entry = Item(parent, fields, line);
 				}
-				else if (ClassTable.IsClass(fields[0]) && (depth == 0) == (fields[0] == "SiebApplication") && (parent == null || parent is SiebelObject))
+				else if ((depth == 0) == (fields[0] == "SiebApplication") && (parent == null || parent is SiebelObject))
 				{
 					SiebelObject o = new SiebelObject(fields[0], fields[1]);
 					foreach (KeyValuePair<string, string> attribute in Attributes(fields, line))
@@ -83,7 +83,7 @@ namespace Interop.cascomLib
 				}
 				else
 				{
-					throw new FormatException("application.txt: \"" + fields[0] + "\" is no Siebel class the stand-in knows (or is not in its place), at: " + line);
+					throw new FormatException("application.txt: \"" + fields[0] + "\" is not in its place, at: " + line);
 				}
 				open.Add(entry);
 			}

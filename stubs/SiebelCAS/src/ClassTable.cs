@@ -5,8 +5,9 @@ using System.Collections.Generic;
 namespace Interop.cascomLib
 {
 	/// <summary>
-	/// The CAS methods and properties of each Siebel class the stand-in knows, and which methods
-	/// are actions a user can perform (the others only read).
+	/// The CAS methods and properties of each Siebel class the stand-in knows (a class it does not
+	/// know has those of every class), and which methods are actions a user can perform (the
+	/// others only read).
 	/// </summary>
 	internal static class ClassTable
 	{
@@ -44,7 +45,7 @@ namespace Interop.cascomLib
 			{ "SiebTaskStep", Container, "ActiveApplet AppletCount TaskStepTitle TaskViewTitle" },
 			{ "SiebTaskLink", "Click", "" },
 			{ "SiebTaskAssistant", "Start Step StepView Close Done Next", "StepCount TaskCount ActiveStepNum ActiveTaskId ActiveTask" },
-			{ "SiebAlphaTabs", "ActivateIndex GotoIndex", "IsEnabled ActiveItem" },
+			{ "SiebAlphaTabs", "Click ActivateIndex GotoIndex", "IsEnabled ActiveItem" },
 			{ "SiebInkData", "", "IsEnabled" },
 		};
 
@@ -67,19 +68,16 @@ namespace Interop.cascomLib
 			}
 		}
 
-		internal static bool IsClass(string className)
-		{
-			return Row(className) >= 0;
-		}
-
 		internal static string[] Methods(string className)
 		{
-			return Split(Common + " " + table[Row(className), 1]);
+			int row = Row(className);
+			return Split(Common + " " + (row < 0 ? "" : table[row, 1]));
 		}
 
 		internal static string[] Properties(string className)
 		{
-			return Split(CommonProperties + " " + table[Row(className), 2]);
+			int row = Row(className);
+			return Split(CommonProperties + " " + (row < 0 ? "" : table[row, 2]));
 		}
 
 		internal static bool HasMethod(string className, string method)

@@ -66,10 +66,14 @@ namespace Interop.cascomLib
 				{
 					SiebelObject o = application.Resolve(ods);
 					Check(o, method);
+					if (ClassTable.IsAction(method))
+					{
+						SiebelApplication.Focus(o);
+					}
 					ret = CasMethods.Invoke(application, o, method, new CasArguments(args));
 					if (ClassTable.IsAction(method))
 					{
-						Done(o, watch);
+						Done(watch);
 					}
 					err = "";
 					return 0;
@@ -195,8 +199,9 @@ namespace Interop.cascomLib
 					throw new CasException(CasException.InvalidMethod, method + " is no action a user does");
 				}
 				CasArguments arguments = new CasArguments(words);
+				SiebelApplication.Focus(o);
 				CasMethods.Invoke(application, o, method, arguments);
-				Done(o, watch);
+				Done(watch);
 				ods = application.Ods(o);
 				args = arguments.Read;
 			}
@@ -220,12 +225,11 @@ namespace Interop.cascomLib
 		}
 
 		/// <summary>
-		/// An action was done on an object: the object's applet takes the focus, and the action
-		/// is counted.
+		/// An action was done (its object's applet took the focus as it began, so what the action
+		/// does to the focus, such as a Tab key's move, stays): the action is counted.
 		/// </summary>
-		private void Done(SiebelObject o, Stopwatch watch)
+		private void Done(Stopwatch watch)
 		{
-			SiebelApplication.Focus(o);
 			application.Operations++;
 			application.LastOpTime = (int)watch.ElapsedMilliseconds;
 			application.BusyTime += application.LastOpTime;

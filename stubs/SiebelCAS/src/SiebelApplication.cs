@@ -350,7 +350,7 @@ namespace Interop.cascomLib
 		}
 
 		/// <summary>
-		/// The user acted on an object in an applet: the applet's active control becomes the
+		/// The user acts on an object in an applet: the applet's active control becomes the
 		/// applet's child it is in, and the applet becomes its view's (or task step's) active one.
 		/// </summary>
 		internal static void Focus(SiebelObject o)

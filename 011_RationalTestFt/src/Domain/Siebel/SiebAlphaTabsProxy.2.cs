@@ -42,17 +42,18 @@ namespace Rational.Test.Ft.Domain.Siebel
         /// <summary>
         /// Internal method.
         /// </summary>
-        public string SuggestEventName(string eventName, params object[] args)
+        protected override string SuggestEventName(string eventName)
         {
 
-            // This overload does not override the base SuggestEventName, so GetProxyEvents never
-            // reaches this mapping.
+            // GetProxyEvents maps each recorded client method to the proxy method that submits it.
             if (FtDebug.DEBUG) debug.Debug("SuggestEventName mname:" + eventName);
             switch (eventName)
             {
-                case "SelectIndex":
-                case "SelectLetter":
-                    eventName = "GotoIndex";
+                case "ActivateIndex":
+                    eventName = "SelectIndex";
+                    break;
+                case "GotoIndex":
+                    eventName = "SelectLetter";
                     break;
             }
             return eventName;
@@ -88,7 +89,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         public void SelectIndex(int index, bool hasSubDataObjWdgt, int upperProcLvl)
         {
             // The client method name differs from the script name; SuggestEventName maps the
-            // recorded names back to GotoIndex.
+            // recorded names back to SelectIndex and SelectLetter.
             Submit("ActivateIndex", index, hasSubDataObjWdgt, upperProcLvl);
         }
 

@@ -84,6 +84,30 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
 		}
 		#endregion Method PerformAction
 
+		#region Method SelectIndex
+		/// <summary>
+		/// Calls the <b>SelectIndex</b> method in the <b>SiebAlphaTabs</b> test object.
+		/// <br></br>
+		/// </summary>
+		public virtual void SelectIndex(int index, bool hasSubDataObjWdgt, int upperProcLvl)
+		{
+			object[] methodArguments = new object[]{index, hasSubDataObjWdgt, upperProcLvl};
+			InvokeProxyWithGuiDelay("SelectIndex", "(I;Z;I;)", methodArguments);
+		}
+		#endregion Method SelectIndex
+
+		#region Method SelectLetter
+		/// <summary>
+		/// Calls the <b>SelectLetter</b> method in the <b>SiebAlphaTabs</b> test object.
+		/// <br></br>
+		/// </summary>
+		public virtual void SelectLetter(string letter, bool hasSubDataObjWdgt, int upperProcLvl)
+		{
+			object[] methodArguments = new object[]{letter, hasSubDataObjWdgt, upperProcLvl};
+			InvokeProxyWithGuiDelay("SelectLetter", "(L.String;Z;I;)", methodArguments);
+		}
+		#endregion Method SelectLetter
+
 		#endregion Proxy Methods
 
 	}
