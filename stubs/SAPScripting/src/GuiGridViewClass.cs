@@ -343,11 +343,22 @@ namespace Interop.SAPScripting
 		{
 		}
 
-		/// <summary>
-		/// The session describes no context menus, so none opens.
-		/// </summary>
 		public void ContextMenu()
 		{
+			OpenContextMenu();
+		}
+
+		/// <summary>
+		/// Chooses an item of the open context menu by its function code.
+		/// </summary>
+		public void SelectMenuItem(string Id)
+		{
+			SelectContextMenuItem(Id);
+		}
+
+		public void SelectMenuItemByText(string Text)
+		{
+			SelectContextMenuItemByText(Text);
 		}
 
 		public string GetCellValue(int Row, string Column)

@@ -1,4 +1,5 @@
-// Stand-in for SAP GUI Scripting: an input field (also a CTextField, password or OK code field).
+// Stand-in for SAP GUI Scripting: an input field (also a CTextField, password or OK code field),
+// and a label, which has a text field's caret and flags but is not changeable.
 using System.Runtime.InteropServices;
 
 namespace Interop.SAPScripting

@@ -251,15 +251,30 @@ namespace Interop.SAPScripting
 		}
 
 		/// <summary>
-		/// The session describes no context menus, so none opens.
+		/// Opens the tree's context menu on a node.
 		/// </summary>
 		public void NodeContextMenu(string NodeKey)
 		{
 			Node(NodeKey);
+			OpenContextMenu();
 		}
 
 		public void DefaultContextMenu()
 		{
+			OpenContextMenu();
+		}
+
+		/// <summary>
+		/// Chooses an item of the open context menu by its function code.
+		/// </summary>
+		public void SelectMenuItem(string Id)
+		{
+			SelectContextMenuItem(Id);
+		}
+
+		public void SelectMenuItemByText(string Text)
+		{
+			SelectContextMenuItemByText(Text);
 		}
 
 		/// <summary>
@@ -291,6 +306,7 @@ namespace Interop.SAPScripting
 		public void ItemContextMenu(string NodeKey, string ItemName)
 		{
 			HierarchyNode(NodeKey, ItemName);
+			OpenContextMenu();
 		}
 
 		public void EnsureVisibleHorizontalItem(string NodeKey, string ItemName)

@@ -6,8 +6,8 @@ namespace Interop.SAPScripting
 {
 	/// <summary>
 	/// A visual component: its text, its place (Left and Top relative to its parent, the screen
-	/// position added up from them) and its state. Its Text is read-only unless an input field
-	/// says otherwise.
+	/// position added up from them; a window's are on the screen) and its state. Its Text is
+	/// read-only unless an input field says otherwise.
 	/// </summary>
 	public class GuiVComponentClass : GuiComponentClass, GuiVComponent
 	{
@@ -43,12 +43,12 @@ namespace Interop.SAPScripting
 
 		public int ScreenLeft
 		{
-			get { return (Owner is GuiVComponentClass ? ((GuiVComponentClass)Owner).ScreenLeft : 0) + Left; }
+			get { return (Owner is GuiVComponentClass && !(this is GuiFrameWindowClass) ? ((GuiVComponentClass)Owner).ScreenLeft : 0) + Left; }
 		}
 
 		public int ScreenTop
 		{
-			get { return (Owner is GuiVComponentClass ? ((GuiVComponentClass)Owner).ScreenTop : 0) + Top; }
+			get { return (Owner is GuiVComponentClass && !(this is GuiFrameWindowClass) ? ((GuiVComponentClass)Owner).ScreenTop : 0) + Top; }
 		}
 
 		public string Tooltip
@@ -84,10 +84,14 @@ namespace Interop.SAPScripting
 		}
 
 		/// <summary>
-		/// The session describes no context menus, so none opens.
+		/// Opens a container's context menu, if it has one.
 		/// </summary>
 		public void ShowContextMenu()
 		{
+			if (this is GuiVContainerClass)
+			{
+				((GuiVContainerClass)this).OpenContextMenu();
+			}
 		}
 
 		/// <summary>

@@ -158,6 +158,14 @@ namespace Interop.SAPScripting
 					return new GuiTableControlClass();
 				case "GuiStatusbar":
 					return new GuiStatusbarClass();
+				case "GuiLabel":
+					return new GuiTextFieldClass(type);
+				case "GuiComboBox":
+					return new GuiComboBoxClass();
+				case "GuiMenu":
+					return new GuiMenuClass();
+				case "GuiDialogShell":
+					return new GuiDialogShellClass();
 				case "GuiShell":
 					switch (attributes["SubType"] as string)
 					{
