@@ -47,9 +47,21 @@ namespace Tests
 		/// </summary>
 		private static object State(string id, string member, params object[] args)
 		{
-			GuiSession session = (GuiSession)((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.ElementAt(0);
-			object component = session.FindById("wnd[0]" + id, false);
+			object component = Session().FindById("wnd[0]" + id, false);
 			return component.GetType().InvokeMember(member, args.Length == 0 ? BindingFlags.GetProperty : BindingFlags.InvokeMethod, null, component, args);
+		}
+
+		private static GuiSessionClass Session()
+		{
+			return (GuiSessionClass)((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.ElementAt(0);
+		}
+
+		/// <summary>
+		/// Whether the script failed with a message that holds the text.
+		/// </summary>
+		private static bool FailedWith(string text)
+		{
+			return Array.Exists(TestLog.GetLines(), line => line.StartsWith("script failed: ") && line.Contains(text));
 		}
 
 		private static SAPTestDomainImplementation Domain()
@@ -181,6 +193,148 @@ namespace Tests
 				((ActionRecorderEventService)BaseActionRecorderEventService.GetRunningRecorder()).Stop();
 			}
 			Assert.Equal(new[] { "NAME.SetText(\"Smith\");", "FLIGHTS.SetVerticalScrollBar(atPosition(2));", "shell.ExpandNode(atPath(\"America\"));", "FlightBookings.SendVKey(SAPTopLevelTestObject.VKEY_ENTER);", "" }, recorded.ToString().Replace("\r", "").Split('\n'));
+		}
+	
+		public class ComboBoxScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPGuiComboBoxTestObject combo = new SAPGuiComboBoxTestObject(Id("/usr/cmbCLASS"), new SAPTopLevelTestObject(MainWindow()));
+				combo.SetKey("C");
+				TestLog.LogInfo("combo " + combo.GetProperty("Key") + " " + combo.GetProperty("Value"));
+				combo.SetValue("First");
+				TestLog.LogInfo("combo " + combo.GetProperty("Key") + " " + combo.GetProperty("Value") + " " + string.Join(",", (string[])combo.GetProperty("Keys")) + " " + string.Join(",", (string[])combo.GetProperty("Values")));
+				combo.SetKey("X");
+			}
+		}
+
+		[Fact]
+		public void ComboBoxEntriesAreChosenByKeyAndByValue()
+		{
+			Assert.Equal(1, Play("ComboBoxScript"));
+			Assert.Contains("combo C Business", TestLog.GetLines());
+			Assert.Contains("combo F First Y,C,F Economy,Business,First", TestLog.GetLines());
+			Assert.True(FailedWith("has no entry with the key X"));
+			Assert.Equal("First", State("/usr/cmbCLASS", "Text"));
+		}
+
+		public class LabelScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPGuiTextTestObject label = new SAPGuiTextTestObject(Id("/usr/lblNAME"), new SAPTopLevelTestObject(MainWindow()));
+				label.SetCaretPosition(4);
+				TestLog.LogInfo("caret " + label.GetProperty("CaretPosition"));
+				label.SetCaretPosition(40);
+			}
+		}
+
+		[Fact]
+		public void LabelCaretIsSetWithinItsText()
+		{
+			Assert.Equal(1, Play("LabelScript"));
+			Assert.Contains("caret 4", TestLog.GetLines());
+			Assert.True(FailedWith("The caret position 40 is outside the text"));
+		}
+
+		public class MenuScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPGuiMenubarTestObject menubar = new SAPGuiMenubarTestObject(Id("/mbar"), new SAPTopLevelTestObject(MainWindow()));
+				menubar.SelectMenuItem(new List("Flights->Bookings"));
+				menubar.SelectMenuItem(new List("Flights->Cancel booking"));
+			}
+		}
+
+		[Fact]
+		public void MenuPathSelectsAnEnabledItem()
+		{
+			Assert.Equal(1, Play("MenuScript"));
+			Assert.Equal("ZBOOKINGS", Session().Info.Transaction);
+			Assert.True(FailedWith("mbar/menu[0]/menu[1] cannot be changed"));
+		}
+
+		public class ContextMenuScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject window = new SAPTopLevelTestObject(MainWindow());
+				SAPGuiCtrlGridViewTestObject grid = new SAPGuiCtrlGridViewTestObject(Id("/usr/cntlBOOKINGS/shellcont/shell"), window);
+				grid.ContextMenu();
+				grid.SelectContextMenuItemByText("Customers");
+				SAPGuiCtrlTreeTestObject tree = new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), window);
+				tree.NodeContextMenu(new List("America->New York"));
+				tree.SelectContextMenuItem("/nZAIRPORTS");
+				tree.SelectContextMenuItem("/nZAIRPORTS");
+			}
+		}
+
+		[Fact]
+		public void ContextMenuItemsAreChosenOnTheGridAndTheTree()
+		{
+			Assert.Equal(1, Play("ContextMenuScript"));
+			Assert.Equal("ZAIRPORTS", Session().Info.Transaction);
+			Assert.True(FailedWith("No context menu is open on /app/con[0]/ses[0]/wnd[0]/usr/cntlROUTES/shellcont/shell"));
+		}
+
+		public class PopupScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject popup = new SAPTopLevelTestObject(new SpyMappedTestObject("popup", new Hashtable { { ".connectionNumber", 0 }, { ".sessionNumber", 0 }, { "Id", "/wnd[1]" } }));
+				TestLog.LogInfo(popup.GetProperty("Text") + ": " + new SAPGuiTextTestObject(Id("/usr/lblMESSAGE"), popup).GetProperty("Text"));
+				popup.Close();
+				popup.Close();
+			}
+		}
+
+		[Fact]
+		public void PopupWindowIsFoundAndClosed()
+		{
+			Assert.Equal(1, Play("PopupScript"));
+			Assert.Contains("Information: Prices are as of yesterday", TestLog.GetLines());
+			Assert.Equal(1, Session().Children.Length);
+			Assert.True(FailedWith("object not found: popup"));
+		}
+
+		[Fact]
+		public void ListedPropertiesAreReadFromTheSapObject()
+		{
+			Play("DataScript");
+			Hashtable listed = new Hashtable
+			{
+				{ "", "ButtonbarVisible StatusbarVisible TitlebarVisible ToolbarVisible" },
+				{ "/sbar", "MessageType MessageId MessageNumber MessageAsPopup" },
+				{ "/usr", ".VertScrollBarPosition .HorzScrollBarPosition .VertScrollBarMax .VertScrollBarMin .HorzScrollBarMax .HorzScrollBarMin .VertScrollBarPagesize .HorzScrollBarPagesize" },
+				{ "/usr/chkVIP", "Selected" },
+				{ "/usr/cmbCLASS", "Key Value Required Keys Values" },
+				{ "/usr/lblNAME", "CaretPosition Highlighted MaxLength Numerical" },
+				{ "/usr/tabsROUTE", "LeftTab SelectedTab" },
+				{ "/usr/cntlROUTES/shellcont", "Children" },
+				{ "/usr/cntlBOOKINGS/shellcont/shell", "CurrentCellRow CurrentCellColumn SelectedRows FirstVisibleRow FirstVisibleColumn Title ToolbarButtonCount FrozenColumnCount RowCount ColumnCount SelectionMode VisibleRowCount SelectedColumns SelectedCells ColumnOrder" }
+			};
+			foreach (DictionaryEntry entry in listed)
+			{
+				ProxyTestObject proxy = Domain().Find(new IMappedTestObject[] { MainWindow(), Id((string)entry.Key) }).GetMatches()[0];
+				Hashtable properties = proxy.GetProperties();
+				foreach (DictionaryEntry property in proxy.GetNonValueProperties())
+					properties[property.Key] = property.Value;
+				foreach (string name in ((string)entry.Value).Split(' '))
+					Assert.True(properties[name] != null, entry.Key + " " + name);
+			}
+			ProxyTestObject tabs = Domain().Find(new IMappedTestObject[] { MainWindow(), Id("/usr/tabsROUTE") }).GetMatches()[0];
+			Assert.Equal("Departure", ((ProxyTestObject)tabs.GetProperty("SelectedTab")).GetProperty("Text"));
+			Assert.Throws<Rational.Test.Ft.PropertyNotFoundException>(() => tabs.GetProperty("NoSuchProperty"));
+		}
+
+		[Fact]
+		public void DialogShellMovesOnTheScreen()
+		{
+			Play("DataScript");
+			SAPGuiDialogShellProxy dialog = (SAPGuiDialogShellProxy)Domain().Find(new IMappedTestObject[] { MainWindow(), Id("/shellcont[0]") }).GetMatches()[0];
+			dialog.Move(new System.Drawing.Point(200, 150));
+			Assert.Equal(new[] { 200, 150, 360 }, new[] { (int)State("/shellcont[0]", "ScreenLeft"), (int)State("/shellcont[0]", "ScreenTop"), (int)State("/shellcont[0]", "Width") });
 		}
 	}
 }

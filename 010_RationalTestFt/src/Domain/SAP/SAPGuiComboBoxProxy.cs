@@ -94,6 +94,17 @@ namespace Rational.Test.Ft.Domain.SAP {
 		}
 
 		/// <summary>
+		/// Keys and Values are gathered from the entries; the other names go to the base proxy.
+		/// </summary>
+		public override object GetProperty(String propertyName) {
+			if (propertyName == PROPERTY_KEYS)
+				return GetKeys();
+			if (propertyName == PROPERTY_VALUES)
+				return GetValues();
+			return base.GetProperty(propertyName);
+		}
+
+		/// <summary>
 		/// Reads the Key of every entry through late-bound calls on the COM object. Any failure is
 		/// logged and returns null, or a partly filled array if it fails partway through the loop.
 		/// </summary>

@@ -363,7 +363,20 @@ namespace Rational.Test.Ft.Domain.SAP {
 					result = ((GuiComponent)theTestObject).TypeAsNumber;
 					break;
 				default:
-					throw new PropertyNotFoundException(String.Format("{0}.{1}", GetObjectClassName(), propertyName));
+					// Any other name is read from the SAP object's member of that name, late-bound
+					// as Invoke does, and components come back as their proxies; a name the object
+					// lacks is refused.
+					try {
+						result = Invoke(getPrefix + propertyName);
+					}
+					catch (System.Exception e) when (e is MissingMemberException || e is System.Runtime.InteropServices.COMException) {
+						throw new PropertyNotFoundException(String.Format("{0}.{1}", GetObjectClassName(), propertyName));
+					}
+					if (result is GuiComponentCollection)
+						return GetProxies((GuiComponentCollection)result);
+					if (result is GuiComponent)
+						return domain.GetProxy(result, channel);
+					break;
 			}
 			// Every value goes through the registered converters, so callers see the converted
 			// form rather than the raw COM value.

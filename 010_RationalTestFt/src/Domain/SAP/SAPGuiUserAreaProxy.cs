@@ -144,6 +144,40 @@ namespace Rational.Test.Ft.Domain.SAP
 
 
 		/// <summary>
+		/// The scrollbar properties are the position, bounds and page size of the user area's
+		/// scrollbars, as the table control reads its own; the other names go to the base proxy.
+		/// </summary>
+		public override object GetProperty(string propertyName)
+		{
+			switch (propertyName)
+			{
+				case PROPERTY_VERT_POS:
+					return ScrollBar(true).Position;
+				case PROPERTY_HORZ_POS:
+					return ScrollBar(false).Position;
+				case PROPERTY_VERT_MAX:
+					return ScrollBar(true).Maximum;
+				case PROPERTY_VERT_MIN:
+					return ScrollBar(true).Minimum;
+				case PROPERTY_HORZ_MAX:
+					return ScrollBar(false).Maximum;
+				case PROPERTY_HORZ_MIN:
+					return ScrollBar(false).Minimum;
+				case PROPERTY_VERT_PAGESIZE:
+					return ScrollBar(true).PageSize;
+				case PROPERTY_HORZ_PAGESIZE:
+					return ScrollBar(false).PageSize;
+				default:
+					return base.GetProperty(propertyName);
+			}
+		}
+
+		private GuiScrollbar ScrollBar(bool vertical)
+		{
+			return (GuiScrollbar)Invoke(vertical ? "get_VerticalScrollbar" : "get_HorizontalScrollbar");
+		}
+
+		/// <summary>
 		/// Overrides TestObject.
 		/// </summary>
 		/// <returns></returns>
