@@ -1,10 +1,10 @@
-// Stand-in for SAP GUI Scripting: a button of a grid view's toolbar.
+// Stand-in for SAP GUI Scripting: a button of a grid view's toolbar or of a toolbar shell.
 using System.Collections;
 
 namespace Interop.SAPScripting
 {
 	/// <summary>
-	/// A toolbar button of a grid view: its function code (Id), text, tooltip, type (Button,
+	/// A toolbar button of a grid view or a toolbar shell: its function code (Id), text, tooltip, type (Button,
 	/// ButtonAndMenu, Menu or CheckBox), whether it is enabled and whether it is checked.
 	/// </summary>
 	internal class GridViewButton

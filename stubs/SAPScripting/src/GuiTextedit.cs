@@ -1,4 +1,4 @@
-// Stand-in for SAP GUI Scripting: the text edit shell (not in the stand-in's session).
+// Stand-in for SAP GUI Scripting: the text edit shell.
 namespace Interop.SAPScripting
 {
 	/// <summary>

@@ -165,6 +165,18 @@ namespace Interop.SAPScripting
 							return new GuiGridViewClass();
 						case "Tree":
 							return new GuiTreeClass();
+						case "Toolbar":
+							return new GuiToolbarControlClass();
+						case "Picture":
+							return new GuiPictureClass();
+						case "HTMLViewer":
+							return new GuiHTMLViewerClass();
+						case "TextEdit":
+							return new GuiTexteditClass();
+						case "Calendar":
+							return new GuiCalendarClass();
+						case "APOGrid":
+							return new GuiAPOGridClass();
 					}
 					throw new FormatException("session.txt: the stand-in has no GuiShell of SubType " + attributes["SubType"]);
 			}

@@ -16,7 +16,8 @@ namespace Interop.SAPScripting
 	/// with its arguments in parentheses ("getAbsoluteRow(2)"). The last member is a property to
 	/// set to the rest of the line ("text Smith", "selected true"), or else a method to call with
 	/// the rest of the line's words as arguments ("press", "sendVKey 0", "setCurrentCell 2 CARRID");
-	/// a word in double quotes may hold blanks. Names are matched ignoring case.
+	/// a word in double quotes may hold blanks, and line breaks written \n (\r: a carriage return).
+	/// Names are matched ignoring case.
 	/// The commands are recorded as {"GP", name}, {"M", name, arguments...} and {"SP", name,
 	/// value}, with names as SAP records them (first letter lower case) and values of the types
 	/// the members take.
@@ -243,7 +244,7 @@ namespace Interop.SAPScripting
 
 		private static string Unquote(string word)
 		{
-			return word.Length >= 2 && word.StartsWith("\"") && word.EndsWith("\"") ? word.Substring(1, word.Length - 2) : word;
+			return word.Length >= 2 && word.StartsWith("\"") && word.EndsWith("\"") ? word.Substring(1, word.Length - 2).Replace("\\n", "\n").Replace("\\r", "\r") : word;
 		}
 	}
 }

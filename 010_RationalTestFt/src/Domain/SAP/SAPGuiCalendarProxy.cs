@@ -106,6 +106,16 @@ namespace Rational.Test.Ft.Domain.SAP {
 
 			return parentProps;
 		}
+
+		/// <summary>
+		/// The dates, all but Today, are set on the calendar itself, as the Set methods below do.
+		/// </summary>
+		public override void SetProperty(String propertyName, object propertyValue) {
+			if (propertyName == PROPERTY_FOCUSDATE || propertyName == PROPERTY_FIRSTVISIBLEDATE || propertyName == PROPERTY_SELECTIONINTERVAL)
+				Invoke("set_" + propertyName, null, new object[] { propertyValue });
+			else
+				base.SetProperty(propertyName, propertyValue);
+		}
 		
 		public override Hashtable GetTestDataTypes() {
 			// This replaces the base test data types rather than extending them, so only these two

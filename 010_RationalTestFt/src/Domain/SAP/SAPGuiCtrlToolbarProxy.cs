@@ -5,6 +5,8 @@ using Rational.Test.Ft.Util;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Domain.SAP;
 using Rational.Test.Ft.Sys;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -76,6 +78,23 @@ namespace Rational.Test.Ft.Domain.SAP
 			return new HashtableEx() {
 										{ TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION },
 			} ;
+		}
+
+		/// <summary>
+		/// The "list" is the texts of the buttons, in their order.
+		/// </summary>
+		public override ITestData GetTestData( string testDataType )
+		{
+			if ( testDataType != TESTDATA_LIST )
+			{
+				return base.GetTestData( testDataType );
+			}
+			ArrayList texts = new ArrayList();
+			for ( int pos = 0; pos < (int)Invoke( "get_ButtonCount" ); pos++ )
+			{
+				texts.Add( GetButtonText( pos ) );
+			}
+			return new TestDataList( new TestDataElementList( texts.ToArray() ) );
 		}
 
 		/// <summary>
