@@ -163,6 +163,153 @@ namespace Tests
 			Assert.IsType<SAPGuiVComponentProxy>(domain.GetProxy(session.FindById("wnd[0]/titl", false)));
 		}
 
+		public class ToolbarScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPGuiCtrlToolbarTestObject toolbar = new SAPGuiCtrlToolbarTestObject(Id("/usr/cntlTOOLBAR/shellcont/shell"), new SAPTopLevelTestObject(MainWindow()));
+				toolbar.PressButton("&TOTALS");
+				toolbar.PressContextButton("&PRINT");
+				TestLog.LogInfo(toolbar.GetButtonId(1) + " " + toolbar.GetButtonType(1) + " " + toolbar.GetButtonTooltip(0) + " " + toolbar.GetButtonEnabled(3));
+				toolbar.PerformTest(new VerificationPoint("buttons", "list", new TestDataList(new TestDataElementList(new object[] { "Save", "Print", "Totals", "Undo" }))));
+				toolbar.PressButton("&UNDO");
+			}
+		}
+
+		[Fact]
+		public void ToolbarButtonsArePressedAndRead()
+		{
+			Assert.Equal(1, Play("ToolbarScript")); // the last button is disabled
+			Assert.Equal(false, State("/usr/cntlTOOLBAR/shellcont/shell", "GetButtonChecked", 2));
+			Assert.Contains("&PRINT ButtonAndMenu Save the plan (Ctrl+S) False", TestLog.GetLines());
+			Assert.Contains("VP buttons passed: expected [Save, Print, Totals, Undo], actual [Save, Print, Totals, Undo]", TestLog.GetLines());
+			Assert.Contains(TestLog.GetLines(), line => line.Contains("The button &UNDO of /app/con[0]/ses[0]/wnd[0]/usr/cntlTOOLBAR/shellcont/shell is disabled"));
+		}
+
+		public class PictureAndPageScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject window = new SAPTopLevelTestObject(MainWindow());
+				new SAPGuiTextTestObject(Id("/usr/txtNAME"), window).SetText("Smith");
+				SAPGuiPictureTestObject picture = new SAPGuiPictureTestObject(Id("/usr/cntlLOGO/shellcont/shell"), window);
+				picture.ClickPictureArea(119, 89);
+				picture.DoubleClickControlArea(140, 10);
+				TestLog.LogInfo("modified " + State("/usr/txtNAME", "Modified"));
+				new SAPGuiTextTestObject(Id("/usr/txtNAME"), window).SetText("Brown");
+				SAPGuiCtrlHTMLViewerTestObject page = new SAPGuiCtrlHTMLViewerTestObject(Id("/usr/cntlNEWS/shellcont/shell"), window);
+				page.SapEvent("offers", "seat=12A", "sapevent:BOOK");
+				TestLog.LogInfo("modified " + State("/usr/txtNAME", "Modified"));
+				page.SapEvent("", "", "sapevent:BOOK");
+			}
+		}
+
+		[Fact]
+		public void PictureClicksAndPageEventsGoToTheServer()
+		{
+			Assert.Equal(1, Play("PictureAndPageScript")); // the link is in a frame
+			Assert.Equal(new[] { "modified False", "modified False" }, Array.FindAll(TestLog.GetLines(), line => line.StartsWith("modified")));
+			Assert.Contains(TestLog.GetLines(), line => line.Contains("The page of /app/con[0]/ses[0]/wnd[0]/usr/cntlNEWS/shellcont/shell has no link sapevent:BOOK"));
+		}
+
+		public class TextEditScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPGuiCtrlTextEditTestObject notes = new SAPGuiCtrlTextEditTestObject(Id("/usr/cntlNOTES/shellcont/shell"), new SAPTopLevelTestObject(MainWindow()));
+				notes.SetSelectionIndexes(14, 25);
+				TestLog.LogInfo("selected " + notes.GetProperty("SelectionIndexStart") + "-" + notes.GetProperty("SelectionIndexEnd") + " of " + notes.GetProperty("NumberOfUnprotectedTextParts") + " parts: " + notes.GetUnprotectedTextPart(1).Replace("\n", "/"));
+				notes.SetUnprotectedTextPart(2, "Gate 14");
+				notes.PerformTest(new VerificationPoint("notes", "text", new TestDataText("Booking notes\nWindow seat\nVegetarian meal\nChecked by the agent\nGate 14")));
+				notes.SetProperty("Text", "Booking notes\nAisle seat");
+			}
+		}
+
+		[Fact]
+		public void TextEditSelectionAndUnprotectedParts()
+		{
+			Assert.Equal(1, Play("TextEditScript")); // the new text lacks a protected line
+			Assert.Contains("selected 14-25 of 2 parts: Window seat/Vegetarian meal", TestLog.GetLines());
+			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("VP notes passed"));
+			Assert.Contains(TestLog.GetLines(), line => line.Contains("must keep its protected line Checked by the agent"));
+		}
+
+		public class CalendarScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPGuiCalendarTestObject calendar = new SAPGuiCalendarTestObject(Id("/usr/cntlDATES/shellcont/shell"), new SAPTopLevelTestObject(MainWindow()));
+				calendar.SelectWeek(10, 2024);
+				TestLog.LogInfo("week " + State("/usr/cntlDATES/shellcont/shell", "SelectionInterval") + " " + calendar.GetWeekday("20240310") + " " + calendar.IsWeekend("20240310"));
+				calendar.SetSelectionInterval(SubitemFactory.atDate(3, 5, 2024), SubitemFactory.atDate(3, 7, 2024));
+				calendar.PerformTest(new VerificationPoint("focus date", "focusDate", new TestDataText("20240301")));
+				calendar.SetFirstVisibleDate(SubitemFactory.atDate(4, 1, 2024));
+				calendar.SelectRange("20240307", "20240305");
+			}
+		}
+
+		[Fact]
+		public void CalendarDatesAreSelected()
+		{
+			Assert.Equal(1, Play("CalendarScript")); // the range ends before it starts
+			Assert.Contains("week 20240304,20240310 Sunday 1", TestLog.GetLines());
+			Assert.Equal("20240305,20240307", State("/usr/cntlDATES/shellcont/shell", "SelectionInterval"));
+			Assert.Equal("20240305", State("/usr/cntlDATES/shellcont/shell", "FocusDate"));
+			Assert.Equal("20240401", State("/usr/cntlDATES/shellcont/shell", "FirstVisibleDate"));
+			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("VP focus date FAILED: expected \"20240301\""));
+			Assert.Contains(TestLog.GetLines(), line => line.Contains("20240305 comes before 20240307"));
+		}
+
+		public class ApoGridScript
+		{
+			public void TestMain(object[] args)
+			{
+				Rational.Test.Ft.Object.TestObject plan = new Rational.Test.Ft.Object.TestObject(Id("/usr/cntlPLAN/shellcont/shell"), new SAPTopLevelTestObject(MainWindow()));
+				plan.Invoke("SetCellValue", null, new object[] { 2, 1, "140" });
+				plan.Invoke("SetCellValue", null, new object[] { 0, 0, "Plan" }); // a fixed cell: refused
+				plan.Invoke("SelectCell", null, new object[] { 1, 1 });
+				plan.Invoke("Cut");
+				plan.Invoke("DeselectCell", null, new object[] { 1, 1 });
+				plan.Invoke("SelectCell", null, new object[] { 2, 3 });
+				plan.Invoke("Paste", null, new object[] { new[] { "70", "80" }, 2 });
+				plan.Invoke("SelectRow", null, new object[] { 2 });
+				plan.Invoke("SelectRow", null, new object[] { 3 });
+				plan.Invoke("SetFirstVisibleColumn", null, new object[] { 2 });
+				TestLog.LogInfo(plan.Invoke("GetCellValue", null, new object[] { 2, 1 }) + " " + plan.Invoke("GetCellFormat", null, new object[] { 2, 1 }) + " " + plan.Invoke("GetCellValue", null, new object[] { 0, 0 }) + " rows " + plan.Invoke("GetSelectedRows") + " of " + plan.Invoke("GetRowCount") + " fixed " + plan.Invoke("GetFixedRowsTop") + " at 90,25 " + plan.Invoke("HitTest", null, new object[] { 100 + 670 + 90, 50 + 30 + 530 + 25 }));
+			}
+		}
+
+		[Fact]
+		public void ApoGridCellsAndSelection()
+		{
+			Assert.Equal(0, Play("ApoGridScript"));
+			Assert.Contains("140 Number Key figure rows 2-3 of 4 fixed 1 at 90,25 2,1", TestLog.GetLines());
+			Assert.Equal(new[] { "", "70", "80" }, new[] { State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 1, 1), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 2, 3), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 3, 3) }); // the cut cell emptied
+		}
+
+		[Fact]
+		public void ShellActionsAreRecordedAsScriptSteps()
+		{
+			StringWriter recorded = new StringWriter();
+			TextReader input = Console.In;
+			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\n"));
+			try
+			{
+				Program.Record(SapGui, recorded);
+				for (int waited = 0; waited < 100 && !recorded.ToString().Contains(".SelectCell(2, 1);"); waited++)
+					Thread.Sleep(100);
+			}
+			finally
+			{
+				Console.SetIn(input);
+				((ActionRecorderEventService)BaseActionRecorderEventService.GetRunningRecorder()).Stop();
+			}
+			string steps = recorded.ToString().Replace(Environment.NewLine, "\n");
+			foreach (string step in new[] { ".PressButton(\"&SAVE\");", ".ClickPictureArea(10, 20);", ".SapEvent(\"\", \"\", \"sapevent:DETAILS\");", ".SetText(\"Booking notes", "Gate 14\");", ".SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));", ".SelectCell(2, 1);" })
+				Assert.Contains(step, steps);
+			Assert.DoesNotContain("\r", steps); // the text's last carriage return is dropped
+		}
+
 		[Fact]
 		public void SessionChangesAreRecordedAsScriptSteps()
 		{

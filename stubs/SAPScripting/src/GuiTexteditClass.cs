@@ -9,8 +9,8 @@ namespace Interop.SAPScripting
 	/// <summary>
 	/// A multi-line text editor (GuiShell, SubType TextEdit): its lines (line lines, "line | text",
 	/// with Protected=true for a line the user may not change), joined with "\n" in its Text. Each
-	/// run of unprotected lines is an unprotected text part. Lines, parts and the selection's
-	/// character indexes count from 0. F1, F4 and a double click go to the server.
+	/// run of unprotected lines is an unprotected text part, counted from 1. Lines and the
+	/// selection's character indexes count from 0. F1, F4 and a double click go to the server.
 	/// </summary>
 	public class GuiTexteditClass : GuiShellClass, GuiTextedit
 	{
@@ -116,11 +116,11 @@ namespace Interop.SAPScripting
 		public string GetUnprotectedTextPart(int Part)
 		{
 			ArrayList parts = Parts();
-			if (Part < 0 || Part >= parts.Count)
+			if (Part < 1 || Part > parts.Count)
 			{
 				return "";
 			}
-			int[] run = (int[])parts[Part];
+			int[] run = (int[])parts[Part - 1];
 			return string.Join("\n", (string[])lines.GetRange(run[0], run[1]).ToArray(typeof(string)));
 		}
 
@@ -131,11 +131,11 @@ namespace Interop.SAPScripting
 		{
 			CheckChangeable();
 			ArrayList parts = Parts();
-			if (Part < 0 || Part >= parts.Count)
+			if (Part < 1 || Part > parts.Count)
 			{
 				return false;
 			}
-			int[] run = (int[])parts[Part];
+			int[] run = (int[])parts[Part - 1];
 			string[] replacement = Text.Split('\n');
 			lines.RemoveRange(run[0], run[1]);
 			lines.InsertRange(run[0], replacement);
