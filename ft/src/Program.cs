@@ -111,6 +111,7 @@ namespace Rational.Test.Ft.Start
 			NetRecorder mouseRecorder = new NetRecorder((NetTestDomainImplementation)TestContext.GetRunningTestContext().FindDomainImplementation("Net"), output);
 			form.Invoke(new MethodInvoker(delegate { Application.AddMessageFilter(mouseRecorder); }));
 			application.Join();
+			Application.RemoveMessageFilter(mouseRecorder);
 			mouseRecorder.Flush();
 			if (hookRecorder != null)
 				hookRecorder.Flush();
