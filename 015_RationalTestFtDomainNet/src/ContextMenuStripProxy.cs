@@ -29,12 +29,12 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 
 		/// <summary>
-		/// Always returns an empty table, so no recognition properties are reported for these
-		/// menus.
+		/// The control's recognition properties (class and name), by which a shown context menu is
+		/// found among the top-level objects.
 		/// </summary>
 		public override Hashtable GetRecognitionProperties()
 		{
-			Hashtable props = new Rational.Test.Ft.Sys.HashtableEx( 10 );
+			Hashtable props = base.GetRecognitionProperties();
 
 			return props;
 		}

@@ -62,12 +62,12 @@ namespace Aut
 			ContextMenuStrip contextMenu = new ContextMenuStrip();
 			contextMenu.Name = "contextMenu";
 			contextMenu.Items.Add(Item("Clear"));
+			grid.ContextMenuStrip = contextMenu;
 
 			status.Name = "status";
 			status.Multiline = true;
 			status.ReadOnly = true;
 			status.Dock = DockStyle.Fill;
-			status.ContextMenuStrip = contextMenu;
 
 			MaskedTextBox phone = new MaskedTextBox("(999) 000-0000");
 			phone.Name = "phone";

@@ -188,6 +188,12 @@ namespace Tests
 			{
 				Grid().click(At(9, "Name"));
 				Grid().PerformTest(new VerificationPoint("wrong row", "sourcecurrentrow", Table("sourcecurrentrow", "10", "Task 9", "False")));
+				MaskedPropertySet properties = new MaskedPropertySet(new Hashtable { { "Text", "Italic" }, { "ToolStripItemIndex", 2 } }, false);
+				properties.AddProperty(".classIndex", null, true);
+				TestDataMenu italic = new TestDataMenu("Italic");
+				italic.SetProperty("properties", properties, false);
+				GuiSubitemTestObject item = new GuiSubitemTestObject(new SpyMappedTestObject("italic", new Hashtable { { "Text", "Italic" } }), Tools());
+				item.PerformTest(new VerificationPoint("wrong item", "itemHierarchyProperties", new TestDataTree(new TestDataTreeNodes(new ITestDataTreeNode[] { new TestDataTreeNode(italic) }))));
 			}
 		}
 
@@ -196,6 +202,7 @@ namespace Tests
 		{
 			Assert.Equal(1, Program.Playback(typeof(NetDomainTests).Assembly.Location, "Tests.NetDomainTests+WrongDataScript", Aut, new string[0]));
 			Assert.Contains("VP wrong row FAILED: expected [Id, Name, Done | 10, Task 9, False], actual [Id, Name, Done | 10, Task 10, False]", TestLog.GetLines());
+			Assert.Contains("VP wrong item FAILED: expected {Italic [properties={.classIndex=[masked], Text=Italic, ToolStripItemIndex=2}]}, actual {Italic [properties={.classIndex=1, Text=Italic, ToolStripItemIndex=1}]}", TestLog.GetLines());
 		}
 
 		public class RecognitionScript
@@ -236,6 +243,23 @@ namespace Tests
 		public void RecordedStepsReplayAsTheyArePrinted()
 		{
 			Play("PrintedStepsScript");
+		}
+
+		public class ContextMenuScript
+		{
+			public void TestMain(object[] args)
+			{
+				GuiSubitemTestObject grid = Grid(), contextMenu = new GuiSubitemTestObject(Mapped("ContextMenuStrip", "contextMenu"));
+				grid.click(new MouseModifiers(2), atCell(atRow(atRow("Id", "4")), atColumn(atText("Name"))));
+				contextMenu.click(atPath("Clear"));
+				Status("clicked Clear");
+			}
+		}
+
+		[Fact]
+		public void AContextMenuItemIsClickedAsRecorded()
+		{
+			Play("ContextMenuScript");
 		}
 
 		public class RecordedScript

@@ -8,11 +8,12 @@ using Rational.Test.Ft.Sys.Graphical;
 namespace Rational.Test.Ft.Domain.Net
 {
 	/// <summary>
-	/// The .NET (WinForms) domain. Its top-level objects are the application's open forms. Each
-	/// object gets the proxy its proxy list names for its class or, failing that, for its nearest
-	/// base class; the proxy is made with (domain, channel, object) and kept for the object. A
-	/// proxy class is loaded when an object first needs it, so a list entry whose assembly cannot
-	/// load here (WPF's proxies without WPF) leaves the other objects' proxies alone.
+	/// The .NET (WinForms) domain. Its top-level objects are the application's open forms and their
+	/// shown context menus. Each object gets the proxy its proxy list names for its class or,
+	/// failing that, for its nearest base class; the proxy is made with (domain, channel, object)
+	/// and kept for the object. A proxy class is loaded when an object first needs it, so a list
+	/// entry whose assembly cannot load here (WPF's proxies without WPF) leaves the other objects'
+	/// proxies alone.
 	/// </summary>
 	public class NetTestDomainImplementation : TestDomainImplementation
 	{
@@ -36,7 +37,22 @@ namespace Rational.Test.Ft.Domain.Net
 
 		public override IEnumerator GetTopLevelObjects()
 		{
-			return new ArrayList(Application.OpenForms).GetEnumerator();
+			ArrayList objects = new ArrayList(Application.OpenForms);
+			foreach (Form form in Application.OpenForms)
+				AddShownContextMenus(form, objects);
+			return objects.GetEnumerator();
+		}
+
+		/// <summary>
+		/// Adds the shown context menus of the control and of the controls below it, top-level
+		/// windows that are not forms.
+		/// </summary>
+		private static void AddShownContextMenus(Control control, ArrayList objects)
+		{
+			if (control.ContextMenuStrip != null && control.ContextMenuStrip.Visible && !objects.Contains(control.ContextMenuStrip))
+				objects.Add(control.ContextMenuStrip);
+			foreach (Control child in control.Controls)
+				AddShownContextMenus(child, objects);
 		}
 
 		public override ProxyTestObject GetProxy(object theObject)

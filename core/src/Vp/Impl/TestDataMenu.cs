@@ -98,7 +98,13 @@ namespace Rational.Test.Ft.Vp.Impl
 			{
 				result += " [selected]";
 			}
-			return result;
+			ArrayList named = new ArrayList();
+			foreach (DictionaryEntry property in properties)
+			{
+				named.Add(" [" + property.Key + "=" + (maskedProperties.ContainsKey(property.Key) ? "[masked]" : Convert.ToString(property.Value)) + "]");
+			}
+			named.Sort();
+			return result + string.Concat((string[])named.ToArray(typeof(string)));
 		}
 
 		/// <summary>
