@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Windows.Forms;
 using Rational.Test.Ft.Object.Interfaces;
 using Rational.Test.Ft.Sys.Graphical;
@@ -14,6 +15,18 @@ namespace Rational.Test.Ft.Domain.Net
 	{
 		public FormProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject) : base(domain, channel, theTestObject)
 		{
+		}
+
+		/// <summary>
+		/// The form's controls, and its main menu (a component, not a control) when it has one.
+		/// </summary>
+		public override ProxyTestObject[] GetChildren()
+		{
+			if (((Form)theTestObject).Menu == null)
+				return base.GetChildren();
+			ArrayList children = new ArrayList(base.GetChildren());
+			children.Add(domain.GetProxy(((Form)theTestObject).Menu, channel));
+			return (ProxyTestObject[])children.ToArray(typeof(ProxyTestObject));
 		}
 
 		public void Activate()

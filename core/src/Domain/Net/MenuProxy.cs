@@ -15,12 +15,25 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 
 		/// <summary>
+		/// A script clicks the menu's subitems, with or without modifiers.
+		/// </summary>
+		public override string GetTestObjectClassName()
+		{
+			return "GuiSubitemTestObject";
+		}
+
+		/// <summary>
 		/// The item's information (its rectangle on screen), or null when there is no such item.
 		/// This base knows no items.
 		/// </summary>
 		protected virtual SubitemInfo FindSubitem(Subitem subitem)
 		{
 			throw new UnsupportedSubitemException(subitem);
+		}
+
+		public virtual void Click(Subitem subitem)
+		{
+			Click(MouseModifiers.Left(), subitem);
 		}
 
 		/// <summary>
