@@ -2,7 +2,6 @@ using Point = System.Drawing.Point;
 using Rational.Test.Ft.Domain;
 using Rational.Test.Ft.Object.Map;
 using Rational.Test.Ft.Script;
-using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Sys.Graphical;
 
 namespace Rational.Test.Ft.Object
@@ -162,14 +161,9 @@ namespace Rational.Test.Ft.Object
 		/// </summary>
 		protected TestObject GetDescribedObject(CrossDomainContainer container)
 		{
-			DescribedObject described = (DescribedObject)container.GetReference().GetProxy();
-			foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
-			{
-				ProxyTestObject proxy = domain.getDescribedObject(described);
-				if (proxy != null)
-					return Create(proxy);
-			}
-			return container;
+			ProxyTestObject described = container.GetReference().GetProxy();
+			ProxyTestObject proxy = DescribedObject.FindInDomains(described);
+			return proxy == described ? container : Create(proxy);
 		}
 
 		protected TestObject[] GetDescribedObjects(TestObject[] objects)

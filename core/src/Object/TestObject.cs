@@ -131,6 +131,7 @@ namespace Rational.Test.Ft.Object
 				ProxyTestObject[] children = parent.GetChildren();
 				for (int i = 0; children != null && i < children.Length; i++)
 				{
+					children[i] = Sys.Graphical.DescribedObject.FindInDomains(children[i]);
 					if (Matches(children[i]))
 						found.Add(children[i]);
 					if (!anchor.IsChildOnly())

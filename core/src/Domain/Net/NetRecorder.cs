@@ -157,7 +157,7 @@ namespace Rational.Test.Ft.Domain.Net
 			ProxyTestObject found = topLevel;
 			while (found is IGraphical)
 			{
-				ProxyTestObject child = ((IGraphical)found).GetChildAtPoint(point) as ProxyTestObject;
+				ProxyTestObject child = Sys.Graphical.DescribedObject.FindInDomains(((IGraphical)found).GetChildAtPoint(point) as ProxyTestObject);
 				if (child == null || child == found)
 					break;
 				found = child;

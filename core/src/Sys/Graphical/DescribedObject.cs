@@ -18,6 +18,19 @@ namespace Rational.Test.Ft.Sys.Graphical
 			theTestObject = this;
 		}
 
+		/// <summary>
+		/// The proxy that a domain finds for the object when it is a described one (the first
+		/// domain whose getDescribedObject takes it), else the object itself.
+		/// </summary>
+		public static ProxyTestObject FindInDomains(ProxyTestObject proxy)
+		{
+			if (proxy is DescribedObject)
+				foreach (TestDomainImplementation domain in TestContext.GetRunningTestContext().GetDomainImplementations())
+					if (domain.getDescribedObject((DescribedObject)proxy) is ProxyTestObject found)
+						return found;
+			return proxy;
+		}
+
 		public override string GetObjectClassName()
 		{
 			return className;
