@@ -21,7 +21,7 @@ namespace Rational.Test.Ft.Domain
 	{
 		private Win32Layer.HookProc hookProc;
 		private IntPtr hook;
-		private Control thread;
+		private Control invokeControl;
 
 		public HookRecorder(TextWriter output) : base(null, output)
 		{
@@ -41,8 +41,8 @@ namespace Rational.Test.Ft.Domain
 				try
 				{
 					hook = Win32Layer.SetWindowsHookEx(Win32Layer.WH_MOUSE_LL, hookProc, Marshal.GetHINSTANCE(typeof(HookRecorder).Module), 0);
-					thread = new Control();
-					thread.CreateControl();
+					invokeControl = new Control();
+					invokeControl.CreateControl();
 				}
 				catch (Exception e)
 				{
@@ -87,7 +87,7 @@ namespace Rational.Test.Ft.Domain
 					case WM_RBUTTONUP:
 					case WM_MBUTTONUP:
 						if (action != null)
-							Release(point, keys, thread);
+							Release(point, keys, invokeControl);
 						break;
 				}
 			}

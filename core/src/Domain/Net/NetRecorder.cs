@@ -132,12 +132,15 @@ namespace Rational.Test.Ft.Domain.Net
 		}
 
 		/// <summary>
-		/// The message's point on screen.
+		/// The message's point on screen, mapped from the window the message belongs to (a child
+		/// window that no control owns, such as a combo box's edit, through Windows).
 		/// </summary>
 		private Point ScreenPoint(ref Message m)
 		{
 			int lParam = m.LParam.ToInt32();
-			return Control.FromChildHandle(m.HWnd).PointToScreen(new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16)));
+			Point point = new Point((short)(lParam & 0xFFFF), (short)(lParam >> 16));
+			Control control = Control.FromHandle(m.HWnd);
+			return control != null ? control.PointToScreen(point) : Sys.Graphical.Win32Layer.MapWindowPointUsingDestination(m.HWnd, IntPtr.Zero, point);
 		}
 
 		/// <summary>
