@@ -145,6 +145,7 @@ namespace Rational.Test.Ft.Object.Map
 				{
 					if (children[i] == null)
 						continue;
+					children[i] = Sys.Graphical.DescribedObject.FindInDomains(children[i]);
 					Score(children[i]);
 					Search(children[i]);
 				}
