@@ -354,6 +354,39 @@ namespace Tests
 			Assert.Equal("B", State(ListApplet + "|SiebAlphaTabs|AlphaTabs", "GetProperty", "ActiveItem"));
 		}
 
+		public class AppletScript
+		{
+			public void TestMain(object[] args)
+			{
+				SiebAppletTestObject AccountEntryApplet = Applet("Account Entry Applet"), AccountListApplet = Applet("Account List Applet");
+				AccountEntryApplet.SelectTab("Finance", "Finance", false, 0);
+				TestLog.LogInfo("applet tab " + AccountEntryApplet.GetProperty("ActiveTab"));
+				AccountEntryApplet.SelectTabIndex(0, false, 0);
+				AccountListApplet.ProcessKeyboardAccelerator("Ctrl+N");
+				TestLog.LogInfo("new row [" + AccountsList().GetCellText("Name", (int)AccountsList().GetProperty("ActiveRow")) + "]");
+				AccountListApplet.ProcessKeyboardAccelerator("Ctrl+D");
+			}
+		}
+
+		[Fact]
+		public void AppletTabsAndAcceleratorsAreRecordedAsStepsThatReplay()
+		{
+			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
+			Process recorder = Process.Start(new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+			recorder.StandardInput.Write("Accounts Screen/Account List View/Account Entry Applet | ActivateTab | Finance | Finance | false | 0\nAccounts Screen/Account List View/Account Entry Applet | ActivateTabIndex | 0 | false | 0\n"
+				+ "Accounts Screen/Account List View/Account List Applet | ProcessKeyboardAccelerator | Ctrl+N\nAccounts Screen/Account List View/Account List Applet | ProcessKeyboardAccelerator | Ctrl+D\n");
+			recorder.StandardInput.Close();
+			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
+			if (!recorder.WaitForExit(60000))
+				recorder.Kill();
+			Assert.Equal(new[] { "AccountEntryApplet.SelectTab(\"Finance\", \"Finance\", false, 0);", "AccountEntryApplet.SelectTabIndex(0, false, 0);",
+				"AccountListApplet.ProcessKeyboardAccelerator(\"Ctrl+N\");", "AccountListApplet.ProcessKeyboardAccelerator(\"Ctrl+D\");", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+			Assert.Equal(0, Play("AppletScript"));
+			Assert.Contains("applet tab Finance", TestLog.GetLines());
+			Assert.Contains("new row []", TestLog.GetLines());
+			Assert.Equal("General", State(EntryApplet, "GetProperty", "ActiveTab"));
+		}
+
 		[Fact]
 		public void RecordedObjectsArePrintedAsIdentifiersThatNoOtherObjectTakes()
 		{

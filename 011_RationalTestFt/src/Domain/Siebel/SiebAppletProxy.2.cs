@@ -39,21 +39,17 @@ namespace Rational.Test.Ft.Domain.Siebel
         /// <summary>
         /// Internal method.
         /// </summary>
-        public string SuggestEventName(string eventName, params object[] args)
+        protected override string SuggestEventName(string eventName)
         {
-            // This overload is not the virtual SuggestEventName, so GetProxyEvents does not see
-            // these mappings.
+            // GetProxyEvents maps each recorded client method to the proxy method that submits it.
             if (FtDebug.DEBUG) debug.Debug("SuggestEventName mname:" + eventName);
             switch (eventName)
             {
-                case "Select":
-                    eventName = "NewQuery";
+                case "ActivateTab":
+                    eventName = "SelectTab";
                     break;
-                case "SelectTab":
-                    eventName = "ActivateTab";
-                    break;
-                case "VerifyHTMLId":
-                    eventName = "ProcessKeyboardAccelerator";// special case- no such method - handled by inline code :-P
+                case "ActivateTabIndex":
+                    eventName = "SelectTabIndex";
                     break;
             }
             return eventName;
@@ -115,6 +111,14 @@ namespace Rational.Test.Ft.Domain.Siebel
         {
 			// The cast assumes the client returns a bool; a null or non-bool result throws.
 			return (bool)Submit("ProcessKeyboardAccelerator", new object[] { " " });
+        }
+
+        /// <summary>
+        /// Does a keyboard accelerator (such as Ctrl+N) on the applet.
+        /// </summary>
+        public void ProcessKeyboardAccelerator(string keys)
+        {
+            Submit("ProcessKeyboardAccelerator", new object[] { keys });
         }
 
         #region ProxyTestObjectMethods

@@ -183,6 +183,42 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
 		}
 		#endregion Method SetActiveControl
 
+		#region Method SelectTab
+		/// <summary>
+		/// Calls the <b>SelectTab</b> method in the <b>SiebApplet</b> test object.
+		/// <br></br>
+		/// </summary>
+		public virtual void SelectTab(	string tabName	, 	string altTabName	, 	bool hasSubDataObjWdgt	, 	int upperProcLvl	)
+		{
+			object[] parameters = new object[]{tabName, altTabName, hasSubDataObjWdgt, upperProcLvl};
+			InvokeProxyWithGuiDelay("SelectTab", "(L.String;L.String;Z;I;)", parameters);
+		}
+		#endregion Method SelectTab
+
+		#region Method SelectTabIndex
+		/// <summary>
+		/// Calls the <b>SelectTabIndex</b> method in the <b>SiebApplet</b> test object.
+		/// <br></br>
+		/// </summary>
+		public virtual void SelectTabIndex(	int tabIndex	, 	bool hasSubDataObjWdgt	, 	int upperProcLvl	)
+		{
+			object[] parameters = new object[]{tabIndex, hasSubDataObjWdgt, upperProcLvl};
+			InvokeProxyWithGuiDelay("SelectTabIndex", "(I;Z;I;)", parameters);
+		}
+		#endregion Method SelectTabIndex
+
+		#region Method ProcessKeyboardAccelerator
+		/// <summary>
+		/// Calls the <b>ProcessKeyboardAccelerator</b> method in the <b>SiebApplet</b> test object.
+		/// <br></br>
+		/// </summary>
+		public virtual void ProcessKeyboardAccelerator(	string Keys	)
+		{
+			object[] parameters = new object[]{Keys};
+			InvokeProxyWithGuiDelay("ProcessKeyboardAccelerator", "(L.String;)", parameters);
+		}
+		#endregion Method ProcessKeyboardAccelerator
+
 
 
 
