@@ -4,6 +4,8 @@ using System.Collections;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 
 using Interop.SAPScripting;
 
@@ -156,6 +158,17 @@ namespace Rational.Test.Ft.Domain.SAP {
 				{TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION},
 				{TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION}
 			};
+		}
+
+		/// <summary>
+		/// "list": the values of the entries, in their order; "selected": the chosen entry's value.
+		/// </summary>
+		public override ITestData GetTestData(String testDataType) {
+			if (testDataType == TESTDATA_LIST)
+				return new TestDataList(new TestDataElementList(GetValues()));
+			if (testDataType == TESTDATA_SELECTED)
+				return new TestDataText((String)GetProperty(PROPERTY_VALUE));
+			return base.GetTestData(testDataType);
 		}
 	}
 }

@@ -3,6 +3,10 @@ using System.Collections;
 using Rational.Test.Ft.Script;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
+
+using Interop.SAPScripting;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -76,6 +80,22 @@ namespace Rational.Test.Ft.Domain.SAP
 				{ TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION },
 				{ TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION},
 			};
+		}
+
+		/// <summary>
+		/// "tab list": the texts of the tabs, in their order; "selected": the selected tab's text.
+		/// </summary>
+		public override ITestData GetTestData(string testDataType)
+		{
+			if (testDataType == TESTDATA_SELECTED)
+				return new TestDataText(((GuiVComponent)Invoke("get_SelectedTab")).Text);
+			if (testDataType != TESTDATA_LIST)
+				return base.GetTestData(testDataType);
+			GuiComponentCollection tabs = ((GuiContainer)theTestObject).Children;
+			ArrayList texts = new ArrayList();
+			for (int i = 0; i < tabs.Length; i++)
+				texts.Add(((GuiVComponent)tabs.ElementAt(i)).Text);
+			return new TestDataList(new TestDataElementList(texts.ToArray()));
 		}
 
 		#endregion 
