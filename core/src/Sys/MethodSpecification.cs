@@ -222,7 +222,7 @@ namespace Rational.Test.Ft.Sys
 		private static string Format(object arg)
 		{
 			if (arg is string)
-				return "\"" + arg + "\"";
+				return "\"" + ((string)arg).Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t") + "\"";
 			if (arg is Point)
 				return "atPoint(" + ((Point)arg).X + ", " + ((Point)arg).Y + ")";
 			if (arg is bool)
