@@ -95,6 +95,14 @@ namespace Rational.Test.Ft.Object
 			InvokeProxyWithGuiDelay("Press");
 		}
 
+		/// <summary>
+		/// Gives the object the focus, as the SAP recorder prints it for any SAP component.
+		/// </summary>
+		public void SetFocus()
+		{
+			InvokeProxyWithGuiDelay("SetFocus");
+		}
+
 		public void hover()
 		{
 			InvokeProxyWithGuiDelay("hover");

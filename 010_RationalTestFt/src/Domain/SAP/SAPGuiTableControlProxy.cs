@@ -490,7 +490,7 @@ namespace Rational.Test.Ft.Domain.SAP
 					// the new array already holds a default instance in each slot.
 					info[0].component = component;
 					info[0].args = newargs.ToArray();
-					info[0].method = method;
+					info[0].method = method.Substring(0, 1).ToUpper(new System.Globalization.CultureInfo("en-US")) + method.Substring(1);
 					return info;
 				}
 			}

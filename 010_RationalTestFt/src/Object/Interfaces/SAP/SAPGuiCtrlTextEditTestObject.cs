@@ -90,6 +90,15 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         }
     
         /// <summary>
+        /// Sets the text of the control.
+        /// </summary>
+        /// <param name='text'> the new text </param>
+        public virtual void SetText( System.String text )
+        {
+            InvokeProxyWithGuiDelay("SetText", "(L.String;)", new object[] { text });
+        }
+
+        /// <summary>
         /// Set selection by using numbers
         /// </summary>
         /// <param name='start'> The first position of the selection </param>
@@ -160,6 +169,14 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
             // This has the same shape as PressF1. Only the proxy method name differs, so the key
             // is chosen by that name string.
             InvokeProxyWithGuiDelay("PressF4");
+        }
+
+        /// <summary>
+        /// Simulates a double click on the control, as the SAP recorder prints it
+        /// </summary>
+        public virtual void DoubleClick()
+        {
+            InvokeProxyWithGuiDelay("DoubleClick");
         }
     
         /// <summary>
@@ -353,6 +370,15 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
             // This signature ends in "V", unlike the others in this class, and the string must
             // match the proxy's registration exactly. The line number is sent as a string.
             InvokeProxyWithGuiDelay("SetFirstVisibleLine", "(L.String;)V", new object[] { lineNumber });
+        }
+
+        /// <summary>
+        /// Set first visible row in control, given as a number as the SAP recorder prints it
+        /// </summary>
+        /// <param name='lineNumber'> Line number </param>
+        public void SetFirstVisibleLine( int lineNumber )
+        {
+            SetFirstVisibleLine( lineNumber.ToString() );
         }
     
         /// <summary>

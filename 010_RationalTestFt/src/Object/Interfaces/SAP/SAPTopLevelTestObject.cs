@@ -142,6 +142,23 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 			// key must be avoided.
 			InvokeProxyWithGuiDelay("SendVKey", methodSig, @params);
 		}
+
+		/**
+		 * Minimizes the window, as the SAP recorder prints it.
+		 */
+		public void Iconify()
+		{
+			InvokeProxyWithGuiDelay("Minimize");
+		}
+
+		/**
+		 * Moves the window to x, y on the screen and gives it that size, as the SAP recorder
+		 * prints it: SAP GUI's own MoveWindow, called through the proxy's Invoke.
+		 */
+		public void MoveWindow(int x, int y, int width, int height)
+		{
+			Invoke("MoveWindow", "(IIII)", new object[] { x, y, width, height });
+		}
 		#endregion
 
 		#region Special SAP methods
