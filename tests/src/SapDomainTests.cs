@@ -16,6 +16,7 @@ using Rational.Test.Ft.Value;
 using Rational.Test.Ft.Vp;
 using Rational.Test.Ft.Vp.Impl;
 using Xunit;
+using static Rational.Test.Ft.Script.SubitemFactory;
 
 namespace Tests
 {
@@ -115,6 +116,8 @@ namespace Tests
 				TestLog.LogInfo("tree " + tree.GetReference().GetProxy().GetTestData("tree"));
 				tree.PerformTest(new VerificationPoint("wrong tree", "tree", new TestDataTree(new TestDataTreeNodes(new TestDataTreeNode(null, "Root", new ITestDataTreeNode[] { new TestDataTreeNode("Asia") }, true)))));
 				TestLog.LogInfo("table " + new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), window).GetReference().GetProxy().GetTestData("list"));
+				ProxyTestObject combo = new SAPGuiComboBoxTestObject(Id("/usr/cmbCLASS"), window).GetReference().GetProxy(), tabs = new SAPGuiTabStripTestObject(Id("/usr/tabsROUTE"), window).GetReference().GetProxy();
+				TestLog.LogInfo("combo " + combo.GetTestData("list") + " " + combo.GetTestData("selected") + " tabs " + tabs.GetTestData("tab list") + " " + tabs.GetTestData("selected"));
 				TestLog.LogInfo("named NAME " + window.Find(new Anchor(false, new[] { new Property("Name", "NAME") })).Length);
 			}
 		}
@@ -129,6 +132,7 @@ namespace Tests
 			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("VP wrong tree FAILED: expected {Root [masked]{Asia}}")); // the masked root's children compared
 			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}}}}", TestLog.GetLines());
 			Assert.Contains("table [Airline, Flight, Destination, Free seats | LH, 0400, NEW YORK, 12 | LH, 0454, SAN FRANCISCO, 0 | AZ, 0555, ROME, 31]", TestLog.GetLines());
+			Assert.Contains("combo [Economy, Business, First] \"Economy\" tabs [Departure, Arrival] \"Departure\"", TestLog.GetLines());
 			Assert.Contains("named NAME 2", TestLog.GetLines()); // the label and the text field
 		}
 
@@ -254,6 +258,7 @@ namespace Tests
 				calendar.SelectWeek(10, 2024);
 				TestLog.LogInfo("week " + State("/usr/cntlDATES/shellcont/shell", "SelectionInterval") + " " + calendar.GetWeekday("20240310") + " " + calendar.IsWeekend("20240310"));
 				calendar.SetSelectionInterval(SubitemFactory.atDate(3, 5, 2024), SubitemFactory.atDate(3, 7, 2024));
+				calendar.PerformTest(new VerificationPoint("focus date", "focusDate", new TestDataText("20240305")));
 				calendar.PerformTest(new VerificationPoint("focus date", "focusDate", new TestDataText("20240301")));
 				calendar.SetFirstVisibleDate(SubitemFactory.atDate(4, 1, 2024));
 				calendar.SelectRange("20240307", "20240305");
@@ -268,6 +273,7 @@ namespace Tests
 			Assert.Equal("20240305,20240307", State("/usr/cntlDATES/shellcont/shell", "SelectionInterval"));
 			Assert.Equal("20240305", State("/usr/cntlDATES/shellcont/shell", "FocusDate"));
 			Assert.Equal("20240401", State("/usr/cntlDATES/shellcont/shell", "FirstVisibleDate"));
+			Assert.Contains("VP focus date passed: expected \"20240305\", actual \"20240305\"", TestLog.GetLines());
 			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("VP focus date FAILED: expected \"20240301\""));
 			Assert.Contains(TestLog.GetLines(), line => line.Contains("20240305 comes before 20240307"));
 		}
@@ -304,11 +310,11 @@ namespace Tests
 		{
 			StringWriter recorded = new StringWriter();
 			TextReader input = Console.In;
-			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\n"));
+			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\nwnd[0]/mbar/menu[0]/menu[0] select\nwnd[0]/usr/txtNAME text O\"Brien\\Smith\nwnd[0]/usr/cntlNOTES/shellcont/shell firstVisibleLine 2\nwnd[0]/usr/cntlNOTES/shellcont/shell doubleClick\nwnd[0]/usr/cntlPLAN/shellcont/shell cellValue 2 1 140\nwnd[0]/usr/tblFLIGHTS reorderTable \"1 0 2 3\"\nwnd[0]/usr/cntlTOOLBAR/shellcont setFocus\nwnd[0]/shellcont[0] moveWindow 10 20 360 200\nwnd[0] iconify\n"));
 			try
 			{
 				Program.Record(SapGui, recorded);
-				for (int waited = 0; waited < 100 && !recorded.ToString().Contains(".SelectCell(2, 1);"); waited++)
+				for (int waited = 0; waited < 100 && !recorded.ToString().Contains(".Iconify();"); waited++)
 					Thread.Sleep(100);
 			}
 			finally
@@ -317,9 +323,50 @@ namespace Tests
 				((ActionRecorderEventService)BaseActionRecorderEventService.GetRunningRecorder()).Stop();
 			}
 			string steps = recorded.ToString().Replace(Environment.NewLine, "\n");
-			foreach (string step in new[] { ".PressButton(\"&SAVE\");", ".ClickPictureArea(10, 20);", ".SapEvent(\"\", \"\", \"sapevent:DETAILS\");", ".SetText(\"Booking notes", "Gate 14\");", ".SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));", ".SelectCell(2, 1);" })
+			foreach (string step in new[] { ".PressButton(\"&SAVE\");", ".ClickPictureArea(10, 20);", ".SapEvent(\"\", \"\", \"sapevent:DETAILS\");" })
 				Assert.Contains(step, steps);
-			Assert.DoesNotContain("\r", steps); // the text's last carriage return is dropped
+			Assert.Contains(RecordedStepsScript.Steps, steps); // the text's last carriage return dropped, strings as C# literals
+		}
+
+		/// <summary>
+		/// Steps as ShellActionsAreRecordedAsScriptSteps records them, on the test objects their
+		/// proxies name.
+		/// </summary>
+		public class RecordedStepsScript
+		{
+			public const string Steps = "shell4.SetText(\"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\");\nshell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));\nSAPGuiAPOGrid.SelectCell(2, 1);\nBookings.Select();\nNAME.SetText(\"O\\\"Brien\\\\Smith\");\nshell4.SetFirstVisibleLine(2);\nshell4.DoubleClick();\nSAPGuiAPOGrid.CellValue(2, 1, \"140\");\nFLIGHTS.ReorderTable(\"1 0 2 3\");\nshellcont.SetFocus();\nshellcont2.MoveWindow(10, 20, 360, 200);\nFlightBookings.Iconify();\n";
+
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject FlightBookings = new SAPTopLevelTestObject(MainWindow()), shellcont2 = new SAPTopLevelTestObject(Id("/shellcont[0]"), FlightBookings);
+				SAPGuiCtrlTextEditTestObject shell4 = new SAPGuiCtrlTextEditTestObject(Id("/usr/cntlNOTES/shellcont/shell"), FlightBookings);
+				SAPGuiCalendarTestObject shell5 = new SAPGuiCalendarTestObject(Id("/usr/cntlDATES/shellcont/shell"), FlightBookings);
+				SAPGuiAPOGridTestObject SAPGuiAPOGrid = new SAPGuiAPOGridTestObject(Id("/usr/cntlPLAN/shellcont/shell"), FlightBookings);
+				SAPGuiMenuTestObject Bookings = new SAPGuiMenuTestObject(Id("/mbar/menu[0]/menu[0]"), FlightBookings);
+				SAPGuiTextTestObject NAME = new SAPGuiTextTestObject(Id("/usr/txtNAME"), FlightBookings);
+				SAPGuiTableControlTestObject FLIGHTS = new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), FlightBookings);
+				Rational.Test.Ft.Object.GuiTestObject shellcont = new Rational.Test.Ft.Object.GuiTestObject(Id("/usr/cntlTOOLBAR/shellcont"), FlightBookings);
+				shell4.SetText("Booking notes\nAisle seat\nChecked by the agent\nGate 14");
+				shell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));
+				SAPGuiAPOGrid.SelectCell(2, 1);
+				Bookings.Select();
+				NAME.SetText("O\"Brien\\Smith");
+				shell4.SetFirstVisibleLine(2);
+				shell4.DoubleClick();
+				SAPGuiAPOGrid.CellValue(2, 1, "140");
+				FLIGHTS.ReorderTable("1 0 2 3");
+				shellcont.SetFocus();
+				shellcont2.MoveWindow(10, 20, 360, 200);
+				FlightBookings.Iconify();
+			}
+		}
+
+		[Fact]
+		public void RecordedShellStepsReplay()
+		{
+			Assert.Equal(0, Play("RecordedStepsScript"));
+			Assert.Equal(new object[] { "Booking notes\nAisle seat\nChecked by the agent\nGate 14", 2, "20240305,20240307", "140", "ZBOOKINGS", "O\"Brien\\Smith" }, new object[] { State("/usr/cntlNOTES/shellcont/shell", "Text"), State("/usr/cntlNOTES/shellcont/shell", "FirstVisibleLine"), State("/usr/cntlDATES/shellcont/shell", "SelectionInterval"), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 2, 1), Session().Info.Transaction, State("/usr/txtNAME", "Text") });
+			Assert.Equal(new object[] { "Flight", "shellcont", 10, true }, new object[] { ((GuiTableColumn)((GuiCollection)State("/usr/tblFLIGHTS", "Columns")).ElementAt(0)).Title, ((GuiComponent)State("", "GuiFocus")).Name, State("/shellcont[0]", "ScreenLeft"), State("", "Iconic") });
 		}
 
 		[Fact]
