@@ -278,20 +278,27 @@ namespace Tests
 		[Fact]
 		public void UserActionsAreRecordedAsScriptSteps()
 		{
-			// In a process of its own, whose browser is the first
-			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-			Process recorder = Process.Start(start);
-			recorder.StandardInput.Write("Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Holdings\n"
+			Assert.Equal(new[] { "Name.SetText(\"Acme Holdings\");", "NewRecord.PerformAction();", "HIMain.PerformAction(\"DeleteRecord\");", "ScreenViews.GoTo(\"Account Explorer View\", \"L2\");",
+				"Tree.Expand(atPath(\"Accounts->Acme Corp\"));", "PageTabs.GoTo(\"Contacts Screen\");" }, Record("Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Holdings\n"
 				+ "Accounts Screen/Account List View/Account List Applet/NewRecord | Click\nHIMain | Click | DeleteRecord\n"
 				+ "Accounts Screen/ScreenViews | Goto | Account Explorer View | L2\nAccounts Screen/Account Explorer View/Account Tree Applet/Tree | Expand | 1.1\n"
-				+ "PageTabs | Goto | Contacts Screen\n");
+				+ "PageTabs | Goto | Contacts Screen\n"));
+		}
+
+		/// <summary>
+		/// The steps that ft -record prints for the user's actions, in a process of its own, whose
+		/// browser is the first.
+		/// </summary>
+		private static string[] Record(string actions)
+		{
+			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
+			Process recorder = Process.Start(new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+			recorder.StandardInput.Write(actions);
 			recorder.StandardInput.Close();
 			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
 			if (!recorder.WaitForExit(60000))
 				recorder.Kill();
-			Assert.Equal(new[] { "Name.SetText(\"Acme Holdings\");", "NewRecord.PerformAction();", "HIMain.PerformAction(\"DeleteRecord\");", "ScreenViews.GoTo(\"Account Explorer View\", \"L2\");",
-				"Tree.Expand(atPath(\"Accounts->Acme Corp\"));", "PageTabs.GoTo(\"Contacts Screen\");", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+			return recorded.Result.Replace("\r", "").TrimEnd('\n').Split('\n');
 		}
 
 		public class ControlsScript
@@ -341,14 +348,8 @@ namespace Tests
 		[Fact]
 		public void AlphaTabPicksAreRecordedAsStepsThatReplay()
 		{
-			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
-			Process recorder = Process.Start(new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-			recorder.StandardInput.Write("Accounts Screen/Account List View/Account List Applet/AlphaTabs | ActivateIndex | 3 | false | 0\nAccounts Screen/Account List View/Account List Applet/AlphaTabs | GotoIndex | B | false | 0\n");
-			recorder.StandardInput.Close();
-			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
-			if (!recorder.WaitForExit(60000))
-				recorder.Kill();
-			Assert.Equal(new[] { "AlphaTabs.SelectIndex(3, false, 0);", "AlphaTabs.SelectLetter(\"B\", false, 0);", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+			Assert.Equal(new[] { "AlphaTabs.SelectIndex(3, false, 0);", "AlphaTabs.SelectLetter(\"B\", false, 0);" },
+				Record("Accounts Screen/Account List View/Account List Applet/AlphaTabs | ActivateIndex | 3 | false | 0\nAccounts Screen/Account List View/Account List Applet/AlphaTabs | GotoIndex | B | false | 0\n"));
 			Assert.Equal(0, Play("AlphaTabsScript"));
 			Assert.Contains("alpha tab C", TestLog.GetLines());
 			Assert.Equal("B", State(ListApplet + "|SiebAlphaTabs|AlphaTabs", "GetProperty", "ActiveItem"));
@@ -371,16 +372,9 @@ namespace Tests
 		[Fact]
 		public void AppletTabsAndAcceleratorsAreRecordedAsStepsThatReplay()
 		{
-			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
-			Process recorder = Process.Start(new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-			recorder.StandardInput.Write("Accounts Screen/Account List View/Account Entry Applet | ActivateTab | Finance | Finance | false | 0\nAccounts Screen/Account List View/Account Entry Applet | ActivateTabIndex | 0 | false | 0\n"
-				+ "Accounts Screen/Account List View/Account List Applet | ProcessKeyboardAccelerator | Ctrl+N\nAccounts Screen/Account List View/Account List Applet | ProcessKeyboardAccelerator | Ctrl+D\n");
-			recorder.StandardInput.Close();
-			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
-			if (!recorder.WaitForExit(60000))
-				recorder.Kill();
 			Assert.Equal(new[] { "AccountEntryApplet.SelectTab(\"Finance\", \"Finance\", false, 0);", "AccountEntryApplet.SelectTabIndex(0, false, 0);",
-				"AccountListApplet.ProcessKeyboardAccelerator(\"Ctrl+N\");", "AccountListApplet.ProcessKeyboardAccelerator(\"Ctrl+D\");", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+				"AccountListApplet.ProcessKeyboardAccelerator(\"Ctrl+N\");", "AccountListApplet.ProcessKeyboardAccelerator(\"Ctrl+D\");" }, Record("Accounts Screen/Account List View/Account Entry Applet | ActivateTab | Finance | Finance | false | 0\nAccounts Screen/Account List View/Account Entry Applet | ActivateTabIndex | 0 | false | 0\n"
+				+ "Accounts Screen/Account List View/Account List Applet | ProcessKeyboardAccelerator | Ctrl+N\nAccounts Screen/Account List View/Account List Applet | ProcessKeyboardAccelerator | Ctrl+D\n"));
 			Assert.Equal(0, Play("AppletScript"));
 			Assert.Contains("applet tab Finance", TestLog.GetLines());
 			Assert.Contains("new row []", TestLog.GetLines());
@@ -390,17 +384,10 @@ namespace Tests
 		[Fact]
 		public void RecordedObjectsArePrintedAsIdentifiersThatNoOtherObjectTakes()
 		{
-			string ft = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ft.exe");
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + ft + "\" -record -app \"" + IE + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-			Process recorder = Process.Start(start);
-			recorder.StandardInput.Write("Accounts Screen/Account List View/Account Entry Applet/Parent Account | SetText | Brown Logistics\n"
+			Assert.Equal(new[] { "ParentAccount.SetText(\"Brown Logistics\");", "Name.SetText(\"Acme Holdings\");", "Name2.SetText(\"Brown Freight\");", "Name.SetText(\"Acme Group\");" },
+				Record("Accounts Screen/Account List View/Account Entry Applet/Parent Account | SetText | Brown Logistics\n"
 				+ "Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Holdings\nAccounts Screen/Account List View/Account List Applet/List/Name | SetText | Brown Freight\n"
-				+ "Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Group\n");
-			recorder.StandardInput.Close();
-			System.Threading.Tasks.Task<string> recorded = recorder.StandardOutput.ReadToEndAsync();
-			if (!recorder.WaitForExit(60000))
-				recorder.Kill();
-			Assert.Equal(new[] { "ParentAccount.SetText(\"Brown Logistics\");", "Name.SetText(\"Acme Holdings\");", "Name2.SetText(\"Brown Freight\");", "Name.SetText(\"Acme Group\");", "" }, recorded.Result.Replace("\r", "").Split('\n'));
+				+ "Accounts Screen/Account List View/Account Entry Applet/Name | SetText | Acme Group\n"));
 		}
 
 		[Fact]
