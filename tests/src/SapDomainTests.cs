@@ -52,9 +52,13 @@ namespace Tests
 			return component.GetType().InvokeMember(member, args.Length == 0 ? BindingFlags.GetProperty : BindingFlags.InvokeMethod, null, component, args);
 		}
 
+		/// <summary>
+		/// The stand-in's session, or the one the recorded steps closed (RecordedStepsScript).
+		/// </summary>
 		private static GuiSessionClass Session()
 		{
-			return (GuiSessionClass)((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.ElementAt(0);
+			GuiComponentCollection sessions = ((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions;
+			return sessions.Count > 0 ? (GuiSessionClass)sessions.ElementAt(0) : RecordedStepsScript.Closed;
 		}
 
 		/// <summary>
@@ -310,11 +314,11 @@ namespace Tests
 		{
 			StringWriter recorded = new StringWriter();
 			TextReader input = Console.In;
-			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\nwnd[0]/mbar/menu[0]/menu[0] select\nwnd[0]/usr/txtNAME text O\"Brien\\Smith\nwnd[0]/usr/cntlNOTES/shellcont/shell firstVisibleLine 2\nwnd[0]/usr/cntlNOTES/shellcont/shell doubleClick\nwnd[0]/usr/cntlPLAN/shellcont/shell cellValue 2 1 140\nwnd[0]/usr/tblFLIGHTS reorderTable \"1 0 2 3\"\nwnd[0]/usr/cntlTOOLBAR/shellcont setFocus\nwnd[0]/shellcont[0] moveWindow 10 20 360 200\nwnd[0] iconify\n"));
+			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell contextMenu\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell selectMenuItem /nZCUSTOMERS\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell contextMenu\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell selectMenuItemByText Customers\nwnd[0]/usr/cntlROUTES/shellcont/shell defaultContextMenu\nwnd[0]/usr/cntlROUTES/shellcont/shell selectMenuItem /nZAIRPORTS\nwnd[0]/usr/cntlROUTES/shellcont/shell defaultContextMenu\nwnd[0]/usr/cntlROUTES/shellcont/shell selectMenuItemByText Airports\nwnd[0]/usr/cntlROUTES/shellcont/shell unselectAll\nwnd[0]/mbar/menu[0]/menu[0] select\nwnd[0]/usr/txtNAME text O\"Brien\\Smith\nwnd[0]/usr/cntlNOTES/shellcont/shell firstVisibleLine 2\nwnd[0]/usr/cntlNOTES/shellcont/shell doubleClick\nwnd[0]/usr/cntlPLAN/shellcont/shell cellValue 2 1 140\nwnd[0]/usr/tblFLIGHTS reorderTable \"1 0 2 3\"\nwnd[0]/usr/cntlTOOLBAR/shellcont setFocus\nwnd[0]/shellcont[0] moveWindow 10 20 360 200\nwnd[0]/shellcont[0] close\nwnd[0]/usr/cmbCLASS showContextMenu\n/app historyEnabled false\nwnd[0] setVerticalScrollBar 2\nwnd[0] iconify\n/app/con[0] closeSession /app/con[0]/ses[0]\n"));
 			try
 			{
 				Program.Record(SapGui, recorded);
-				for (int waited = 0; waited < 100 && !recorded.ToString().Contains(".Iconify();"); waited++)
+				for (int waited = 0; waited < 100 && !recorded.ToString().Contains(".CloseSession("); waited++)
 					Thread.Sleep(100);
 			}
 			finally
@@ -334,7 +338,12 @@ namespace Tests
 		/// </summary>
 		public class RecordedStepsScript
 		{
-			public const string Steps = "shell4.SetText(\"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\");\nshell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));\nSAPGuiAPOGrid.SelectCell(2, 1);\nBookings.Select();\nNAME.SetText(\"O\\\"Brien\\\\Smith\");\nshell4.SetFirstVisibleLine(2);\nshell4.DoubleClick();\nSAPGuiAPOGrid.CellValue(2, 1, \"140\");\nFLIGHTS.ReorderTable(\"1 0 2 3\");\nshellcont.SetFocus();\nshellcont2.MoveWindow(10, 20, 360, 200);\nFlightBookings.Iconify();\n";
+			public const string Steps = "shell4.SetText(\"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\");\nshell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));\nSAPGuiAPOGrid.SelectCell(2, 1);\nshell6.ContextMenu();\nshell6.SelectMenuItem(\"/nZCUSTOMERS\");\nshell6.ContextMenu();\nshell6.SelectMenuItemByText(\"Customers\");\nshell7.DefaultContextMenu();\nshell7.SelectMenuItem(\"/nZAIRPORTS\");\nshell7.DefaultContextMenu();\nshell7.SelectMenuItemByText(\"Airports\");\nshell7.UnselectAll();\nBookings.Select();\nNAME.SetText(\"O\\\"Brien\\\\Smith\");\nshell4.SetFirstVisibleLine(2);\nshell4.DoubleClick();\nSAPGuiAPOGrid.CellValue(2, 1, \"140\");\nFLIGHTS.ReorderTable(\"1 0 2 3\");\nshellcont.SetFocus();\nshellcont2.MoveWindow(10, 20, 360, 200);\nshellcont2.Close();\nCLASS.ShowContextMenu();\nGuiApplication.SetHistoryEnabled(false);\nFlightBookings.SetVerticalScrollBar(atPosition(2));\nFlightBookings.Iconify();\nGuiConnection.CloseSession(\"/app/con[0]/ses[0]\");\n";
+
+			/// <summary>
+			/// The session the steps close at their end.
+			/// </summary>
+			public static GuiSessionClass Closed;
 
 			public void TestMain(object[] args)
 			{
@@ -346,9 +355,24 @@ namespace Tests
 				SAPGuiTextTestObject NAME = new SAPGuiTextTestObject(Id("/usr/txtNAME"), FlightBookings);
 				SAPGuiTableControlTestObject FLIGHTS = new SAPGuiTableControlTestObject(Id("/usr/tblFLIGHTS"), FlightBookings);
 				Rational.Test.Ft.Object.GuiTestObject shellcont = new Rational.Test.Ft.Object.GuiTestObject(Id("/usr/cntlTOOLBAR/shellcont"), FlightBookings);
+				SAPGuiCtrlGridViewTestObject shell6 = new SAPGuiCtrlGridViewTestObject(Id("/usr/cntlBOOKINGS/shellcont/shell"), FlightBookings);
+				SAPGuiCtrlTreeTestObject shell7 = new SAPGuiCtrlTreeTestObject(Id("/usr/cntlROUTES/shellcont/shell"), FlightBookings);
+				SAPGuiComboBoxTestObject CLASS = new SAPGuiComboBoxTestObject(Id("/usr/cmbCLASS"), FlightBookings);
+				SAPGuiApplicationTestObject GuiApplication = FlightBookings.GetApplication();
+				SAPGuiConnectionTestObject GuiConnection = FlightBookings.GetConnection();
+				Closed = Session();
 				shell4.SetText("Booking notes\nAisle seat\nChecked by the agent\nGate 14");
 				shell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));
 				SAPGuiAPOGrid.SelectCell(2, 1);
+				shell6.ContextMenu();
+				shell6.SelectMenuItem("/nZCUSTOMERS");
+				shell6.ContextMenu();
+				shell6.SelectMenuItemByText("Customers");
+				shell7.DefaultContextMenu();
+				shell7.SelectMenuItem("/nZAIRPORTS");
+				shell7.DefaultContextMenu();
+				shell7.SelectMenuItemByText("Airports");
+				shell7.UnselectAll();
 				Bookings.Select();
 				NAME.SetText("O\"Brien\\Smith");
 				shell4.SetFirstVisibleLine(2);
@@ -357,7 +381,12 @@ namespace Tests
 				FLIGHTS.ReorderTable("1 0 2 3");
 				shellcont.SetFocus();
 				shellcont2.MoveWindow(10, 20, 360, 200);
+				shellcont2.Close();
+				CLASS.ShowContextMenu();
+				GuiApplication.SetHistoryEnabled(false);
+				FlightBookings.SetVerticalScrollBar(atPosition(2));
 				FlightBookings.Iconify();
+				GuiConnection.CloseSession("/app/con[0]/ses[0]");
 			}
 		}
 
@@ -366,7 +395,7 @@ namespace Tests
 		{
 			Assert.Equal(0, Play("RecordedStepsScript"));
 			Assert.Equal(new object[] { "Booking notes\nAisle seat\nChecked by the agent\nGate 14", 2, "20240305,20240307", "140", "ZBOOKINGS", "O\"Brien\\Smith" }, new object[] { State("/usr/cntlNOTES/shellcont/shell", "Text"), State("/usr/cntlNOTES/shellcont/shell", "FirstVisibleLine"), State("/usr/cntlDATES/shellcont/shell", "SelectionInterval"), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 2, 1), Session().Info.Transaction, State("/usr/txtNAME", "Text") });
-			Assert.Equal(new object[] { "Flight", "shellcont", 10, true }, new object[] { ((GuiTableColumn)((GuiCollection)State("/usr/tblFLIGHTS", "Columns")).ElementAt(0)).Title, ((GuiComponent)State("", "GuiFocus")).Name, State("/shellcont[0]", "ScreenLeft"), State("", "Iconic") });
+			Assert.Equal(new object[] { "Flight", "shellcont", null, true, false, 2, 0 }, new object[] { ((GuiTableColumn)((GuiCollection)State("/usr/tblFLIGHTS", "Columns")).ElementAt(0)).Title, ((GuiComponent)State("", "GuiFocus")).Name, Session().FindById("wnd[0]/shellcont[0]", false), State("", "Iconic"), SAPUtils.Instance.Application.HistoryEnabled, ((GuiScrollbar)State("/usr", "VerticalScrollbar")).Position, ((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.Count });
 		}
 
 		[Fact]

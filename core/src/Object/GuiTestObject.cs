@@ -103,6 +103,14 @@ namespace Rational.Test.Ft.Object
 			InvokeProxyWithGuiDelay("SetFocus");
 		}
 
+		/// <summary>
+		/// Opens the object's context menu, as the SAP recorder prints it for any SAP component.
+		/// </summary>
+		public void ShowContextMenu()
+		{
+			InvokeProxyWithGuiDelay("ShowContextMenu");
+		}
+
 		public void hover()
 		{
 			InvokeProxyWithGuiDelay("hover");

@@ -18,6 +18,8 @@ namespace Interop.SAPScripting
 		private bool record;
 		private bool busy;
 		private bool closed;
+		private bool acting;
+		private bool closing;
 		private Thread user;
 
 		internal GuiSessionClass() : base("GuiSession")
@@ -191,11 +193,24 @@ namespace Interop.SAPScripting
 		}
 
 		/// <summary>
-		/// Does what the user's line says (see UserAction) and, while recording, raises Change.
+		/// Does what the user's line says (see UserAction) and, while recording, raises Change; a
+		/// session the line closes ends after that, as in SAP GUI.
 		/// </summary>
 		public void PerformAction(string line)
 		{
-			UserAction.Perform(this, line);
+			acting = true;
+			try
+			{
+				UserAction.Perform(this, line);
+			}
+			finally
+			{
+				acting = false;
+				if (closing)
+				{
+					Close();
+				}
+			}
 		}
 
 		internal void RaiseChange(GuiComponent component, object[] commands)
@@ -225,7 +240,7 @@ namespace Interop.SAPScripting
 			}
 			else
 			{
-				Items.Remove(window);
+				window.Owner.Items.Remove(window);
 			}
 		}
 
@@ -234,7 +249,8 @@ namespace Interop.SAPScripting
 		/// </summary>
 		internal void Close()
 		{
-			if (closed)
+			closing = acting;
+			if (closed || acting)
 			{
 				return;
 			}

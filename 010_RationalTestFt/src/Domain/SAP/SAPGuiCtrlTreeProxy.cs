@@ -45,9 +45,9 @@ namespace Rational.Test.Ft.Domain.SAP
 		protected override SAPMethodInfo GetProxyMethodInfo(GuiComponent component, object[] commandArray)
 		{
 			// The command array is laid out as kind at 0, method name at 1 and node key at 2, with
-			// any further call arguments from index 3 on.
+			// any further call arguments from index 3 on; a command of the whole tree has no key.
 			string methodName = commandArray[1] as string;
-			string nodeKey = commandArray[2] as string;
+			string nodeKey = commandArray.Length > 2 ? commandArray[2] as string : null;
 
 			// The method name is upper-cased on its first letter only, with a fixed en-US culture
 			// so that the result does not depend on the machine's current culture. For example

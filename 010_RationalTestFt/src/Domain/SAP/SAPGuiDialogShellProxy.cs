@@ -230,6 +230,14 @@ namespace Rational.Test.Ft.Domain.SAP
 		}
 
         /// <summary>
+        /// Closes a dialog shell window
+        /// </summary>
+        public void Close()
+        {
+			((Interop.SAPScripting.GuiFrameWindow)theTestObject).Close();
+		}
+
+        /// <summary>
         /// Resizes a dialog shell window
         /// </summary>
         /// <param name="width">The width of the window after resizing</param>

@@ -223,6 +223,20 @@ namespace Rational.Test.Ft.Domain.SAP
 			return domain.GetProxy(Invoke("FindByLabel", null, new object[] { text, type }), channel);
 		}
 
+		/// <summary>
+		/// A recorded scroll bar position is the Position that SetVerticalScrollBar and
+		/// SetHorizontalScrollBar take, as the user area and the table control record it.
+		/// </summary>
+		protected override SAPMethodInfo GetProxyMethodInfo(GuiComponent component, object[] commandArray)
+		{
+			SAPMethodInfo info = base.GetProxyMethodInfo(component, commandArray);
+			if ((info.method == "SetVerticalScrollBar" || info.method == "SetHorizontalScrollBar") && info.args.Length == 1)
+			{
+				info.args[0] = new Position(int.Parse(info.args[0].ToString()));
+			}
+			return info;
+		}
+
 		public void SetVerticalScrollBar(Position pos)
 		{
 			Invoke("SetVerticalScrollBar", null, new object[] { pos });

@@ -69,5 +69,10 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         {
         	return (bool) InvokeProxy("DropHistory");
         }
+        
+        public void SetHistoryEnabled( bool enabled )
+        {
+        	SetProperty("HistoryEnabled", enabled);
+        }
     }
 }

@@ -374,6 +374,16 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         	InvokeProxyWithGuiDelay("SelectContextMenuItemByPosition", "(L" + FtApiDefs.kJString + ";)" , new object[] { positionDesc }  );
         }
         							
+        public virtual void SelectMenuItem( string id )
+        {
+        	InvokeProxyWithGuiDelay("SelectMenuItem", "(L" + FtApiDefs.kJString + ";)" , new object[] { id }  );
+        }
+        							
+        public virtual void SelectMenuItemByText( string text )
+        {
+        	InvokeProxyWithGuiDelay("SelectMenuItemByText", "(L" + FtApiDefs.kJString + ";)" , new object[] { text }  );
+        }
+        							
         public string GetColumnName( string columnTitle )
         {
         	// Converts a displayed title to a column name. The other column parameters in this

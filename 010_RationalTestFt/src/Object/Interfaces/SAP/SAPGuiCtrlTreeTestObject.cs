@@ -1038,6 +1038,24 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         	InvokeProxyWithGuiDelay( "SelectContextMenuItemByPosition", "(L.String;)", new object[] { positionDesc } );
         }
 
+        /// <summary>
+        /// Selects the entry of the open context menu with the function code.
+        /// </summary>
+        /// <param name='id'> The function code of the entry </param>
+        public virtual void SelectMenuItem( string id )
+        {
+            InvokeProxyWithGuiDelay( "SelectMenuItem", "(L.String;)", new object[] { id } );
+        }
+
+        /// <summary>
+        /// Selects the entry of the open context menu with the text.
+        /// </summary>
+        /// <param name='text'> The text of the entry </param>
+        public virtual void SelectMenuItemByText( string text )
+        {
+            InvokeProxyWithGuiDelay( "SelectMenuItemByText", "(L.String;)", new object[] { text } );
+        }
+
         /// <summary> 
         /// Find a child element below the context element by its name and type. If the
         /// element cannot be found, null is returned. Note that by this function only
