@@ -309,28 +309,28 @@ namespace Tests
 				new SiebTextTestObject(Mapped("SiebText", "Name"), entry).ProcessKey("TabKey");
 				TestLog.LogInfo("status " + new SiebTestObject(Mapped("SiebLabel", "Status"), entry).GetProperty("Text"));
 				AccountsList().ActivateRow(0);
-				new SiebAlphaTabsTestObject(Mapped("SiebAlphaTabs", "AlphaTabs"), Applet("Account List Applet")).PerformAction(); // its focus step needs Windows
+				new SiebAlphaTabsTestObject(Mapped("SiebAlphaTabs", "AlphaTabs"), Applet("Account List Applet")).PerformAction();
 			}
 		}
 
 		[Fact]
 		public void TheTabKeyMovesToTheNextControl()
 		{
-			Play("ControlsScript");
+			Assert.Equal(0, Play("ControlsScript"));
 			Assert.Equal("Parent Account", State(EntryApplet, "GetActiveControlName", null));
 		}
 
 		[Fact]
 		public void ObjectsOfAnUnlistedClassAreFoundAndRead()
 		{
-			Play("ControlsScript");
+			Assert.Equal(0, Play("ControlsScript"));
 			Assert.Contains("status Key account", TestLog.GetLines());
 		}
 
 		[Fact]
 		public void AlphaTabsTakeAClick()
 		{
-			Play("ControlsScript");
+			Assert.Equal(0, Play("ControlsScript"));
 			Assert.Equal("AlphaTabs", State(ListApplet, "GetActiveControlName", null));
 		}
 
