@@ -134,7 +134,7 @@ namespace Tests
 			Assert.Contains("VP vip passed: expected State.NotSelected(), actual State.NotSelected()", TestLog.GetLines());
 			Assert.Contains("VP name FAILED: expected \"Smith\", actual \"\"", TestLog.GetLines());
 			Assert.Contains(TestLog.GetLines(), line => line.StartsWith("VP wrong tree FAILED: expected {Root [masked]{Asia}}")); // the masked root's children compared
-			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}}}}", TestLog.GetLines());
+			Assert.Contains("tree {Root [masked]{Europe{Frankfurt {}, Rome {}}, America{New York {}{JFK Airport {}}, San Francisco {}, Archive\\2023 \"closed\" {}}}}", TestLog.GetLines());
 			Assert.Contains("table [Airline, Flight, Destination, Free seats | LH, 0400, NEW YORK, 12 | LH, 0454, SAN FRANCISCO, 0 | AZ, 0555, ROME, 31]", TestLog.GetLines());
 			Assert.Contains("combo [Economy, Business, First] \"Economy\" tabs [Departure, Arrival] \"Departure\"", TestLog.GetLines());
 			Assert.Contains("named NAME 2", TestLog.GetLines()); // the label and the text field
@@ -314,7 +314,7 @@ namespace Tests
 		{
 			StringWriter recorded = new StringWriter();
 			TextReader input = Console.In;
-			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell contextMenu\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell selectMenuItem /nZCUSTOMERS\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell contextMenu\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell selectMenuItemByText Customers\nwnd[0]/usr/cntlROUTES/shellcont/shell defaultContextMenu\nwnd[0]/usr/cntlROUTES/shellcont/shell selectMenuItem /nZAIRPORTS\nwnd[0]/usr/cntlROUTES/shellcont/shell defaultContextMenu\nwnd[0]/usr/cntlROUTES/shellcont/shell selectMenuItemByText Airports\nwnd[0]/usr/cntlROUTES/shellcont/shell unselectAll\nwnd[0]/mbar/menu[0]/menu[0] select\nwnd[0]/usr/txtNAME text O\"Brien\\Smith\nwnd[0]/usr/cntlNOTES/shellcont/shell firstVisibleLine 2\nwnd[0]/usr/cntlNOTES/shellcont/shell doubleClick\nwnd[0]/usr/cntlPLAN/shellcont/shell cellValue 2 1 140\nwnd[0]/usr/tblFLIGHTS reorderTable \"1 0 2 3\"\nwnd[0]/usr/cntlTOOLBAR/shellcont setFocus\nwnd[0]/shellcont[0] moveWindow 10 20 360 200\nwnd[0]/shellcont[0] close\nwnd[0]/usr/cmbCLASS showContextMenu\n/app historyEnabled false\nwnd[0] setVerticalScrollBar 2\nwnd[0] iconify\n/app/con[0] closeSession /app/con[0]/ses[0]\n"));
+			Console.SetIn(new StringReader("wnd[0]/usr/cntlTOOLBAR/shellcont/shell pressButton &SAVE\nwnd[0]/usr/cntlLOGO/shellcont/shell clickPictureArea 10 20\nwnd[0]/usr/cntlNEWS/shellcont/shell sapEvent \"\" \"\" sapevent:DETAILS\nwnd[0]/usr/cntlNOTES/shellcont/shell text \"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\\r\"\nwnd[0]/usr/cntlDATES/shellcont/shell selectionInterval 20240305,20240307\nwnd[0]/usr/cntlPLAN/shellcont/shell selectCell 2 1\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell contextMenu\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell selectMenuItem /nZCUSTOMERS\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell contextMenu\nwnd[0]/usr/cntlBOOKINGS/shellcont/shell selectMenuItemByText Customers\nwnd[0]/usr/cntlROUTES/shellcont/shell defaultContextMenu\nwnd[0]/usr/cntlROUTES/shellcont/shell selectMenuItem /nZAIRPORTS\nwnd[0]/usr/cntlROUTES/shellcont/shell defaultContextMenu\nwnd[0]/usr/cntlROUTES/shellcont/shell selectMenuItemByText Airports\nwnd[0]/usr/cntlROUTES/shellcont/shell unselectAll\nwnd[0]/usr/cntlROUTES/shellcont/shell selectNode ARC\nwnd[0]/mbar/menu[0]/menu[0] select\nwnd[0]/usr/txtNAME text O\"Brien\\Smith\nwnd[0]/usr/cntlNOTES/shellcont/shell firstVisibleLine 2\nwnd[0]/usr/cntlNOTES/shellcont/shell doubleClick\nwnd[0]/usr/cntlPLAN/shellcont/shell cellValue 2 1 140\nwnd[0]/usr/tblFLIGHTS reorderTable \"1 0 2 3\"\nwnd[0]/usr/cntlTOOLBAR/shellcont setFocus\nwnd[0]/shellcont[0] moveWindow 10 20 360 200\nwnd[0]/shellcont[0] close\nwnd[0]/usr/cmbCLASS showContextMenu\n/app historyEnabled false\nwnd[0] setVerticalScrollBar 2\nwnd[0] iconify\n/app/con[0] closeSession /app/con[0]/ses[0]\n"));
 			try
 			{
 				Program.Record(SapGui, recorded);
@@ -338,7 +338,7 @@ namespace Tests
 		/// </summary>
 		public class RecordedStepsScript
 		{
-			public const string Steps = "shell4.SetText(\"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\");\nshell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));\nSAPGuiAPOGrid.SelectCell(2, 1);\nshell6.ContextMenu();\nshell6.SelectMenuItem(\"/nZCUSTOMERS\");\nshell6.ContextMenu();\nshell6.SelectMenuItemByText(\"Customers\");\nshell7.DefaultContextMenu();\nshell7.SelectMenuItem(\"/nZAIRPORTS\");\nshell7.DefaultContextMenu();\nshell7.SelectMenuItemByText(\"Airports\");\nshell7.UnselectAll();\nBookings.Select();\nNAME.SetText(\"O\\\"Brien\\\\Smith\");\nshell4.SetFirstVisibleLine(2);\nshell4.DoubleClick();\nSAPGuiAPOGrid.CellValue(2, 1, \"140\");\nFLIGHTS.ReorderTable(\"1 0 2 3\");\nshellcont.SetFocus();\nshellcont2.MoveWindow(10, 20, 360, 200);\nshellcont2.Close();\nCLASS.ShowContextMenu();\nGuiApplication.SetHistoryEnabled(false);\nFlightBookings.SetVerticalScrollBar(atPosition(2));\nFlightBookings.Iconify();\nGuiConnection.CloseSession(\"/app/con[0]/ses[0]\");\n";
+			public const string Steps = "shell4.SetText(\"Booking notes\\nAisle seat\\nChecked by the agent\\nGate 14\");\nshell5.SetSelectionInterval(atDate(3, 5, 2024), atDate(3, 7, 2024));\nSAPGuiAPOGrid.SelectCell(2, 1);\nshell6.ContextMenu();\nshell6.SelectMenuItem(\"/nZCUSTOMERS\");\nshell6.ContextMenu();\nshell6.SelectMenuItemByText(\"Customers\");\nshell7.DefaultContextMenu();\nshell7.SelectMenuItem(\"/nZAIRPORTS\");\nshell7.DefaultContextMenu();\nshell7.SelectMenuItemByText(\"Airports\");\nshell7.UnselectAll();\nshell7.SelectNode(atPath(\"America->Archive\\\\2023 \\\"closed\\\"\"));\nBookings.Select();\nNAME.SetText(\"O\\\"Brien\\\\Smith\");\nshell4.SetFirstVisibleLine(2);\nshell4.DoubleClick();\nSAPGuiAPOGrid.CellValue(2, 1, \"140\");\nFLIGHTS.ReorderTable(\"1 0 2 3\");\nshellcont.SetFocus();\nshellcont2.MoveWindow(10, 20, 360, 200);\nshellcont2.Close();\nCLASS.ShowContextMenu();\nGuiApplication.SetHistoryEnabled(false);\nFlightBookings.SetVerticalScrollBar(atPosition(2));\nFlightBookings.Iconify();\nGuiConnection.CloseSession(\"/app/con[0]/ses[0]\");\n";
 
 			/// <summary>
 			/// The session the steps close at their end.
@@ -373,6 +373,7 @@ namespace Tests
 				shell7.DefaultContextMenu();
 				shell7.SelectMenuItemByText("Airports");
 				shell7.UnselectAll();
+				shell7.SelectNode(atPath("America->Archive\\2023 \"closed\""));
 				Bookings.Select();
 				NAME.SetText("O\"Brien\\Smith");
 				shell4.SetFirstVisibleLine(2);
@@ -394,7 +395,7 @@ namespace Tests
 		public void RecordedShellStepsReplay()
 		{
 			Assert.Equal(0, Play("RecordedStepsScript"));
-			Assert.Equal(new object[] { "Booking notes\nAisle seat\nChecked by the agent\nGate 14", 2, "20240305,20240307", "140", "ZBOOKINGS", "O\"Brien\\Smith" }, new object[] { State("/usr/cntlNOTES/shellcont/shell", "Text"), State("/usr/cntlNOTES/shellcont/shell", "FirstVisibleLine"), State("/usr/cntlDATES/shellcont/shell", "SelectionInterval"), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 2, 1), Session().Info.Transaction, State("/usr/txtNAME", "Text") });
+			Assert.Equal(new object[] { "Booking notes\nAisle seat\nChecked by the agent\nGate 14", 2, "20240305,20240307", "140", "ZBOOKINGS", "O\"Brien\\Smith", "ARC" }, new object[] { State("/usr/cntlNOTES/shellcont/shell", "Text"), State("/usr/cntlNOTES/shellcont/shell", "FirstVisibleLine"), State("/usr/cntlDATES/shellcont/shell", "SelectionInterval"), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 2, 1), Session().Info.Transaction, State("/usr/txtNAME", "Text"), State("/usr/cntlROUTES/shellcont/shell", "SelectedNode") });
 			Assert.Equal(new object[] { "Flight", "shellcont", null, true, false, 2, 0 }, new object[] { ((GuiTableColumn)((GuiCollection)State("/usr/tblFLIGHTS", "Columns")).ElementAt(0)).Title, ((GuiComponent)State("", "GuiFocus")).Name, Session().FindById("wnd[0]/shellcont[0]", false), State("", "Iconic"), SAPUtils.Instance.Application.HistoryEnabled, ((GuiScrollbar)State("/usr", "VerticalScrollbar")).Position, ((GuiConnection)SAPUtils.Instance.Application.Connections.ElementAt(0)).Sessions.Count });
 		}
 

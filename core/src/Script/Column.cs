@@ -72,7 +72,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return "atColumn(" + (index != null ? index.GetIndex().ToString() : header != null ? "\"" + header + "\"" : subitem.ToString()) + ")";
+			return "atColumn(" + (index != null ? index.GetIndex().ToString() : header != null ? Rational.Test.Ft.Sys.MethodSpecification.Literal(header) : subitem.ToString()) + ")";
 		}
 	}
 }

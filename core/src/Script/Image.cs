@@ -27,7 +27,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return "atImage(\"" + tag + "\")";
+			return "atImage(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(tag) + ")";
 		}
 	}
 }

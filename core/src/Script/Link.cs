@@ -19,7 +19,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return "atLink(\"" + link + "\")";
+			return "atLink(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(link) + ")";
 		}
 	}
 }

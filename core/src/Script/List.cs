@@ -100,7 +100,7 @@ namespace Rational.Test.Ft.Script
 			foreach (Subitem subitem in subitems)
 				parts.Add(texts ? ((Text)subitem).GetText() : subitem.ToString());
 			string[] strings = (string[])parts.ToArray(typeof(string));
-			return texts ? "atPath(\"" + string.Join(PATH_SEPARATOR, strings) + "\")" : "atList(" + string.Join(", ", strings) + ")";
+			return texts ? "atPath(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(string.Join(PATH_SEPARATOR, strings)) + ")" : "atList(" + string.Join(", ", strings) + ")";
 		}
 	}
 }

@@ -211,7 +211,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return "atLocation(\"" + location + "\")";
+			return "atLocation(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(location) + ")";
 		}
 	}
 }

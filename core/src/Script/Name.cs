@@ -30,7 +30,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return index == 0 ? "atName(\"" + name + "\")" : "atName(\"" + name + "\", " + index + ")";
+			return index == 0 ? "atName(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(name) + ")" : "atName(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(name) + ", " + index + ")";
 		}
 	}
 }

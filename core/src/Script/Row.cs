@@ -78,10 +78,10 @@ namespace Rational.Test.Ft.Script
 			if (subitem != null)
 				return "atRow(" + subitem + ")";
 			if (header != null)
-				return "atRow(\"" + header + "\")";
+				return "atRow(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(header) + ")";
 			string pairs = "";
 			for (int i = 0; i < keyValuePairs.Length; i++)
-				pairs += (i == 0 ? "\"" : ", \"") + keyValuePairs[i] + "\"";
+				pairs += (i == 0 ? "" : ", ") + Rational.Test.Ft.Sys.MethodSpecification.Literal("" + keyValuePairs[i]);
 			return "atRow(" + pairs + ")";
 		}
 	}

@@ -30,7 +30,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return index == 0 ? "atText(\"" + text + "\")" : "atText(\"" + text + "\", " + index + ")";
+			return index == 0 ? "atText(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(text) + ")" : "atText(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(text) + ", " + index + ")";
 		}
 	}
 }

@@ -31,7 +31,7 @@ namespace Rational.Test.Ft.Script
 
 		public override string ToString()
 		{
-			return index == 0 ? "atToolTipText(\"" + toolTipText + "\")" : "atToolTipText(\"" + toolTipText + "\", " + index + ")";
+			return index == 0 ? "atToolTipText(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(toolTipText) + ")" : "atToolTipText(" + Rational.Test.Ft.Sys.MethodSpecification.Literal(toolTipText) + ", " + index + ")";
 		}
 	}
 }

@@ -219,10 +219,19 @@ namespace Rational.Test.Ft.Sys
 			}
 		}
 
+		/// <summary>
+		/// A string as a C# literal: quoted, with backslashes, quotes, line breaks and tabs escaped.
+		/// Recorded string arguments and the strings of recorded subitems print this way.
+		/// </summary>
+		internal static string Literal(string text)
+		{
+			return "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t") + "\"";
+		}
+
 		private static string Format(object arg)
 		{
 			if (arg is string)
-				return "\"" + ((string)arg).Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t") + "\"";
+				return Literal((string)arg);
 			if (arg is Point)
 				return "atPoint(" + ((Point)arg).X + ", " + ((Point)arg).Y + ")";
 			if (arg is bool)
