@@ -168,6 +168,13 @@ public class CaptionStyleWindowProxy : SubitemProxy, IFrame, IGraphical
 		window.Move(screenPt);
 	}
 
+	////////////////////////////////////////////////////////////////////////
+	// ClickDisabled (for TopLevel Window)
+	////////////////////////////////////////////////////////////////////////	
+	public void ClickDisabled() {
+		this.GetWindow().ClickDisabled();
+	}
+
 	public void ContextHelp()
 	{
 		ProxyTestObject? help = GetWindowActionProxy(ContextHelpButtonProxy);

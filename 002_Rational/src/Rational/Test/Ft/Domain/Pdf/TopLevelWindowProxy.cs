@@ -172,13 +172,6 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		//
 		////////////////////////////////////////////////////////////////////////
 
-		////////////////////////////////////////////////////////////////////////
-		// ClickDisabled (for TopLevel Window)
-		////////////////////////////////////////////////////////////////////////	
-		public void ClickDisabled() {
-			this.GetWindow().ClickDisabled();
-		}
-
 		public override System.Collections.Hashtable GetProperties() {
 			System.Collections.Hashtable props = base.GetProperties();
 			
