@@ -206,6 +206,40 @@ namespace Tests
 			Assert.Contains(TestLog.GetLines(), line => line.Contains("The button &UNDO of /app/con[0]/ses[0]/wnd[0]/usr/cntlTOOLBAR/shellcont/shell is disabled"));
 		}
 
+		public class WindowToolbarScript
+		{
+			public void TestMain(object[] args)
+			{
+				SAPTopLevelTestObject window = new SAPTopLevelTestObject(MainWindow());
+				new SAPGuiToolbarTestObject(Id("/tbar[0]"), window).PerformTest(new VerificationPoint("window toolbar", "list", new TestDataList(new TestDataElementList(new object[] { "Enter", "Back", "Save" }))));
+				TestLog.LogInfo("GOS shell holds " + new SAPGuiGOSShellTestObject(Id("/shellcont[1]"), window).FindById("shell", false).GetType().Name);
+			}
+		}
+
+		[Fact]
+		public void WindowToolbarListsItsButtonsAndTheGosShellFindsItsChild()
+		{
+			Assert.Equal(0, Play("WindowToolbarScript"));
+			Assert.Contains("VP window toolbar passed: expected [Enter, Back, Save], actual [Enter, Back, Save]", TestLog.GetLines()); // not the command field
+			Assert.Contains("GOS shell holds SAPGuiCtrlToolbarTestObject", TestLog.GetLines());
+		}
+
+		public class SessionInfoScript
+		{
+			public void TestMain(object[] args)
+			{
+				Hashtable info = new SAPTopLevelTestObject(MainWindow()).GetSession().GetSessionInfo();
+				TestLog.LogInfo("session " + info["SystemName"] + " " + info["Client"] + " " + info["Transaction"]);
+			}
+		}
+
+		[Fact]
+		public void SessionInfoIsReadByName()
+		{
+			Assert.Equal(0, Play("SessionInfoScript"));
+			Assert.Contains("session DEV 100 ZFLIGHTS", TestLog.GetLines());
+		}
+
 		public class PictureAndPageScript
 		{
 			public void TestMain(object[] args)

@@ -73,11 +73,6 @@ namespace Interop.SAPScripting
 			get { return new GuiSessionInfoClass(this); }
 		}
 
-		public GuiSessionInfoClass GetSessionInfo()
-		{
-			return Info;
-		}
-
 		/// <summary>
 		/// Opens another session of the connection, as this one was when it was opened.
 		/// </summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using Interop.SAPScripting;
 
 namespace Rational.Test.Ft.Domain.SAP
@@ -65,9 +67,16 @@ namespace Rational.Test.Ft.Domain.SAP
 			return (string)Invoke("GetVKeyDescription", null, new object[] { vKey });
 		}
 
-		public object GetSessionInfo()
+		/// <summary>
+		/// The properties of the session's information (its Info), by name.
+		/// </summary>
+		public Hashtable GetSessionInfo()
 		{
-			return Invoke("GetSessionInfo", null, new object[0]);
+			object info = Invoke("get_Info");
+			Hashtable properties = new Hashtable();
+			foreach (string name in new[] { "SystemName", "Client", "User", "Language", "Transaction", "Program", "ScreenNumber", "SessionNumber" })
+				properties[name] = info.GetType().InvokeMember(name, BindingFlags.GetProperty, null, info, null);
+			return properties;
 		}
 	}
 }

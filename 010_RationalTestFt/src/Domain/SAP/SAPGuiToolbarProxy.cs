@@ -1,8 +1,11 @@
 using System;
+using System.Collections;
 using Interop.SAPScripting;
 using Rational.Test.Ft;
 using Rational.Test.Ft.Sys;
 using Rational.Test.Ft.Util;
+using Rational.Test.Ft.Vp;
+using Rational.Test.Ft.Vp.Impl;
 
 namespace Rational.Test.Ft.Domain.SAP
 {
@@ -79,6 +82,21 @@ namespace Rational.Test.Ft.Domain.SAP
 			// The toolbar offers only the list test data type.
 			ht.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
 			return ht;
+		}
+
+		/// <summary>
+		/// The "list" is the texts of the toolbar's buttons, in their order.
+		/// </summary>
+		public override ITestData GetTestData(string testDataType)
+		{
+			if (testDataType != TESTDATA_LIST)
+				return base.GetTestData(testDataType);
+			GuiComponentCollection children = ((GuiContainer)theTestObject).Children;
+			ArrayList texts = new ArrayList();
+			for (int i = 0; i < children.Length; i++)
+				if (((GuiComponent)children.ElementAt(i)).Type == "GuiButton")
+					texts.Add(((GuiVComponent)children.ElementAt(i)).Text);
+			return new TestDataList(new TestDataElementList(texts.ToArray()));
 		}
 	}
 }
