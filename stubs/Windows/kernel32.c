@@ -62,7 +62,6 @@ void *CreateToolhelp32Snapshot(unsigned flags, unsigned processId)
 		e->dwSize = sizeof *e;
 		e->th32ProcessID = (unsigned)atoi(d->d_name);
 		e->th32ParentProcessID = parent;
-		e->cntThreads = 1;
 		int length = (int)(close - open - 1);
 		if (length >= (int)sizeof e->szExeFile) length = sizeof e->szExeFile - 1;
 		memcpy(e->szExeFile, open + 1, length);
