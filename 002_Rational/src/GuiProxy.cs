@@ -361,7 +361,7 @@ public override void ProcessMouseEvent(IMouseActionInfo action){action.SetMouseE
 /// </summary>
 /// <param name="pt">point to get default click point</param>
 /// <returns>default click point or null if necessary</returns>
-public virtual object GetClickPointForClippedRectangle(object pt){object result = pt;if(pt == null){Rectangle clippedRect = GetClippedScreenRectangle();if (clippedRect != NullRectangle){result = new Point(clippedRect.Width / 2, clippedRect.Height / 2);}}debug.Debug("Click Point : " + result, new object[0]);return result;}/// <summary>
+public virtual object GetClickPointForClippedRectangle(object pt){object result = pt;if(pt == null){Rectangle clippedRect = GetClippedScreenRectangle();if (clippedRect != NullRectangle){Rectangle screenRect = GetScreenRectangle();result = new Point(clippedRect.Left - screenRect.Left + clippedRect.Width / 2, clippedRect.Top - screenRect.Top + clippedRect.Height / 2);}}debug.Debug("Click Point : " + result, new object[0]);return result;}/// <summary>
 /// Method determines whether input point event points to TopLevelWindow proxy.
 /// </summary>
 /// <param name="point">point to check</param>
