@@ -236,9 +236,9 @@ namespace Rational.Test.Ft.Domain.Pdf
                 if (childName == null || childName.Length == 0)
                 {
                     // Index is zero-based among GuiProxy children. The first child (ordinal 0)
-                    // gets no subitem, so only its child-relative point is recorded.
+                    // also gets an index subitem along with its child-relative point.
                     int ordinal = GetChildIndex(point);
-                    if (ordinal > 0)
+                    if (ordinal >= 0)
                     {
                         subitem = new Rational.Test.Ft.Script.Index(ordinal);
                         args.Add(subitem);
