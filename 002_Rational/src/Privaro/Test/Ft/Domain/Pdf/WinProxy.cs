@@ -401,6 +401,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
                 // An owner on another thread is marked blocked at first. The dialog-frame checks
                 // below can set the flag again, and only an unblocked owner is returned.
+                bOwnerBlocked = false;
                 if (ownerTid != 0 && myTid != 0 && ownerTid != myTid)
                 {
                     bOwnerBlocked = true;
