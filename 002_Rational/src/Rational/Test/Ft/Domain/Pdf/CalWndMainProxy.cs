@@ -97,9 +97,12 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public override System.Collections.Hashtable GetProperties()
 		{
 			System.Collections.Hashtable propertiesTable = base.GetProperties();
-			// Throws when the text property is null, and Hashtable.Add throws if the base already
-			// holds this key.
-			propertiesTable.Add(CalWndMainProxy.PROPERTY_DATE, GetProperty(CalWndMainProxy.PROPERTY_DATE));
+			// The date is added only when the text property exists, and Hashtable.Add throws if the
+			// base already holds this key.
+			if (GetProperty(PropertyNames.PROPERTY_TEXT) != null)
+			{
+				propertiesTable.Add(CalWndMainProxy.PROPERTY_DATE, GetProperty(CalWndMainProxy.PROPERTY_DATE));
+			}
 			return propertiesTable;
 		}
 		public override void  SetState(Rational.Test.Ft.Script.Action action, Subitem start, Subitem end)
