@@ -492,7 +492,7 @@ public class CaptionStyleWindowProxy : SubitemProxy, IFrame, IGraphical
 			SetMethodSpecification(action, currentMethod, null, preDownState);
 		}
 		// special case for non-displayable close buttons
-		else if (clickArgs is not null && clickArgs[0] is Location && ((Location)clickArgs[0]).IsCloseButton() && !(bool)GetWindowActionProxy(CloseButtonProxy).GetProperty(VisibleProperty))
+		else if (clickArgs is not null && clickArgs[0] is Location && ((Location)clickArgs[0]).IsCloseButton() && (GetWindowActionProxy(CloseButtonProxy) is not ProxyTestObject closeProxy || !(bool)closeProxy.GetProperty(VisibleProperty)))
 		{
 			SetMethodSpecification(action, "Close", null, preDownState);
 		}
