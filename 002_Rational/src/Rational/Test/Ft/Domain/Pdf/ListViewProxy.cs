@@ -1189,8 +1189,8 @@ namespace Rational.Test.Ft.Domain.Pdf
 			bool isCheckbox = ListViewLayer.IsViewStyleExtended(hWnd, ListViewLayer.LVS_EX_CHECKBOXES);
 			// Both flags are passed to GetNCScrollBar and the results then checked against the
 			// horizontal and vertical actions; keep the two in step if either changes.
-			bool hasHScroll = GetNCScrollBar(true).Visible;
-			bool hasVScroll = GetNCScrollBar(false).Visible;
+			bool hasHScroll = GetNCScrollBar(false).Visible;
+			bool hasVScroll = GetNCScrollBar(true).Visible;
 
 			bool skip = false;
 			// The loop runs while an item index is known or, for scroll actions, with i at -1;
