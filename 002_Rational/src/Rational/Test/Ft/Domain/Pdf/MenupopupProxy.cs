@@ -66,7 +66,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                 return;
             }
             WinProxy menubarParent = GetMenubarProxy();
-            if (menubarParent != null && !((IWinControl) menubarParent).IsIconified)
+            if (menubarParent != null && !((IWinControl) menubarParent.GetObject()).IsIconified)
             {
                 menubarParent.ProcessMouseEvent(action);
                 return;
