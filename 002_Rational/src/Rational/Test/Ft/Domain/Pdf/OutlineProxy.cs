@@ -63,7 +63,11 @@ namespace Rational.Test.Ft.Domain.Pdf
                     // second child with that name.
                     int cnt = -1;
                     // When no child matches, othw runs to the end and every later entry finds
-                    // nothing, but foundItem keeps the last match or stays null.
+                    // nothing, and foundItem is left null.
+                    if ( allItems[i] is Text )
+                    {
+                        foundItem = null;
+                    }
                     for ( ++othw; othw < children.Length; ++othw )
                     {
                         if ( allItems[i] is Text )
@@ -84,7 +88,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                         }
                     }
                 }
-                // Returns the deepest match found, or null when the first entry matches nothing;
+                // Returns the item matched by the last name, or null when any name matches nothing;
                 // this method never throws for a List.
                 return foundItem;
             }
@@ -336,6 +340,10 @@ namespace Rational.Test.Ft.Domain.Pdf
                     // here.
                     throw new Rational.Test.Ft.SubitemNotFoundException(subitem);
                 }
+            }
+            else
+            {
+                throw new UnsupportedSubitemException(subitem);
             }
 	    }
 
