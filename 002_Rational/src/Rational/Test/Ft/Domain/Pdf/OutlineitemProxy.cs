@@ -71,7 +71,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             // Children are the following entries at exactly one level deeper, taken until an entry
             // at this level or shallower appears. For example, with levels 0,1,2,1,0, the item at
             // index 0 has children at indexes 1 and 3. If the list ends before such an entry
-            // appears, the result is null.
+            // appears, the children collected so far are returned, or null if there are none.
             ProxyTestObject[] siblings = GetAllSiblingChildren();
             if(siblings == null)
             {
@@ -106,6 +106,10 @@ namespace Rational.Test.Ft.Domain.Pdf
                 {
                     childList.Add(siblings[i]);
                 }
+            }
+            if(childList.Count != 0)
+            {
+                return (ProxyTestObject[]) childList.ToArray(typeof(ProxyTestObject));
             }
             return null;
         }
@@ -173,6 +177,10 @@ namespace Rational.Test.Ft.Domain.Pdf
             // Controls are matched by hash code. If several children match, the last match wins.
             ProxyTestObject parent = GetParent();
             ProxyTestObject[] children = parent.GetChildren();
+            if(children == null)
+            {
+                return -1;
+            }
             IWinControl thisControl = (IWinControl) GetObject();
             int classIndex = -1;
             for(int i=0; i<children.Length; i++)
