@@ -246,10 +246,10 @@ namespace Rational.Test.Ft.Domain.Pdf
 			else {
 				try {
 					// ".state" must unbox to int or the cast throws and the method returns null. A
-					// .Text element whose state is anything other than 0x40 gets the editable text
+					// .Text element whose state lacks the 0x40 flag gets the editable text
 					// proxy.
 					int size		= (int) theTestObject.GetProperty(".state");
-					if(size != 0x0040 && className == ".Text")
+					if((size & 0x0040) == 0 && className == ".Text")
 					   type = typeof(PdfEditableTextProxy);
 					else {
 						String proxyClassName  = (String) classmap[className];
