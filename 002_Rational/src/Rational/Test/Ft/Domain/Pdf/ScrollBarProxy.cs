@@ -34,14 +34,14 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// This maps the recorded location keys to the subitem names that the base GetSubitem
 			// resolves. A capacity of 8 covers the eight entries.
 			ScrollBarProxy.locationMappings = new Hashtable(8);
-            ScrollBarProxy.locationMappings["SCROLL_DOWN"] = LINE_DOWN;
-            ScrollBarProxy.locationMappings["SCROLL_DOWNBUTTON"] = PAGE_DOWN;
+            ScrollBarProxy.locationMappings["SCROLL_DOWN"] = PAGE_DOWN;
+            ScrollBarProxy.locationMappings["SCROLL_DOWNBUTTON"] = LINE_DOWN;
             ScrollBarProxy.locationMappings["SCROLL_UP"] = PAGE_UP;
             ScrollBarProxy.locationMappings["SCROLL_UPBUTTON"] = LINE_UP;
-            ScrollBarProxy.locationMappings["SCROLL_LEFT"] = COLUMN_LEFT;
-            ScrollBarProxy.locationMappings["SCROLL_LEFTBUTTON"] = PAGE_LEFT;
-            ScrollBarProxy.locationMappings["SCROLL_RIGHT"] = COLUMN_RIGHT;
-            ScrollBarProxy.locationMappings["SCROLL_RIGHTBUTTON"] = PAGE_RIGHT;
+            ScrollBarProxy.locationMappings["SCROLL_LEFT"] = PAGE_LEFT;
+            ScrollBarProxy.locationMappings["SCROLL_LEFTBUTTON"] = COLUMN_LEFT;
+            ScrollBarProxy.locationMappings["SCROLL_RIGHT"] = PAGE_RIGHT;
+            ScrollBarProxy.locationMappings["SCROLL_RIGHTBUTTON"] = COLUMN_RIGHT;
 		}
 
 		/// <summary>
@@ -79,8 +79,11 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 			if (name.Length == 0)
 			{
-				Name name1 = new Name(LINE_DOWN);
-				this.type = (GetSubitem(name1) != null ? ScrollBarProxy.ScrollBarType.VERTICAL : ScrollBarProxy.ScrollBarType.HORIZONTAL);
+				Location name1 = new Location("SCROLL_DOWNBUTTON");
+				// The lookup throws when the bar has no such part, and the bar is then horizontal.
+				object lineDown = null;
+				try { lineDown = GetSubitem(name1); } catch (System.Exception) { }
+				this.type = (lineDown != null ? ScrollBarProxy.ScrollBarType.VERTICAL : ScrollBarProxy.ScrollBarType.HORIZONTAL);
 			}
 			else
 			{
