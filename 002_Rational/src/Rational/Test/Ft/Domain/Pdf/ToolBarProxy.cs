@@ -424,11 +424,11 @@ namespace Rational.Test.Ft.Domain.Pdf
                 {
                     object objItemText = GetButtonText(hWnd, buttonCount);
 
-                    // This becomes the zero-based position among buttons of interest and is
-                    // computed only for buttons without text, which are recorded by Index.
+                    // This becomes the zero-based position among buttons of interest; buttons
+                    // without text are recorded by it, text buttons use it to find their occurrence.
                     int itemClickedTextCountIndex = -1;
                     // Get the count only if we need to figure out the true index (count text)
-                    if (objItemText == null)
+                    if (objItemText == null || objItemText is Text)
                     {
 
                         for (int i = 0; i <= buttonCount; i++)
