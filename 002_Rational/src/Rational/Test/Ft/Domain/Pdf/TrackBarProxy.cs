@@ -203,7 +203,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			Rectangle thumb_rectangle = TrackBarLayer.GetThumbRectangle(hWnd);
 			if (HasStyle(TrackBarLayer.TBS_VERT)) {
 				// For a vertical slider the length is taken from the channel width here.
-				// AdjustSliderRectangleUsingThumb repeats that assumption.
+				// AdjustSliderRectangleUsingThumb trims that Height.
 				slider_rectangle.Height = slider_rectangle.Width;
 				slider_rectangle.X = thumb_rectangle.X;
 				slider_rectangle.Width = thumb_rectangle.Width;
@@ -254,7 +254,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				// Half a thumb is trimmed from each end, because the thumb centre can only travel
 				// that far along the channel.
 				rectangle.Y += thumb_rectangle.Height/2;
-				rectangle.Height = rectangle.Width - thumb_rectangle.Height;
+				rectangle.Height -= thumb_rectangle.Height;
 			} else {
 				rectangle.X += thumb_rectangle.Width/2;
 				rectangle.Width -= thumb_rectangle.Width;
