@@ -136,8 +136,8 @@ namespace Rational.Test.Ft.Domain.Pdf {
 					// A zero end handle means only the start item is acted on.
 					break;
 				}
-				// ToInt32 truncates 64-bit handles, so two different handles could compare equal.
-				if (index.ToInt32() == hItemEnd.ToInt32()) {
+				// Handles are compared at full width, so 64-bit handles are not truncated.
+				if (index == hItemEnd) {
 					break;
 				}
 			}
