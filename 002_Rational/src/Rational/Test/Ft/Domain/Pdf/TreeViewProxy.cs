@@ -555,7 +555,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					// Making the end item visible can scroll the start item away; if another item
 					// is now under the start point, the drag would begin on the wrong item, so it
 					// is refused.
-					IntPtr newHItem = TreeViewLayer.GetSubitemAtPoint(hWnd, (Point)subitem1PointObj);
+					IntPtr newHItem = (subitem1 is List) ? TreeViewLayer.GetSubitemAtPoint(hWnd, (Point)subitem1PointObj) : item1HItem;
 					if (newHItem != item1HItem)
 					{
 						throw new UnableToPerformActionException();
@@ -579,7 +579,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					pt1 = new Point(
 						subitem1Rect.X + ((Point)pt1).X,
 						subitem1Rect.Y + ((Point)pt1).Y);
-					if (!subitem1Rect.Contains((Point)pt1))
+					if (subitem1 != null && !subitem1Rect.Contains((Point)pt1))
 					{
 						pt1 = null;
 					}
@@ -596,7 +596,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					pt2 = new Point(
 						subitem2Rect.X + ((Point)pt2).X,
 						subitem2Rect.Y + ((Point)pt2).Y);
-					if (!subitem2Rect.Contains((Point)pt2))
+					if (subitem2 != null && !subitem2Rect.Contains((Point)pt2))
 					{
 						pt2 = null;
 					}
@@ -666,7 +666,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					subitem2PointObj = ValidatePoint(hWnd, item2HItem, subitem2PointObj);
 					// Making the end item visible can scroll the start item away, so the drag is
 					// refused when the item under the start point has changed.
-					IntPtr newHItem = TreeViewLayer.GetSubitemAtPoint(hWnd, (Point)subitem1PointObj);
+					IntPtr newHItem = (subitem1 is List) ? TreeViewLayer.GetSubitemAtPoint(hWnd, (Point)subitem1PointObj) : item1HItem;
 					if (newHItem != item1HItem)
 					{
 						throw new UnableToPerformActionException();
@@ -687,7 +687,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					pt1 = new Point(
 						subitem1Rect.X + ((Point)pt1).X,
 						subitem1Rect.Y + ((Point)pt1).Y);
-					if (!subitem1Rect.Contains((Point)pt1))
+					if (subitem1 != null && !subitem1Rect.Contains((Point)pt1))
 					{
 						pt1 = null;
 					}
@@ -704,7 +704,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					pt2 = new Point(
 						subitem2Rect.X + ((Point)pt2).X,
 						subitem2Rect.Y + ((Point)pt2).Y);
-					if (!subitem2Rect.Contains((Point)pt2))
+					if (subitem2 != null && !subitem2Rect.Contains((Point)pt2))
 					{
 						pt2 = null;
 					}
@@ -757,9 +757,8 @@ namespace Rational.Test.Ft.Domain.Pdf
 			{
 				newhItem = TreeViewLayer.GetSubitemAtPoint(hWnd, (Point)subitemPt);
 			}
-			// Handles are compared as 32-bit values; a handle too large for an int throws
-			// OverflowException here.
-			if (newhItem.ToInt32() != hItem.ToInt32())
+			// Handles are compared as full pointer-sized values.
+			if (newhItem != hItem)
 			{
 				this.MakeItemVisible(hWnd, hItem);
 				object newSubitemPt = this.GetItemIconAndTextRect(hWnd, hItem);
