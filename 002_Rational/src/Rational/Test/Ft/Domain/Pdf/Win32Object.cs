@@ -1152,9 +1152,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 				IWinControl acc = 
 					AccessibilityObject.GetAccessibilityObject(this.HWND);
 
-				// Unlike the other accessibility getters, this has no null check and throws when
-				// no accessibility object exists.
-				return acc.Role;
+				// Like the other accessibility getters, this returns null when no accessibility
+				// object exists.
+				return (acc != null) ? acc.Role : null;
             }
 		}
 
