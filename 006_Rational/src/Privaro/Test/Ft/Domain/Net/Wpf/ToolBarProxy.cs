@@ -48,9 +48,9 @@ public class ToolBarProxy : HeaderedItemsControlProxy
         foreach (AutomationPeer child in children)
         {
             String automationId = child.GetAutomationId();
-            // GetAutomationId can return null for a child with no id, and calling Equals on it
-            // would then throw.
-            if (automationId.Equals("OverflowButton"))
+            // GetAutomationId can return null for a child with no id, so Equals is called on the
+            // constant instead.
+            if ("OverflowButton".Equals(automationId))
             {
                 if (child.GetBoundingRectangle().Contains(WpfConverter.GetWpfPoint(point)))
                 {
@@ -88,12 +88,12 @@ public class ToolBarProxy : HeaderedItemsControlProxy
 				FrameworkElementAutomationPeer automationPeer = 
 				    new FrameworkElementAutomationPeer((FrameworkElement)theTestObject);
 				System.Collections.Generic.List<AutomationPeer> children = automationPeer.GetChildren();
-				// The foreach casts each child to ToggleButtonAutomationPeer, so a child of any
-				// other peer type throws InvalidCastException before its id is checked.
-				foreach (ToggleButtonAutomationPeer child in children)
+				// Each child is taken as a general AutomationPeer, so children of any peer type
+				// are checked by their id.
+				foreach (AutomationPeer child in children)
 				{
 					String automationId = child.GetAutomationId();
-					if (automationId.Equals("OverflowButton"))
+					if ("OverflowButton".Equals(automationId))
 					{
 						WpfSubitemInfo returnInfo=new WpfSubitemInfo();
 						// The bounding rectangle is in screen coordinates, but the subitem
