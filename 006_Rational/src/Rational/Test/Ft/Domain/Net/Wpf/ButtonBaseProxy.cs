@@ -96,7 +96,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			} else {
 				if (FtDebug.DEBUG) UIElementProxy.debug.Verbose("firstpoint is not within object!");		
 		}
-			// On the branches that leave args null, these inserts throw NullReferenceException.
+			// On the branches that leave args null, no action is recorded.
+			if (args == null)
+				return null;
 			if (modifiers != 0) {
 				args.Insert(0,new MouseModifiers(modifiers));
 		}
