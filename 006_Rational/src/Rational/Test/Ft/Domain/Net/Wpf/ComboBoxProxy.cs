@@ -823,6 +823,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			List<AutomationPeer> children = fElemPeer.GetChildren();
 			// The first TextBlock wins outright; only the first image is kept as a fallback; with
 			// neither the full element size is returned.
+			if (children != null)
 			foreach (AutomationPeer child in children)
 			{
 				if (child is TextBlockAutomationPeer)
