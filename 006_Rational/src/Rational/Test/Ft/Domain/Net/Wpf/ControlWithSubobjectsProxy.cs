@@ -62,6 +62,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         protected virtual void SetRecordCache(ArrayList args, System.Drawing.Point firstPoint)
         {
             SetRecordCache();
+            ScrollArgs = null;
 
             Subitem subitem = null;
             if (IsPointWithinScrollBar (firstPoint) && (args != null) && (args.Count != 0))
@@ -285,9 +286,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
                 currentMethod = "nClick";
                
-                // args is always null at this point, so the scroll arguments are used whenever a
-                // scroll press was cached. A cache left over from an earlier scroll press is used
-                // too, because ScrollArgs is never cleared in this class.
+                // args is always null at this point, so the scroll arguments are used whenever this
+                // press was cached as a scroll press. SetRecordCache clears ScrollArgs at each
+                // mouse-down.
                 if (ScrollArgs != null && args == null)
                 {
                     args = GetScrollbarFirstDragArgs ();
@@ -760,9 +761,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
             // Scrolls only when the control-relative point lies inside the subitem. Otherwise it
             // returns Point.Empty, which callers treat as not found.
-            if ((wRect != System.Windows.Rect.Empty) && wRect.Contains(pt))
+            System.Windows.Point controlPt = new System.Windows.Point(wRect.X + pt.X, wRect.Y + pt.Y);
+            if ((wRect != System.Windows.Rect.Empty) && wRect.Contains(controlPt))
             {
-                return base.ScrollIntoView(pt);
+                return base.ScrollIntoView(controlPt);
             }
             
             return System.Drawing.Point.Empty;
@@ -1133,8 +1135,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         /// <summary>
         /// SIV_WasCalled_0 caps how often the base readiness step can run before it is reset.
         /// SIV_WasCalled_1 and SIV_WasCalled_2 record that the first or second subitem of a
-        /// two-subitem drag has already been scrolled once. They are never reset in this class, so
-        /// a later drag on the same proxy goes straight to the drag branch.
+        /// two-subitem drag has already been scrolled once. Each two-subitem Drag and NClickDrag
+        /// clears them when it starts.
         /// </summary>
         protected const int SIV_MaxRetry = 1000;
         protected int SIV_WasCalled_0 = 0;
@@ -1353,6 +1355,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             //Get any waiting-game over with before getting subitem
             GetObjectReadyForAction();
 
+            SIV_WasCalled_1 = false;
+            SIV_WasCalled_2 = false;
+
             WpfSubitemInfo info1 = FindSubitem(subitem1);
             if (info1 == null)
             {
@@ -1368,8 +1373,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             Rectangle itemRect = GetClippedSubitemRect(info1);
             Rectangle item2Rect = GetClippedSubitemRect(info2);
 
-            // Once both subitems have been scrolled on an earlier call, the drag runs even when
-            // either clipped rectangle is empty. FindSubitemPoint on an empty rectangle gives its
+            // Both flags are cleared when this method starts, so the drag runs here only when both
+            // clipped rectangles are visible. FindSubitemPoint on an empty rectangle gives its
             // top-left corner, which is (0,0) for NullRectangle.
             if (itemRect.Width != 0 && itemRect.Height != 0 && item2Rect.Width != 0 && item2Rect.Height != 0 ||
                 (SIV_WasCalled_1 && SIV_WasCalled_2))
@@ -1703,6 +1708,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         {
             //Get any waiting-game over with before getting subitem
             GetObjectReadyForAction();
+
+            SIV_WasCalled_1 = false;
+            SIV_WasCalled_2 = false;
       
             WpfSubitemInfo info1 = FindSubitem(subitem1);
             if (info1 == null)
@@ -1870,6 +1878,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             //Get any waiting-game over with before getting subitem
             GetObjectReadyForAction();
 
+            SIV_WasCalled_1 = false;
+            SIV_WasCalled_2 = false;
+
             System.Windows.Point pt1 = new System.Windows.Point(dpt1.X, dpt1.Y);
             System.Windows.Point pt2 = new System.Windows.Point(dpt2.X, dpt2.Y);
 
@@ -1983,6 +1994,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         {
             //Get any waiting-game over with before getting subitem
             GetObjectReadyForAction();
+
+            SIV_WasCalled_1 = false;
+            SIV_WasCalled_2 = false;
 
             System.Windows.Point pt1 = new System.Windows.Point(dpt1.X, dpt1.Y);
             System.Windows.Point pt2 = new System.Windows.Point(dpt2.X, dpt2.Y);
