@@ -62,9 +62,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		protected virtual Point ScrollIntoView (Rect clientRect) 
 		{
 			((FrameworkElement) this.theTestObject).BringIntoView (clientRect);
-			// Half the rect's width and height, without its X and Y offset. For a rect of 40x20 at
-			// any position the point asked for is (20,10) in this element's space.
-			return this.GetScreenPoint (new DPoint (clientRect.Width / 2, clientRect.Height / 2));
+			// The centre of the rect, including its X and Y offset. For a rect of 40x20 at (10,5)
+			// the point asked for is (30,15) in this element's space.
+			return this.GetScreenPoint (new DPoint (clientRect.X + clientRect.Width / 2, clientRect.Y + clientRect.Height / 2));
 		}
 		
 		protected virtual bool HasTemplateParent () 
@@ -291,6 +291,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				if (FtDebug.DEBUG) {
 					debug.Verbose ("firstpoint is not within object!", null);
 				}
+			}
+			if (dargs == null) {
+				return null;
 			}
 			// Unlike SetClickArgs and SetDrag, any non-zero modifier value is recorded here.
 			if (modifiers != 0)
