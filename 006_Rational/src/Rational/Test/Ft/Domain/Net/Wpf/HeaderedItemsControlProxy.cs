@@ -222,7 +222,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				string tag = string.Empty;
 				FrameworkElementAutomationPeer peer = new FrameworkElementAutomationPeer( ( FrameworkElement ) header );
 				List<AutomationPeer> children = peer.GetChildren();
-				foreach( AutomationPeer childPeer in children )
+				foreach( AutomationPeer childPeer in children ?? new List<AutomationPeer>() )
 				{
 					// The tag is captured only from the first Image whose tag is non-blank, and
 					// scanning continues in case a later TextBlock has text, since text takes
@@ -379,7 +379,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 						FrameworkElementAutomationPeer peer = new FrameworkElementAutomationPeer( ( FrameworkElement ) hdrItmsCtrl.Header );
 						List<AutomationPeer> children = peer.GetChildren();
-						foreach( AutomationPeer childPeer in children )
+						foreach( AutomationPeer childPeer in children ?? new List<AutomationPeer>() )
 						{
 							if( childPeer is TextBlockAutomationPeer )
 							{
@@ -428,7 +428,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 						FrameworkElementAutomationPeer peer = new FrameworkElementAutomationPeer( ( FrameworkElement ) hdrItmsCtrl.Header );
 						List<AutomationPeer> children = peer.GetChildren();
-						foreach( AutomationPeer childPeer in children )
+						foreach( AutomationPeer childPeer in children ?? new List<AutomationPeer>() )
 						{
 							if( childPeer is ImageAutomationPeer )
 							{
