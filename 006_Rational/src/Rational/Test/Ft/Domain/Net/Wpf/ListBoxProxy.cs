@@ -662,12 +662,12 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             if (myTestObject.SelectedItems.Count > 0)
             {
                 result = new string[myTestObject.SelectedItems.Count];
-                // The text variable is declared outside the loop, so a selected item without a
-                // usable container repeats the previous item's text, or an empty string for the
-                // first one.
+                // The text variable is reset for each item, so a selected item without a
+                // usable container is reported as an empty string.
                 string text = String.Empty;
                 for (int i = 0; i < myTestObject.SelectedItems.Count; i++)
                 {
+                    text = String.Empty;
                     object item = myTestObject.SelectedItems[i];
                     int iIndex = myTestObject.Items.IndexOf(item);
                     if (iIndex > -1)
