@@ -112,8 +112,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         #region ITestData Implementation
 
         /// <summary>
-        /// Without a ListView parent the listview stays null and a content request reaches
-        /// CreateRowForListViewItem with null.
+        /// Without a ListView parent with a View, the base class gives the data, as in
+        /// GetActionArgs.
         /// </summary>
         public override ITestData GetTestData(string testDataType)
         {
@@ -125,6 +125,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 if (listview.View == null)
                     return base.GetTestData(testDataType);
             }
+            else
+                return base.GetTestData(testDataType);
             switch (testDataType)
             {
                 case TESTDATA_CONTENT:
