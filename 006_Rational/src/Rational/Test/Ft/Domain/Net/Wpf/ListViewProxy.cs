@@ -65,10 +65,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 				if ((dependancyTestObject is ListViewItem)) {
 					ListViewItem[] items = GetItemsOfListView();
 					for (int rowNumber = 0; rowNumber < items.Length; rowNumber++) {
-						// The row number is the position in the array of realized containers,
-						// which is what GetItemsOfListViewAtIndex looks up later.
+						// The recorded row is the container's item index, which is what
+						// GetItemsOfListViewAtIndex looks up later.
 						if (items[rowNumber].Equals(dependancyTestObject)) {
-							Index rowId = new Rational.Test.Ft.Script.Index(rowNumber);
+							Index rowId = new Rational.Test.Ft.Script.Index(myTestObject.ItemContainerGenerator.IndexFromContainer(items[rowNumber]));
 							Row row = new Row(rowId);
 							ListViewAutomationPeer peer = new ListViewAutomationPeer(myTestObject);
 							Rect bounds = peer.GetBoundingRectangle();
@@ -78,13 +78,15 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 							// list view, in the same units as the column edges.
 							double indexToSearch = WpfConverter.GetWpfPoint(pt).X - bounds.TopLeft.X;
 							int columnNumber = 0;
-							// Stop at the first edge that lies beyond the offset. If the click is
-							// past every edge, columnNumber ends equal to columns.Length.
+							// Stop at the first edge that lies beyond the offset; the column is the
+							// one before that edge. If the click is past every edge, columnNumber
+							// ends equal to the column count.
 							for (columnNumber = 0; columnNumber < columns.Length; columnNumber++) {
 								if (columns[columnNumber] > indexToSearch) {
 									break;
 								}
 							}
+							columnNumber--;
 							// Only a string header gives a name. For other headers, and for an
 							// index past the last column, this is empty and the cell is identified
 							// by index instead.
@@ -160,7 +162,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 							String headerText = GetTextContent(currentColumn.Header);
 							// The first column whose header text matches is used. If several
 							// columns share a header, the later ones cannot be reached by name.
-							if (headerText.Equals(columnMatch)) {
+							if (String.Equals(headerText, columnMatch)) {
 								//found the column
 								return FindSubitemInfoForListViewItem(lvPeer, itemPeer, count);
 							}
@@ -196,7 +198,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 						while (enumeration.MoveNext()) {
 							GridViewColumn currentColumn = enumeration.Current;
 							String headerText = GetTextContent(currentColumn.Header);
-							if (headerText.Equals(columnMatch)) {
+							if (String.Equals(headerText, columnMatch)) {
 								//found the column
 								return FindSubitemInfoForColumnHeader(lvPeer, itemPeer, count);
 							}
