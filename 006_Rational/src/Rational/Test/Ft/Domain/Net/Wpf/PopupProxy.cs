@@ -58,11 +58,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         }
 
         /// <summary>
-        /// The size comes from the child, so an empty popup throws here and in every geometry
-        /// member below.
+        /// The size comes from the child; an empty popup uses the base geometry here and in every
+        /// geometry member below.
         /// </summary>
         protected override System.Windows.Rect GetClientRectangle()
         {
+            if (myTestObject.Child == null)
+                return base.GetClientRectangle();
             System.Windows.Size clientSize;
             clientSize = myTestObject.Child.RenderSize;
             return new System.Windows.Rect(0, 0, (int)clientSize.Width, (int)clientSize.Height); 
@@ -73,6 +75,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         /// </summary>
         public override System.Drawing.Rectangle GetScreenRectangle()
         {
+            if (myTestObject.Child == null)
+                return base.GetScreenRectangle();
             System.Windows.Point pt = myTestObject.Child.PointToScreen(new System.Windows.Point(0, 0));
             System.Windows.Size size = GetClientRectangle().Size;
             return new System.Drawing.Rectangle((int)pt.X, (int)pt.Y, (int)size.Width, (int)size.Height);
@@ -80,6 +84,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         public System.Drawing.Point ObjectPointToScreen(System.Drawing.Point pt)
         {
+            if (myTestObject.Child == null)
+                return ObjectPointToScreen(new System.Windows.Point(pt.X, pt.Y));
             System.Drawing.Point localPt = new System.Drawing.Point(pt.X, pt.Y);
             System.Windows.Point netPt = myTestObject.Child.PointToScreen(new System.Windows.Point(localPt.X, localPt.Y));
             return new System.Drawing.Point((int)netPt.X, (int)netPt.Y);
@@ -93,6 +99,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         protected override System.Drawing.Point ObjectPointToScreen(System.Windows.Point pt)
         {
+            if (myTestObject.Child == null)
+                return base.ObjectPointToScreen(pt);
             System.Windows.Point netPt = myTestObject.Child.PointToScreen(pt);
             return WpfConverter.GetNetPoint(netPt);
         }
