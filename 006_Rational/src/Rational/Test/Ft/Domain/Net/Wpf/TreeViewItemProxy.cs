@@ -325,8 +325,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         }
 
         /// <summary>
-        /// Returns an Index only when the generator cannot map the container. If IndexFromContainer
-        /// succeeds, the result stays null and the caller falls back to whatever else it has.
+        /// Returns an Index for the container. If IndexFromContainer succeeds, that index is used.
+        /// Otherwise Items is searched, and the result stays null when nothing matches.
         /// </summary>
         private Subitem getIndexSubitem(ItemsControl parent, TreeViewItem child)
         {
@@ -350,6 +350,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 {
                     subitem = new Index(index);
                 }
+            }
+            else
+            {
+                subitem = new Index(index);
             }
             return subitem;
         }
@@ -716,9 +720,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         }
 
         /// <summary>
-        /// A Header subitem must wrap Text or Image, and anything else throws. Even a valid Header
-        /// then falls through to the type chain below and ends in UnsupportedSubitemException, so
-        /// any result set for it is discarded.
+        /// A Header subitem must wrap Text or Image, and anything else throws. A valid Header is
+        /// looked up in this item's header and its result is returned.
         /// </summary>
         protected override WpfSubitemInfo FindSubitem(Script.Subitem subitem)
         {
@@ -731,14 +734,14 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                     subcomponent is Script.Image)
                 {
                     subitemInfo =
-                        FindSubitemInHeader(myTreeViewItemObject, subitem);
+                        FindSubitemInHeader(myTreeViewItemObject, subcomponent);
                 }
                 else
                 {
                     throw new UnsupportedSubitemException(subitem);
                 }
             }
-            if (subitem is Text ||
+            else if (subitem is Text ||
                     subitem is Script.Image)
             {
                 subitemInfo =
@@ -1009,9 +1012,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 {
                     if (parent.IsVisible)
                     {
+                        if (!((TreeViewItem)parent).IsExpanded)
+                        {
+                            parents.Insert(0, parent);
+                        }
                         break;
                     }
-                    else
+                    else if (!((TreeViewItem)parent).IsExpanded)
                     {
                         parents.Insert(0, parent);
                     }
