@@ -575,8 +575,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			{
 				FrameworkElementAutomationPeer elementPeer = new FrameworkElementAutomationPeer( (FrameworkElement)hdrItmsCtrl.Header);
 				List<AutomationPeer>  childElements = elementPeer.GetChildren();
-				// The header's peer children are not checked for null here, unlike the other peer
-				// scans. Only a header that is a FrameworkElement is examined, and there is no
+				if (childElements == null)
+					childElements = new List<AutomationPeer>();
+				// A null list of the header's peer children is treated as empty. Only a header
+				// that is a FrameworkElement is examined, and there is no
 				// fallback to the control's own peers.
 				foreach (AutomationPeer peer in childElements)
 				{
@@ -719,10 +721,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 			IItemContainerGenerator generator = itemsControl.ItemContainerGenerator; 
 			bool newlyRealized = false;
-			// A negative position index means the generator has no position to start from, and
-			// null is returned.
+			// A negative position index with no offset means the generator has no position to
+			// start from, and null is returned.
 			GeneratorPosition pos = generator.GeneratorPositionFromIndex(index); 
-			if (pos.Index > -1)
+			if (pos.Index > -1 || pos.Offset > 0)
 			{
 				// The generator must be disposed to end the generation pass. Disposing is also
 				// needed before another StartAt can begin.
