@@ -397,6 +397,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			System.Drawing.Point pt = new System.Drawing.Point(firstEvent.GetX(), firstEvent.GetY());
 
 			// set click args
+			captionButtonEventOccurred = false;
 			clickArgs = this.GetActionArgs(pt);
 
 			// get flags
@@ -413,7 +414,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 				// Do not record click invocation for minimize or maximize buttons.
 				// Auto-Test will invoke a resize command instead.
-				if (((Location)clickArgs[0]).IsMaximizeButton() || ((Location)clickArgs[0]).IsMinimizeButton())
+				if (clickArgs != null && clickArgs.Count > 0 && clickArgs[0] is Location
+					&& (((Location)clickArgs[0]).IsMaximizeButton() || ((Location)clickArgs[0]).IsMinimizeButton()))
 				{
 					if (((Location)clickArgs[0]).IsMinimizeButton())
 					{
@@ -914,10 +916,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				}
 			}
 
-			// Null is returned unless some cross-process owned window was found, even when
-			// in-process owned windows were added to children.
+			// Null is returned when neither in-process nor cross-process owned windows were found.
 			ProxyTestObject[] proxies = null;
-			if (foundWindows.Count > 0)
+			if (foundWindows.Count > 0 || children.Count > 0)
 			{
 				System.Collections.IEnumerator foundEnumerator =
 					foundWindows.GetEnumerator();
