@@ -183,10 +183,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		/// <returns>Handle of the top-level window</returns>
 		public static IntPtr GetTopWindow(IntPtr handle)
 		{
-			// Starts from the parent, so a handle that is already top-level can yield the desktop
-			// or zero and not the handle itself.
+			// Starts from the given handle, so a handle that is already top-level is returned
+			// itself.
 			IntPtr parent = Win32Layer.GetAncestor(handle, GA_PARENT);
-			IntPtr topWindow = parent;
+			IntPtr topWindow = handle;
 			// Stops at zero or at the desktop, leaving topWindow on the last window below the
 			// desktop.
 			for (; parent != IntPtr.Zero && !Win32Layer.IsDesktopWindow(parent); parent = Win32Layer.GetAncestor(parent, GA_PARENT))
