@@ -68,10 +68,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         {
             ArrayList itemData = new ArrayList();
             List<AutomationPeer> children = ribbonControlPeer.GetChildren();
-            // Only the first child's children are read, so this assumes the control's peer has at
-            // least one child; an empty child list throws here rather than reaching the null
-            // branch.
-            children = children[0].GetChildren();
+            // Only the first child's children are read; a missing or empty child list falls
+            // through to the null branch.
+            children = (children != null && children.Count > 0) ? children[0].GetChildren() : null;
             // When the inner child list is null the control's own peer name is used as its only
             // item.
             if (children != null)
