@@ -91,7 +91,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
         protected override bool IsPointWithinScrollBar(System.Drawing.Point point) 
         {
             bool retVal = false;
-            // Bounds and ClientRectangle are compared in client coordinates.
+            // Bounds is compared in the form's client coordinates, ClientRectangle in the MDI client's.
             System.Drawing.Point pt = (theTestObject as Form).PointToClient(point);
             Control subControl = (theTestObject as Form).GetChildAtPoint(pt);
             if (subControl is MdiClient) 
@@ -100,7 +100,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
                 {
                     // Inside the MDI client's bounds but outside its client area means the
                     // non-client border, which is treated as the scrollbar.
-                    if ( !subControl.ClientRectangle.Contains(pt) ) 
+                    if ( !subControl.ClientRectangle.Contains(subControl.PointToClient(point)) ) 
                     {
                         retVal = true;
                     }
