@@ -36,15 +36,14 @@ namespace Rational.Test.Ft.Domain.Net.PB
 		}
 
 		/// <summary>
-		/// Throws for the indeterminate state, and also when the requested state is already set,
-		/// because only a change reaches the first two branches.
+		/// Throws for the indeterminate state; a requested state that is already set is left as is.
 		/// </summary>
 		public void SetState(State state) 
 		{
-			if (state.IsSelected() && !myTestObject.Checked) {
-				myTestObject.Checked = true;
-			} else if (state.IsNotSelected()&& myTestObject.Checked) {
-				myTestObject.Checked = false;
+			if (state.IsSelected()) {
+				if (!myTestObject.Checked) myTestObject.Checked = true;
+			} else if (state.IsNotSelected()) {
+				if (myTestObject.Checked) myTestObject.Checked = false;
 			} else{
 				throw new UnsupportedActionException(Message.Fmt("pb.dotnet.radiobutton.intermediatestate.exception"));
 			}

@@ -183,6 +183,7 @@ namespace Tests
 
 				ToggleTestObject air = new ToggleTestObject(Named("rb_air"), Window());
 				air.Invoke("select");
+				air.Invoke("select"); // already selected
 				State(air, Rational.Test.Ft.Script.State.Selected());
 				State(new ToggleTestObject(Named("rb_sea"), Window()), Rational.Test.Ft.Script.State.NotSelected());
 				try
@@ -201,7 +202,7 @@ namespace Tests
 		public void CheckBoxAndRadioButtonsAreSetSelectedAndClickedToStateAndARadioButtonRefusesIndeterminate()
 		{
 			Play("ToggleScript");
-			Assert.Contains("A radio button cannot be set to that state, or is in it already", TestLog.GetLines());
+			Assert.Contains("A radio button cannot be set to that state", TestLog.GetLines());
 		}
 
 		public class PropertiesScript
