@@ -333,7 +333,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			string[] cols = new string[nRowCount];
 			for(int i = 0; i < nRowCount; i++)
 			{
-				cols[i] = ((string[])(Data[i]))[nColIndex];
+				cols[i] = nColIndex < ((string[])(Data[i])).Length ? ((string[])(Data[i]))[nColIndex] : "";
 			}
 			return cols;
 		}
@@ -362,8 +362,8 @@ namespace Rational.Test.Ft.Domain.PBWin32
 		}
 		
 		/// <summary>
-		/// Unlike the (row, column) overload, this one indexes the stored row without padding, so a
-		/// short row can throw.
+		/// Like the (row, column) overload, this one reads the padded row, so a short row gives ""
+		/// for its missing cells.
 		/// </summary>
 		public string GetCellData(String columnName, int nRowNumber)
 		{
@@ -375,7 +375,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			{
 				if(headers[j].Equals(columnName))
 				{
-					return (((string[])(Data[nRowNumber]))[j]);
+					return (getDataWindowRow(nRowNumber)[j]);
 				}
 			}
 			return null;
