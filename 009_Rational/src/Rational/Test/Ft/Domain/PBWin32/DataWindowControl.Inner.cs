@@ -414,11 +414,15 @@ namespace Rational.Test.Ft.Domain.PBWin32 {
 			
 			if (nRow>lastRow)
 			{
-				// Paging down stops once the target row is visible or LastRowOnPage exceeds
-				// VerticalScrollMaximum. That maximum is read once, before any scrolling.
+				// Paging down stops once the target row is visible, LastRowOnPage exceeds
+				// VerticalScrollMaximum, or LastRowOnPage no longer changes. That maximum is read
+				// once, before any scrolling.
 				do{
+					int previousLastRow = lastRow;
 					DataWindowScrollVertical(ScrollAction.SCROLLACTION_PAGEDOWN);
 					lastRow = DescribeToInt("DataWindow.LastRowOnPage");	
+					if (lastRow == previousLastRow)
+						break;
 				} while ((nRow>lastRow) && (lastRow <= maximumVerticalScrollPosition));
 			}
 			
