@@ -125,9 +125,9 @@ namespace Rational.Test.Ft.Domain.PBWin32
 						}
 					}
 				}
-				// If both lookups return null this line throws, so GetState never sees null from
+				// If both lookups return null the result is "false", so GetState never sees null from
 				// here and its Indeterminate branch does not come from a failed lookup.
-				if (strValue.Equals (onVal))
+				if (strValue != null && strValue.Equals (onVal))
 					return "true";
 				else
 					return "false";
