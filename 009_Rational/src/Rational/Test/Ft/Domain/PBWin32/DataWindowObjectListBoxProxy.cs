@@ -145,16 +145,17 @@ namespace Rational.Test.Ft.Domain.PBWin32
 					string row = "";
 					if (iFound)
 					{
-						// The stored column value is taken as a 1-based position in the values
-						// list; for example a value of 3 picks the third item. A non-number or
-						// out-of-range value throws here.
-						int val = System.Convert.ToInt32 (desiredValue) - 1;
-						row = stringArr [val];
-						if (!row.Equals (""))
+						// The stored column value is matched against the data part of each item
+						// in the values list.
+						for (int val = 0; val < stringArr.Length; val++)
 						{
-							string[] tmp = row.Split ('\t');
-							// return just the display value
-							row = tmp [0];
+							string[] tmp = stringArr [val].Split ('\t');
+							if (tmp.Length > 1 && tmp [1].Equals (desiredValue))
+							{
+								// return just the display value
+								row = tmp [0];
+								break;
+							}
 						}
 					}
 					testData = new TestDataText (row);
