@@ -161,8 +161,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 
 		/// <summary>
 		/// Read-only calendars offer no data-driven command. The datapool is seeded with the
-		/// current focus date, but replay goes through SetDate, which writes the selection
-		/// interval.
+		/// current focus date, and replay goes through SetDate, which writes the focus date.
 		/// </summary>
 		public override MethodSpecification GetDataDrivableCommand() {
 			if (!IsChangeable())
@@ -180,11 +179,11 @@ namespace Rational.Test.Ft.Domain.SAP {
 		}
 		
 		/// <summary>
-		/// The string goes straight to the selection interval, so it must already be in the
+		/// The string goes straight to the focus date, so it must already be in the
 		/// control's own date format.
 		/// </summary>
 		public void SetDate(String focusDate) {
-			SetProperty(PROPERTY_SELECTIONINTERVAL, focusDate);
+			SetProperty(PROPERTY_FOCUSDATE, focusDate);
 		}
 		
 		public void SetFirstVisibleDate(Date visibleDate) {
