@@ -371,9 +371,8 @@ namespace Rational.Test.Ft.Domain.SAP
 					//not valid for an action on a tree with a selection mode of SimpleTree
 					if (ColumnName.CompareTo("") !=0)
 					{
-						// Item type 2 maps to DoubleClickItem and item type 5 to ClickLink. Any
-						// other type keeps the method name already set, while the arguments still
-						// carry the column.
+						// Item type 5 maps to ClickLink. Item type 2 and any other type map to
+						// DoubleClickItem, and the arguments carry the column.
 						int itemType = (int) GetItemType(nodeKey, ColumnName);
 						//Returns the path of the node for the passed key.
 						string NodePosition = Submit("GetNodePathByKey", "method", new object[1]{nodeKey }) as string;
@@ -390,6 +389,10 @@ namespace Rational.Test.Ft.Domain.SAP
 							{
 								method = "ClickLink";
 							}
+							else
+							{
+								method = "DoubleClickItem";
+							}
 							MethodSpecification index = MethodSpecification.DatapoolRef(ConvertFromIndexStringToListPath(NodePosition).GetPath());
 							MethodSpecification atpath = MethodSpecification.ScriptMethod("AtPath",new object[1]{index});
 							// Item actions carry the column name as a second argument after the
@@ -405,6 +408,10 @@ namespace Rational.Test.Ft.Domain.SAP
 							else if (itemType == 5)
 							{
 								method = "ClickLinkByKey";
+							}
+							else
+							{
+								method = "DoubleClickItemByKey";
 							}
 							arguments = new object[2]{MethodSpecification.DatapoolRef(nodeKey), ColumnName};
 						}
@@ -539,9 +546,10 @@ namespace Rational.Test.Ft.Domain.SAP
 				}
 				else
 				{
-					// Each later subtree's result overwrites childKey, so the key returned comes
-					// from the search of the last top-level subtree.
+					// The first subtree that contains the text gives the key.
 					childKey = GetKeyFromChild((theTestObject as GuiShell), key, node);
+					if (childKey != null)
+						return childKey;
 				}
 			}
 
