@@ -600,7 +600,7 @@ namespace Rational.Test.Ft.Domain.SAP
                                 }
                                 else
                                 {
-                                    handle = (int)owner.GetHandle();
+                                    handle = owner != null ? (int)owner.GetHandle() : 0;
                                     if(handle.Equals(SapFrameWindow.GetProperty("Handle")))
                                     {
                                         retVal = SapFrameWindow;
@@ -610,7 +610,7 @@ namespace Rational.Test.Ft.Domain.SAP
                             }
 
                         owner = window.GetOwnerWindow();
-                        String ownerClassname = owner.GetWindowClassname();
+                        String ownerClassname = owner != null ? owner.GetWindowClassname() : null;
                         String parentClassname;
                         parentClassname = window.GetParentWindow().GetWindowClassname();
                         int exStyle;
