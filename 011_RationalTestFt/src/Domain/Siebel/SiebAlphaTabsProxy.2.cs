@@ -185,7 +185,7 @@ namespace Rational.Test.Ft.Domain.Siebel
                 if (removeAttributes.Count == 0)
                     verify = MethodSpecification.VerifyState(this, rtsProperties, GetScriptCommandFlags());
                 else
-                    verify = MethodSpecification.VerifyState(GetScriptCommandFlags());
+                    verify = MethodSpecification.VerifyState(this, rtsProperties, GetScriptCommandFlags());
 
                 return verify;
             }
