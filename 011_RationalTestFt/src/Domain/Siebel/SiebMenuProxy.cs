@@ -165,7 +165,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 		/// </summary>
 		private void AddNodesToTree(TestDataTreeNode root, string nodeString)
 		{
-			string[] treeNodesPath = nodeString.Split('\\');
+			string[] treeNodesPath = nodeString.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
 			ArrayList pathNodes = new ArrayList();
 			for (int i = 0; i < treeNodesPath.Length; i++)
 			{
