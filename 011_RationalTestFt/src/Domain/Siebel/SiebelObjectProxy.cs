@@ -435,9 +435,8 @@ namespace Rational.Test.Ft.Domain.Siebel
         {
             Log("GetTopParent -");
             ProxyTestObject top = GetParent();
-            // Walks up until an object has no parent; top itself must not be null, so an object
-            // with no parent throws here.
-            while (top.GetParent() != null)
+            // Walks up until an object has no parent; an object with no parent gives null.
+            while (top != null && top.GetParent() != null)
                 top = top.GetParent();
             return top;
         }
