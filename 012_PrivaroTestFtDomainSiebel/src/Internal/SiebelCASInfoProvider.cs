@@ -194,9 +194,14 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
             int hr = 0;
             retVal = null;
             err = null;
-            // The CASAutomationObject getter retries the lookup, but it can still return null, and
-            // this method does not check for it.
+            // The CASAutomationObject getter retries the lookup, but it can still return null.
             ISSCASAutomation casAuto = m_casListener.CASAutomationObject;
+            if (casAuto == null)
+            {
+                debug.Warning("Submit() Could not locate automation server. Try again later.");
+                err = "Could not locate automation server.";
+                return -1;
+            }
 			// The first Submit also sets a 30-second timeout; any error from that call is
 			// overwritten by the Submit below.
 			if(m_bIsTimeOutCalled == false)
@@ -232,7 +237,14 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
         /// <returns></returns>
         public int GetObjectFromId(string htmlId, out string casODS, out string err)
         {
-            return m_casListener.CASAutomationObject.GetObjectFromId(htmlId, out casODS, out err);
+            ISSCASAutomation casAuto = m_casListener.CASAutomationObject;
+            if (casAuto == null)
+            {
+                casODS = null;
+                err = "Could not locate automation server.";
+                return -1;
+            }
+            return casAuto.GetObjectFromId(htmlId, out casODS, out err);
         }
 
         /// <summary>
@@ -245,7 +257,14 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
         /// <returns></returns>
         public int GetObjectContents(int nMode, string casODS, out string casContentXML, out string errMsg)
         {
-            return m_casListener.CASAutomationObject.GetObjectContents(nMode, casODS, out casContentXML, out errMsg);
+            ISSCASAutomation casAuto = m_casListener.CASAutomationObject;
+            if (casAuto == null)
+            {
+                casContentXML = null;
+                errMsg = "Could not locate automation server.";
+                return -1;
+            }
+            return casAuto.GetObjectContents(nMode, casODS, out casContentXML, out errMsg);
         }
 
         /// <summary>
@@ -257,7 +276,14 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
         /// <returns></returns>
         public int GetObjectDefinitions(string ver, out string caseDefnXML, out string errMsg)
         {
-            return m_casListener.CASAutomationObject.GetObjectDefinitions(ver, out caseDefnXML, out errMsg);
+            ISSCASAutomation casAuto = m_casListener.CASAutomationObject;
+            if (casAuto == null)
+            {
+                caseDefnXML = null;
+                errMsg = "Could not locate automation server.";
+                return -1;
+            }
+            return casAuto.GetObjectDefinitions(ver, out caseDefnXML, out errMsg);
         }
 
         /// <summary>
