@@ -203,10 +203,14 @@ namespace Rational.Test.Ft.Domain.Siebel.Internal
         }
 
         /// <summary>
-        /// browser.HWND is read outside the try, so a null browser throws to the caller.
+        /// Returns null when no browser is given.
         /// </summary>
         private object GetCASObject(interopWEBBROWSER.IWebBrowser2 browser)
         {
+            if (browser == null)
+            {
+                return null;
+            }
             debug.Verbose("SiebelCASListener GetCASObject - on HWND {0} Thread : {1} ThreadID : {2}",
                                         browser.HWND,
                                         Thread.CurrentThread.Name,
