@@ -129,7 +129,7 @@ namespace Rational.Test.Ft.Domain.UIA
                     //The text may be stored in the help text
                     string txt = element.Current.HelpText;
                     if (txt.Equals("") || txt.Equals(null))
-                        txt = myTestObject.Current.Name;
+                        txt = element.Current.Name;
                     subitem = new Text(txt);
                 }
                 else if (element.Current.ClassName.Equals("CalendarButton"))
@@ -264,7 +264,7 @@ namespace Rational.Test.Ft.Domain.UIA
                     {
                         //The text may be stored in the help text
                         elemstrs[i] = elements[i].Current.HelpText;
-                        if (elemstrs[i]== null)
+                        if (string.IsNullOrEmpty(elemstrs[i]))
                             elemstrs[i] = elements[i].Current.Name;
                     }
                     object[] contents = elemstrs;
@@ -311,9 +311,9 @@ namespace Rational.Test.Ft.Domain.UIA
         private AutomationElement FindCalendarDayButton(Text testSubitem)
         {
             AutomationElement element = null;
-            // Both the recorded text and each button's help text go through GetDateString. Two
-            // strings for the same date in different formats then compare equal after being
-            // rewritten to dateFormat.
+            // Both the recorded text and each button's help text (its name when that is empty, as
+            // recorded) go through GetDateString. Two strings for the same date in different
+            // formats then compare equal after being rewritten to dateFormat.
             string tesitemText = GetDateString(testSubitem.GetText());
             string classNameString = "CalendarDayButton";
 
@@ -321,7 +321,10 @@ namespace Rational.Test.Ft.Domain.UIA
                 myTestObject.FindAll(TreeScope.Children, new PropertyCondition(AutomationElement.ClassNameProperty, classNameString));
             for (int i = 0; i < backElements.Count; i++)
             {
-                if (tesitemText.Equals(GetDateString(backElements[i].Current.HelpText)))
+                string dayText = backElements[i].Current.HelpText;
+                if (dayText.Equals(""))
+                    dayText = backElements[i].Current.Name;
+                if (tesitemText.Equals(GetDateString(dayText)))
                 {
                     return backElements[i];
                 }
