@@ -24,8 +24,8 @@ namespace Rational.Test.Ft.Domain.UIA {
 
 		/// <summary>
 		/// These flags carry state from the mouse-down to the mouse-up of one click.
-		/// InitBeforeAction sets them and ProcessPostUpMouseEvent reads them. isActionOnGroup and
-		/// isGroupStateChanged are only ever set to true in the code shown.
+		/// InitBeforeAction sets them and ProcessPostUpMouseEvent reads them. InitBeforeAction
+		/// clears all four at the start of each new single click.
 		/// </summary>
 		private bool isActionOnGroup = false;
 		private bool isActionOnCheckBoxCell = false;
@@ -157,6 +157,8 @@ namespace Rational.Test.Ft.Domain.UIA {
 			AutomationElement table = tsi.tableControl;
 			isGroupExpanded = false;
 			isActionOnCheckBoxCell = false;
+			isActionOnGroup = false;
+			isGroupStateChanged = false;
 
 			if (table != null) {
 				if (FtDebug.DEBUG) {
