@@ -207,8 +207,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		}    
 		
 		/// <summary>
-		/// AddToSelection keeps any existing selection, so repeated calls select more items instead
-		/// of replacing the selection.
+		/// Select replaces any existing selection with the item at the given index.
 		/// </summary>
 		public void Select(Int32 index)
 		{
@@ -218,21 +217,21 @@ namespace Rational.Test.Ft.Domain.UIA
                 throw new InvalidOperationException("Index value greater than child items count");
             }
 			SelectionItemPattern sip = AutomationHelper.GetControlPattern(items[index], SelectionItemPattern.Pattern) as SelectionItemPattern;
-			sip.AddToSelection();
+			sip.Select();
 			
 		}
 
 		public void Select(string text)
 		{
 			AutomationElementCollection items = getChildListItems();
-			// Every item whose name matches exactly is added to the selection, not just the first
-			// one. No match does nothing.
+			// The first item whose name matches exactly replaces the selection. No match does nothing.
 			foreach(AutomationElement child in items)
 			{
 				if (string.Equals(child.Current.Name, text))
 				{
 					SelectionItemPattern sip = AutomationHelper.GetControlPattern(child, SelectionItemPattern.Pattern) as SelectionItemPattern;
-					sip.AddToSelection();
+					sip.Select();
+					return;
 				}
 			}
 		}
