@@ -203,7 +203,8 @@ namespace Rational.Test.Ft.Domain.UIA {
 				        currentMethod = "clickTo";
 				        return args;
                     }else{ //if disabled then fall back to simple click
-                        currentMethod = "click";
+                        args = base.GetActionArgs(firstPoint);
+                        currentMethod = "nClick";
 				    }
                 }
 			}
