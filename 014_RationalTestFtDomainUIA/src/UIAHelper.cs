@@ -351,9 +351,12 @@ namespace Rational.Test.Ft.Domain.UIA {
 		/// </summary>
 		public static int GetSelectionIndexFromContainer(AutomationElement element) {
 			debug.debug("get selection index for " + element.Current.ControlType.ProgrammaticName);
-			// The container is null when the element has no SelectionItemPattern, and the next
-			// line then fails on it.
+			// The container is null when the element has no SelectionItemPattern, and -1 is
+			// returned then.
 			AutomationElement container = GetSelectionItemContainer(element);
+			if (container == null) {
+				return -1;
+			}
 			debug.debug("got container for the item " + container.Current.ControlType.ProgrammaticName);
 			return GetSelectionIndexInCollection(element, GetSelectionItemsFromContainer(container));
 		}
@@ -666,13 +669,13 @@ namespace Rational.Test.Ft.Domain.UIA {
 		/// Gets the parent process of the given element
 		/// </summary>
 		public static Process GetParentProcess(AutomationElement element) {
-			// The walk goes up until it reaches an ancestor with the same process id as the
+			// The walk goes up until it reaches an ancestor with a different process id from the
 			// element, starting above the element itself.
 			AutomationElement parent = GetParent(element);
-			while (element.Current.ProcessId != parent.Current.ProcessId) {
+			while (parent != null && element.Current.ProcessId == parent.Current.ProcessId) {
 				parent = GetParent(parent);
 			}
-			return Process.GetProcessById(parent.Current.ProcessId);
+			return parent == null ? null : Process.GetProcessById(parent.Current.ProcessId);
 		}
 
 		/// <summary>
