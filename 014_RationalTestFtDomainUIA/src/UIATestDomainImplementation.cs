@@ -64,7 +64,7 @@ namespace Rational.Test.Ft.Domain.UIA {
         }
 
         /// <summary>
-        /// Falls back to "iexplore" only when the registry value is absent; the returned name is
+        /// Falls back to "iexplore" when the registry key or value is absent; the returned name is
         /// passed to the process lookup unchanged.
         /// </summary>
         private static string getParentXBAPProcessName()
@@ -72,8 +72,8 @@ namespace Rational.Test.Ft.Domain.UIA {
             // The following key will be set at install time on client machine
             // so the domain will know what process the XBAP was launched witin (there are currently
             // 2 choices: Internet Explorer, and the BOCKC, but we will default to IE)
-            return Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Rational Software\\Rational Test\\8",
-                    "XBAP_Parent_Process_Name", "iexplore").ToString();
+            return (Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Rational Software\\Rational Test\\8",
+                    "XBAP_Parent_Process_Name", "iexplore") ?? "iexplore").ToString();
         }
 
         /// <summary>
