@@ -39,8 +39,8 @@ namespace Rational.Test.Ft.Domain.Net
         }
         
         /// <summary>
-        /// Builds one tree node per top-level item; every item is cast to ToolStripMenuItemProxy,
-        /// so a non-menu item such as a separator or combo box makes the cast throw.
+        /// Builds one tree node per top-level item; every item is cast to ToolStripItemProxy,
+        /// so non-menu items such as separators or combo boxes are handled as well.
         /// </summary>
         protected virtual ITestDataTreeNodes GetRootNodes(bool includeProperties)
         {
@@ -49,7 +49,7 @@ namespace Rational.Test.Ft.Domain.Net
 			rootNodes = _rootNodes;
             for (int i = 0; i < myTestObject.Items.Count; i++)
             {
-                ToolStripMenuItemProxy item = (ToolStripMenuItemProxy)domain.GetProxy(myTestObject.Items[i], channel);
+                ToolStripItemProxy item = (ToolStripItemProxy)domain.GetProxy(myTestObject.Items[i], channel);
                 rootNodes[i] = GetNode(item, null, includeProperties);
             }
 
