@@ -255,11 +255,10 @@ namespace Rational.Test.Ft.Domain.Net
 				item = item.OwnerItem;
 			}
 			Rational.Test.Ft.Script.Subitem[] subitems = new Rational.Test.Ft.Script.Subitem[items.Count];
-			// Copies by index, so the array is leaf first; the reverse loop does not change that
-			// order.
+			// Copies in reverse index order, so the array is root first.
 			for (int i = items.Count-1 ; i >= 0; i--)
 			{
-				subitems[ i ] = (Rational.Test.Ft.Script.Subitem)items[i];
+				subitems[ items.Count-1-i ] = (Rational.Test.Ft.Script.Subitem)items[i];
 			}
 
 			return new Rational.Test.Ft.Script.List(subitems);
