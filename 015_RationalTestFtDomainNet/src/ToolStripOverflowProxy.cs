@@ -191,10 +191,9 @@ namespace Rational.Test.Ft.Domain.Net {
                     subitemRect = myTestObject.RectangleToClient(toolStripItem.GetCurrentParent().RectangleToScreen(toolStripItem.Bounds));
                 }//if 
                 else {
-                    // The range check uses the drop-down's item count while the item is taken from
-                    // the owning strip's collection; an index outside the count raises
-                    // InvalidSubitemException.
-                    if (myTestObject.Items.Count > indexnum) {
+                    // The range check and the item both use the owning strip's collection; an
+                    // index outside the count raises InvalidSubitemException.
+                    if (myTestObject.OwnerItem.GetCurrentParent().Items.Count > indexnum) {
                         toolStripItem = myTestObject.OwnerItem.GetCurrentParent().Items[indexnum];
                         subitemRect = GetItemRect(toolStripItem, myTestObject);
                     }//if 
