@@ -283,7 +283,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 				if( ( headerText is Text ) || ( headerText is Script.Image ) )
 				{
-					subitemInfo = FindSubitemInfoInHeaderedContentControl( this.myTestObject, subitem );
+					subitemInfo = FindSubitemInfoInHeaderedContentControl( this.myTestObject, headerText );
 				}
 			}
 			else
