@@ -595,8 +595,8 @@ namespace Rational.Test.Ft.Domain.Pdf
                 endIndex = GetSubitemIndex(end);
             }
 
-            bool hasHorzScrollbar = GetNCScrollBar(true).Visible;
-            bool hasVertScrollbar = GetNCScrollBar(false).Visible;
+            bool hasHorzScrollbar = GetNCScrollBar(false).Visible;
+            bool hasVertScrollbar = GetNCScrollBar(true).Visible;
             bool deselectAllOnceFlag = false;
 
             // Runs from startIndex up to endIndex. With no end, or for a scroll action where i
