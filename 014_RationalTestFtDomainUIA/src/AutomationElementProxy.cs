@@ -815,6 +815,9 @@ namespace Rational.Test.Ft.Domain.UIA
 				if (FtDebug.DEBUG)
 					debug.Verbose ("firstpoint is not within object!");
 			}
+			// With the first point outside the object nothing is recorded.
+			if (args == null)
+				return null;
 			// In multi-click recordings only 0 suppresses the modifiers argument. The final order
 			// is click count, optional modifiers, then the points or method specs.
 			if (modifiers != 0)
@@ -908,6 +911,8 @@ namespace Rational.Test.Ft.Domain.UIA
 				ProxyTestObject proxy = GetProxyAtPoint (nthPoint);
 				args.Add (((AutomationElementProxy)proxy).GetMethodSpecForPoint (nthPoint));
 			}
+			if (args == null)
+				return null;
 			if (modifiers != 0 && modifiers != 1)
 				args.Insert (0, new MouseModifiers (modifiers));
 			return args;

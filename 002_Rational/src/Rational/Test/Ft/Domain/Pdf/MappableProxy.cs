@@ -451,6 +451,10 @@ namespace Rational.Test.Ft.Domain.Pdf
                 args.Add(nthPoint);
             }
 
+            // With the first point outside the object nothing is recorded.
+            if (args == null) {
+                return null;
+            }
             //add mouse modifiers and click count
             args.Insert(0, new MouseModifiers(modifiers));
             args.Insert(0, clicks);

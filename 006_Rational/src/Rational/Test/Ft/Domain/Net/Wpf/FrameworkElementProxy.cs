@@ -493,6 +493,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				ProxyTestObject proxy = GetProxyAtPoint (nthPoint);
 				args.Add (((ProxyTestObject)(FrameworkElementProxy)proxy).GetMethodSpecForPoint (nthPoint));
 			}
+			if (args == null) {
+				return null;
+			}
 			// Modifier values 0 and 1 are left out, as in SetClickArgs.
 			if (!(modifiers == 0 || modifiers == 1)) {
 				args.Insert (0, new MouseModifiers (modifiers));

@@ -208,11 +208,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
                     }
                 }
             }
+            // With the first point outside the control nothing is recorded.
+            if (multiClickAction == null) {
+                return null;
+            }
             // Unlike SetDrag, a left-button modifier is prepended here; the click count always
             // goes first.
             if (modifiers != MODIFIERS_NONE) {
-                // With the first point outside the control multiClickAction is null and this
-                // throws.
                 multiClickAction.Insert(0, new MouseModifiers(modifiers));
             }
             multiClickAction.Insert(0, clicks);
