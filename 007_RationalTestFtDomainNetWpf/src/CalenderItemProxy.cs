@@ -416,7 +416,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			Rect clickedImage = Rect.Empty;
 			FrameworkElementAutomationPeer peer1 = new FrameworkElementAutomationPeer(frameworkElem);
 
-			foreach (AutomationPeer peer2 in peer1.GetChildren())
+			foreach (AutomationPeer peer2 in peer1.GetChildren() ?? new System.Collections.Generic.List<AutomationPeer>())
 			{
 				if (peer2 is TextBlockAutomationPeer)
 				{
