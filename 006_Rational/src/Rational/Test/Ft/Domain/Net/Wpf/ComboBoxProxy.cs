@@ -138,9 +138,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			IItemContainerGenerator generator = itemsControl.ItemContainerGenerator;
 			bool newlyRealized;
 			GeneratorPosition position = generator.GeneratorPositionFromIndex(index);
-			// A negative generator position index means the item has no realized container and no
-			// start point; nothing is generated then.
-			if (position.Index > -1)			
+			// A negative generator position index with no offset means the item has no start
+			// point; nothing is generated then.
+			if (position.Index > -1 || position.Offset > 0)			
 			{
 				using (generator.StartAt(position, GeneratorDirection.Forward, true))
 				{
