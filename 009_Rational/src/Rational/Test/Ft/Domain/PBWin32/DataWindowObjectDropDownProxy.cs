@@ -188,7 +188,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 				if (columnNames[i].Equals (targetObjectName))
 				{
 					debug.Debug ("Column Found");
-					desiredValue = parentVal [i];
+					desiredValue = parentVal != null ? parentVal [i] : null;
 					iFound = true;
 					break;
 				}
@@ -289,7 +289,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 					{
 						if (columnNames1 [j].Equals (targetObjectName))
 						{
-							desiredValue = parentVal [j];
+							desiredValue = parentVal != null ? parentVal [j] : null;
 							iFound = true;
 							break;
 						}

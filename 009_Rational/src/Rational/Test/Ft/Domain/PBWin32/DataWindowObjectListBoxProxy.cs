@@ -136,7 +136,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 					{
 						if (columnNames1 [i].Equals (targetObjectName))
 						{
-							desiredValue = parentVal [i];
+							desiredValue = parentVal != null ? parentVal [i] : null;
 							iFound = true;
 							break;
 						}
