@@ -28,6 +28,7 @@ namespace Aut
 			exit.Click += delegate { Close(); };
 			menuStrip.Items.Add(Item("&File", Item("&New"), Item("&Open"), recent, new ToolStripSeparator(), exit));
 			menuStrip.Items.Add(Item("&Edit", Item("&Copy"), Item("&Paste")));
+			menuStrip.Items.Add(new ToolStripSeparator());
 
 			ToolStrip toolStrip = new ToolStrip();
 			toolStrip.Name = "toolStrip";

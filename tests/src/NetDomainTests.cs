@@ -96,6 +96,8 @@ namespace Tests
 				Status("clicked Help");
 				Menu().click(new List("File->Recent->b.txt"));
 				Status("clicked b.txt");
+				Tools().click(new List(new Index(4))); // Help, in the overflow
+				Status("clicked Help");
 			}
 		}
 
@@ -159,7 +161,7 @@ namespace Tests
 			{
 				ITestDataTreeNodes menus = new TestDataTreeNodes(new ITestDataTreeNode[] {
 					Node("File", Node("New"), Node("Open"), Node("Recent", Node("a.txt"), Node("b.txt")), Node(""), Node("Exit")),
-					Node("Edit", Node("Copy"), Node("Paste")) });
+					Node("Edit", Node("Copy"), Node("Paste")), Node("") });
 				Menu().PerformTest(new VerificationPoint("menu", "menu", new TestDataTree(menus)));
 				GuiSubitemTestObject recent = new GuiSubitemTestObject(new SpyMappedTestObject("recent", new Hashtable { { "Text", "Recent" } }), Menu());
 				recent.PerformTest(new VerificationPoint("recent", "itemHierarchy", new TestDataTree(new TestDataTreeNodes(new ITestDataTreeNode[] { Node("Recent", Node("a.txt"), Node("b.txt")) }))));

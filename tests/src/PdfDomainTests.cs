@@ -121,10 +121,14 @@ namespace Tests
 			Assert.IsType<OutlineProxy>(domain.GetProxy(Accessible(".Outline", 0)));
 			Assert.IsType<PdfEditableTextProxy>(domain.GetProxy(Accessible(".Text", 0)));
 			Assert.IsType<PdfFormTextProxy>(domain.GetProxy(Accessible(".Text", 0x40)));
+			Assert.IsType<PdfFormTextProxy>(domain.GetProxy(Accessible(".Text", 0x40 | 0x100000))); // read-only and focusable
 			Assert.IsType<TreeViewProxy>(domain.GetProxy(Window("SysTreeView32")));
 			Assert.IsType<MappableProxy>(domain.GetProxy(Window("WindowsForms10.BUTTON.app3")));
 			Assert.IsType<TopLevelWindowProxy>(domain.GetProxy(Window("Static")));
 			Assert.IsType<Rational.Test.Ft.Domain.PBWin32.DataWindowProxy>(domain.GetProxy(Window("pbdw125")));
+			Control unnamedBar = Window("ScrollBar");
+			unnamedBar.Name = ""; // its orientation comes from its parts
+			Assert.IsType<ScrollBarProxy>(domain.GetProxy(unnamedBar));
 			Control unknownTop = Window("AcrobatSDIWindow");
 			unknownTop.IsTopLevelControl = true;
 			Assert.IsType<TopLevelWindowProxy>(domain.GetProxy(unknownTop));

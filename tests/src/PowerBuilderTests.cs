@@ -92,6 +92,12 @@ namespace Tests
 			ITestData data = proxy.GetTestData("alldata");
 
 			Assert.Equal("[dept_id, dept_name | 10, Fruit | 20, Vegetables]", data.ToString());
+
+			// A list box's selected text is the display value of the item whose code is stored.
+			DataWindowObject ship = new DataWindowObject((System.IntPtr)5);
+			ship.Name = "ship";
+			DataWindowObjectListBoxProxy list = new DataWindowObjectListBoxProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(ship), ship);
+			Assert.Equal("\"Sea\"", list.GetTestData("selectedText").ToString());
 		}
 
 		[Fact]
@@ -114,6 +120,9 @@ namespace Tests
 			DataWindowObjectCheckBoxProxy checkBox = new DataWindowObjectCheckBoxProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(paid), paid);
 			Assert.Equal(0, checkBox.GetRecognitionProperties()[".classIndex"]);
 			Assert.Equal("true", checkBox.GetProperty("checked"));
+			DataWindowObject unpaid = new DataWindowObject((System.IntPtr)6); // no data row
+			unpaid.Name = "paid";
+			Assert.Equal("false", new DataWindowObjectCheckBoxProxy(new PdfTestDomainImplementation(), null, new DataWindowItem(unpaid), unpaid).GetProperty("checked"));
 		}
 	
 		/// <summary>

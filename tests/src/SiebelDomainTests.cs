@@ -123,6 +123,11 @@ namespace Tests
 			Assert.Equal(0, Play("EditScript"));
 			Assert.Equal("Globex", Text(EntryApplet + "|SiebText|Parent Account"));
 			Assert.Contains("session 0A1B2C3D-0001", TestLog.GetLines());
+			object ret;
+			string err;
+			ISiebelCASInfoProvider noBrowser = new SiebelCASListener().GetCASInfoProvider(); // so no automation server
+			Assert.Equal(-1, noBrowser.Submit(Ods(""), "GetProperty", "UIName", out ret, out err));
+			Assert.Equal("Could not locate automation server.", err);
 		}
 
 		public class CalendarScript
