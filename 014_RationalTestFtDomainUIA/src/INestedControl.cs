@@ -19,14 +19,4 @@ namespace Rational.Test.Ft.Domain.UIA
         /// </summary>
         ProxyTestObject UseNestedProxyForControl();
     }
-
-    /// <summary>
-    /// Various TreeWalker types used for specifying how we would like to generate the UIA tree.
-    /// </summary>
-    public enum TreeWalkerType
-    {
-        Control,
-        Content,
-        Raw
-    }
 }
