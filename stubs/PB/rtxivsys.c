@@ -2,7 +2,7 @@
  * Stand-in for the tool's native PowerBuilder helper rtxivsys.dll and the PowerBuilder
  * application whose controls it reaches, which can't be had here. It holds the DataWindows and
  * tab controls described in windows.txt (read from this library's folder) and answers the calls
- * that part 009 makes from them: Describe from a DataWindow's attributes, SaveAs by writing its
+ * that the PowerBuilder Win32 domain makes from them: Describe from a DataWindow's attributes, SaveAs by writing its
  * rows as tab-separated text (type 1) or DIF (type 6), and a tab strip's captions, selection and
  * hit test from its tabs, laid side by side from the window's origin. Built as librtxivsys.so,
  * the name Mono tries for "rtxivsys.dll".

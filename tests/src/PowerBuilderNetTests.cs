@@ -17,7 +17,7 @@ namespace Tests
 {
 	/// <summary>
 	/// Scripts played back by ft against the PowerBuilder .NET application stand-in
-	/// (stubs/PowerBuilder), whose controls part 008's proxies reach by reflection. The DataWindow
+	/// (stubs/PowerBuilder), whose controls the PowerBuilder .NET proxies reach by reflection. The DataWindow
 	/// dw_orders (300 x 120 pixels: a header and five rows of 20 pixels, four columns of 100
 	/// pixels) holds the eight rows of orders.txt.
 	/// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Part 009's logic on the stand-in windows of stubs/PB (DataWindow d_orders, handle 1, with
+	/// The PowerBuilder Win32 domain's logic on the stand-in windows of stubs/PB (DataWindow d_orders, handle 1, with
 	/// its drop-down child d_dept, handle 2; tab controls tab_orders, handle 3, and tab_items,
 	/// handle 4), and its DIF parser
 	/// on exports of its own.

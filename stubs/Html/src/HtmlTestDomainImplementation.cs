@@ -1,5 +1,5 @@
-// Stand-in for the browser-side domains (HTML, Dojo, Flex, SAP portal), which the first commit
-// lacks: it shows the page of widgets in page.txt, beside the program, and gives each widget a
+// Stand-in for the browser-side domains (HTML, Dojo, Flex, SAP portal), which are not here: it
+// shows the page of widgets in page.txt, beside the program, and gives each widget a
 // PageWidgetProxy.
 using System.Collections;
 using System.IO;

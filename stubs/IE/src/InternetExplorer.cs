@@ -15,7 +15,7 @@ namespace Interop.Shdocvw
 	{
 		private const string Url = "http://localhost/callcenter_enu/start.swe";
 		/// <summary>
-		/// Where the Siebel listener is: part 012's assembly, or part 011's when 012 is built into it.
+		/// Where the Siebel listener is: its own assembly, or the Siebel domain's when it is built into it.
 		/// </summary>
 		private static readonly string[] listenerAssemblies = { "Rational.Test.Ft.Domain.Siebel.Internal", "Rational.Test.Ft.Domain.Siebel" };
 		private const string ListenerClass = "Rational.Test.Ft.Domain.Siebel.Internal.SiebelCASListener";

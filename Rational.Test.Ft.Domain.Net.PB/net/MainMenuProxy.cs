@@ -9,8 +9,8 @@ namespace Rational.Test.Ft.Domain.Net
 {
 	/// <summary>
 	/// The proxy of a form's main menu (a WinForms MainMenu). Its items are matched with the menu
-	/// bar's accessible objects, which are those of the Win domain (part 002); so this class of
-	/// the framework's .NET domain is built here, above part 002, and not in core.
+	/// bar's accessible objects, which are those of the Win domain (the Pdf domain); so this class of
+	/// the framework's .NET domain is built here, above the Pdf domain, and not in core.
 	/// </summary>
 	public class MainMenuProxy : MenuProxy
 	{
