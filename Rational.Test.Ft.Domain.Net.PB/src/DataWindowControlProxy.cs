@@ -745,9 +745,9 @@ namespace Rational.Test.Ft.Domain.Net.PB
             }
             // The position is read again after the Modify call, so X is measured against where the
             // grid actually scrolled to, not where it was asked to go.
-            String describeHorizontalScrollPosition1 = myTestObject.Describe("DataWindow.HorizontalScrollPosition");
-            int horizontalScrollPosition1 = 0;
-            int.TryParse(describeHorizontalScrollPosition1, out horizontalScrollPosition1);
+            String describeScrolledPosition = myTestObject.Describe("DataWindow.HorizontalScrollPosition");
+            int scrolledPosition = 0;
+            int.TryParse(describeScrolledPosition, out scrolledPosition);
 
             //Set Sub Item Rect
 
@@ -767,7 +767,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             // visible row 10, detail 80 gives 64 + 4 + 2*80 = 228. A row above the first visible
             // row gives a negative Y.
             Int32 row_Y = headerHeight + colRect.Y + ((rowNumIndex - firstRow) * detailHeight);
-            Int32 row_X = colRect.X - horizontalScrollPosition1;
+            Int32 row_X = colRect.X - scrolledPosition;
 
             Rectangle rect = new Rectangle(row_X, row_Y, colRect.Width, colRect.Height);
 

@@ -63,13 +63,13 @@ namespace Rational.Test.Ft.Domain.Net.PB {
             ProxyTestObject[] children = null;
 
             // Enumerates native child windows, which Windows Forms does not list.
-            ArrayList believedChildren = Win32Layer.GetChildren((theTestObject as Control).Handle);
-            if ( (believedChildren != null) && (believedChildren.Count!=0)) 
+            ArrayList childWindows = Win32Layer.GetChildren((theTestObject as Control).Handle);
+            if ( (childWindows != null) && (childWindows.Count!=0)) 
             {
-                children = new ProxyTestObject[believedChildren.Count];
-                for (int i=0; i<believedChildren.Count; i++) 
+                children = new ProxyTestObject[childWindows.Count];
+                for (int i=0; i<childWindows.Count; i++) 
                 {
-                    children[i] = new Win32DescribedObject((long)(IntPtr) believedChildren[i]);
+                    children[i] = new Win32DescribedObject((long)(IntPtr) childWindows[i]);
                 }
             }
             // Null, not an empty array, when there are no children.

@@ -366,23 +366,23 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         protected RibbonGalleryItem GetGalleryItemWithText(RibbonGallery gallery, String text, Boolean textOnly)
         {
             ItemCollection items = gallery.Items;
-            RibbonGalleryItem rgsi = null;
+            RibbonGalleryItem galleryItem = null;
             for (int i = 0; i < items.Count; i++)
             {
                 if (items[i] is RibbonGalleryCategory)
                 {
                     if (FtDebug.DEBUG)
                         debug.verbose("Found Gallery Category , going to get its items");
-                    rgsi = GetGalleryItemWithText(items[i] as RibbonGalleryCategory,
+                    galleryItem = GetGalleryItemWithText(items[i] as RibbonGalleryCategory,
                                                     text, textOnly);
 
-                    if (rgsi != null)
-                        return rgsi;
+                    if (galleryItem != null)
+                        return galleryItem;
                 }
 
             }
 
-            return rgsi;
+            return galleryItem;
         }
 
         /// <summary>
@@ -450,9 +450,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         {
             Visual descendant = WpfUtil.GetDescendantByType(this.ribbonMenuButton,
                                                     typeof(RibbonToggleButton));
-            RibbonToggleButtonProxy rtbdd = (RibbonToggleButtonProxy)
+            RibbonToggleButtonProxy toggleButtonProxy = (RibbonToggleButtonProxy)
                 ((TestDomainImplementation)domain).GetProxy(descendant);
-            rtbdd.Click();
+            toggleButtonProxy.Click();
         }
     }
 }

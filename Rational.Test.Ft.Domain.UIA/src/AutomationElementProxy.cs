@@ -760,9 +760,9 @@ namespace Rational.Test.Ft.Domain.UIA
 			}
 			else
 				realArgs = new object[]{};
-            ProxyTestObject otfms = GetTestObjectForMethodSpec();
-            if (otfms != null)
-    			action.SetActionMethodSpecification (MethodSpecification.ProxyMethod (otfms, method, realArgs, flags));
+            ProxyTestObject methodSpecProxy = GetTestObjectForMethodSpec();
+            if (methodSpecProxy != null)
+    			action.SetActionMethodSpecification (MethodSpecification.ProxyMethod (methodSpecProxy, method, realArgs, flags));
             else
                 action.SetActionMethodSpecification(MethodSpecification.ProxyMethod(this, method, realArgs, flags));
         }

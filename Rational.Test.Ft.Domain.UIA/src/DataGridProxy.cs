@@ -412,17 +412,17 @@ namespace Rational.Test.Ft.Domain.UIA {
 			AutomationElement ctrlAtP = tsi.controlAtPoint;
 
 			AutomationElement hi = tsi.tableControl;
-			String hitext = UIAHelper.GetConcatenatedTextData(hi);
+			String headerItemText = UIAHelper.GetConcatenatedTextData(hi);
 
 			if (FtDebug.DEBUG) {
-				debug.debug("DataGridProxy, GetActionArgsOnHeaderItem, HeaderItem : " + hitext);
+				debug.debug("DataGridProxy, GetActionArgsOnHeaderItem, HeaderItem : " + headerItemText);
 			}
 			
 			AutomationElement hicell = GetParentOfHeaderItemCell(hi);
 
 			if (ControlType.DataGrid.Equals(hicell.Current.ControlType)) {
-				if (hitext != null && !"".Equals(hitext)) {
-					args.Add(new ColumnHeader(new Text(hitext)));
+				if (headerItemText != null && !"".Equals(headerItemText)) {
+					args.Add(new ColumnHeader(new Text(headerItemText)));
 				}
 				else {
 					TablePattern tp = GetTablePattern();
@@ -466,11 +466,11 @@ namespace Rational.Test.Ft.Domain.UIA {
 
 				}
 				
-				if (hitext != null && !"".Equals(hitext) && rowindex != -1) {
-					args.Add(new RowHeader(new Text(hitext,rowindex)));
+				if (headerItemText != null && !"".Equals(headerItemText) && rowindex != -1) {
+					args.Add(new RowHeader(new Text(headerItemText,rowindex)));
 				}
-                else if (hitext != null && !"".Equals(hitext)) {
-					args.Add(new RowHeader(new Text(hitext)));
+                else if (headerItemText != null && !"".Equals(headerItemText)) {
+					args.Add(new RowHeader(new Text(headerItemText)));
 				}
 				else if (rowindex != -1) {
 					args.Add(new RowHeader(new Index(rowindex)));
@@ -606,7 +606,7 @@ namespace Rational.Test.Ft.Domain.UIA {
 				debug.debug("DataGridProxy, GetSubItemInfo : " + subitemElementAtPoint.Current.ControlType.ProgrammaticName + " " + subitemElementAtPoint.Current.Name);
 			}
 
-			GridItemPattern giziat = null;
+			GridItemPattern gridItemPattern = null;
 			while (subitemElementAtPoint != null
 					&& !((ControlType.DataItem).Equals(subitemElementAtPoint.Current.ControlType)
 					|| (ControlType.Window).Equals(subitemElementAtPoint.Current.ControlType)
@@ -616,8 +616,8 @@ namespace Rational.Test.Ft.Domain.UIA {
 					|| (ControlType.Group).Equals(subitemElementAtPoint.Current.ControlType)
 				)
 			) {
-				giziat = AutomationHelper.GetGridOrTableItemPattern(subitemElementAtPoint);
-				if (giziat != null) {
+				gridItemPattern = AutomationHelper.GetGridOrTableItemPattern(subitemElementAtPoint);
+				if (gridItemPattern != null) {
 					break;
 				}
 				subitemElementAtPoint = UIAHelper.GetParent(subitemElementAtPoint);
@@ -628,19 +628,19 @@ namespace Rational.Test.Ft.Domain.UIA {
 
 			GridPattern gp = GetGridOrTablePattern();
 			if (FtDebug.DEBUG) {
-				debug.debug("DataGridProxy, GetSubItemInfo, got patterns : " + giziat + " ; " + gp);
+				debug.debug("DataGridProxy, GetSubItemInfo, got patterns : " + gridItemPattern + " ; " + gp);
 				if (gp != null) {
 					debug.debug("DataGridProxy, GetSubItemInfo, column count g : " + gp.Current.ColumnCount );
 					debug.debug("DataGridProxy, GetSubItemInfo, row count g : " + gp.Current.RowCount);
 				}
-				if (giziat != null) {
-					debug.debug("DataGridProxy, GetSubItemInfo, column g : " + giziat.Current.Column);
-					debug.debug("DataGridProxy, GetSubItemInfo, row g : " + giziat.Current.Row);
+				if (gridItemPattern != null) {
+					debug.debug("DataGridProxy, GetSubItemInfo, column g : " + gridItemPattern.Current.Column);
+					debug.debug("DataGridProxy, GetSubItemInfo, row g : " + gridItemPattern.Current.Row);
 				}
 
 			}
 
-			if (gp == null || giziat == null) {
+			if (gp == null || gridItemPattern == null) {
 				if (FtDebug.DEBUG) {
 					debug.warning("DataGridProxy, GetSubItemInfo, table/grid patterns not available, down goes the Black Pearl.");
 				}
@@ -650,9 +650,9 @@ namespace Rational.Test.Ft.Domain.UIA {
 			tsi.point = point;
 			tsi.tableControl = subitemElementAtPoint;
 			tsi.controlAtPoint = elementAtPoint;
-			if (giziat != null) {
-				tsi.column = giziat.Current.Column;
-				tsi.row = giziat.Current.Row;
+			if (gridItemPattern != null) {
+				tsi.column = gridItemPattern.Current.Column;
+				tsi.row = gridItemPattern.Current.Row;
 
 				// controlAtCell is filled only when both the grid pattern and a non-negative row
 				// and column are available.
@@ -868,8 +868,8 @@ namespace Rational.Test.Ft.Domain.UIA {
 				int index = h.GetIndex();
 				AutomationElement headerAtIndex = FindColumnHeaderAtIndex(index);
 				if (headerAtIndex != null) {
-					String hatext = UIAHelper.GetConcatenatedTextData(headerAtIndex);
-					if (h.GetText().Equals(hatext)) {
+					String headerText = UIAHelper.GetConcatenatedTextData(headerAtIndex);
+					if (h.GetText().Equals(headerText)) {
 						return headerAtIndex;
 					}
 				}
@@ -954,8 +954,8 @@ namespace Rational.Test.Ft.Domain.UIA {
 				int index = h.GetIndex();
 				AutomationElement headerAtIndex = FindRowHeaderAtIndex(index);
 				if (headerAtIndex != null) {
-					String hatext = UIAHelper.GetConcatenatedTextData(headerAtIndex);
-					if (h.GetText().Equals(hatext)) {
+					String headerText = UIAHelper.GetConcatenatedTextData(headerAtIndex);
+					if (h.GetText().Equals(headerText)) {
 						return headerAtIndex;
 					}
 				}

@@ -48,12 +48,12 @@ namespace Rational.Test.Ft.Domain.SAP
 					}
 					else
 					{
-						ProxyTestObject[] mappablers  	= children[i].GetMappableChildren();
+						ProxyTestObject[] childMappables  	= children[i].GetMappableChildren();
 						// A child may return null from GetMappableChildren, so the loop checks for
 						// null before reading Length.
-						for ( int j = 0; ( mappablers != null ) && ( j < mappablers.Length ); j++ )
+						for ( int j = 0; ( childMappables != null ) && ( j < childMappables.Length ); j++ )
 						{
-	                    	vector.Add( mappablers[j]);
+	                    	vector.Add( childMappables[j]);
 						}
 					}
 				}

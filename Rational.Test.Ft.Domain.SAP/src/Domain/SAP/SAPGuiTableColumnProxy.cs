@@ -10,10 +10,7 @@ namespace Rational.Test.Ft.Domain.SAP
 	/// </summary>
 	public class SAPGuiTableColumnProxy : SAPGuiVContainerProxy
 	{
-        /// <summary>
-        /// The constant name is misspelled, but its value "Title" is the real property name.
-        /// </summary>
-        protected const string PROPERTY_TILE = "Title";
+        protected const string PROPERTY_TITLE = "Title";
         protected const string PROPERTY_FIXED = "Fixed";
         protected const string PROPERTY_SELECTED = "Selected";
         protected const string PROPERTY_WIDTH = "Width";
@@ -34,7 +31,7 @@ namespace Rational.Test.Ft.Domain.SAP
 
             switch (propertyName) 
             {
-                case PROPERTY_TILE : 
+                case PROPERTY_TITLE : 
                     obtainedValue = ((Interop.SAPScripting.ISapTableColumnTarget)((Interop.SAPScripting.GuiTableColumn) theTestObject)).Title;
                     break;
                 case PROPERTY_FIXED :
@@ -61,7 +58,7 @@ namespace Rational.Test.Ft.Domain.SAP
 
             // Each name is read through GetPropertyInternal; Add throws if a base class already
             // added the same key.
-            htResult.Add( PROPERTY_TILE, GetPropertyInternal( PROPERTY_TILE ) );
+            htResult.Add( PROPERTY_TITLE, GetPropertyInternal( PROPERTY_TITLE ) );
             htResult.Add( PROPERTY_FIXED, GetPropertyInternal( PROPERTY_FIXED) );
             htResult.Add( PROPERTY_SELECTED, GetPropertyInternal( PROPERTY_SELECTED) );
             htResult.Add( PROPERTY_WIDTH, GetPropertyInternal( PROPERTY_WIDTH) );
@@ -88,7 +85,7 @@ namespace Rational.Test.Ft.Domain.SAP
                     ((Interop.SAPScripting.ISapTableColumnTarget)((Interop.SAPScripting.GuiTableColumn) theTestObject)).Width = Int32.Parse( val.ToString() );
                     break;
                 // Title and Fixed are read-only, so setting them throws PropertyAccessException.
-                case PROPERTY_TILE :
+                case PROPERTY_TITLE :
                 case PROPERTY_FIXED :
                     throw new PropertyAccessException(string.Format("{0}.{1}", GetObjectClassName(), propertyName));
                 default :

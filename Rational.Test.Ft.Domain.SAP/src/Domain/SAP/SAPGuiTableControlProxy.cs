@@ -358,9 +358,9 @@ namespace Rational.Test.Ft.Domain.SAP
 						// newargs, so newargs[0] holds the row index that getAbsoluteRow recorded.
 						if(i == 1)
 						{
-							string tmp = commands[0].ToString();
+							string firstCommand = commands[0].ToString();
 						
-							if(tmp.CompareTo("getAbsoluteRow") == 0)
+							if(firstCommand.CompareTo("getAbsoluteRow") == 0)
 							{
 								int row = int.Parse(newargs[0].ToString());
 								if((bool)(bool.Parse(arr.GetValue(2).ToString())))
@@ -378,14 +378,14 @@ namespace Rational.Test.Ft.Domain.SAP
 								// true/false flag is not appended after the Row subitem.
 								continue;
 							}				
-							else if(tmp.CompareTo("verticalScrollbar") == 0)
+							else if(firstCommand.CompareTo("verticalScrollbar") == 0)
 							{	
 								method = "SetVerticalScrollBar";		
 								int vertpos = int.Parse(arr.GetValue(2).ToString());
 								newargs.Add(new Position(vertpos));
 								continue;
 							}
-							else if(tmp.CompareTo("horizontalScrollbar") == 0)
+							else if(firstCommand.CompareTo("horizontalScrollbar") == 0)
 							{
 								method = "SetHorizontalScrollBar";		
 								int horzpos = int.Parse(arr.GetValue(2).ToString());
@@ -398,15 +398,15 @@ namespace Rational.Test.Ft.Domain.SAP
 						{
 							try
 							{
-								string tmp = commands[0].ToString();
+								string firstCommand = commands[0].ToString();
 								// commands[2] exists only if every earlier element was a valid
 								// array with a name; otherwise the index throws and is caught
 								// below, which yields an empty result instead of the base
 								// fallback.
-								string tmp1 = commands[2].ToString();
+								string thirdCommand = commands[2].ToString();
 
 
-								if(tmp.CompareTo("columns") == 0)
+								if(firstCommand.CompareTo("columns") == 0)
 								{
 									// newargs[0] holds the column index from the "columns"
 									// command. It is swapped for a header carrying the column
@@ -414,7 +414,7 @@ namespace Rational.Test.Ft.Domain.SAP
 									// position.
 									int column = int.Parse(newargs[0].ToString());
 
-									if(tmp1.CompareTo("selected") == 0)
+									if(thirdCommand.CompareTo("selected") == 0)
 									{
 										if((bool)(bool.Parse(arr.GetValue(2).ToString())))
 										{
@@ -435,7 +435,7 @@ namespace Rational.Test.Ft.Domain.SAP
 									    newargs.Insert(0,new ColumnHeader(colItem));
 										continue;
 									}
-									else if(tmp1.CompareTo("width") == 0)
+									else if(thirdCommand.CompareTo("width") == 0)
 									{
 										method = "SetColumnWidth";
 										

@@ -156,13 +156,13 @@ namespace Rational.Test.Ft.Domain.Siebel
             if (this.HasAddedRecognitionProperties())
             {
                 //Save global Recognition Properties Settings
-                Hashtable golbalSetting = Rational.Test.Ft.Object.Library.RecognitionAttributesManager.GetRecognitionAttributes(this.GetRole(), "test");
+                Hashtable globalSetting = Rational.Test.Ft.Object.Library.RecognitionAttributesManager.GetRecognitionAttributes(this.GetRole(), "test");
                // Save specific Recognition Properties
                 Hashtable rtsProperties = this.GetRecognitionProperties();
                 Hashtable removeAttributes = new HashtableEx();
 
                 //Set empty value to the Tag if tag is not specified in global settings
-                if (golbalSetting["Elnonix.UXTag"] == null)
+                if (globalSetting["Elnonix.UXTag"] == null)
                 {
                     if (rtsProperties["Elnonix.UXTag"] != null && ((String)rtsProperties["Elnonix.UXTag"]).Trim().Length != 0)
                     {
@@ -172,7 +172,7 @@ namespace Rational.Test.Ft.Domain.Siebel
                 }
 
                 //Set empty value to the Level Type if level type is not specified in global settings
-                if (golbalSetting["Elnonix.UXLevelType"] == null)
+                if (globalSetting["Elnonix.UXLevelType"] == null)
                 {
                     if (rtsProperties["Elnonix.UXLevelType"] != null && ((String)rtsProperties["Elnonix.UXLevelType"]).Trim().Length != 0)
                     {

@@ -1237,13 +1237,13 @@ namespace Rational.Test.Ft.Domain.Siebel
 
             for (int i = 0; i < limit; i++)
             {
-                int temp1 = Convert.ToInt32(srcSplit[i]);
-                int temp2 = Convert.ToInt32(tgtSplit[i]);
-                if (temp1 > temp2)
+                int sourcePart = Convert.ToInt32(srcSplit[i]);
+                int targetPart = Convert.ToInt32(tgtSplit[i]);
+                if (sourcePart > targetPart)
                 {
                     return 1;
                 }
-                else if (temp1 < temp2)
+                else if (sourcePart < targetPart)
                 {
                     return -1;
                 }
@@ -2057,17 +2057,17 @@ namespace Rational.Test.Ft.Domain.Siebel
                     // point differs gives false even if a later one matches.
                     if (spec.GetSpecificationType() == 1)
                     {
-                        object[] objArray = spec.GetArgs();
-                        if (objArray != null && objArray.Length != 0)
+                        object[] specArgs = spec.GetArgs();
+                        if (specArgs != null && specArgs.Length != 0)
                         {
                             // Each argument is cast to MethodSpecification; any other type throws
                             // and is caught, giving false.
-                            foreach (MethodSpecification subSpec in objArray)
+                            foreach (MethodSpecification subSpec in specArgs)
                             {
-                                object[] objArray2 = subSpec.GetArgs();
-                                if (objArray2 != null && objArray2.Length != 0 && objArray2[0] is Point)
+                                object[] subArgs = subSpec.GetArgs();
+                                if (subArgs != null && subArgs.Length != 0 && subArgs[0] is Point)
                                 {
-                                    Point p = (Point)objArray2[0];
+                                    Point p = (Point)subArgs[0];
                                     return p.Equals(newPt);
                                 }
                             }

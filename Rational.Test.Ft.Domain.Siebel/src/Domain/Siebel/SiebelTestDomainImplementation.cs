@@ -510,7 +510,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 			try
 			{
 				debug.Verbose ("SiebelTestDomainImplementation GetDescribedObject called");
-				SiebelWrapperObject scco = null;
+				SiebelWrapperObject wrapper = null;
 
 				// These casts throw when a property is missing or of another type, and the outer
 				// catch then returns null.
@@ -538,7 +538,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 				// no ODS, and it counts only when it returns 0 with no error message.
 				if (ods != null)
 				{
-					scco = SiebelWrapperObject.Get(ods.ToString(), bounds);
+					wrapper = SiebelWrapperObject.Get(ods.ToString(), bounds);
 				}
 				else
 				{
@@ -549,7 +549,7 @@ namespace Rational.Test.Ft.Domain.Siebel
 					{
 						if (errorMessage == null || errorMessage == String.Empty)
 						{
-							scco  = SiebelWrapperObject.Get( strSiebSearchSpec, bounds );
+							wrapper  = SiebelWrapperObject.Get( strSiebSearchSpec, bounds );
 							LastHtmlID = htmlID;
 						}
 					}
@@ -557,11 +557,11 @@ namespace Rational.Test.Ft.Domain.Siebel
 
 
 
-				if (scco != null)
+				if (wrapper != null)
 				{
-					ProxyTestObject proxy = GetProxy(scco, channel);
+					ProxyTestObject proxy = GetProxy(wrapper, channel);
 					debug.Debug ("SiebelTestDomainImplementation GetDescribedObject found proxy: {0}", proxy != null);
-					LastODS = scco.ODS;
+					LastODS = wrapper.ODS;
 					return proxy;
 				}
 				else if ( htmlID.CompareTo( "s_close" ) == 0 || htmlID.CompareTo( "s_gotoinbox" ) == 0 || htmlID.CompareTo( "s_TaskPane" ) == 0)

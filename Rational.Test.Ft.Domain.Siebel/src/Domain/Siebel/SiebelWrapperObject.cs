@@ -178,21 +178,21 @@ namespace Rational.Test.Ft.Domain.Siebel
 		/// </summary>
 		private static string CopyParent(System.Xml.XmlNode nChildNode)
 		{
-			System.Xml.XmlElement elem0 = (System.Xml.XmlElement)nChildNode;
-			System.Xml.XmlElement elemRoot = elem0.OwnerDocument.CreateElement("Obj");
-			elemRoot.SetAttribute("ClassName", elem0.GetAttribute("ClassName"));
-			elemRoot.SetAttribute("RepositoryName", elem0.GetAttribute("RepositoryName"));
-			System.Xml.XmlElement elem00 = (System.Xml.XmlElement)elem0.ParentNode;
+			System.Xml.XmlElement element = (System.Xml.XmlElement)nChildNode;
+			System.Xml.XmlElement elemRoot = element.OwnerDocument.CreateElement("Obj");
+			elemRoot.SetAttribute("ClassName", element.GetAttribute("ClassName"));
+			elemRoot.SetAttribute("RepositoryName", element.GetAttribute("RepositoryName"));
+			System.Xml.XmlElement ancestor = (System.Xml.XmlElement)element.ParentNode;
 			// Each ancestor becomes a new outer Obj wrapping the chain built so far, so the result
 			// nests from outermost parent down to the matched node.
-			while (elem00 != null && elem00.HasAttribute("ClassName")) 
+			while (ancestor != null && ancestor.HasAttribute("ClassName")) 
 			{
-				System.Xml.XmlElement elemRoot0 = elem00.OwnerDocument.CreateElement("Obj");
-				elemRoot0.SetAttribute("ClassName", elem00.GetAttribute("ClassName"));
-				elemRoot0.SetAttribute("RepositoryName", elem00.GetAttribute("RepositoryName"));
-				elemRoot0.AppendChild(elemRoot);
-				elemRoot = elemRoot0;
-				elem00 = (System.Xml.XmlElement)elem00.ParentNode;
+				System.Xml.XmlElement ancestorRoot = ancestor.OwnerDocument.CreateElement("Obj");
+				ancestorRoot.SetAttribute("ClassName", ancestor.GetAttribute("ClassName"));
+				ancestorRoot.SetAttribute("RepositoryName", ancestor.GetAttribute("RepositoryName"));
+				ancestorRoot.AppendChild(elemRoot);
+				elemRoot = ancestorRoot;
+				ancestor = (System.Xml.XmlElement)ancestor.ParentNode;
 			}
 			return SiebelWrapperObject.FixODSRepositoryName(elemRoot).OuterXml;
 		}
@@ -219,13 +219,13 @@ namespace Rational.Test.Ft.Domain.Siebel
 			try
 			{
 				doc.LoadXml(testObj.ODS);
-				System.Xml.XmlElement elem0 = SiebelWrapperObject.GetParent(doc.DocumentElement, testObj.ClassName, testObj.RepositoryName);
-				if (elem0 == null)
+				System.Xml.XmlElement parentElement = SiebelWrapperObject.GetParent(doc.DocumentElement, testObj.ClassName, testObj.RepositoryName);
+				if (parentElement == null)
 				{
 					return null;
 				}
-				SiebelWrapperObject tTestObj = new SiebelWrapperObject(elem0.GetAttribute(SiebelWrapperObject.REPO_NAME), elem0.GetAttribute(SiebelWrapperObject.CLASS_NAME),
-					FormatODS(elem0));
+				SiebelWrapperObject tTestObj = new SiebelWrapperObject(parentElement.GetAttribute(SiebelWrapperObject.REPO_NAME), parentElement.GetAttribute(SiebelWrapperObject.CLASS_NAME),
+					FormatODS(parentElement));
 				return tTestObj;
 			}
 			finally
@@ -248,20 +248,20 @@ namespace Rational.Test.Ft.Domain.Siebel
 			}
 			try
 			{
-				System.Xml.XmlElement elem0 = SiebelWrapperObject.GetLastChild(testObj.ODS);
-				if (elem0 == null)
+				System.Xml.XmlElement lastChild = SiebelWrapperObject.GetLastChild(testObj.ODS);
+				if (lastChild == null)
 				{
 					return null;
 				}
 				
 				// Each call parses the ODS afresh, so the appended child never changes the parent
 				// object's ODS.
-				System.Xml.XmlNode elem = elem0.OwnerDocument.CreateElement("Obj");
-				elem0.AppendChild(elem);
-				System.Xml.XmlAttribute attr = elem0.OwnerDocument.CreateAttribute("ClassName");
+				System.Xml.XmlNode elem = lastChild.OwnerDocument.CreateElement("Obj");
+				lastChild.AppendChild(elem);
+				System.Xml.XmlAttribute attr = lastChild.OwnerDocument.CreateAttribute("ClassName");
 				attr.Value = ChildClassName;
 				elem.Attributes.Append(attr);
-				System.Xml.XmlAttribute attr1 = elem0.OwnerDocument.CreateAttribute("RepositoryName");
+				System.Xml.XmlAttribute attr1 = lastChild.OwnerDocument.CreateAttribute("RepositoryName");
 				attr1.Value = ChildRepositoryName;
 				elem.Attributes.Append(attr1);
 				SiebelWrapperObject tTestObj = new SiebelWrapperObject(elem.OwnerDocument.OuterXml)
@@ -464,12 +464,12 @@ namespace Rational.Test.Ft.Domain.Siebel
 			{
 				return elem;
 			}
-			System.Xml.XmlElement elem0 = elem.LastChild as System.Xml.XmlElement;
-			if (elem0.HasChildNodes)
+			System.Xml.XmlElement lastChild = elem.LastChild as System.Xml.XmlElement;
+			if (lastChild.HasChildNodes)
 			{
-				return SiebelWrapperObject.GetLastChild(elem0);
+				return SiebelWrapperObject.GetLastChild(lastChild);
 			}
-			return elem0;
+			return lastChild;
 		}
 
 		/// <summary>

@@ -291,10 +291,9 @@ namespace Rational.Test.Ft.Object.Interfaces.Siebel
 		/// Calls the <b>GetColumnRepositoryNameByIndex</b> method in the <b>SiebList</b> test object.
 		/// <br></br>
 		/// </summary>
-		public virtual string GetColumnRepositoryNameByIndex(	int ColumnName	)
+		public virtual string GetColumnRepositoryNameByIndex(	int ColumnIndex	)
 		{
-			// Despite its name, this parameter is an int index, hence "(I;)".
-			object[] parameters = new object[]{ColumnName};
+			object[] parameters = new object[]{ColumnIndex};
 			return (string)(InvokeProxyWithGuiDelay("GetColumnRepositoryNameByIndex", "(I;)", parameters));
 		}
 		#endregion Method GetColumnRepositoryNameByIndex

@@ -778,21 +778,21 @@ namespace Rational.Test.Ft.Domain.Pdf {
 			/// </summary>
 			private bool IsRectSameAsPreviousSibling(IntPtr hWnd, IntPtr hMenu, int menuItemPos, ProxyTestObject parentProxy, object rectangle)
 			{
-				bool flag = false;
+				bool same = false;
 				if (rectangle != null && rectangle is Rectangle)
 				{
 					Rectangle currentRect = (Rectangle) rectangle;
 					for(int index = 0 ; rectangle != null && index < menuItemPos ; index++)
 					{
-						object obj2 = GetMenuItemRect(hWnd, hMenu, index, parentProxy);
-						if (rectangle.Equals(obj2) || (obj2 is Rectangle && currentRect.IntersectsWith((Rectangle) obj2)))
+						object siblingRect = GetMenuItemRect(hWnd, hMenu, index, parentProxy);
+						if (rectangle.Equals(siblingRect) || (siblingRect is Rectangle && currentRect.IntersectsWith((Rectangle) siblingRect)))
 						{
-							flag = true;
+							same = true;
 							break;
 						}
 					}
 				}
-				return flag;
+				return same;
 			}
 
 		}
@@ -956,13 +956,13 @@ namespace Rational.Test.Ft.Domain.Pdf {
 
 				}
 				// Copies the list into a typed array, because TestDataTreeNodes takes an array.
-				ITestDataTreeNode[] noder = new TestDataTreeNode[alRootNodes.Count];
+				ITestDataTreeNode[] nodeArray = new TestDataTreeNode[alRootNodes.Count];
 				Array a = alRootNodes.ToArray();
 				for (int i = 0; i < a.Length; i++) {
-					noder[i] = (ITestDataTreeNode) a.GetValue(i);
-					debug.Debug("nodes[" + i +"] is: " + noder[i].GetNode().ToString());
+					nodeArray[i] = (ITestDataTreeNode) a.GetValue(i);
+					debug.Debug("nodes[" + i +"] is: " + nodeArray[i].GetNode().ToString());
 				}
-				ITestDataTreeNodes nodes = new TestDataTreeNodes(noder);
+				ITestDataTreeNodes nodes = new TestDataTreeNodes(nodeArray);
 
 				debug.Debug("test nodes is: " + nodes.ToString() + nodes.GetNodeCount().ToString());
 				return nodes;

@@ -261,25 +261,25 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		/// array when none remain.
 		/// </summary>
 		public override ProxyTestObject [] GetVisualMappableChildren() {
-			ProxyTestObject[] gout = GetMappableChildren();
-			ArrayList nums = new ArrayList();
-			int anum = -1;
-			if ((gout != null) && (gout.Length > 0)) {
-				anum = gout.Length;
-				for (int i = 0; i < anum; i++) {
-					if (!(gout[i] is PageProxy)) {
-						nums.Add(gout[i]);	
+			ProxyTestObject[] children = GetMappableChildren();
+			ArrayList nonPageChildren = new ArrayList();
+			int count = -1;
+			if ((children != null) && (children.Length > 0)) {
+				count = children.Length;
+				for (int i = 0; i < count; i++) {
+					if (!(children[i] is PageProxy)) {
+						nonPageChildren.Add(children[i]);	
 					}
 				}
 			}
 			
-			anum = nums.Count;
-			Array nout = nums.ToArray();
-			gout = new ProxyTestObject[anum];
-			for (int i = 0; i < anum; i++) {
-				gout[i] = (ProxyTestObject) nout.GetValue(i);
+			count = nonPageChildren.Count;
+			Array nonPageArray = nonPageChildren.ToArray();
+			children = new ProxyTestObject[count];
+			for (int i = 0; i < count; i++) {
+				children[i] = (ProxyTestObject) nonPageArray.GetValue(i);
 			}
-			return gout;
+			return children;
 		}
 	}
 }
