@@ -192,7 +192,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
         public void Drag(MouseModifiers modifiers, Subitem subitem1, System.Drawing.Point pt1, Subitem subitem2, System.Drawing.Point pt2)
         {
-            if ( FtDebug.DEBUG ) debug.debug("public void Drag(Privaro.Test.Ft.Script.MouseModifiers modifiers, Privaro.Test.Ft.Script.Subitem subitem1, System.Drawing.Point pt1, Privaro.Test.Ft.Script.Subitem subitem2, System.Drawing.Point pt2)");
+            if ( FtDebug.DEBUG ) debug.debug("public void Drag(Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem1, System.Drawing.Point pt1, Rational.Test.Ft.Script.Subitem subitem2, System.Drawing.Point pt2)");
 			// Both endpoints are resolved, and each scrolled into view, before the drag starts.
 			// Scrolling to the second subitem can move the first one, so startPt may be stale by
 			// the time the drag begins.
@@ -211,7 +211,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
         public virtual void Drag(MouseModifiers modifiers, Subitem subitem1, Subitem subitem2)
         {
-            if ( FtDebug.DEBUG ) debug.debug("public virtual void Drag(Privaro.Test.Ft.Script.MouseModifiers modifiers, Privaro.Test.Ft.Script.Subitem subitem1, Privaro.Test.Ft.Script.Subitem subitem2)");
+            if ( FtDebug.DEBUG ) debug.debug("public virtual void Drag(Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem1, Rational.Test.Ft.Script.Subitem subitem2)");
 			// The same ordering applies as in the offset overload. Each GetScreenPoint call can
 			// scroll the control, so the start point may be out of date when the drag begins.
 			System.Drawing.Point startPt = GetScreenPoint(subitem1);
@@ -442,7 +442,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
         public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Point pt1, Subitem subitem2, Point pt2)
         {
-            if ( FtDebug.DEBUG ) debug.debug("public void NClickDrag(int clickCount, Privaro.Test.Ft.Script.MouseModifiers modifiers, Privaro.Test.Ft.Script.Subitem subitem1, System.Drawing.Point pt1, Privaro.Test.Ft.Script.Subitem subitem2, System.Drawing.Point pt2)");
+            if ( FtDebug.DEBUG ) debug.debug("public void NClickDrag(int clickCount, Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem1, System.Drawing.Point pt1, Rational.Test.Ft.Script.Subitem subitem2, System.Drawing.Point pt2)");
 			System.Drawing.Point startPt = GetScreenPoint(subitem1, pt1);
 			System.Drawing.Point endPt = GetScreenPoint(subitem2, pt2);
 			// Each endpoint has been checked against its own subitem only, not against the whole
@@ -453,7 +453,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
         public virtual void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Subitem subitem2)
         {
-            if ( FtDebug.DEBUG ) debug.debug("public virtual void NClickDrag(int clickCount, Privaro.Test.Ft.Script.MouseModifiers modifiers, Privaro.Test.Ft.Script.Subitem subitem1, Privaro.Test.Ft.Script.Subitem subitem2)");
+            if ( FtDebug.DEBUG ) debug.debug("public virtual void NClickDrag(int clickCount, Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem1, Rational.Test.Ft.Script.Subitem subitem2)");
 			System.Drawing.Point startPt = GetScreenPoint(subitem1);
 			System.Drawing.Point endPt = GetScreenPoint(subitem2);
 			BaseChannelScreen.NClickDrag(clickCount, modifiers, startPt, endPt);
@@ -462,7 +462,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
         public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, Point subitemPt, Point screenPt)
 		{
-            if (FtDebug.DEBUG) debug.debug("public void NClickDragToScreenPoint(int clickCount, Privaro.Test.Ft.Script.MouseModifiers modifiers, Privaro.Test.Ft.Script.Subitem subitem, System.Drawing.Point subitemPt, System.Drawing.Point screenPt)");
+            if (FtDebug.DEBUG) debug.debug("public void NClickDragToScreenPoint(int clickCount, Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem, System.Drawing.Point subitemPt, System.Drawing.Point screenPt)");
             Point startPt = GetScreenPoint( subitem, subitemPt );
 			BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, startPt, screenPt);
 		}
@@ -470,7 +470,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
         public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, Point screenPt)
 		{
-            if (FtDebug.DEBUG) debug.debug("public void NClickDragToScreenPoint(int clickCount, Privaro.Test.Ft.Script.MouseModifiers modifiers, Privaro.Test.Ft.Script.Subitem subitem, System.Drawing.Point screenPt)");
+            if (FtDebug.DEBUG) debug.debug("public void NClickDragToScreenPoint(int clickCount, Rational.Test.Ft.Script.MouseModifiers modifiers, Rational.Test.Ft.Script.Subitem subitem, System.Drawing.Point screenPt)");
             Point startPt = GetScreenPoint(subitem);
 			// The start point is the subitem's centre after it has been scrolled into view.
 			BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, startPt, screenPt);
