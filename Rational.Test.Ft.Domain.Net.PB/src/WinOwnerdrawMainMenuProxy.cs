@@ -217,7 +217,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
                 // for sub-menu case, we need to _close_ the previous popup by simulating a click.
                 // Also, we need to do it disregarding of any synchronization that we know has been already made
 				Rational.Test.Ft.Sys.Graphical.Screen.Get().Click(MouseModifiers.Left(), 
-                     new System.Drawing.Point(itemRect.Left + (int) (itemRect.Width /2),itemRect.Top + (int) (itemRect.Height/2)));
+                     new System.Drawing.Point(itemRect.Left + itemRect.Width / 2, itemRect.Top + itemRect.Height / 2));
 
                 throw new SubitemNotFoundException(subitem);
             }

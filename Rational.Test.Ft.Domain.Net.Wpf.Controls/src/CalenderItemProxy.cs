@@ -246,7 +246,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			}
 			else if(subitem is Location)
 			{
-				IEnumerator e = WpfUtil.GetVisualChildCollection<Button>((CalendarItem)this.myTestObject).GetEnumerator();
+				IEnumerator e = WpfUtil.GetVisualChildCollection<Button>(myTestObject).GetEnumerator();
 				int i = 0;
 				while(e.MoveNext())
 				{
@@ -337,7 +337,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				{
 					result.SetUIElement(btnctrl);
 
-					ButtonAutomationPeer btnpr = new ButtonAutomationPeer((Button) btnctrl);
+					ButtonAutomationPeer btnpr = new ButtonAutomationPeer(btnctrl);
 
 					Point ptScreen = btnpr.GetClickablePoint();
 					Point ptLocation = this.myTestObject.PointFromScreen(ptScreen);
@@ -361,7 +361,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				{
 					result.SetUIElement(clnbtnctrl);
 
-					CalendarButtonAutomationPeer cbp = new CalendarButtonAutomationPeer((Button)clnbtnctrl);
+					CalendarButtonAutomationPeer cbp = new CalendarButtonAutomationPeer(clnbtnctrl);
 
 					result.SetSubitemRect(cbp.GetBoundingRectangle());
 				}
@@ -393,7 +393,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				{
 					result.SetUIElement(clndrItmsctrl);
 					
-					CalendarButtonAutomationPeer cbp = new CalendarButtonAutomationPeer((Button)clndrItmsctrl);
+					CalendarButtonAutomationPeer cbp = new CalendarButtonAutomationPeer(clndrItmsctrl);
 
 					Point ptScreen = cbp.GetClickablePoint();
 					Point ptLocation = this.myTestObject.PointFromScreen(ptScreen);

@@ -274,7 +274,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                     // A column resize is recorded as a three-part list: header text, right edge,
                     // and the header's current width in whole pixels (fraction truncated). Drag
                     // relies on exactly this shape.
-                    return new List(new ColumnHeader(sub), (Subitem)Location.GetRightEdge(), new Position(width));
+                    return new List(new ColumnHeader(sub), Location.GetRightEdge(), new Position(width));
                 }
             }
             else
@@ -314,7 +314,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 int height = (int)((DataGridRowHeader)info).ActualHeight;
                 // A row resize is recorded as row index, bottom edge and the header's height
                 // truncated to whole pixels, matching the shape Drag expects for row headers.
-                return new List(new RowHeader(sub), (Subitem)Location.GetBottomEdge(), new Position(height));
+                return new List(new RowHeader(sub), Location.GetBottomEdge(), new Position(height));
             }
             // Reached only for a column resize whose hit was not inside a column header; sub is
             // then still null and the caller falls back to the base arguments.
@@ -440,7 +440,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             ToggleButton headButton = WpfUtil.GetVisualChild<ToggleButton>(info as Expander);
             // The expander's header toggle button is bound to the grouping CollectionViewGroup;
             // the group name text identifies the expander, and SetState matches on the same text.
-            string name = ((CollectionViewGroup)((headButton as ToggleButton).DataContext)).Name.ToString();
+            string name = ((CollectionViewGroup)(headButton.DataContext)).Name.ToString();
             return new Text(name);
         }
 
@@ -596,7 +596,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 return GetSelectedCells(data);
             }
 
-            return (ITestDataTable)data;
+            return data;
         }
 
         private ITestDataTable GetSelectedCells(Rational.Test.Ft.Vp.Impl.TestDataTable data)
@@ -806,7 +806,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
             data.AddComparisonRegion(Rational.Test.Ft.Vp.Impl.TestDataTableRegion.AllCells());
             data.SetCompareBothByLeftRegions(true);
-            return (ITestDataTable)data;
+            return data;
 
         }
 
@@ -901,7 +901,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 data.AddComparisonRegion(Rational.Test.Ft.Vp.Impl.TestDataTableRegion.AllCells());
             }
             data.SetCompareBothByLeftRegions(true);
-            return (ITestDataTable)data;
+            return data;
         }
 
         #endregion
@@ -1027,7 +1027,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 Expander exp = (Expander)enumExpComp.Current;
                 // Expanders are matched by group name against the recorded text; the first match
                 // is toggled only if its state differs, and the loop stops.
-                if (((CollectionViewGroup)(WpfUtil.GetVisualChild<ToggleButton>(exp as Expander).DataContext)).Name.ToString().Equals(((Text)item).GetText()))
+                if (((CollectionViewGroup)(WpfUtil.GetVisualChild<ToggleButton>(exp).DataContext)).Name.ToString().Equals(((Text)item).GetText()))
                 {
                     if (exp != null)
                     {
@@ -1046,7 +1046,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         private WpfScrollSubitemInfo FindSubitemforLocation(Location loc)
         {
 
-            FrameworkElement item = this.myTestObject as DataGrid;
+            FrameworkElement item = myTestObject;
             LocationSubitemInfo locationInfo = new LocationSubitemInfo();
             WpfScrollSubitemInfo scrollInfo = null;
             // Only scroll locations are handled; any other location returns null.
@@ -1081,7 +1081,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         private void FindChildScrollBars()
         {
-            List<ScrollBar> childCollection = WpfUtil.GetVisualChildCollection<ScrollBar>(this.myTestObject as DataGrid);
+            List<ScrollBar> childCollection = WpfUtil.GetVisualChildCollection<ScrollBar>(myTestObject);
             for (int i = 0; i < childCollection.Count; i++)
             {
                 ScrollBar current = childCollection.ElementAt(i);

@@ -169,7 +169,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         Point getToggleClickablePoint(RibbonApplicationSplitMenuItem nodeItem)
         {
-            Visual toggleButton = (Visual)WpfUtil.GetDescendantByType(nodeItem,
+            Visual toggleButton = WpfUtil.GetDescendantByType(nodeItem,
                                 typeof(RibbonToggleButton));
 
             // Assumes the descendant exists and that its proxy is a RibbonToggleButtonProxy;

@@ -120,7 +120,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         {
             if (FtDebug.DEBUG)
                 debug.verbose("ProcessMouseEvent Called ");
-            DependencyObject parentControl = GetParentControl((DependencyObject)ribbonButton);
+            DependencyObject parentControl = GetParentControl(ribbonButton);
             // A button inside a split button or split menu item is recorded through its parent, so
             // the script targets the split control and not its inner part.
             if (parentControl is RibbonSplitButton || parentControl is RibbonSplitMenuItem)

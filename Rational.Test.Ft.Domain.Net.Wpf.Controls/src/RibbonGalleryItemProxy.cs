@@ -38,7 +38,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             {
                 // Falls back to image data when there is no text; the cast throws if that data is
                 // not a string.
-                text = (string)GetItemData(galleryItem, false);
+                text = GetItemData(galleryItem, false);
             }
 
             return text;
@@ -117,7 +117,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                     debug.verbose("TEXT could not be found , will try image");
                
                     // the item might be a image
-                    str = (string)GetItemData(galleryItem, false);
+                    str = GetItemData(galleryItem, false);
                     if (str != null && str.Length > 0)
                     {
                         result = (new Rational.Test.Ft.Script.Image(str));

@@ -335,7 +335,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             if ((subitem as Rational.Test.Ft.Script.Button).GetName().Equals("OPEN"))
             {
                 //we need to get the Open Button of the menu.
-                Visual testObj = WpfUtil.GetDescendantByType((Visual)ribbonMenuButton, typeof(RibbonToggleButton));
+                Visual testObj = WpfUtil.GetDescendantByType(ribbonMenuButton, typeof(RibbonToggleButton));
                 if ((testObj != null) && (testObj is RibbonToggleButton))
                 {
                     RibbonToggleButtonAutomationPeer peer =
@@ -451,7 +451,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             Visual descendant = WpfUtil.GetDescendantByType(this.ribbonMenuButton,
                                                     typeof(RibbonToggleButton));
             RibbonToggleButtonProxy toggleButtonProxy = (RibbonToggleButtonProxy)
-                ((TestDomainImplementation)domain).GetProxy(descendant);
+                domain.GetProxy(descendant);
             toggleButtonProxy.Click();
         }
     }

@@ -57,7 +57,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
         {
             ArrayList actionArgs = new ArrayList(2);
             System.Windows.Point innerPoint = this.PointToClient(point);
-            actionArgs.Add(new DPoint((double)((int)innerPoint.X), (double)((int)innerPoint.Y)));
+            actionArgs.Add(new DPoint((int)innerPoint.X, (int)innerPoint.Y));
             return actionArgs;
         }
 	}

@@ -350,11 +350,11 @@ namespace Rational.Test.Ft.Domain.Net
                     // ordinals.
                     for (int colIdx = 0; colIdx < myTestObject.Columns.Count; ++colIdx)
                     {
-                        if (((DataGridViewColumn)myTestObject.Columns[colIdx]).Visible)
+                        if (myTestObject.Columns[colIdx].Visible)
                         {
                             for (int outerIdx = 0; outerIdx < numPairs; ++outerIdx)
                             {
-                                if (((DataGridViewColumn)myTestObject.Columns[colIdx]).HeaderText.Equals(columns[outerIdx]))
+                                if (myTestObject.Columns[colIdx].HeaderText.Equals(columns[outerIdx]))
                                 {
                                     ordinals[outerIdx] = colIdx;
                                     matched++;
@@ -636,7 +636,7 @@ namespace Rational.Test.Ft.Domain.Net
             int NRealDisplayIndex = 0;
             if (columnIndex < this.myTestObject.Columns.Count)
             {
-                DataGridViewColumn objColumn = ((DataGridViewColumn)this.myTestObject.Columns[columnIndex]);
+                DataGridViewColumn objColumn = this.myTestObject.Columns[columnIndex];
                 NRealDisplayIndex = objColumn.DisplayIndex;
                 str = objColumn.HeaderText;
             }

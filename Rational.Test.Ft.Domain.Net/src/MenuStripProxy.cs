@@ -94,7 +94,7 @@ namespace Rational.Test.Ft.Domain.Net
             ArrayList childNodes = new ArrayList(20);
             // The cast requires the children to be a ProxyTestObject array; a null result is
             // treated as having no children.
-            ProxyTestObject[] theChildren = (ProxyTestObject[])item.GetChildren();
+            ProxyTestObject[] theChildren = item.GetChildren();
             
             if (theChildren != null) {
                 for (int index = 0; index < theChildren.Length; index++) {
@@ -128,10 +128,10 @@ namespace Rational.Test.Ft.Domain.Net
                 // are included; "extendedMenu" is not listed by GetTestDataTypes but is still
                 // served here.
                 case TESTDATA_MENU:
-                    result = new TestDataTree((ITestDataTreeNodes)GetRootNodes(false));
+                    result = new TestDataTree(GetRootNodes(false));
                     break;
                 case TESTDATA_PROPERTIES:
-                    result = new TestDataTree((ITestDataTreeNodes)GetRootNodes(true));
+                    result = new TestDataTree(GetRootNodes(true));
                     break;
                 default:
                     result = base.GetTestData(testDataType);

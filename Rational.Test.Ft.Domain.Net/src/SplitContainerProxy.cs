@@ -372,7 +372,7 @@ namespace Rational.Test.Ft.Domain.Net
                 if((int)((SplitContainer)theTestObject).Orientation == Vertical && splitterDistance > parentRect.Width)
                         splitterDistance = parentRect.Width;
 
-                if((int)((SplitContainer)theTestObject).Orientation == Horizontal && splitterDistance > parentRect.Height)
+                if(((SplitContainer)theTestObject).Orientation == Horizontal && splitterDistance > parentRect.Height)
                         splitterDistance = parentRect.Height;
 
                 result = new SplitContainerSubitemInfo(splitterDistance);

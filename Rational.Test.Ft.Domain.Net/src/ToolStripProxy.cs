@@ -240,7 +240,7 @@ namespace Rational.Test.Ft.Domain.Net
 			{
         // Items come first, then the base children, so item proxies keep positions that match
         // Items.
-        childrenList.Add(((ObjectProxy) this).domain.GetProxy(items[i], ((ObjectProxy)this).channel));
+        childrenList.Add(this.domain.GetProxy(items[i], this.channel));
 			}
 			
 			ProxyTestObject[] superChildren = base.GetChildren();
@@ -1019,7 +1019,7 @@ namespace Rational.Test.Ft.Domain.Net
 
 							// The cast assumes the domain always gives a ToolStripProxy for a
 							// ToolStrip; any other proxy type throws InvalidCastException here.
-							ToolStripProxy levelParentProxy = (ToolStripProxy)((ObjectProxy)this).domain.GetProxy(levelParent,((ObjectProxy)this).channel);
+							ToolStripProxy levelParentProxy = (ToolStripProxy)this.domain.GetProxy(levelParent, this.channel);
 							if (FtDebug.DEBUG) debug.Debug(String.Format("Click called at {0} for subitem <{1}> ",GetObjectName(levelParent),currentSub));
 							levelParentProxy.Click(currentSub);
 							if (FtDebug.DEBUG) 
@@ -1163,7 +1163,7 @@ namespace Rational.Test.Ft.Domain.Net
 					// parent and bounds on screen at click time.
 					myTestObject.OverflowButton.ShowDropDown();
 					levelParent = toolStripItem.GetCurrentParent();
-					ToolStripProxy levelParentProxy = (ToolStripProxy)((ObjectProxy)this).domain.GetProxy(levelParent,((ObjectProxy)this).channel);
+					ToolStripProxy levelParentProxy = (ToolStripProxy)this.domain.GetProxy(levelParent, this.channel);
 					levelParentProxy.Click(subitem);
 				}
 			}
@@ -1248,7 +1248,7 @@ namespace Rational.Test.Ft.Domain.Net
 						{
 							if (!foundItem.Visible)
 							{
-								ToolStripProxy levelParentProxy = (ToolStripProxy)((ObjectProxy)this).domain.GetProxy(levelParent,((ObjectProxy)this).channel);
+								ToolStripProxy levelParentProxy = (ToolStripProxy)this.domain.GetProxy(levelParent, this.channel);
 								if (FtDebug.DEBUG) debug.Debug(String.Format("Click called at {0} for subitem <{1}> ",GetObjectName(levelParent),currentSub));
 								levelParentProxy.Click(currentSub);
 							}

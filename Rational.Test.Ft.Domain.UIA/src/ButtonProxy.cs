@@ -55,11 +55,11 @@ namespace Rational.Test.Ft.Domain.UIA
             {
                 
                 AutomationElement hostWindow = UIAHelper.GetParent(myTestObject);
-                testObject = domain.GetProxy(hostWindow) as ProxyTestObject;
+                testObject = domain.GetProxy(hostWindow);
                 return testObject;
             }
 
-            testObject = domain.GetProxy(myTestObject) as ProxyTestObject;
+            testObject = domain.GetProxy(myTestObject);
             return testObject;
         }
 
@@ -72,7 +72,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
             // UseNestedProxyForControl returns a proxy to map instead of this button, or null to
             // keep the button itself.
-            AutomationElement myTestObjectParent = UIAHelper.GetParent((AutomationElement)myTestObject);
+            AutomationElement myTestObjectParent = UIAHelper.GetParent(myTestObject);
 
             if (FtDebug.DEBUG)
             {

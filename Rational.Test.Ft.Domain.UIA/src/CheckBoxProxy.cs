@@ -71,7 +71,7 @@ namespace Rational.Test.Ft.Domain.UIA
 		public override MethodSpecification GetDataDrivableCommand()
 		{
 			State state = this.GetState();
-			MethodSpecification methodSpec = MethodSpecification.ProxyMethod((ProxyTestObject) this, "ClickToState", new object[]{MethodSpecification.DatapoolRef(state)});
+			MethodSpecification methodSpec = MethodSpecification.ProxyMethod(this, "ClickToState", new object[]{MethodSpecification.DatapoolRef(state)});
 			return methodSpec;
 		}
 

@@ -217,7 +217,7 @@ namespace Rational.Test.Ft.Domain.UIA
 			System.Drawing.Point startPt = GetScreenPoint(subitem1);
 			System.Drawing.Point endPt = GetScreenPoint(subitem2);
 			
-			BaseChannelScreen.Drag(modifiers, startPt, endPt, (ProxyTestObject)this, (ChannelRunnable)null);
+			BaseChannelScreen.Drag(modifiers, startPt, endPt, this, null);
 		}
 
 

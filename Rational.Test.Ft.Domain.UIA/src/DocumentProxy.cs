@@ -102,7 +102,7 @@ namespace Rational.Test.Ft.Domain.UIA
 			{
 				return null;
 			}
-			MethodSpecification methodSpec = MethodSpecification.ProxyMethod((ProxyTestObject) this, "SetText", new object[] { MethodSpecification.DatapoolRef(GetText()) } );
+			MethodSpecification methodSpec = MethodSpecification.ProxyMethod(this, "SetText", new object[] { MethodSpecification.DatapoolRef(GetText()) } );
 			return methodSpec;
 		}
 

@@ -75,7 +75,7 @@ namespace Rational.Test.Ft.Domain.UIA
 			String[] texts = new String[endindex];
 			for (int i = 0; i < endindex; ++i)
 			{
-				AutomationElement item = (AutomationElement) list[i];
+				AutomationElement item = list[i];
 				// Offscreen items are scrolled into view before their text is read, where
 				// ScrollItemPattern is available.
 				if (item.Current.IsOffscreen)

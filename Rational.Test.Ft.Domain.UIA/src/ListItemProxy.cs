@@ -36,12 +36,12 @@ namespace Rational.Test.Ft.Domain.UIA
             AutomationElement parent = GetItemContainer();
             if(parent != null)
             {
-                result = (ProxyTestObject)domain.GetProxy(parent);
+                result = domain.GetProxy(parent);
             }
             else
             {
                 parent = UIAHelper.GetParent(myTestObject);
-                result = (ProxyTestObject)domain.GetProxy(parent);
+                result = domain.GetProxy(parent);
             }
             return result;
         }
@@ -86,7 +86,7 @@ namespace Rational.Test.Ft.Domain.UIA
             AutomationElement parent = GetItemContainer();            
             if (parent != null)
             {
-                result = (ProxyTestObject)domain.GetProxy(parent);
+                result = domain.GetProxy(parent);
                 string role = result.GetRole();
                 if (role.Equals("ComboBox") || role.Equals("List"))
                 {
@@ -120,7 +120,7 @@ namespace Rational.Test.Ft.Domain.UIA
             }
             else
             {
-                ProxyTestObject parent = (ProxyTestObject)GetParent();
+                ProxyTestObject parent = GetParent();
                 AutomationElementCollection listitems = null;
                 if (parent != null)
                 {

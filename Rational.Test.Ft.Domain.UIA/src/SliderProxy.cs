@@ -507,7 +507,7 @@ namespace Rational.Test.Ft.Domain.UIA {
             
             if (thumb != null)
 			{
-				retVal = (System.Windows.Rect) thumb.Current.BoundingRectangle;
+				retVal = thumb.Current.BoundingRectangle;
 			}
 			if (FtDebug.DEBUG)
 			{

@@ -136,7 +136,7 @@ namespace Rational.Test.Ft.Domain.UIA {
 	/// </summary>
 	protected override ProxyTestObject GetTestObjectForMethodSpec() {
 		AutomationElement parentElement = getParentContainerTab();
-		return (ProxyTestObject)domain.GetProxy(parentElement);
+		return domain.GetProxy(parentElement);
 	}
 
 	private AutomationElement getParentContainerTab() {

@@ -74,7 +74,7 @@ namespace Rational.Test.Ft.Domain.UIA
 			if (dataGridCell != null) {
 				// if text in DataGrid, use DataGrid proxy for interaction
 				AutomationElement dataGrid = UIAHelper.IsContainedInDataGrid(dataGridCell);
-				return (ProxyTestObject)GetMappableProxy(dataGrid);
+				return GetMappableProxy(dataGrid);
 			}
 			// else return null so proxyobject remains mapped
 			return null;

@@ -40,7 +40,7 @@ namespace Rational.Test.Ft.Domain.UIA
       parent = getTreeViewParent();
       if (parent != null)
       {
-        parentObject = (ProxyTestObject)domain.GetProxy((object)parent);
+        parentObject = domain.GetProxy(parent);
       }
       return parentObject;
     }

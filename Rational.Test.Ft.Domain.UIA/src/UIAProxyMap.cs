@@ -130,7 +130,7 @@ namespace Rational.Test.Ft.Domain.UIA {
 
             // An object already registered gets its existing proxy back, so one element does not
             // get two proxies.
-            ProxyTestObject pto = (ProxyTestObject)registeredObjects.FindObject(theTestObject);
+            ProxyTestObject pto = registeredObjects.FindObject(theTestObject);
             if (pto != null) {
 				if (FtDebug.DEBUG) {
 					debug.debug("GetProxy, registered already.");

@@ -93,7 +93,7 @@ namespace Rational.Test.Ft.Domain.UIA {
             // the others are ignored.
             AutomationElementCollection elements = UIAHelper.FindChildrenByIntProperty(RootElement, AutomationElement.NativeWindowHandleProperty, (int)description, Automation.ControlViewCondition);
             if (elements != null && elements.Count > 0)
-                return GetProxy((AutomationElement)elements[0]);
+                return GetProxy(elements[0]);
             else
                 return null;
         }

@@ -401,7 +401,7 @@ namespace Rational.Test.Ft.Domain.UIA
             {
                 try
                 {
-                    transformPattern.Move((double) pt.X, (double) pt.Y);
+                    transformPattern.Move(pt.X, pt.Y);
 
                     if (FtDebug.DEBUG)
                         debug.debug("window moved.");
@@ -435,7 +435,7 @@ namespace Rational.Test.Ft.Domain.UIA
             {
                 try
                 {
-                    transformPattern.Resize((double)width, (double)height);
+                    transformPattern.Resize(width, height);
 
                     if (FtDebug.DEBUG)
                         debug.debug("window resized.");

@@ -48,7 +48,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		public virtual void inputKeys(System.String keyCode, int keyModifier)
 		{
 			// The modifier is boxed as Int32 so it matches the "I" in the signature.
-			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, (System.Int32) keyModifier});
+			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, keyModifier });
 		}
 		
 		/// <summary>
@@ -62,7 +62,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 
 		public virtual void type(System.String keyCode, int keyModifier)
 		{
-			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, (System.Int32) keyModifier});
+			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, keyModifier });
 		}
 	}
 }

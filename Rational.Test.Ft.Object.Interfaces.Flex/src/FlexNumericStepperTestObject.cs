@@ -57,7 +57,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 
 		public virtual void inputKeys(System.String keyCode, int keyModifier)
 		{
-			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, (System.Int32) keyModifier});
+			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, keyModifier });
 		}
 		
 		/// <summary>
@@ -72,7 +72,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		{
 			// The keyModifier cast to Int32 keeps the boxed value aligned with the "I" signature
 			// slot.
-			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, (System.Int32) keyModifier});
+			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, keyModifier });
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 			if (guiDelay > FLEX_DEFAULT_GUI_ACTION_DELAY)
 			{
 				// The cast to int truncates fractional milliseconds: 0.3337 s sleeps 333 ms.
-				Transaction.Sleep((long)(int)(guiDelay * 1000));
+				Transaction.Sleep((int)(guiDelay * 1000));
 			}
 			else
 			{
@@ -96,7 +96,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		{
 			// Signature "Z" takes the boxed Boolean, then "L.String;" the key code; order must
 			// match the array.
-			InvokeProxyWithGuiDelay("changeFocus", "(ZL.String;)", new System.Object[]{(System.Boolean) shiftKey, keyCode});
+			InvokeProxyWithGuiDelay("changeFocus", "(ZL.String;)", new System.Object[]{ shiftKey, keyCode});
 		}
 		
 		public void  changeFocus(System.String keyCode)
@@ -134,7 +134,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 
 			if (guiDelay > FLEX_DEFAULT_GUI_ACTION_DELAY)
 			{
-				Transaction.Sleep((long)(int)(guiDelay * 1000));
+				Transaction.Sleep((int)(guiDelay * 1000));
 			}
 			else
 			{

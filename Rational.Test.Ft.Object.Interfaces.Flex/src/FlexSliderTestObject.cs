@@ -40,18 +40,18 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		public virtual void change(Rational.Test.Ft.Script.Subitem subitem , int thumbIndex)
 		{
 			// thumbIndex is boxed as Int32 to match the "I" signature entry.
-			InvokeProxyWithGuiDelay("change", "(L.script.Subitem;I)", new System.Object[]{subitem, (System.Int32) thumbIndex});
+			InvokeProxyWithGuiDelay("change", "(L.script.Subitem;I)", new System.Object[]{subitem, thumbIndex });
 		}
 
 		public virtual void change(Rational.Test.Ft.Script.Subitem subitem , int thumbIndex , System.String clickTarget)
 		{
-			InvokeProxyWithGuiDelay("change", "(L.script.Subitem;IL.String;)", new System.Object[]{subitem, (System.Int32) thumbIndex, clickTarget});
+			InvokeProxyWithGuiDelay("change", "(L.script.Subitem;IL.String;)", new System.Object[]{subitem, thumbIndex, clickTarget});
 		}
 
 		public virtual void change(Rational.Test.Ft.Script.Subitem subitem , int thumbIndex , System.String clickTarget , System.String triggerEvent)
 		{
 			// Signature order subitem, int, string, string must follow the array exactly.
-			InvokeProxyWithGuiDelay("change", "(L.script.Subitem;IL.String;L.String;)", new System.Object[]{subitem, (System.Int32) thumbIndex, clickTarget, triggerEvent});
+			InvokeProxyWithGuiDelay("change", "(L.script.Subitem;IL.String;L.String;)", new System.Object[]{subitem, thumbIndex, clickTarget, triggerEvent});
 		}
 
 	}

@@ -49,7 +49,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 
 		public virtual void inputKeys(System.String keyCode, int keyModifier)
 		{
-			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, (System.Int32) keyModifier});
+			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, keyModifier });
 		}
 		
 		public virtual void type(System.String keyCode)
@@ -60,7 +60,7 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 
 		public virtual void type(System.String keyCode, int keyModifier)
 		{
-			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, (System.Int32) keyModifier});
+			InvokeProxyWithGuiDelay("inputKeys", "(L.String;I)", new System.Object[]{keyCode, keyModifier });
 		}
 
 		public virtual void click()

@@ -732,14 +732,14 @@ namespace Rational.Test.Ft.Domain.PBWin32 {
 						}
 						else
 						{
-							retSubitem = new Cell(new Row((Subitem)new Name(rowname)), new Column(new Name(values[0])));
+							retSubitem = new Cell(new Row(new Name(rowname)), new Column(new Name(values[0])));
 						}
 					}
 					break;
 				
 				case BandType.Header:
 					if(!IsClickedInBlankBandArea(strbldrAtPointer.ToString()))
-						retSubitem = new Header((Subitem)new Name(values[0]));
+						retSubitem = new Header(new Name(values[0]));
 					break;
 
 				case BandType.Background:

@@ -270,7 +270,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 						values[i] = "";
 				}
 				else{
-					values[i] = ((string[])((string[])Data[nIndex]))[i];
+					values[i] = ((string[])Data[nIndex])[i];
 				}
 			}
 			return values;

@@ -200,7 +200,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
                type = ControlType.NONE;
 
             if ( FtDebug.DEBUG )
-                debug.Debug("ControlType = " + stype + " : " + (object) type);
+                debug.Debug("ControlType = " + stype + " : " + type);
         }
 
         /// <summary>
@@ -259,12 +259,12 @@ namespace Rational.Test.Ft.Domain.PBWin32
                      style = ColumnEditStyle.NONE;
 
                   if ( FtDebug.DEBUG )
-                     debug.Debug("It's a Column.. EditStyle = " + editStyleName + " : " + (object) style);
+                     debug.Debug("It's a Column.. EditStyle = " + editStyleName + " : " + style);
               }
               else
               {
                   if ( FtDebug.DEBUG )
-                      debug.Debug("Not A Column type = " + (object) type);
+                      debug.Debug("Not A Column type = " + type);
                   style = ColumnEditStyle.NONE;
               }
         }

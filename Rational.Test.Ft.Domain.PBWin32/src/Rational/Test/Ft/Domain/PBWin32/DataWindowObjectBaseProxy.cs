@@ -179,7 +179,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 
 		public override ProxyTestObject GetMappableParent ()
 		{
-			ProxyTestObject parentObj = domain.GetProxy (((IWinControl) theTestObject).Parent, channel);
+			ProxyTestObject parentObj = domain.GetProxy (theTestObject.Parent, channel);
 			if (FtDebug.DEBUG)
 				debug.Debug ("Mappable Parent = " + parentObj.GetObjectClassName () + 
 					string.Format (" dwo name = {0} style = {1}", dwo.Name, dwo.EditStyle) + " obj = " + theTestObject);

@@ -36,13 +36,13 @@ namespace Rational.Test.Ft.Domain.PBWin32
 
 		public PBTreeViewProxy ( PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestControl )
 			: base ( domain, channel, theTestControl ) {
-			HWND = ((IWinControl)theTestObject).HWND;
+			HWND = theTestObject.HWND;
 		}
 
 		
 		public override String GetDescriptiveName() 
 		{
-			return PBUtils.PBNGetObjectClassName(((IWinControl)theTestObject).HWND);
+			return PBUtils.PBNGetObjectClassName(theTestObject.HWND);
 		}
 
 		override protected Rectangle GetScrollBarSubitemRect( Subitem subitem )
@@ -107,7 +107,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			}
 			else if (item is List || item is Row)
 			{
-				IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+				IntPtr hWnd = theTestObject.HWND;
 				Subitem[] lstSubitems = null;
 				IntPtr hItem;
 
@@ -268,7 +268,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			Rational.Test.Ft.Sys.Graphical.Point iconSize;
 			iconSize.x = 0;
 			iconSize.y = 0;
-			bool flg = (IntPtr) imgList != IntPtr.Zero;
+			bool flg = imgList != IntPtr.Zero;
 			if (flg)
 			{
 				CommonControlLayer.ImageList_GetIconSize(imgList, ref iconSize.x, ref iconSize.y);

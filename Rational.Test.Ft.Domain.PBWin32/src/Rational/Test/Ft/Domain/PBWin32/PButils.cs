@@ -265,11 +265,11 @@ namespace Rational.Test.Ft.Domain.PBWin32
 				case (int)Units.Pixels:
 					if(axis==PBUnitAxis.X)
 					{
-						nResolutionInPBUnits =(int)nPBUnitsValue;
+						nResolutionInPBUnits = nPBUnitsValue;
 					}
 					else if(axis==PBUnitAxis.Y)
 					{
-						nResolutionInPBUnits =(int)nPBUnitsValue;
+						nResolutionInPBUnits = nPBUnitsValue;
 					}
 					break;
 				// Thousandths of an inch and hundredths of a millimetre are not converted and give

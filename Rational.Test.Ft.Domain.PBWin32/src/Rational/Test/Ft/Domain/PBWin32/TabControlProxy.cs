@@ -37,12 +37,12 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			
 		public TabControlProxy ( PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestControl )
 			: base ( domain, channel, theTestControl ) {
-			HWND = ((IWinControl)theTestObject).HWND;
+			HWND = theTestObject.HWND;
 		}
 		#region Datavp Functions
 
 		public override  String GetDescriptiveName ( ) {
-			return PBUtils.PBNGetObjectClassName(((IWinControl)theTestObject).HWND);
+			return PBUtils.PBNGetObjectClassName(theTestObject.HWND);
 		}
 
 		public override String GetRole()
@@ -242,14 +242,14 @@ namespace Rational.Test.Ft.Domain.PBWin32
 					{
 						String[] items = null;
 						items = GetItemList(ALL_ITEMS);
-						testData = new TestDataList ( new TestDataElementList ( (object[])items) );
+						testData = new TestDataList ( new TestDataElementList (items) );
 							break;
 					}
 				case TESTDATA_SELECTED:
 					{
 						String[] items = null;
 						items = GetItemList(SELECTED_ITEM);
-						testData = new TestDataList ( new TestDataElementList ( (object[])items) );
+						testData = new TestDataList ( new TestDataElementList (items) );
 							break;
 					}
 				default:

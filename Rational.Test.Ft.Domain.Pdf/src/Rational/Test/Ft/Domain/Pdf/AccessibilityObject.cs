@@ -493,7 +493,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			AccessibilityObject parentObject = this;
 
 			// Collect all parent names into a hashtable and use it for lookups
-			for(int i = 0; (parentObject = (AccessibilityObject)parentObject.GetParent()) != null ; ++i)
+			for(int i = 0; (parentObject = parentObject.GetParent()) != null ; ++i)
 			{
 				ParentLookup lookup = new ParentLookup();
 				lookup.Name = parentObject.Name;
@@ -694,9 +694,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 						// visible if its rectangle touches the screen. Any other state counts as
 						// visible outright.
 						bool onScreen = Screen.Get().GetScreenRectangle().IntersectsWith(this.Rectangle);
-						if(	(stateAsInt & (int)AccessibilityLayer.STATE_SYSTEM_INVISIBLE) == (int)AccessibilityLayer.STATE_SYSTEM_INVISIBLE ||
-							(stateAsInt & (int)AccessibilityLayer.STATE_SYSTEM_OFFSCREEN) == (int)AccessibilityLayer.STATE_SYSTEM_OFFSCREEN ||
-							(stateAsInt & (int)AccessibilityLayer.STATE_SYSTEM_UNAVAILABLE) == (int)AccessibilityLayer.STATE_SYSTEM_UNAVAILABLE )
+						if(	(stateAsInt & AccessibilityLayer.STATE_SYSTEM_INVISIBLE) == AccessibilityLayer.STATE_SYSTEM_INVISIBLE ||
+							(stateAsInt & AccessibilityLayer.STATE_SYSTEM_OFFSCREEN) == AccessibilityLayer.STATE_SYSTEM_OFFSCREEN ||
+							(stateAsInt & AccessibilityLayer.STATE_SYSTEM_UNAVAILABLE) == AccessibilityLayer.STATE_SYSTEM_UNAVAILABLE)
 							return onScreen;
 						else 
 							return true;
@@ -1299,7 +1299,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public void Close()
 		{
 			if(HasWindow)
-				Rational.Test.Ft.Sys.Graphical.Win32Layer.PostMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, (int)SysCommands.SC_CLOSE, 0);
+				Rational.Test.Ft.Sys.Graphical.Win32Layer.PostMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, SysCommands.SC_CLOSE, 0);
 		}
 
 		/// <summary>
@@ -1312,7 +1312,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if(IsTopLevelControl)
 					Win32Layer.ShowWindow(hWnd, (int)ShowWindowStyles.SW_SHOWMAXIMIZED);
 				else
-					Win32Layer.SendMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, (int)SysCommands.SC_MAXIMIZE, 0);
+					Win32Layer.SendMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, SysCommands.SC_MAXIMIZE, 0);
 		}
 
 		/// <summary>
@@ -1325,7 +1325,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if(IsTopLevelControl)
 					Win32Layer.ShowWindow(hWnd, (int)ShowWindowStyles.SW_MINIMIZE);
 				else
-					Win32Layer.SendMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, (int)SysCommands.SC_MINIMIZE, 0);
+					Win32Layer.SendMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, SysCommands.SC_MINIMIZE, 0);
 		}
 
 		/// <summary>
@@ -1338,7 +1338,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if(IsTopLevelControl)
                     Win32Layer.ShowWindow(hWnd, (int)ShowWindowStyles.SW_RESTORE);
 				else
-					Win32Layer.SendMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, (int)SysCommands.SC_RESTORE, 0);
+					Win32Layer.SendMessage(hWnd, (int)GeneralWindowMessages.WM_SYSCOMMAND, SysCommands.SC_RESTORE, 0);
 		}
 
 		/// <summary>
@@ -1466,7 +1466,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					{
 						int CarClipState = (int)fCarObj.GetProperty(".state");
 						int ClipState = (int) this.GetProperty(".state");
-						if (CarClipState == (int)AccessibilityLayer.STATE_SYSTEM_READONLY  && CarClipState == ClipState && Text == this.Text && Window == thisWindow )
+						if (CarClipState == AccessibilityLayer.STATE_SYSTEM_READONLY && CarClipState == ClipState && Text == this.Text && Window == thisWindow )
 							return true;
 					}
 					// Only do the above if the objects are not Unique, if they are Unique it will be a simple windows accessibility object
@@ -1769,7 +1769,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					{
 						string helpFile;
 						int topicId = accObj.get_accHelpTopic(out helpFile, id);
-						return  typeOfInfo == InfoType.INFO_HELPFILE ? helpFile : (object)topicId;
+						return  typeOfInfo == InfoType.INFO_HELPFILE ? helpFile : topicId;
 					}
 					case InfoType.INFO_KEYSHORTCUT:
 					{
@@ -2110,7 +2110,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if((string)ClassName == ".Text")
 				{
 					int state = (int)GetProperty(".state");
-					if(state == (int)AccessibilityLayer.STATE_SYSTEM_READONLY)
+					if(state == AccessibilityLayer.STATE_SYSTEM_READONLY)
 					{
 						string name = this.Text;
 						if(name != null && name != "")
@@ -2251,7 +2251,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <returns>the HWND associated with the IAccessible object or IntPtr.Zero.</returns>
 		private static object HwndProperty(AccessibilityObject obj)
 		{
-			return ((System.IntPtr)obj.GetWindow()).ToInt32();
+			return obj.GetWindow().ToInt32();
 		}
 
 		/// <summary>

@@ -46,7 +46,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <returns></returns>
         protected override ArrayList GetActionArgs(Point point)
         {
-            IntPtr hwnd = ((IWinControl)theTestObject).GetWindow();
+            IntPtr hwnd = theTestObject.GetWindow();
             ArrayList args = new ArrayList(3);
             // The recorded argument is the point in client coordinates of the control's window.
             // GetScreenPoint(Point) maps it back to the screen with ClientToScreen.
@@ -142,7 +142,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             {
                 // Paging the horizontal scrollbar to the left is about the best we can do
                 // in trying to scroll the window so as to view the item.
-                Win32Layer.SendMessage(((IWinControl)theTestObject).HWND, WinMessages.WM_HSCROLL, 2, 0);
+                Win32Layer.SendMessage(theTestObject.HWND, WinMessages.WM_HSCROLL, 2, 0);
             }
         }
 
@@ -225,7 +225,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             Rational.Test.Ft.Sys.Graphical.Point point;
             point.x = pt.X;
             point.y = pt.Y;
-            Win32Layer.ClientToScreen(((IWinControl)theTestObject).GetWindow(), ref point);
+            Win32Layer.ClientToScreen(theTestObject.GetWindow(), ref point);
             return new Point(point.x, point.y);
         }
 
@@ -239,7 +239,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             // Returns (0, 0) when there is no handle or the conversion fails, which cannot be told
             // apart from a real client origin.
             Point clientPoint = Point.Empty;
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
 
             // Convert the screenPoint to client coordinates, if we have a handle.
             if (hWnd != IntPtr.Zero)
@@ -267,7 +267,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             // If the x,y point isn't specified, use the center point of the object.
             if (null == clickPoint)
             {
-                Rectangle r = ((IWinControl)theTestObject).Rectangle;
+                Rectangle r = theTestObject.Rectangle;
                 clickPoint = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
             }
             return clickPoint;
@@ -559,7 +559,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         {
             // Every bit of the mask must be set. A multi-bit mask with only some bits present
             // gives false, and a style of 0 always gives true.
-            IntPtr hwnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hwnd = theTestObject.HWND;
             long windowStyles = Win32Layer.GetWindowLongPtr(hwnd, GetWindowLong.GWL_STYLE);
             return style == (windowStyles & style);
         }
@@ -575,7 +575,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         public bool HasStyleEx(int style)
         {
             // Same all-bits rule as HasStyle, applied to the extended style word.
-            IntPtr hwnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hwnd = theTestObject.HWND;
             long windowStyles = Win32Layer.GetWindowLongPtr(hwnd, GetWindowLong.GWL_EXSTYLE);
             return style == (windowStyles & style);
         }
@@ -585,7 +585,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// </summary>
         public virtual Rectangle GetClientRectangle()
         {
-            IntPtr hwnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hwnd = theTestObject.HWND;
             Rectangle clientRc = Rectangle.Empty;
 
             Rect rc = new Rect();

@@ -14,7 +14,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		}
 		protected override System.Collections.ArrayList GetActionArgs(System.Drawing.Point point)
 		{
-            System.IntPtr hWnd = ((IWinControl) this.theTestObject).HWND;
+            System.IntPtr hWnd = theTestObject.HWND;
             System.Collections.ArrayList args = null;
 			System.Drawing.Rectangle calendarRectangle = GetCalendarScreenRectangle(hWnd);
 			if (!calendarRectangle.IsEmpty)

@@ -105,7 +105,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             // If the x,y point isn't specified, use the center point of the object.
             if (null == clickPoint)
             {
-                Rectangle r = ((IWinControl)theTestObject).Rectangle;
+                Rectangle r = theTestObject.Rectangle;
                 clickPoint = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
             }
             return clickPoint;
@@ -268,7 +268,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <param name="cell">his cell.</param>		
         public virtual object GetCellScreenRectangle(Cell cell)
         {
-            IntPtr window = ((IWinControl)theTestObject).HWND;
+            IntPtr window = theTestObject.HWND;
 
             object rectObj = null;
 

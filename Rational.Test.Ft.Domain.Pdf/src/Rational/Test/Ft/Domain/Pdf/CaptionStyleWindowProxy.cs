@@ -94,7 +94,7 @@ public class CaptionStyleWindowProxy : SubitemProxy, IFrame, IGraphical
 	/// <returns>The Window corresponding to this proxy.</returns>
 	protected TopLevelWindow GetWindow()
 	{
-		return new TopLevelWindow((long)((IWinControl)theTestObject).HWND);
+		return new TopLevelWindow((long)theTestObject.HWND);
 	}
 
 	/// <summary>
@@ -144,7 +144,7 @@ public class CaptionStyleWindowProxy : SubitemProxy, IFrame, IGraphical
 
 	public bool IsIconified()
 	{
-		return ((IWinControl)theTestObject).IsIconified;
+		return theTestObject.IsIconified;
 	}
 
 	/// <summary>

@@ -103,7 +103,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <returns>The automation name for the test object.</returns>
         public override string GetDescriptiveName()
         {
-            string classname = ((IWinControl)theTestObject).ClassName.ToString(); ;
+            string classname = theTestObject.ClassName.ToString(); ;
             if (null != classname)
             {
                 // A combo box reports a fixed descriptive name, compared without regard to case.
@@ -111,7 +111,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                 if (classname.ToLower().Equals(".Combobox".ToLower()))
                     return "ComboListBox";
             }
-            return ProxyUtilities.GetIdentifier(((IWinControl)theTestObject).GetUsableName(), 128);
+            return ProxyUtilities.GetIdentifier(theTestObject.GetUsableName(), 128);
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <returns>The visible text.</returns>
         public virtual string GetVisibleTextThruAssociatedHwnd()
         {
-            IWinControl w32obj = (IWinControl)theTestObject;
+            IWinControl w32obj = theTestObject;
             string visibleText = null;
 
             // Get the AccessibilityObject for this window

@@ -14,11 +14,11 @@ public override string GetTestObjectClassName(){return "GuiTestObject";}/// <sum
 /// Indicates whether this window is showing.
 /// </summary>
 /// <returns>whether this window is showing</returns>
-public bool IsShowing(){return ((IWinControl)this.theTestObject).Visible;}/// <summary>
+public bool IsShowing(){return theTestObject.Visible;}/// <summary>
 /// Indicates whether this window is enabled.
 /// </summary>
 /// <returns>whether this window is enabled</returns>
-public bool IsEnabled(){return ((IWinControl)this.theTestObject).Enabled;}/// <summary>
+public bool IsEnabled(){return theTestObject.Enabled;}/// <summary>
 /// Indicates whether this object is opaque.
 /// 
 /// opaque is DEFINED to be true for MS Windows.
@@ -28,17 +28,17 @@ public bool IsOpaque(){return true;}/// <summary>
 /// Indicates whether this window has focus.
 /// </summary>
 /// <returns>true if this window has focus</returns>
-public bool HasFocus(){return ((IWinControl)this.theTestObject).HasFocus;}/// <summary>
+public bool HasFocus(){return theTestObject.HasFocus;}/// <summary>
 /// Indicates whether the given point is within this object's display area.
 /// </summary>
 /// <param name="pt">the screen-based point to check</param>
 /// <returns>whether the given point is within this object's display</returns>
-public override bool IsPointInObject(Point pt){return ((IWinControl)this.theTestObject).Rectangle.Contains(pt);}/// <summary>
+public override bool IsPointInObject(Point pt){return theTestObject.Rectangle.Contains(pt);}/// <summary>
 /// Returns the object which is visible at the given (screen) point.
 /// </summary>
 /// <param name="pt">screen-based point</param>
 /// <returns>object at point or null if not found</returns>
-public virtual object GetChildAtPoint(Point pt) {ProxyTestObject proxy = null;IWinControl temp = (IWinControl) theTestObject;do {int appProcID = 0; 
+public virtual object GetChildAtPoint(Point pt) {ProxyTestObject proxy = null;IWinControl temp = theTestObject; do {int appProcID = 0; 
 // Walks down from this control one child at a time until a proxy that should be mapped is reached.
 // Each pass records the current window's process id so that a child owned by another process can
 // be handed to a cross-domain proxy rather than a local one. If a pass finds no window child, the
@@ -71,7 +71,7 @@ if (proxy == null) {debug.Warning(" no proxy for child: " + temp, new object[0])
 /// </summary>
 /// <param name="pt">a point relative to this <code>Proxy</code></param>
 /// <returns>the child at <code>pt</code> or null</returns>
-public object GetChildAtPointInternal(Point pt) {IWinControl frontmost = ((IWinControl)theTestObject).GetChildAtPoint(pt);if (frontmost == null)
+public object GetChildAtPointInternal(Point pt) {IWinControl frontmost = theTestObject.GetChildAtPoint(pt);if (frontmost == null)
 return null;return domain.GetProxy(frontmost, channel);}/// <summary>
 /// Returns the rectangle describing this object in screen coordinates.
 /// </summary>
@@ -82,7 +82,7 @@ return null;return domain.GetProxy(frontmost, channel);}/// <summary>
 /// <returns>rectangular screen coordinates</returns>
 public virtual Rectangle GetScreenRectangle(){
 // Values are in screen coordinates and are not clipped by any parent.
-return ((IWinControl)this.theTestObject).Rectangle;}/// <summary> Returns the rectangle describing the portion of this object visible on the
+return theTestObject.Rectangle;}/// <summary> Returns the rectangle describing the portion of this object visible on the
 /// screen in screen coordinates.
 /// <p>
 /// For example, if this object is 100 pixels wide by 100 pixels high, but half 
@@ -389,13 +389,13 @@ private bool IsTopWindowEvent(ProxyTestObject childAtPoint) {IWinControl win = (
 /// </summary>
 /// <param name="screenPt">screen point</param>
 /// <returns>true if non client object under point is top window non client object</returns>
-private bool IsTopWindowNCEvent(Point screenPt) {bool result = false;if (((IWinControl) theTestObject).HWND != IntPtr.Zero) {Win32Layer.NonClientObject non = GetNonClientObject(screenPt);switch (non) {case Win32Layer.NonClientObject.HTCAPTION:case Win32Layer.NonClientObject.HTSIZE:case Win32Layer.NonClientObject.HTBOTTOM:case Win32Layer.NonClientObject.HTBOTTOMLEFT:case Win32Layer.NonClientObject.HTBOTTOMRIGHT:case Win32Layer.NonClientObject.HTLEFT:case Win32Layer.NonClientObject.HTRIGHT:case Win32Layer.NonClientObject.HTTOP:case Win32Layer.NonClientObject.HTTOPLEFT: 
+private bool IsTopWindowNCEvent(Point screenPt) {bool result = false;if (theTestObject.HWND != IntPtr.Zero) {Win32Layer.NonClientObject non = GetNonClientObject(screenPt);switch (non) {case Win32Layer.NonClientObject.HTCAPTION:case Win32Layer.NonClientObject.HTSIZE:case Win32Layer.NonClientObject.HTBOTTOM:case Win32Layer.NonClientObject.HTBOTTOMLEFT:case Win32Layer.NonClientObject.HTBOTTOMRIGHT:case Win32Layer.NonClientObject.HTLEFT:case Win32Layer.NonClientObject.HTRIGHT:case Win32Layer.NonClientObject.HTTOP:case Win32Layer.NonClientObject.HTTOPLEFT: 
 case Win32Layer.NonClientObject.HTTOPRIGHT:result = true; break;default:result = false; break;}}return result;}/// <summary>
 /// Method computes non client object by screen point.
 /// </summary>
 /// <param name="screenPt">screen point</param>
 /// <returns>non client object that corresponds to the passed point</returns>
-protected Win32Layer.NonClientObject GetNonClientObject(Point screenPt) {if (((IWinControl) theTestObject).HWND == IntPtr.Zero) return default(Win32Layer.NonClientObject);return (Win32Layer.NonClientObject) Win32Layer.SendMessage(((IWinControl) theTestObject).HWND,
+protected Win32Layer.NonClientObject GetNonClientObject(Point screenPt) {if (theTestObject.HWND == IntPtr.Zero) return default(Win32Layer.NonClientObject);return (Win32Layer.NonClientObject) Win32Layer.SendMessage(theTestObject.HWND,
 Win32Layer.WM_NCHITTEST, 0, screenPt.X + (screenPt.Y << 16));}/// <summary>
 /// Method that returns arguments for default action 'win:mouseLeftClick' on
 /// this proxy.
@@ -421,7 +421,7 @@ pt = new Point(pt.X, r.Bottom + 1);break;default:throw new UnableToPerformAction
 /// </summary>
 /// <param name="vertical">is scroll bar vertical</param>
 /// <returns>non client scroll bar</returns>
-protected virtual NCScrollBar GetNCScrollBar(bool vertical) {return new NCScrollBar((IWinControl) theTestObject, vertical);}/// <summary>
+protected virtual NCScrollBar GetNCScrollBar(bool vertical) {return new NCScrollBar(theTestObject, vertical);}/// <summary>
 /// Method computes non client subobject that corresponds to the passed screen point.
 /// </summary>
 /// <param name="screenPt">screen point</param>

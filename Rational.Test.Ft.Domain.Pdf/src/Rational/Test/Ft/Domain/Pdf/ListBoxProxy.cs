@@ -320,13 +320,13 @@ namespace Rational.Test.Ft.Domain.Pdf
 			string strText = string.Empty;
 			// A length of 0 or less leaves the result as the empty string, so callers never get
 			// null from this method.
-			int len = Win32Layer.SendMessage(hWnd, 0x18a, (Int32) itemIndex, 0);
+			int len = Win32Layer.SendMessage(hWnd, 0x18a, itemIndex, 0);
 			if ( len > 0)
 			{
 				// Reserves one more character than the reported length to leave room for the
 				// terminator.
-				StringBuilder buffer =new StringBuilder((int) len + 1);
-				len = Win32Layer.LBGetText(hWnd, 0x189, (Int32)itemIndex, buffer);
+				StringBuilder buffer =new StringBuilder(len + 1);
+				len = Win32Layer.LBGetText(hWnd, 0x189, itemIndex, buffer);
 				strText = buffer.ToString();
 			}
 			return strText;

@@ -66,7 +66,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public override object GetChildAtPoint(Point pt)
 		{
 			object obj = null;
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// Children are reported only when labels are editable; a cell that has no child of its
 			// own at the point gives null, so the list view itself handles the point.
@@ -94,7 +94,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		protected override object GetSubitemRectangle(Subitem item)
 		{
 			object obj = null;
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			if (item is Location)
 			{
@@ -179,7 +179,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// 1. get "Row" index
 			if (item is Text)
 			{
-				rowIndex = GetRowIndex(hWnd, new Row((Subitem)(Text)item));
+				rowIndex = GetRowIndex(hWnd, new Row((Text)item));
 			}
 			else if (item is Index)
 			{
@@ -526,7 +526,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		public override Rectangle GetClientRectangle()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			Rectangle clientRect = Rectangle.Empty;
 			Rational.Test.Ft.Sys.Graphical.Rect rect = new Rational.Test.Ft.Sys.Graphical.Rect();
@@ -571,7 +571,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		protected override ArrayList GetActionArgs(Point point)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			ArrayList args = null;
 
 			// For the window has scroll bar, the argument would be parameterizd with the scroll
@@ -611,7 +611,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if (lvHitTestInfo.item > -1 && (lvHitTestInfo.flags & LVHT_ONITEM) == lvHitTestInfo.flags)
 				{
 					string strRow = GetItemText(hWnd, lvHitTestInfo.item, 0);
-					row = GetSubitemArg(hWnd, (int)lvHitTestInfo.item, strRow, true);
+					row = GetSubitemArg(hWnd, lvHitTestInfo.item, strRow, true);
 				}
 
 
@@ -622,8 +622,8 @@ namespace Rational.Test.Ft.Domain.Pdf
 					hHeader = (IntPtr)Win32Layer.SendMessage(hWnd, Win32Layer.LVM_GETHEADER, 0, 0);
 					if (hHeader != IntPtr.Zero)
 					{
-						string strCol = GetColumnText(hWnd, (int)lvHitTestInfo.subItem);
-						col = GetSubitemArg(hWnd, (int)lvHitTestInfo.subItem, strCol, false);
+						string strCol = GetColumnText(hWnd, lvHitTestInfo.subItem);
+						col = GetSubitemArg(hWnd, lvHitTestInfo.subItem, strCol, false);
 
 						// if hit on header area, ignore row
 						Rational.Test.Ft.Sys.Graphical.HeaderLayer.HeaderHitTestInfo hdHitTestInfo = new Rational.Test.Ft.Sys.Graphical.HeaderLayer.HeaderHitTestInfo();
@@ -668,7 +668,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				// now, StateImage item found. To return "row" => Location, rather than HitTest.FLAG.
 				if (row != null && lvHitTestInfo.flags == LVHT_ONITEMSTATEICON)
 				{
-					subitem = new List(subitem, (Subitem)(Location.GetCheckbox()));
+					subitem = new List(subitem, Location.GetCheckbox());
 				}
 
 				// convert to Subitem if subitem can be determined
@@ -749,7 +749,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		// return the item count of ListView
 		private int GetItemCount()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// get itemCount
 			int itemCount = 0;
@@ -791,7 +791,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		// RProxy interface method, used to get the value of a property at the specified path
 		public override object GetProperty(String propertyName)
 		{			
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			object result = null;
 			if (propertyName.Equals(PROPERTY_ITEMCOUNT))
@@ -833,7 +833,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		public override Hashtable GetTestDataTypes()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			Hashtable result = new HashtableEx();
 			result.Add(TESTDATA_LISTVIEW,	TESTDATA_CONTENTS_DESCRIPTION);
@@ -872,7 +872,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		private ITestData CreateTestData(String type, String description)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			if (ListViewLayer.IsViewStyle(hWnd, ListViewLayer.LVS_REPORT))
 			{
@@ -895,7 +895,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		private String[] GetItemList(String type, int maxRows)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			string[] list = null;
 
@@ -968,7 +968,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		private int[] GetItemListIndexes(String type, int maxRows)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			int[] list = null;
 
@@ -1034,7 +1034,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		private ITestDataTable CreateTestDataTable(String type, String description)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			TestDataTable testDataTable = new TestDataTable("ListView Details", description, type);
 
@@ -1149,7 +1149,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		public override void SetState(Rational.Test.Ft.Script.Action action, Subitem start, Subitem end)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// convert subitems
 			object pt		= null;
@@ -1278,7 +1278,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			int index = -1;
 
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// default subitems
 			// Text or Index
@@ -1310,7 +1310,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			int index = -1;
 
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// client coord
 			ListViewLayer.ListViewHitTestInfo lvHitTestInfo = new ListViewLayer.ListViewHitTestInfo();
@@ -1447,7 +1447,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		public override MethodSpecification GetDataDrivableCommand()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			return null;
 		}
@@ -1460,7 +1460,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <param name="item"></param>
 		public void Select(string item)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// A name that matches no row is reported as not found instead of reaching Click.
 			int rowIndex = GetRowIndex(hWnd, new Row(new Text(item)));
@@ -1478,7 +1478,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// <param name="item"></param>
 		public void Select(int item)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			try
 			{

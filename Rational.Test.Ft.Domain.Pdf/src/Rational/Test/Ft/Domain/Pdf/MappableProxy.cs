@@ -311,7 +311,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                 //check if both points are in the scrollbar
                 if (IsPointWithinScrollBar(firstPoint) && IsPointWithinScrollBar(nthPoint)) {
                     //adjust nthPoint so that it's relative to the scrollbar instead of the parent
-                    Rectangle nchostRect = ((GuiProxy)((GuiProxy) firstChild.GetParent())).GetScreenRectangle();
+                    Rectangle nchostRect = ((GuiProxy)firstChild.GetParent()).GetScreenRectangle();
                     Point adjustedPoint = new Point(nthPoint.X - nchostRect.Left, nthPoint.Y - nchostRect.Top);
                     WinProxy.debug.Verbose(GetType().FullName + ".setDrag - about to call SetActionMethodSpecification()", new object[0]);
                     currentMethod = "drag";
@@ -768,7 +768,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
         protected virtual Point ScreenToClient(Point point) {
             Point clientPoint = Point.Empty;
-            IntPtr windowHandle = ((IWinControl)theTestObject).GetWindow();
+            IntPtr windowHandle = theTestObject.GetWindow();
             // Without a window handle, or when the Win32 call fails, Point.Empty comes back.
             // Callers cannot tell that apart from a real (0,0).
             if (windowHandle != IntPtr.Zero) {
@@ -784,7 +784,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         }
         protected virtual Point ClientToScreen(Point point) {
             Point screenPoint = Point.Empty;
-            IntPtr windowHandle = ((IWinControl)theTestObject).GetWindow();
+            IntPtr windowHandle = theTestObject.GetWindow();
             // As in ScreenToClient, failure or no handle yields Point.Empty.
             if (windowHandle != IntPtr.Zero) {
                 Rational.Test.Ft.Sys.Graphical.Point p = new Rational.Test.Ft.Sys.Graphical.Point();

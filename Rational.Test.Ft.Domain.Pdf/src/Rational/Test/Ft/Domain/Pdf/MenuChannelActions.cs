@@ -918,8 +918,8 @@ namespace Rational.Test.Ft.Domain.Pdf {
 						for (int i = 0; i < children.Length; i++) {
 							if (children[i] is MenuitemProxy) {
 								new GetTestDataAction("",(MenuitemProxy) children[i]);
-								if (GetNameOrClass((MenuCommon) ((MenuitemProxy) children[i])) == GetNameOrClass() &&
-									GetScreenRectangle((GuiProxy)(((MenuitemProxy) children[i]))) == GetScreenRectangle())  {
+								if (GetNameOrClass((MenuitemProxy)children[i]) == GetNameOrClass() &&
+									GetScreenRectangle(((MenuitemProxy)children[i])) == GetScreenRectangle())  {
 									item = i;
 									break;
 								}

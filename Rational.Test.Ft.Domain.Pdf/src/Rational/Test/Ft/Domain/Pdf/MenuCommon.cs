@@ -556,7 +556,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			{
 				// For a null argument the handle comes from this object, then from the nearest
 				// ancestor that has one.
-				hWnd = ((IWinControl) this.theTestObject).HWND;
+				hWnd = theTestObject.HWND;
 				if (hWnd == IntPtr.Zero)
 				{
 					parent = (WinProxy) GetParent();
@@ -1222,7 +1222,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				items = new string[itemCount] ;
 				for (int i = 0 ; i < itemCount ; ++i)
 				{
-                    items[i] = (string)MenuBarLayer.GetMenuItemText(hMenu, (uint)i, true);
+                    items[i] = MenuBarLayer.GetMenuItemText(hMenu, (uint)i, true);
 				}
 			}
 			return items;

@@ -81,7 +81,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                                 ++cnt;
                                 if ( cnt == text_index )
                                 {
-                                    foundItem = (ProxyTestObject)children[othw];
+                                    foundItem = children[othw];
                                     break;
                                 }
                             }
@@ -354,8 +354,8 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			ITestData returnValue = null;
 			// name and role are read but not used in building the result.
-			String name =  ((IWinControl) theTestObject).Name;
-			object role = ((IWinControl) theTestObject).AccessibleRole;
+			String name = theTestObject.Name;
+			object role = theTestObject.AccessibleRole;
 
 			switch (testDataType) 
 			{

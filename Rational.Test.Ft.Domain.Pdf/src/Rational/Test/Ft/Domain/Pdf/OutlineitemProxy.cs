@@ -50,7 +50,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         {
             ITestData testData = null;
             
-            String name = ((IWinControl)theTestObject).Name;
+            String name = theTestObject.Name;
             switch (testDataType)
             {
                 case TESTDATA_TEXT:

@@ -44,7 +44,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <returns></returns>
 		public override ProxyTestObject[] GetChildren()
 		{
-			IWinControl thisWinControl = (IWinControl)theTestObject;
+			IWinControl thisWinControl = theTestObject;
 			IntPtr hwnd = thisWinControl.GetWindow();
 			// Only the first matching descendant is used. The returned ArrayList is assumed
 			// non-null.
@@ -54,7 +54,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			{
 				IWinControl thisWin32Obj = new Win32Object( (IntPtr)l[0] );
                 // A null channel is passed, unlike the other proxies in this domain.
-                ProxyTestObject thisProxyTestObj = this.domain.GetProxy((object)thisWin32Obj,null);
+                ProxyTestObject thisProxyTestObj = this.domain.GetProxy(thisWin32Obj, null);
 
                 ProxyTestObject[] retVal = new ProxyTestObject[1];
                 retVal[0]= thisProxyTestObj;

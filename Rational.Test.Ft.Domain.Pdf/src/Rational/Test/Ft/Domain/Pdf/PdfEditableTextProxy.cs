@@ -62,10 +62,10 @@ namespace Rational.Test.Ft.Domain.Pdf
 			switch (testDataType) 
 			{
 				case TESTDATA_ENTERED_TEXT:
-					val = ((IWinControl) theTestObject).Text;
+					val = theTestObject.Text;
 					break;
 				case TESTDATA_TEXTBOX_NAME:
-					val = ((IWinControl) theTestObject).Name;
+					val = theTestObject.Name;
 					break;
 			}
 

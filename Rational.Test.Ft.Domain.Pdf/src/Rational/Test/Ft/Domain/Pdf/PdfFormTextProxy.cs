@@ -32,7 +32,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
         public override void ProcessMouseEvent(IMouseActionInfo action)
         {
-            IWinControl theNeighbor = ((IWinControl)this.theTestObject);
+            IWinControl theNeighbor = theTestObject;
 
             String theName = theNeighbor.Name;
             String theText = theNeighbor.Text;
@@ -58,7 +58,7 @@ namespace Rational.Test.Ft.Domain.Pdf
          public override ProxyTestObject GetVisualTopParent()
         {
 
-            IWinControl theNeighbor = ((IWinControl)this.theTestObject);
+            IWinControl theNeighbor = theTestObject;
 
             String theName = theNeighbor.Name;
             String theText = theNeighbor.Text;

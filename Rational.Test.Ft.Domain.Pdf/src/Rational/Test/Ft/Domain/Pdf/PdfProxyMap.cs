@@ -174,7 +174,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// they change a lot; only controls are reused from the registry.
 			ProxyTestObject proxy = null;
 			if(!isPDFContent(theTestObject))
-				proxy = (ProxyTestObject) registeredObjects.FindObject(theTestObject);
+				proxy = registeredObjects.FindObject(theTestObject);
 			if(proxy != null)
 				return proxy;
 
@@ -193,7 +193,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				// A malformed type name, for example a non-numeric window class type, makes the
 				// parse throw; that is treated as no mapping.
 				try {
-					type  = GetControlProxyType((String) theTestObject.ControlTypeName);
+					type  = GetControlProxyType(theTestObject.ControlTypeName);
 				} catch(Exception) {
 					type = null;
 				}
@@ -335,7 +335,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if( all[0].Length == 0 ) {
 					proxyClass 	= FilterClassNameAndStyles(all[1]);
 				} else {
-					Type retValue = FilterClassNameAndStyles((String)all[1]);
+					Type retValue = FilterClassNameAndStyles(all[1]);
 					proxyClass	= retValue;
 					if(retValue == null) {
 						// Only reached when the class part matched nothing. A non-numeric role

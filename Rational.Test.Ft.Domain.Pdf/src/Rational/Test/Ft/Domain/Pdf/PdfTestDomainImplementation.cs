@@ -227,7 +227,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 							// The Static window must be in the reader process, contain the point
 							// and have ".pdf" in its name.
 							if(staticCtrl.Rectangle.Contains( pt) ) {
-								String  controlName = (String) staticCtrl.Name;
+								String  controlName = staticCtrl.Name;
 								String  toFind = controlName==null?"":controlName.ToLower();
 								if(toFind.IndexOf(".pdf") != -1) {
 									IChannel domainFTInterface = GetUsableChannel(staticCtrl.GetWindow());
@@ -298,7 +298,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public override ProxyTestObject GetProxy(object theObject) {
 			// Asking for the domain itself returns the domain proxy, not a control proxy.
 			if(theObject != this)
-				return GetProxy(theObject , (IChannel) null);
+				return GetProxy(theObject , null);
 			else
 				return GetDomainProxy();
 		}
@@ -374,7 +374,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			else if(control is Accessibility.IAccessible) {
 				// The IAccessible goes in as the second argument, with no parent and zero window
 				// handles.
-				winControl = new AccessibilityObject((Accessibility.IAccessible)null,control,IntPtr.Zero,IntPtr.Zero);
+				winControl = new AccessibilityObject(null, control,IntPtr.Zero,IntPtr.Zero);
 			} else if(control is IWinControl)
 				winControl = (IWinControl)control;
 																											

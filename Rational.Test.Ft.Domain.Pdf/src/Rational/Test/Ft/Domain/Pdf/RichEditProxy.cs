@@ -32,7 +32,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// </summary>
         public override object GetProperty(string propertyName)
         {
-            IntPtr hwnd = ((IWinControl)base.theTestObject).HWND;
+            IntPtr hwnd = theTestObject.HWND;
 
             if (propertyName.Equals(PropertyNames.PROPERTY_FONT))
             {
@@ -64,7 +64,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
         public override ITestData GetTestData(string testDataType)
         {
-            IntPtr hwnd = ((IWinControl)base.theTestObject).HWND;
+            IntPtr hwnd = theTestObject.HWND;
             ITestData result = null;
 
             switch (testDataType)

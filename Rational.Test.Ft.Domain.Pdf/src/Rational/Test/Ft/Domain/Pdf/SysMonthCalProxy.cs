@@ -57,7 +57,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		public override string GetTestObjectClassName()
 		{
-			if (((IWinControl)theTestObject).IsPopup)
+			if (theTestObject.IsPopup)
 			{
 				return "TopLevelSubitemTestObject";
 			}
@@ -73,7 +73,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		protected override ArrayList GetActionArgs(Point point)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			ArrayList actionArgs = null;
 			actionArgs = base.GetActionArgs(point); // this just puts the point in the arraylist
 			
@@ -289,7 +289,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		public override object GetCellScreenRectangle(Cell cell)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			object rectangle = null;
 			Rectangle cellRectangle = Rectangle.Empty;
             
@@ -515,7 +515,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public object GetLocationScreenRectangle(Location location)
 		{
 			object rectangle = null;
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			object obj = GetLocationRectangle(hWnd, location);
             
 			if (obj is Rectangle)
@@ -860,7 +860,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public object GetDateScreenRectangle(Date date)
 		{
 			object rectangle = null;
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			object obj = GetDateRectangle(hWnd, date);
             
 			if (obj is Rectangle)
@@ -934,7 +934,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		public override object GetProperty(string propertyName)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			object property = null;
 
 			if (!IsMultiSelect() && (propertyName.Equals(PROPERTY_DATE) || propertyName.Equals(PropertyNames.PROPERTY_TEXT)))
@@ -942,7 +942,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 				SYSTEMTIME selectedDate = new SYSTEMTIME();
 				if (CalendarLayer.GetCurrentSelectedDate(hWnd, ref selectedDate) != 0)
 				{
-					DateTime ssDate = new DateTime((int)selectedDate.wYear, (int)selectedDate.wMonth, (int)selectedDate.wDay, 0, 0, 0);
+					DateTime ssDate = new DateTime(selectedDate.wYear, selectedDate.wMonth, selectedDate.wDay, 0, 0, 0);
 					
 						property = ssDate.ToLongDateString();
 					
@@ -956,9 +956,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 					if (CalendarLayer.GetSelectedDateRange(hWnd, dateRange) != 0)
 					{
 						DateTime ssDate = new DateTime(
-							(int)dateRange[0].wYear,
-							(int)dateRange[0].wMonth,
-							(int)dateRange[0].wDay,
+                            dateRange[0].wYear,
+                            dateRange[0].wMonth,
+                            dateRange[0].wDay,
 							0, 0, 0);
 						
 						property = ssDate.ToLongDateString();
@@ -970,9 +970,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 					if (CalendarLayer.GetSelectedDateRange(hWnd, dateRange) != 0)
 					{
 						DateTime ssDate = new DateTime(
-							(int)dateRange[1].wYear,
-							(int)dateRange[1].wMonth,
-							(int)dateRange[1].wDay,
+                            dateRange[1].wYear,
+                            dateRange[1].wMonth,
+                            dateRange[1].wDay,
 							0, 0, 0);
 						
 						property = ssDate.ToLongDateString();
@@ -1009,12 +1009,12 @@ namespace Rational.Test.Ft.Domain.Pdf
 					// not null, so verification points compare it as text.
 					if (propertyName.Equals(PROPERTY_DATE_MIN) && ((flags & 0x0001) == 0x0001))
 					{
-						dTime = new DateTime((int)rgDateRanges[0].wYear, (int)rgDateRanges[0].wMonth, (int)rgDateRanges[0].wDay, 0, 0, 0);
+						dTime = new DateTime(rgDateRanges[0].wYear, rgDateRanges[0].wMonth, rgDateRanges[0].wDay, 0, 0, 0);
 						property = dTime.ToLongDateString();
 					}
 					else if (propertyName.Equals(PROPERTY_DATE_MAX) && ((flags & 0x0002) == 0x0002))
 					{
-						dTime = new DateTime((int)rgDateRanges[1].wYear, (int)rgDateRanges[1].wMonth, (int)rgDateRanges[1].wDay, 0, 0, 0);
+						dTime = new DateTime(rgDateRanges[1].wYear, rgDateRanges[1].wMonth, rgDateRanges[1].wDay, 0, 0, 0);
 						property = dTime.ToLongDateString();
 					}
 					else
@@ -1028,7 +1028,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					if (CalendarLayer.GetToday(hWnd, ref monthCalToday) != 0)
 					{
 						DateTime dTime;
-						dTime = new DateTime((int)monthCalToday.wYear, (int)monthCalToday.wMonth, (int)monthCalToday.wDay, 0, 0, 0);
+						dTime = new DateTime(monthCalToday.wYear, monthCalToday.wMonth, monthCalToday.wDay, 0, 0, 0);
 						property = dTime.ToLongDateString();
 					}
 				}
@@ -1052,7 +1052,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		public override Hashtable GetProperties()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			Hashtable properties = base.GetProperties();
             
 			if (!IsMultiSelect())
@@ -1115,7 +1115,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		public override void SetState(Action action, Subitem start, Subitem end)
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			if (action.IsSelect())
 			{
@@ -1194,7 +1194,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		private bool IsMultiSelect()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			long style = Win32Layer.GetWindowLongPtr(hWnd, GetWindowLong.GWL_STYLE);
             
 			return (((style & CalendarLayer.MCS_MULTISELECT)) == CalendarLayer.MCS_MULTISELECT);
@@ -1202,7 +1202,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 		private bool HasTodayLink()
 		{
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			long style = Win32Layer.GetWindowLongPtr(hWnd, GetWindowLong.GWL_STYLE);
 
 			return (((style & CalendarLayer.MCS_NOTODAY)) != CalendarLayer.MCS_NOTODAY);
@@ -1211,7 +1211,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		public override ITestData GetTestData(string testDataType)
 		{
 			ITestData testData = null;
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			switch (testDataType)
 			{
 				case TESTDATA_SELECTED:
@@ -1219,7 +1219,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 					SYSTEMTIME selectedDate = new SYSTEMTIME();
 					if (CalendarLayer.GetCurrentSelectedDate(hWnd, ref selectedDate) != 0)
 					{
-						DateTime dTime = new DateTime((int)selectedDate.wYear, (int)selectedDate.wMonth, (int)selectedDate.wDay, 0, 0, 0);
+						DateTime dTime = new DateTime(selectedDate.wYear, selectedDate.wMonth, selectedDate.wDay, 0, 0, 0);
 						testData = new TestDataText(dTime.ToLongDateString());
 					}
 					
@@ -1234,9 +1234,9 @@ namespace Rational.Test.Ft.Domain.Pdf
 					if (CalendarLayer.GetSelectedDateRange(hWnd, range) != 0)
 					{
 						MaskedPropertySet maskedPropertySet = new MaskedPropertySet();
-						DateTime dTime = new DateTime((int)range[0].wYear, (int)range[0].wMonth, (int)range[0].wDay, 0, 0, 0);
+						DateTime dTime = new DateTime(range[0].wYear, range[0].wMonth, range[0].wDay, 0, 0, 0);
 						maskedPropertySet.AddProperty(PROPERTY_DATE_FIRST, dTime.ToLongDateString(), false);
-						dTime = new DateTime((int)range[1].wYear, (int)range[1].wMonth, (int)range[1].wDay, 0, 0, 0);
+						dTime = new DateTime(range[1].wYear, range[1].wMonth, range[1].wDay, 0, 0, 0);
 						maskedPropertySet.AddProperty(PROPERTY_DATE_LAST, dTime.ToLongDateString(), false);
 						testData = new TestData();
 						testData.SetData(maskedPropertySet);
@@ -1310,13 +1310,13 @@ namespace Rational.Test.Ft.Domain.Pdf
 		/// </summary>
 		public void InputChars(string characters)
 		{
-			TopLevelWindowProxy proxy = new TopLevelWindowProxy(domain, channel, (IWinControl)theTestObject);
+			TopLevelWindowProxy proxy = new TopLevelWindowProxy(domain, channel, theTestObject);
 			proxy.InputChars(characters);
 		}
 
 		public void InputKeys(string keys)
 		{
-			TopLevelWindowProxy proxy = new TopLevelWindowProxy(domain, channel, (IWinControl)theTestObject);
+			TopLevelWindowProxy proxy = new TopLevelWindowProxy(domain, channel, theTestObject);
 			proxy.InputKeys(keys);
 		}
 	}

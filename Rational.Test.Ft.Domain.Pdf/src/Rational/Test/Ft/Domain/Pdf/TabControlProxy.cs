@@ -79,7 +79,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         
         public override object GetChildAtPoint(Point pt)
         {
-            IWinControl mainWin = (IWinControl)theTestObject;
+            IWinControl mainWin = theTestObject;
 
             // State is stored in fields because the enumeration callback can only reach it through
             // the instance.
@@ -97,7 +97,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
             // Skipped when the parent is missing or is the desktop, so top-level tab controls fall
             // through to the base lookup.
-            if(screen != null && (IntPtr)screen.HWND != Win32Layer.GetDesktopWindow())
+            if(screen != null && screen.HWND != Win32Layer.GetDesktopWindow())
             {
                 Win32Layer.EnumChildWindows(screen.HWND, new Win32Layer.EnumChildProc(GetChildAtPointRET), IntPtr.Zero);
 

@@ -78,7 +78,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         protected override object GetSubitemRectangle(Subitem item)
         {
             object rectObj = null;
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
 
             if (item is Text || item is Index || item is ToolTipText)
             {
@@ -197,7 +197,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         private System.Drawing.Rectangle GetClippedClientRectangle()
         {
             System.Drawing.Rectangle resultRect = System.Drawing.Rectangle.Empty;
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
             System.Drawing.Rectangle rootClientRect = GetClientRectangle(hWnd);
             ProxyTestObject rootParent = GetTopMappableParent();
             System.Drawing.Rectangle rootParentClientRect = GetClientRectangle(((IWinControl)rootParent.GetObject()).HWND);
@@ -390,7 +390,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         {
             debug.Debug("GetActionArgs - entered");
 
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
             ArrayList args = null;
             args = base.GetActionArgs(point);
 
@@ -504,7 +504,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// </summary>
         public bool IsButtonOfInterest(int index)
         {
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
             return (
                 ToolBarLayer.hasStyle(hWnd, index, Win32Constants.TBSTYLE_BUTTON)
                 || ToolBarLayer.hasStyle(hWnd, index, Win32Constants.TBSTYLE_CHECK)
@@ -516,7 +516,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
         private object GetSubitemArg(int itemIndex, object objItemText)
         {
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
 
             debug.Debug("objItemText = " + objItemText);
             if (objItemText == null)
@@ -549,7 +549,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// </summary>
         private int GetOccurrence(int itemIndex, Text text)
         {
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
             int occurrence = 0;
             int buttonCount = Win32Layer.SendMessage(hWnd, Win32Constants.TB_BUTTONCOUNT, 0, 0);
             int currSearchIndex = -1;
@@ -677,7 +677,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
         public override object GetProperty(string propertyName)
         {
-            IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+            IntPtr hWnd = theTestObject.HWND;
             object objValue = null;
             if (propertyName.Equals(PROPERTY_ITEMCOUNT))
             {

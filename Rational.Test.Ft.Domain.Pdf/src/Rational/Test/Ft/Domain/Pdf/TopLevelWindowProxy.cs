@@ -70,23 +70,23 @@ namespace Rational.Test.Ft.Domain.Pdf {
 
 		public void InputKeys(String keys) {
 			if (TestContext.GetBaseChannel().IsCurrentChannel()) {
-				new InputKeysMessage((IWinControl)theTestObject, keys).Send();
+				new InputKeysMessage(theTestObject, keys).Send();
 			} else {
-				throw new ChannelSwitchException(new InputKeysMessage((IWinControl)theTestObject, keys));
+				throw new ChannelSwitchException(new InputKeysMessage(theTestObject, keys));
 			}
 		}
 
 		public void InputChars(String characters) {
 			if (TestContext.GetBaseChannel().IsCurrentChannel()) {
-				new InputCharsMessage((IWinControl)theTestObject, characters).Send();
+				new InputCharsMessage(theTestObject, characters).Send();
 			} else {
-				throw new ChannelSwitchException(new InputCharsMessage((IWinControl)theTestObject, characters));
+				throw new ChannelSwitchException(new InputCharsMessage(theTestObject, characters));
 			}
 		}
 
 		public void Activate() {
 			Rational.Test.Ft.Sys.Graphical.TopLevelWindow tlw =
-				new Rational.Test.Ft.Sys.Graphical.TopLevelWindow(GetTopLevelCtrl((IWinControl) theTestObject).HWND.ToInt64());
+				new Rational.Test.Ft.Sys.Graphical.TopLevelWindow(GetTopLevelCtrl(theTestObject).HWND.ToInt64());
 			tlw.Activate();
 		}
 

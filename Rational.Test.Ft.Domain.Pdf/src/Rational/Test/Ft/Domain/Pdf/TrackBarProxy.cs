@@ -67,7 +67,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		 */
 		protected override object GetSubitemRectangle(Subitem item) {
 			object ret = null;
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			if (item is Location) {
 				if (((Location)item).IsThumb()) {
 					ret = TrackBarLayer.GetThumbRectangle(hWnd);
@@ -85,7 +85,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		private object GetPositionRectangle(Position position) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			// Null means the position is outside the control's range; the caller turns that into
 			// SubitemNotFoundException.
 			object position_rect = null;
@@ -140,7 +140,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 					Rectangle slider_rectangle = GetSliderRectangle();
 					// Fraction of the range, 0.0 at min and 1.0 at max. For 0..100 with pos 25 it
 					// is 0.25. The cast to float keeps integer division from truncating it to 0.
-					float percent_of_slider = (float)(pos - min) / (float)(max - min);
+					float percent_of_slider = (pos - min) / (float)(max - min);
 					if (HasStyle(TrackBarLayer.TBS_VERT)) {
 						// The thumb is centred on the computed point by subtracting half its
 						// height.
@@ -156,7 +156,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		private int GetTicIndex(Position position) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			int index = -1;
 			int pos = position.GetPosition();
 			int min = TrackBarLayer.GetRangeMin(hWnd);
@@ -175,7 +175,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		// Recording methods ...
 		//------------------------------------------------------------------
 		protected override ArrayList GetActionArgs(Point point) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			ArrayList args = null;
 			// The base result only supplies the client-relative point in args[0]; the list is then
 			// rebuilt from scratch.
@@ -198,7 +198,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		private Rectangle GetSliderRectangle() {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			Rectangle slider_rectangle = TrackBarLayer.GetChannelRectangle(hWnd);
 			Rectangle thumb_rectangle = TrackBarLayer.GetThumbRectangle(hWnd);
 			if (HasStyle(TrackBarLayer.TBS_VERT)) {
@@ -225,7 +225,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		private Rectangle AdjustSliderRectangleUsingTicMarks(Rectangle rectangle, int lastTicIndex) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			int firstTicPosition = TrackBarLayer.GetTicPosition(hWnd, 0);
 			int ticWidth = TrackBarLayer.GetTicPosition(hWnd, 1) - firstTicPosition;
 			if (HasStyle(TrackBarLayer.TBS_VERT)) {
@@ -248,7 +248,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		private Rectangle AdjustSliderRectangleUsingThumb(Rectangle rectangle) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			Rectangle thumb_rectangle = TrackBarLayer.GetThumbRectangle(hWnd);
 			if (HasStyle(TrackBarLayer.TBS_VERT)) {
 				// Half a thumb is trimmed from each end, because the thumb centre can only travel
@@ -296,7 +296,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 
 		// Can't have a synchronous mouse event, so send what is remaining in the action buffer.
 		protected void ProcessPostUpMouseEvent(IMouseActionInfo action) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			IMouseEventInfo firstEvent = action.GetEventInfo(0);
 			int lastEventIndex = action.GetEventCount() - 1;
 			IMouseEventInfo event1 = action.GetEventInfo(lastEventIndex);
@@ -323,7 +323,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		 * @param firstPoint the origin of the mouse drag command.
 		 */
 		protected override void SetRecordCache(ArrayList args, Point firstPoint) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			/*
 			 * First mouse event before drag does not give correct information,
 			 * therefore, we store the arguments and the thumb rectangle along with the position at
@@ -343,7 +343,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		 * @return true If the mouse click is located withing the thumb.
 		 */
 		private bool IsPointWithinThumb(Point firstPoint) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			Rectangle thumb = TrackBarLayer.GetThumbRectangle(hWnd);
 			Point pt = GetClientPoint(firstPoint);
 			if (thumb.Contains(pt)) {
@@ -376,7 +376,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		 * @param nthPoint The latest mouse location in the mouse drag command.
 		 */
 		protected override ArrayList GetScrollBarAndSubitemSecondDragArgs(Point nthPoint) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			ArrayList secondPostArgs = GetActionArgs(nthPoint);
 			// A drag that both starts and ends on the thumb is recorded as the final position, not
 			// thumb to thumb.
@@ -392,7 +392,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		// Property access ...
 		//------------------------------------------------------------------
 		public override object GetProperty(String propertyName  /* IN - name of property to get */) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			if (propertyName.Equals(PROPERTY_ORIENTATION)) {
 				// The value is 1 for vertical and 0 for horizontal. GetTestData casts it to int.
 				return HasStyle(TrackBarLayer.TBS_VERT) ? 1 : 0;
@@ -410,7 +410,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		// Set State functions. 
 		//------------------------------------------------------------------
 		public override void SetState(Script.Action action, Subitem start, Subitem end) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 
 			// Perform standard verifications
 			if (start != null || end != null)
@@ -454,7 +454,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		public override ITestData GetTestData(String testDataType) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			ITestData td = new TestData();
 
 			switch (testDataType) {
@@ -485,8 +485,8 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		}
 
 		public void ClickTo(MouseModifiers modifiers,Subitem subitem) {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
-			Point pt = (Point)GetScreenPoint(subitem);
+			IntPtr hWnd = theTestObject.HWND;
+			Point pt = GetScreenPoint(subitem);
 			// The subitem must be a Position; any other subitem type throws InvalidCastException.
 			int position = ((Position)subitem).GetPosition();
 			int remainder = 0;
@@ -518,7 +518,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 		#region DataDrivable Command creation
 
 		public override Rational.Test.Ft.Sys.MethodSpecification GetDataDrivableCommand() {
-			IntPtr hWnd = ((IWinControl)theTestObject).HWND;
+			IntPtr hWnd = theTestObject.HWND;
 			int position = TrackBarLayer.GetPosition(hWnd);
 			// The current thumb position becomes the datapool value, replayed through
 			// ClickTo(AtPosition(...)).

@@ -156,7 +156,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			// The class name and text are captured while the window still exists, so ClassName can
 			// fall back to the saved value after the window is gone.
 			this.savedClassName = (String)ClassName;
-            this.savedText = (String)Name;
+            this.savedText = Name;
 		}
 
 		/// <summary> Returns the parent or owner of this container
@@ -812,7 +812,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 		{
 			// The handle is truncated to 32 bits, which can throw for a 64-bit handle value
 			// outside the int range.
-			return ((IntPtr)obj.HWND).ToInt32();
+			return obj.HWND.ToInt32();
 		}
 
 		/// <summary>Returns the ctrlID for this win32 item</summary>
@@ -923,8 +923,8 @@ namespace Rational.Test.Ft.Domain.Pdf
 				String className;
 				// The thread id, handle and class name are mixed so that separate instances for
 				// the same window hash alike, as Equals needs.
-				int result = Win32Layer.GetWindowThreadProcessId(key, out pid) + 
-					((IntPtr)this.HWND).ToInt32();
+				int result = Win32Layer.GetWindowThreadProcessId(key, out pid) +
+                    HWND.ToInt32();
 				className = (string)this.ClassName;
 
 				// Need to use Object.GetHashCode to avoid same hashcodes

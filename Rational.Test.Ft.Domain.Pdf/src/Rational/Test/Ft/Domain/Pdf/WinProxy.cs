@@ -63,7 +63,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         //Returns a user visible component name.
         public override string GetDescriptiveName()
         {
-            return ProxyUtilities.GetIdentifier(((IWinControl)theTestObject).GetUsableName(), 128);
+            return ProxyUtilities.GetIdentifier(theTestObject.GetUsableName(), 128);
         }
 
         public override string GetRole()
@@ -78,7 +78,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             // under different parents.
             if (uniqueId == null)
             {
-                uniqueId = ((IWinControl)theTestObject).UniqueId;
+                uniqueId = theTestObject.UniqueId;
                 ProxyTestObject parent = GetParent();
                 if (parent != null)
                 {
@@ -101,10 +101,10 @@ namespace Rational.Test.Ft.Domain.Pdf
             // through GetOwner and GetOwnedObjects, not through the parent chain.
             if (GetOwner() == null)
             {
-                IWinControl theParent = ((IWinControl)theTestObject).Parent;
+                IWinControl theParent = theTestObject.Parent;
                 if (theParent != null)
                 {
-                    IWinControl myWindow = ((IWinControl)theTestObject);
+                    IWinControl myWindow = theTestObject;
                     int parentThreadId = 0;
                     int myThreadId = 0;
 
@@ -180,7 +180,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         public override ProxyTestObject GetTopParent()
         {
             ProxyTestObject p = null;
-            IWinControl curComponent = (IWinControl)theTestObject;
+            IWinControl curComponent = theTestObject;
             IWinControl topParent = null;
             while ((curComponent = curComponent.Parent) != null)
             {
@@ -210,14 +210,14 @@ namespace Rational.Test.Ft.Domain.Pdf
         private bool IsInterestedUIwidget()
         {
             bool IsUIWidget = false;
-            string role = ((IWinControl)theTestObject).AccessibleRole;
+            string role = theTestObject.AccessibleRole;
             try
             {
                 if ((String.Compare(role, ".Grouping") == 0) && (theTestObject is AccessibilityObject))
                 {
                     if (((AccessibilityObject)theTestObject).Visible)
                     {
-                        IWinControl[] obs = ((IWinControl)theTestObject).AccessibleChildren;
+                        IWinControl[] obs = theTestObject.AccessibleChildren;
 
                         // The group counts as a command widget only with exactly 5 or 6 accessible
                         // children, and only if every one of them is named "AVUICommandWidget". A
@@ -245,7 +245,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         public override ProxyTestObject[] GetChildren()
         {
             ProxyTestObject[] tmpChildren = null;
-            IWinControl[] obs = ((IWinControl)theTestObject).AccessibleChildren;
+            IWinControl[] obs = theTestObject.AccessibleChildren;
 
             if (IsInterestedUIwidget())
             {
@@ -266,7 +266,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                     int ownerWindowThreadId = 0;
                     int childThreadId = 0;
 
-                    Win32Layer.GetWindowThreadProcessId(((IWinControl)theTestObject).HWND, out ownerWindowThreadId);
+                    Win32Layer.GetWindowThreadProcessId(theTestObject.HWND, out ownerWindowThreadId);
 
                     for (int i = 0; i < obs.Length; i++)
                     {
@@ -383,7 +383,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         {
             debug.Debug("Retrieving owner");
 
-            IWinControl ownerWindow = ((IWinControl)theTestObject).Owner;
+            IWinControl ownerWindow = theTestObject.Owner;
 
             ProxyTestObject p = null;
 
@@ -391,13 +391,13 @@ namespace Rational.Test.Ft.Domain.Pdf
             {
                 debug.Debug("Owner window not null");
 
-                IntPtr myHwnd = ((IWinControl)theTestObject).HWND;
+                IntPtr myHwnd = theTestObject.HWND;
                 debug.Debug("My Hwnd = " + myHwnd);
 
                 int ownerTid = 0, myTid = 0;
 
                 int result = Win32Layer.GetWindowThreadProcessId(ownerWindow.HWND, out ownerTid);
-                int myResult = Win32Layer.GetWindowThreadProcessId(((IWinControl)theTestObject).HWND, out myTid);
+                int myResult = Win32Layer.GetWindowThreadProcessId(theTestObject.HWND, out myTid);
 
                 // An owner on another thread is marked blocked at first. The dialog-frame checks
                 // below can set the flag again, and only an unblocked owner is returned.
@@ -477,7 +477,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             IntPtr[] allTLWs = (IntPtr[])Win32Layer.GetTopLevelWindows().ToArray(typeof(IntPtr));
             ArrayList allTLWsList = new ArrayList();
 
-            IntPtr hwndTarget = ((IWinControl)theTestObject).HWND;
+            IntPtr hwndTarget = theTestObject.HWND;
 
             for (int k = 0; k < allTLWs.Length; k++)
             {
@@ -542,7 +542,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             // when even the generic entry is missing.
             if (recProps == null)
             {
-                IWinControl testobject = (IWinControl)theTestObject;
+                IWinControl testobject = theTestObject;
                 if (this is TopLevelWindowProxy)
                 {
                     recProps = RecognitionAttributesManager.GetRecognitionAttributes(TOPLEVELCLASSNAME, domainName);
@@ -641,7 +641,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         {
             //The performance of this API should be better as we do not eliminate
             //the duplicates here
-            string[] supportedProperties = ((IWinControl)(theTestObject)).GetSupportedProperties();
+            string[] supportedProperties = theTestObject.GetSupportedProperties();
             int supportedPropsLength = supportedProperties == null ? 0 : supportedProperties.Length;
             Hashtable properties = new HashtableEx(supportedPropsLength);
             for (int propsindex = 0; propsindex < supportedPropsLength; propsindex++)
@@ -653,7 +653,7 @@ namespace Rational.Test.Ft.Domain.Pdf
                     properties.Add(PropertyNames.PROPERTY_TEXT, GetVisibleText());
                     continue;
                 }
-                properties.Add(supportedProperties[propsindex], ((IWinControl)theTestObject).GetProperty(supportedProperties[propsindex]));
+                properties.Add(supportedProperties[propsindex], theTestObject.GetProperty(supportedProperties[propsindex]));
 
             }
             return properties;
@@ -667,7 +667,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         /// <returns></returns>
         public virtual string GetVisibleText()
         {
-            IWinControl theControl = (IWinControl)theTestObject;
+            IWinControl theControl = theTestObject;
             string text = (string)theControl.GetProperty(PropertyNames.PROPERTY_TEXT);
             string origText = text;
             // The fallbacks are text, then value, then name, each used only when the one before is
@@ -706,7 +706,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             }
             else if (propertyName.Equals(PropertyNames.PROPERTY_TEXT))
             {
-                string temptext = (string)((IWinControl)(theTestObject)).GetProperty(propertyName);
+                string temptext = (string)theTestObject.GetProperty(propertyName);
                 // Empty or null text falls through to return null; the control's empty string is
                 // never returned.
                 if (temptext != null && temptext.Length > 0)
@@ -732,7 +732,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
             else
             {
-                value = ((IWinControl)theTestObject).GetProperty(propertyName);
+                value = theTestObject.GetProperty(propertyName);
             }
 
             return value;
@@ -740,7 +740,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
         public override void SetProperty(String propertyName, object propertyValue)
         {
-            ((IWinControl)(theTestObject)).SetProperty(propertyName, propertyValue);
+            theTestObject.SetProperty(propertyName, propertyValue);
         }
 
         public override Hashtable GetNonValueProperties()
@@ -774,7 +774,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         public override Hashtable GetTestDataTypes()
         {
             // Graphic controls offer no test data. All other controls offer only text data.
-            if (((IWinControl)(theTestObject)).AccessibleRole == (".Graphic"))
+            if (theTestObject.AccessibleRole == (".Graphic"))
             {
                 return null;
             }
@@ -794,7 +794,7 @@ namespace Rational.Test.Ft.Domain.Pdf
         public override ITestData GetTestData(string testDataType)
         {
             ITestData testdataret = null;
-            string role = ((IWinControl)theTestObject).AccessibleRole;
+            string role = theTestObject.AccessibleRole;
             switch (testDataType)
             {
                 case TESTDATA_TEXT:
@@ -868,7 +868,7 @@ namespace Rational.Test.Ft.Domain.Pdf
             {
                 return null;
             }
-            return (String)((IWinControl)(theTestObject)).ClassName;
+            return (String)theTestObject.ClassName;
         }
 
         public virtual IChannel SetChannel(IChannel newChannel)

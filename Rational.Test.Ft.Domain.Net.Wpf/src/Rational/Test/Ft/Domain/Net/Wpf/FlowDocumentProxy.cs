@@ -21,7 +21,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			{
 				// The array is sized from Count before enumerating, which assumes the block
 				// collection does not change during the loop.
-				IEnumerator<Block> grandChildrenEnum = (IEnumerator<Block>) grandChildren.GetEnumerator();
+				IEnumerator<Block> grandChildrenEnum = grandChildren.GetEnumerator();
 				children = new ProxyTestObject[grandChildren.Count];
 				int idx = 0;
                 

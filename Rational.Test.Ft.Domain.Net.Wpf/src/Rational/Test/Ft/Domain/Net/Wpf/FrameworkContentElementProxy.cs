@@ -121,7 +121,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			// not consulted.
 			if (myParent != null)
 			{
-				parent = (ProxyTestObject) domain.GetProxy(myParent, channel);
+				parent = domain.GetProxy(myParent, channel);
 			}
 			return parent;
 		}

@@ -277,7 +277,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				ProxyTestObject proxy = GetProxyAtPoint (lastPoint);
 				// The proxy found under the end point is cast to FrameworkElementProxy. This
 				// throws if the element under the point has a different proxy type.
-				dargs.Add (((ProxyTestObject)(FrameworkElementProxy)proxy).GetMethodSpecForPoint (lastPoint));
+				dargs.Add (((FrameworkElementProxy)proxy).GetMethodSpecForPoint (lastPoint));
 			} else if (!isDrag && this.IsPointInObject (firstPoint)) {
 				if (FtDebug.DEBUG) {
 					debug.Verbose ("record as simple object based NClick", null);
@@ -342,7 +342,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		{
 			// Bit 1 marks a disabled element and bit 2 one that is not showing. An element that is
 			// both disabled and hidden gives 3.
-			ScriptCommandFlags flags = new ScriptCommandFlags ((long) (((!this.IsEnabled ()) ? 1 : 0) | ((!this.IsShowing ()) ? 2 : 0)));
+			ScriptCommandFlags flags = new ScriptCommandFlags (((!this.IsEnabled()) ? 1 : 0) | ((!this.IsShowing()) ? 2 : 0));
 			return flags;
 		}
 		protected virtual ArrayList GetActionArgs (System.Drawing.Point point) {
@@ -491,7 +491,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				this.currentMethod = "dragToScreenPoint";
 				args = this.SetDownPointArgs ();
 				ProxyTestObject proxy = GetProxyAtPoint (nthPoint);
-				args.Add (((ProxyTestObject)(FrameworkElementProxy)proxy).GetMethodSpecForPoint (nthPoint));
+				args.Add (((FrameworkElementProxy)proxy).GetMethodSpecForPoint (nthPoint));
 			}
 			if (args == null) {
 				return null;

@@ -408,7 +408,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                                     if (index == 0)
                                     {
                                         TextBlockAutomationPeer txtBlkPeer = (TextBlockAutomationPeer)peer;
-                                        info.SetSubitemRect(GetChildRectWRTParent(txtBlkPeer.Owner, (UIElement)this.myTestObject));
+                                        info.SetSubitemRect(GetChildRectWRTParent(txtBlkPeer.Owner, myTestObject));
                                         int idx = this.myTestObject.ItemContainerGenerator.IndexFromContainer(lbItmsCtrl);
                                         info.SetItemIndex(idx);
                                         info.SetUIElement(this.myTestObject);
@@ -465,7 +465,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                                     {
                                         if (index == 0)
                                         {
-                                            info.SetSubitemRect(GetChildRectWRTParent(uieChild, (UIElement)(myTestObject)));
+                                            info.SetSubitemRect(GetChildRectWRTParent(uieChild, myTestObject));
                                             info.SetSubitemUIElement(uieChild);
                                             info.SetUIElement(this.myTestObject);
                                             break;
@@ -537,7 +537,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                         {
                             if (index == 0)
                             {
-                                info.SetSubitemRect(GetChildRectWRTParent(txtBlk, (UIElement)this.myTestObject));
+                                info.SetSubitemRect(GetChildRectWRTParent(txtBlk, myTestObject));
                                 int idx = this.myTestObject.ItemContainerGenerator.IndexFromContainer(lbItmsCtrl);
                                 info.SetItemIndex(idx);
                                 info.SetSubitemUIElement(txtBlk);
@@ -568,7 +568,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                         {
                             if (index == 0)
                             {
-                                info.SetSubitemRect(GetChildRectWRTParent(img, (UIElement)this.myTestObject));
+                                info.SetSubitemRect(GetChildRectWRTParent(img, myTestObject));
                                 int idx = this.myTestObject.ItemContainerGenerator.IndexFromContainer(lbItmsCtrl);
                                 info.SetItemIndex(idx);
                                 info.SetSubitemUIElement(img);

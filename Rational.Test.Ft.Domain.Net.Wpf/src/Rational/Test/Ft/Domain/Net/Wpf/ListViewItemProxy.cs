@@ -261,7 +261,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 double width = 0.0;
                 while (viewColumnEnumerator.MoveNext())
                 {
-                    GridViewColumn gridColumn = (GridViewColumn)viewColumnEnumerator.Current;
+                    GridViewColumn gridColumn = viewColumnEnumerator.Current;
                     width += gridColumn.ActualWidth;
                     arrayResult.Add(width);
                 }

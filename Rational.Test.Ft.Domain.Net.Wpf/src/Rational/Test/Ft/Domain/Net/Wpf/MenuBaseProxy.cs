@@ -285,7 +285,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
             ItemCollection items = null;
 
-            items = (System.Windows.Controls.ItemCollection)(parent.Items);
+            items = parent.Items;
 
             if (parent != null)
             {

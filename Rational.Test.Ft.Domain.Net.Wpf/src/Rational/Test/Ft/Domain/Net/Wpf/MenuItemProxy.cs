@@ -97,7 +97,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             ProxyTestObject parent = this.GetParentMenu();
             if (parent != null)
             {
-                parent = (ProxyTestObject)parent.GetTopMappableParent();
+                parent = parent.GetTopMappableParent();
             }
 
             return parent;
@@ -255,7 +255,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
             if (myMenuItemObject != null)
             {
-                subitem = GetPathSubItemForMenuItem((MenuItem)myMenuItemObject);
+                subitem = GetPathSubItemForMenuItem(myMenuItemObject);
             }
 
             return subitem;

@@ -29,7 +29,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             InlineCollection inlines = ((Paragraph)theTestObject).Inlines;
             if (inlines != null && inlines.Count > 0)
 			{
-                IEnumerator<Inline> iEnum = ((InlineCollection)inlines).GetEnumerator();
+                IEnumerator<Inline> iEnum = inlines.GetEnumerator();
                 // The array is sized from Count before enumerating, which relies on the collection
                 // not changing during the loop.
                 children = new ProxyTestObject[inlines.Count];

@@ -156,7 +156,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             if (contents.Count > 0)
             {
                 retVal = new String[contents.Count];
-                contents.CopyTo((Array)retVal);
+                contents.CopyTo(retVal);
             }
             return retVal;
         }

@@ -25,7 +25,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
             BlockCollection blocks = ((Section)theTestObject).Blocks;
             if (blocks != null && blocks.Count > 0)
 			{
-                IEnumerator<Block> iEnum = ((BlockCollection)blocks).GetEnumerator();
+                IEnumerator<Block> iEnum = blocks.GetEnumerator();
                 children = new ProxyTestObject[blocks.Count];
                 int i = 0;
                 while(iEnum.MoveNext())

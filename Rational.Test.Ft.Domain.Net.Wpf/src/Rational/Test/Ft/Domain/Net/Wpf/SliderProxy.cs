@@ -101,7 +101,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
                     debug.Verbose(GetType().FullName + ".setDrag - about to call GetDropPointMethodSpecification()");
                 }
                 if (thumbArg != null && modifiers != MODIFIERS_SHIFT) {
-                    drag = (ArrayList)thumbArg;
+                    drag = thumbArg;
                 } else {
                     drag = base.GetActionArgs(firstPoint);
                 }

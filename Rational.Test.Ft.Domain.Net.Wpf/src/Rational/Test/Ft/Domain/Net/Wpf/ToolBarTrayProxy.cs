@@ -40,7 +40,7 @@ public class ToolBarTrayProxy : FrameworkElementProxy
         int index = 0;
         while (childrenEnum.MoveNext())
         {
-            ToolBar child = (ToolBar)childrenEnum.Current;
+            ToolBar child = childrenEnum.Current;
             children[index++] = domain.GetProxy(child, channel);
         }//while
         return children;

@@ -1022,7 +1022,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				if (subitem is Text)
 				{
 					subitemText = ((Text)subitem).GetText();
-					subitemIndex = (int)((Text)subitem).GetIndex();
+					subitemIndex = ((Text)subitem).GetIndex();
 
 					//check for content
 					object content = contentCtrl.Content;
@@ -1073,7 +1073,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				else if (subitem is RFS.Image)
 				{
 					subitemText = ((RFS.Image)subitem).GetTag();
-					subitemIndex = (int)((RFS.Image)subitem).GetIndex();
+					subitemIndex = ((RFS.Image)subitem).GetIndex();
 
 					if (contentCtrl.Content is System.Windows.Controls.Image)
 					{
@@ -1191,7 +1191,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				if (subitem is Text)
 				{
 					subitemText = ((Text)subitem).GetText();
-					subitemIndex = (int)((Text)subitem).GetIndex();
+					subitemIndex = ((Text)subitem).GetIndex();
 
 					//check for content
 					object content = contentCtrl.Header;
@@ -1238,7 +1238,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				else if (subitem is RFS.Image)
 				{
 					subitemText = ((RFS.Image)subitem).GetTag();
-					subitemIndex = (int)((RFS.Image)subitem).GetIndex();
+					subitemIndex = ((RFS.Image)subitem).GetIndex();
 
 					if (contentCtrl.Header is System.Windows.Controls.Image)
 					{
@@ -1304,7 +1304,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				if (subitem is Text)
 				{
 					subitemText = ((Text)subitem).GetText();
-					subitemIndex = (int)((Text)subitem).GetIndex();
+					subitemIndex = ((Text)subitem).GetIndex();
 
 					//check for content
 					object hdr = hdrItmsCtrl.Header;
@@ -1351,7 +1351,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				else if (subitem is RFS.Image)
 				{
 					subitemText = ((RFS.Image)subitem).GetTag();
-					subitemIndex = (int)((RFS.Image)subitem).GetIndex();
+					subitemIndex = ((RFS.Image)subitem).GetIndex();
 
 					if (hdrItmsCtrl.Header is System.Windows.Controls.Image)
 					{

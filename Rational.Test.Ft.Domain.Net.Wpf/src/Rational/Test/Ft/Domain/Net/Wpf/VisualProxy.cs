@@ -146,7 +146,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			ProxyTestObject	_parent = null;
 			// Only a logical parent that is itself a Visual is proxied. A non-visual logical
 			// parent yields null.
-			DependencyObject logicalParent = LogicalTreeHelper.GetParent((DependencyObject)(Visual)this.theTestObject);
+			DependencyObject logicalParent = LogicalTreeHelper.GetParent((Visual)this.theTestObject);
 			if(logicalParent!=null)
 			{
 				if(logicalParent is Visual)
@@ -163,7 +163,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 			try
 			{
-				IEnumerator childen = LogicalTreeHelper.GetChildren((DependencyObject)(Visual)this.theTestObject).GetEnumerator();
+				IEnumerator childen = LogicalTreeHelper.GetChildren((Visual)this.theTestObject).GetEnumerator();
 				while(childen.MoveNext())
 				{
 					object	obj = childen.Current;
@@ -238,7 +238,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 					{
 						// A failed GetProxy leaves a null slot in the array instead of shortening
 						// it.
-						children[i] = this.domain.GetProxy((Visual)list[i],this.channel);
+						children[i] = this.domain.GetProxy(list[i], this.channel);
 					}
 					catch(Exception e)
 					{
@@ -317,7 +317,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			Visual obj = GetVisualParent((Visual) this.theTestObject);
 			if(obj!=null)
 			{
-				_parent = this.domain.GetProxy((System.Windows.Media.Visual)obj,this.channel);
+				_parent = this.domain.GetProxy(obj, this.channel);
 			}
 			return _parent;
 		}
@@ -462,7 +462,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 							// control; that null goes straight to GetProxy.
 							System.Windows.Forms.Control c = System.Windows.Forms.Control.FromHandle(hwndParent);
 				
-							obj = ((TestDomainImplementation)this.domain).GetProxy(c);
+							obj = domain.GetProxy(c);
 						}
 					}
 				}

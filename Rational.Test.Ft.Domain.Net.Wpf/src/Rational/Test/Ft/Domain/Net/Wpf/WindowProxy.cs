@@ -116,7 +116,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		#region Interface IFrame
 		protected TopLevelWindow GetWindow()
 		{
-			System.Windows.Interop.WindowInteropHelper wih = new System.Windows.Interop.WindowInteropHelper((System.Windows.Window)(object)theTestObject);
+			System.Windows.Interop.WindowInteropHelper wih = new System.Windows.Interop.WindowInteropHelper((System.Windows.Window)theTestObject);
 			if (wih != null)
 				return new TopLevelWindow(wih.Handle.ToInt64());
 			else
@@ -245,7 +245,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 		protected virtual NonClientObject GetNonClientObject(System.Drawing.Point screenPt)
 		{
-			System.Windows.Interop.WindowInteropHelper wih = new System.Windows.Interop.WindowInteropHelper((System.Windows.Window)(object)theTestObject);
+			System.Windows.Interop.WindowInteropHelper wih = new System.Windows.Interop.WindowInteropHelper((System.Windows.Window)theTestObject);
 			// WM_NCHITTEST packs the screen point as x in the low 16 bits and y in the high 16
 			// bits, e.g. (100, 50) becomes 100 + (50 << 16) = 3276900. A negative x on a monitor
 			// left of the primary is not masked to 16 bits here.
@@ -303,7 +303,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		#region Key Mask Determination
 		protected bool IsPointInTitleBar(System.Drawing.Point screenPt)
 		{
-			System.Windows.Point origin = ((System.Windows.UIElement)(object)theTestObject).PointToScreen(
+			System.Windows.Point origin = ((System.Windows.UIElement)theTestObject).PointToScreen(
 				new System.Windows.Point(0, 0));
 			if (screenPt.Y <= origin.Y)
 				return true;
@@ -421,7 +421,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 					{
 						currentMethod = StandardMethods.M_MINIMIZE;
 					}
-					else if (((System.Windows.Window)(object)theTestObject).WindowState == System.Windows.WindowState.Maximized)
+					else if (((System.Windows.Window)theTestObject).WindowState == System.Windows.WindowState.Maximized)
 					{
 						currentMethod = StandardMethods.M_RESTORE;
 					}
@@ -595,7 +595,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		{
 			// This is read after the double click has already toggled the state, so a window that
 			// is now maximized records maximize and otherwise records restore.
-			if (((System.Windows.Window)(object)theTestObject).WindowState == System.Windows.WindowState.Maximized)
+			if (((System.Windows.Window)theTestObject).WindowState == System.Windows.WindowState.Maximized)
 			{
 				currentMethod = StandardMethods.M_MAXIMIZE;
 			}
@@ -909,7 +909,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			IntPtr windowHandle = wih.Handle;
 			for (int i = 0; i < allTopWindows.Length; i++)
 			{
-				IntPtr ownedWindow = Win32Layer.GetWindow(allTopWindows[i], (uint)Win32Layer.GW_OWNER);
+				IntPtr ownedWindow = Win32Layer.GetWindow(allTopWindows[i], GW_OWNER);
 				if (windowHandle.Equals(ownedWindow))
 				{
 					foundWindows.Add(allTopWindows[i]);
@@ -944,7 +944,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 		public override ProxyTestObject GetOwner()
 		{
 			ProxyTestObject proxy = null;
-			System.Windows.Window owner = myTestObject.Owner as System.Windows.Window;
+			System.Windows.Window owner = myTestObject.Owner;
 			if (owner != null)
 			{
 				proxy = this.domain.GetProxy(owner, channel);

@@ -58,7 +58,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
         ProxyTestObject GetChildProxy()
         {
-            WindowsFormsHost winForm = (WindowsFormsHost)(object)theTestObject;
+            WindowsFormsHost winForm = (WindowsFormsHost)theTestObject;
             Control child = winForm.Child;
             if (child != null)
             {

@@ -157,7 +157,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				// through that window's channel and not run here.
 				ThreadChannel runner = NetTestDomainImplementation.GetUsableChannel(handle);
 
-				HitTestObjectsRunnable runnable = new HitTestObjectsRunnable(source.RootVisual as Visual, pt);
+				HitTestObjectsRunnable runnable = new HitTestObjectsRunnable(source.RootVisual, pt);
 				object potentialHitTestRslts = runner.Send(runnable);
 
 				// The runnable returns null when the point falls outside the root, and the type

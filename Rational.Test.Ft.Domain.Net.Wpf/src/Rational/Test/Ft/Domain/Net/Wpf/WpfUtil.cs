@@ -57,7 +57,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                 {
                     // Each step maps the running rect into the parent's space and intersects it
                     // with the parent's own size, so the result is clipped by every ancestor.
-                    GeneralTransform generalTransform = element.TransformToAncestor((System.Windows.Media.Visual)(UIElement)parent);
+                    GeneralTransform generalTransform = element.TransformToAncestor((UIElement)parent);
                     System.Windows.Rect transformedBounds = generalTransform.TransformBounds(parentRect);
                     System.Windows.Rect parentBounds = new System.Windows.Rect(0, 0, ((UIElement)parent).RenderSize.Width, ((UIElement)parent).RenderSize.Height);
                     // Intersect turns the rect into Rect.Empty when there is no overlap; from then
@@ -99,7 +99,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			{
 				if (parent is UIElement)
 				{
-					GeneralTransform generalTransform = element.TransformToAncestor((System.Windows.Media.Visual)(UIElement)parent);
+					GeneralTransform generalTransform = element.TransformToAncestor((UIElement)parent);
 					System.Windows.Rect transformedBounds = generalTransform.TransformBounds(parentRect);
 					System.Windows.Rect parentBounds = new System.Windows.Rect(0, 0, ((UIElement)parent).RenderSize.Width, ((UIElement)parent).RenderSize.Height);
 					transformedBounds.Intersect(parentBounds);
@@ -262,7 +262,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 
 			// The type match is exact, so subclasses of descendantType are not found.
 			if (element is FrameworkElement && (element as FrameworkElement).GetType() == descendantType)
-				return (Visual)element;
+				return element;
 
 			Visual foundElement = null;
 			// Applying the template first makes sure template-generated children exist before they
@@ -295,7 +295,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			// Matches the first element whose Name equals the value, in depth-first order; the
 			// check is ordinal and case-sensitive.
 			if (element is FrameworkElement && (element as FrameworkElement).Name == name)
-				return (Visual)element;
+				return element;
 
 			Visual foundElement = null;
 			if (element is FrameworkElement)
