@@ -173,11 +173,7 @@ namespace Rational.Test.Ft.Domain.UIA
 
             String retName = null;
             string text = null ;
-            object[] candidates;
-            
-            object[] candidates1 = GetContentData(true);
-
-            candidates = candidates1;
+            object[] candidates = GetContentData(true);
             if (candidates != null && candidates.Length > 0)
             {
                 text =  candidates[0].ToString();

@@ -98,14 +98,10 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         public virtual void PressButton( string id )
         {
             // The argument array holds the single button ID, in the position that the signature
-            // describes.
-            object[] temp_0003 = new object[] { id };
-            // The signature string is built separately but must still describe the array above:
-            // one string.
-            string temp_0004 = "(L.String;)";
+            // describes: one string.
             // The proxy name "PressButton" picks the operation. The signature and array must line
             // up one to one.
-            InvokeProxyWithGuiDelay( "PressButton", temp_0004, temp_0003 );
+            InvokeProxyWithGuiDelay( "PressButton", "(L.String;)", new object[] { id } );
         }
 
         /// <summary>

@@ -93,11 +93,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // The node is addressed by key. The *ByKey methods in this class send strings, and their
         // path twins send a Subitem.
-        object[] temp_0003 = new object[] { nodeKey };
         // "(L.String;)" describes the one key argument.
-        string temp_0004 = "(L.String;)";
         // The proxy name and the signature together select the key form of the double click.
-        InvokeProxyWithGuiDelay( "DoubleClickNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "DoubleClickNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -108,13 +106,11 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // A Subitem path is passed as is. Its type is declared as "L.script.Subitem;" in the
         // signature.
-        object[] temp_0003 = new object[] { nodePath };
         // This signature separates the path form from the key form, which uses the same argument
         // count.
-        string temp_0004 = "(L.script.Subitem;)";
         // The proxy name differs from the key variant ("DoubleClickNode" against
         // "DoubleClickNodeByKey").
-        InvokeProxyWithGuiDelay( "DoubleClickNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "DoubleClickNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -124,9 +120,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void SetHierarchyHeaderWidth( int width )
     {
         // The width in pixels is boxed as an int, and "(I)" must stay in step with it.
-        object[] temp_0003 = new object[] { width };
-        string temp_0004 = "(I)";
-        InvokeProxyWithGuiDelay( "SetHierarchyHeaderWidth", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetHierarchyHeaderWidth", "(I)", new object[] { width } );
     }
     
     /// <summary>
@@ -139,11 +133,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // There are three arguments in order: key, item, bool state. "Z" in the signature marks
         // the bool.
-        object[] temp_0003 = new object[] { nodeKey, itemName, check };
-        string temp_0004 = "(L.String;L.String;Z)";
         // The proxy name is spelled "ChangeCheckBoxByKey" with a capital B, while the C# method
         // uses "Checkbox". The proxy string must keep its own spelling.
-        InvokeProxyWithGuiDelay( "ChangeCheckBoxByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ChangeCheckBoxByKey", "(L.String;L.String;Z)", new object[] { nodeKey, itemName, check } );
     }
 
     /// <summary>
@@ -155,10 +147,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void ChangeCheckbox( Subitem nodePath, string itemName, bool check )
     {
         // The path form takes the same three arguments, with a Subitem in place of the key.
-        object[] temp_0003 = new object[] { nodePath, itemName, check };
-        string temp_0004 = "(L.script.Subitem;L.String;Z)";
         // The proxy name uses the "CheckBox" spelling, which differs from the C# method name.
-        InvokeProxyWithGuiDelay( "ChangeCheckBox", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ChangeCheckBox", "(L.script.Subitem;L.String;Z)", new object[] { nodePath, itemName, check } );
     }
     
     /// <summary>
@@ -169,9 +159,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void ClickLinkByKey( string nodeKey, string itemName )
     {
         // The key and the item ID are sent in that order, matching "(L.String;L.String;)".
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
-        InvokeProxyWithGuiDelay( "ClickLinkByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ClickLinkByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -182,9 +170,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void ClickLink( Subitem nodePath, string itemName )
     {
         // The path form of the link click. The first argument is a Subitem.
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
-        InvokeProxyWithGuiDelay( "ClickLink", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ClickLink", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -194,9 +180,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void CollapseNodeByKey( string nodeKey )
     {
         // The node is addressed by key.
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
-        InvokeProxyWithGuiDelay( "CollapseNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "CollapseNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -206,9 +190,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void CollapseNode( Subitem nodePath )
     {
         // The node is addressed by Subitem path.
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
-        InvokeProxyWithGuiDelay( "CollapseNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "CollapseNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -229,9 +211,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // The key comes first and the item ID second. Swapping them would still match the
         // signature.
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
-        InvokeProxyWithGuiDelay( "DoubleClickItemByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "DoubleClickItemByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -242,9 +222,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void DoubleClickItem( Subitem nodePath, string itemName )
     {
         // The path form: a Subitem, then the item ID.
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
-        InvokeProxyWithGuiDelay( "DoubleClickItem", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "DoubleClickItem", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -258,9 +236,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // The call scrolls only horizontally. The doc comment says nothing happens if the item is
         // missing or already visible.
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
-        InvokeProxyWithGuiDelay( "EnsureVisibleHorizontalItemByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "EnsureVisibleHorizontalItemByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -273,9 +249,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void EnsureVisibleHorizontalItem( Subitem nodePath, string itemName )
     {
         // The path form of the horizontal scroll.
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
-        InvokeProxyWithGuiDelay( "EnsureVisibleHorizontalItem", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "EnsureVisibleHorizontalItem", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -285,9 +259,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void ExpandNodeByKey( string nodeKey )
     {
         // The node is addressed by key.
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
-        InvokeProxyWithGuiDelay( "ExpandNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ExpandNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -297,9 +269,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void ExpandNode( Subitem nodePath )
     {
         // The node is addressed by Subitem path.
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
-        InvokeProxyWithGuiDelay( "ExpandNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ExpandNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -310,11 +280,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual object FindNodeKeyByPath( string path )
     {
         // This overload sends a string path.
-        object[] temp_0003 = new object[] { path };
-        string temp_0004 = "(L.String;)";
         // The result is returned as object, uncast, so callers choose the type. Both overloads use
         // the proxy name "FindNodeKeyByPath" and differ only in the signature.
-        return InvokeProxyWithGuiDelay( "FindNodeKeyByPath", temp_0004, temp_0003 );
+        return InvokeProxyWithGuiDelay( "FindNodeKeyByPath", "(L.String;)", new object[] { path } );
     }
 
     /// <summary>
@@ -326,10 +294,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // This overload sends a Subitem path. The signature string alone tells the proxy which
         // variant applies.
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The result is returned uncast, as in the string overload.
-        return InvokeProxyWithGuiDelay( "FindNodeKeyByPath", temp_0004, temp_0003 );
+        return InvokeProxyWithGuiDelay( "FindNodeKeyByPath", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -341,10 +307,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual int GetCheckBoxStateByKey( string nodeKey, string itemName )
     {
         // The key comes first, then the item ID.
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
         // The cast unboxes an int state. The proxy must return a boxed int, and null would throw.
-        return (int)InvokeProxyWithGuiDelay( "GetCheckBoxStateByKey", temp_0004, temp_0003 );
+        return (int)InvokeProxyWithGuiDelay( "GetCheckBoxStateByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -355,10 +319,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The state of the check box. </returns>
     public virtual int GetCheckBoxState( Subitem nodePath, string itemName )
     {
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
         // The cast unboxes an int, as in GetCheckBoxStateByKey.
-        return (int)InvokeProxyWithGuiDelay( "GetCheckBoxState", temp_0004, temp_0003 );
+        return (int)InvokeProxyWithGuiDelay( "GetCheckBoxState", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -368,11 +330,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The cells collection. </returns>
     public virtual string[] GetColumnCol( string colName )
     {
-        object[] temp_0003 = new object[] { colName };
-        string temp_0004 = "(L.String;)";
         // The direct cast to string[] throws InvalidCastException on a result of another array
         // type. Null passes through as null.
-        return (string[])InvokeProxyWithGuiDelay( "GetColumnCol", temp_0004, temp_0003 );
+        return (string[])InvokeProxyWithGuiDelay( "GetColumnCol", "(L.String;)", new object[] { colName } );
     }
     
     /// <summary>
@@ -412,11 +372,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The text. </returns>
     public virtual string GetColumnTitleFromName( string colName )
     {
-        object[] temp_0003 = new object[] { colName };
-        string temp_0004 = "(L.String;)";
         // This maps a column ID to its display text. GetColumnNameFromTitle maps in the other
         // direction.
-        return (string)InvokeProxyWithGuiDelay( "GetColumnTitleFromName", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetColumnTitleFromName", "(L.String;)", new object[] { colName } );
     }
     
     /// <summary>
@@ -426,10 +384,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The ID. </returns>
     public virtual string GetColumnNameFromTitle( string colTitle )
     {
-        object[] temp_0003 = new object[] { colTitle };
-        string temp_0004 = "(L.String;)";
         // This maps display text back to a column ID.
-        return (string)InvokeProxyWithGuiDelay( "GetColumnNameFromTitle", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetColumnNameFromTitle", "(L.String;)", new object[] { colTitle } );
     }
     
     /// <summary>
@@ -450,11 +406,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The text of the item if available; otherwise, an empty string. </returns>
     public virtual string GetItemText( string key, string Name )
     {
-        object[] temp_0003 = new object[] { key, Name };
-        string temp_0004 = "(L.String;L.String;)";
         // The key comes first, then the item ID. The doc comment says a missing text comes back as
         // an empty string, not null.
-        return (string)InvokeProxyWithGuiDelay( "GetItemText", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetItemText", "(L.String;L.String;)", new object[] { key, Name } );
     }
     
     /// <summary>
@@ -464,10 +418,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The key of the node just after the specified node. </returns>
     public virtual string GetNextNodeKeyByKey( string nodeKey )
     {
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
         // The key form of next-node lookup. The result is a key, not a path.
-        return (string)InvokeProxyWithGuiDelay( "GetNextNodeKeyByKey", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNextNodeKeyByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -477,10 +429,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The key of the node just after the specified node. </returns>
     public virtual string GetNextNodeKey( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The path form of the same lookup. The result is still a key string.
-        return (string)InvokeProxyWithGuiDelay( "GetNextNodeKey", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNextNodeKey", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -490,10 +440,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The count of the children for the node. </returns>
     public virtual int GetNodeChildrenCount( string key )
     {
-        object[] temp_0003 = new object[] { key };
-        string temp_0004 = "(L.String;)";
         // The cast unboxes an int count. The key identifies the parent node.
-        return (int)InvokeProxyWithGuiDelay( "GetNodeChildrenCount", temp_0004, temp_0003 );
+        return (int)InvokeProxyWithGuiDelay( "GetNodeChildrenCount", "(L.String;)", new object[] { key } );
     }
 
     /// <summary>
@@ -503,11 +451,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The count of the children for the node. </returns>
     public virtual int GetNodeChildrenCountByPath( string path )
     {
-        object[] temp_0003 = new object[] { path };
-        string temp_0004 = "(L.String;)";
         // The string and Subitem overloads share the proxy name "GetNodeChildrenCountByPath". Only
         // the signature tells them apart.
-        return (int)InvokeProxyWithGuiDelay( "GetNodeChildrenCountByPath", temp_0004, temp_0003 );
+        return (int)InvokeProxyWithGuiDelay( "GetNodeChildrenCountByPath", "(L.String;)", new object[] { path } );
     }
 
     /// <summary>
@@ -517,10 +463,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The count of the children for the node. </returns>
     public virtual int GetNodeChildrenCountByPath( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The Subitem overload. "(L.script.Subitem;)" selects it on the proxy side.
-        return (int)InvokeProxyWithGuiDelay( "GetNodeChildrenCountByPath", temp_0004, temp_0003 );
+        return (int)InvokeProxyWithGuiDelay( "GetNodeChildrenCountByPath", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -530,11 +474,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The key of the node. </returns>
     public virtual string GetNodeKeyByPath( string path )
     {
-        object[] temp_0003 = new object[] { path };
-        string temp_0004 = "(L.String;)";
         // This lookup is typed: the result is cast to string, unlike FindNodeKeyByPath, which
         // returns object.
-        return (string)InvokeProxyWithGuiDelay( "GetNodeKeyByPath", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNodeKeyByPath", "(L.String;)", new object[] { path } );
     }
 
     /// <summary>
@@ -544,10 +486,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The key of the node. </returns>
     public virtual string GetNodeKeyByPath( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The Subitem overload uses the same proxy name. The signature distinguishes it.
-        return (string)InvokeProxyWithGuiDelay( "GetNodeKeyByPath", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNodeKeyByPath", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -557,10 +497,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The path of the node. </returns>
     public virtual string GetNodePathByKey( string key )
     {
-        object[] temp_0003 = new object[] { key };
-        string temp_0004 = "(L.String;)";
         // The inverse of GetNodeKeyByPath: key in, path out.
-        return (string)InvokeProxyWithGuiDelay( "GetNodePathByKey", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNodePathByKey", "(L.String;)", new object[] { key } );
     }
     
     /// <summary>
@@ -580,10 +518,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The text of the node if available; otherwise, an empty string. </returns>
     public virtual string GetNodeTextByKey( string key )
     {
-        object[] temp_0003 = new object[] { key };
-        string temp_0004 = "(L.String;)";
         // The doc comment says a missing text comes back as an empty string.
-        return (string)InvokeProxyWithGuiDelay( "GetNodeTextByKey", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNodeTextByKey", "(L.String;)", new object[] { key } );
     }
 
     /// <summary>
@@ -593,10 +529,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The text of the node if available; otherwise, an empty string. </returns>
     public virtual string GetNodeTextByPath( string Path )
     {
-        object[] temp_0003 = new object[] { Path };
-        string temp_0004 = "(L.String;)";
         // This is the path form, but it takes a plain string, not a Subitem.
-        return (string)InvokeProxyWithGuiDelay( "GetNodeTextByPath", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "GetNodeTextByPath", "(L.String;)", new object[] { Path } );
     }
     
     /// <summary>
@@ -626,10 +560,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> The key list of the children nodes. </returns>
     public virtual string[] GetSubNodesCol( string key )
     {
-        object[] temp_0003 = new object[] { key };
-        string temp_0004 = "(L.String;)";
         // Only direct children of the given key are returned. The cast expects a string[] or null.
-        return (string[])InvokeProxyWithGuiDelay( "GetSubNodesCol", temp_0004, temp_0003 );
+        return (string[])InvokeProxyWithGuiDelay( "GetSubNodesCol", "(L.String;)", new object[] { key } );
     }
     
     /// <summary>
@@ -649,10 +581,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> True if the node specified is a folder node. </returns>
     public virtual bool IsFolder( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The cast unboxes a bool, so the proxy must return a boxed bool.
-        return (bool)InvokeProxyWithGuiDelay( "IsFolder", temp_0004, temp_0003 );
+        return (bool)InvokeProxyWithGuiDelay( "IsFolder", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -662,10 +592,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> True if the node specified is expandable. </returns>
     public virtual bool IsFolderExpandable( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The cast unboxes a bool.
-        return (bool)InvokeProxyWithGuiDelay( "IsFolderExpandable", temp_0004, temp_0003 );
+        return (bool)InvokeProxyWithGuiDelay( "IsFolderExpandable", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -675,10 +603,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> True if the node specified is expanded. </returns>
     public virtual bool IsFolderExpanded( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The cast unboxes a bool.
-        return (bool)InvokeProxyWithGuiDelay( "IsFolderExpanded", temp_0004, temp_0003 );
+        return (bool)InvokeProxyWithGuiDelay( "IsFolderExpanded", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -688,10 +614,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='itemName'> ID of the item whose context menu will be shown. </param>
     public virtual void ItemContextMenuByKey( string nodeKey, string itemName )
     {
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
         // The key comes first, then the item ID.
-        InvokeProxyWithGuiDelay( "ItemContextMenuByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ItemContextMenuByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -701,10 +625,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='itemName'> ID of the item whose context menu will be shown. </param>
     public virtual void ItemContextMenu( Subitem nodePath, string itemName )
     {
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
         // The path form of the item context menu.
-        InvokeProxyWithGuiDelay( "ItemContextMenu", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "ItemContextMenu", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -713,10 +635,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodeKey'> The key of the node. </param>
     public virtual void NodeContextMenuByKey( string nodeKey )
     {
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
         // This opens the node's menu. Item menus use ItemContextMenuByKey instead.
-        InvokeProxyWithGuiDelay( "NodeContextMenuByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "NodeContextMenuByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -725,10 +645,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodePath'> The path of the node. </param>
     public virtual void NodeContextMenu( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The path form of the node context menu.
-        InvokeProxyWithGuiDelay( "NodeContextMenu", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "NodeContextMenu", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -738,10 +656,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='itemName'> ID of the button item to be pressed. </param>
     public virtual void PressButtonByKey( string nodeKey, string itemName )
     {
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
         // The key comes first, then the button item ID.
-        InvokeProxyWithGuiDelay( "PressButtonByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "PressButtonByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -751,11 +667,9 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='itemName'> ID of the button item to be pressed. </param>
     public virtual void PressButton( Subitem nodePath, string itemName )
     {
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
         // The path form. The proxy name "PressButton" is shared with no other signature in this
         // class.
-        InvokeProxyWithGuiDelay( "PressButton", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "PressButton", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -764,10 +678,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='headerName'> The name of the column header. </param>
     public virtual void PressHeader( string headerName )
     {
-        object[] temp_0003 = new object[] { headerName };
-        string temp_0004 = "(L.String;)";
         // The header is addressed by name.
-        InvokeProxyWithGuiDelay( "PressHeader", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "PressHeader", "(L.String;)", new object[] { headerName } );
     }
     
     /// <summary>
@@ -776,10 +688,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='key'> The key pressed. Please refer to http://html-help.sap.com/saphelp_nw04/helpdata/en/4c/a95e342bc34bc7adb74262dea697f3/content.htm to see the scancodes. </param>
     public virtual void PressKey( string key )
     {
-        object[] temp_0003 = new object[] { key };
-        string temp_0004 = "(L.String;)";
         // The key is sent as a string, not as an int scancode.
-        InvokeProxyWithGuiDelay( "PressKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "PressKey", "(L.String;)", new object[] { key } );
     }
     
     /// <summary>
@@ -789,10 +699,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <returns> Name of the previous selected column. </returns>
     public virtual string SelectColumn( string columnName )
     {
-        object[] temp_0003 = new object[] { columnName };
-        string temp_0004 = "(L.String;)";
         // The result is the name of the previously selected column, returned as a string.
-        return (string)InvokeProxyWithGuiDelay( "SelectColumn", temp_0004, temp_0003 );
+        return (string)InvokeProxyWithGuiDelay( "SelectColumn", "(L.String;)", new object[] { columnName } );
     }
     
     /// <summary>
@@ -801,10 +709,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodeKey'> The key of the node to be selected. </param>
     public virtual void SelectNodeByKey( string nodeKey )
     {
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
         // The node is selected by key.
-        InvokeProxyWithGuiDelay( "SelectNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SelectNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -813,10 +719,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodePath'> The Path of the node to be selected. </param>
     public virtual void SelectNode( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The node is selected by Subitem path.
-        InvokeProxyWithGuiDelay( "SelectNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SelectNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -844,10 +748,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='itemName'> ID of the item. </param>
     public virtual void SelectItemByKey( string nodeKey, string itemName )
     {
-        object[] temp_0003 = new object[] { nodeKey, itemName };
-        string temp_0004 = "(L.String;L.String;)";
         // The key comes first, then the item ID.
-        InvokeProxyWithGuiDelay( "SelectItemByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SelectItemByKey", "(L.String;L.String;)", new object[] { nodeKey, itemName } );
     }
 
     /// <summary>
@@ -857,10 +759,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='itemName'> ID of the item. </param>
     public virtual void SelectItem( Subitem nodePath, string itemName )
     {
-        object[] temp_0003 = new object[] { nodePath, itemName };
-        string temp_0004 = "(L.script.Subitem;L.String;)";
         // The path form: a Subitem, then the item ID.
-        InvokeProxyWithGuiDelay( "SelectItem", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SelectItem", "(L.script.Subitem;L.String;)", new object[] { nodePath, itemName } );
     }
     
     /// <summary>
@@ -869,10 +769,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodeKey'> The key of the node that should be selected. </param>
     public virtual void SetSelectedNodeByKey( string nodeKey )
     {
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
         // This selects by key through a proxy name separate from SelectNodeByKey.
-        InvokeProxyWithGuiDelay( "SetSelectedNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetSelectedNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -881,10 +779,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodePath'> The path of the node that should be selected. </param>
     public virtual void SetSelectedNode( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The path form of SetSelectedNodeByKey.
-        InvokeProxyWithGuiDelay( "SetSelectedNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetSelectedNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -897,9 +793,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     {
         // The state values are 0 uncheck, 1 check, 2 grayed. The int is the third argument, marked
         // "I".
-        object[] temp_0003 = new object[] { nodeKey, itemName, state };
-        string temp_0004 = "(L.String;L.String;I)";
-        InvokeProxyWithGuiDelay( "SetCheckBoxStateByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetCheckBoxStateByKey", "(L.String;L.String;I)", new object[] { nodeKey, itemName, state } );
     }
 
     /// <summary>
@@ -911,9 +805,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void SetCheckBoxState( Subitem nodePath, string itemName, int state )
     {
         // The path form. The state order and values are the same as in SetCheckBoxStateByKey.
-        object[] temp_0003 = new object[] { nodePath, itemName, state };
-        string temp_0004 = "(L.script.Subitem;L.String;I)";
-        InvokeProxyWithGuiDelay( "SetCheckBoxState", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetCheckBoxState", "(L.script.Subitem;L.String;I)", new object[] { nodePath, itemName, state } );
     }
     
     /// <summary>
@@ -924,9 +816,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void SetColumnWidth( string columnName, int width )
     {
         // The column name comes first, then the width in pixels.
-        object[] temp_0003 = new object[] { columnName, width };
-        string temp_0004 = "(L.String;I)";
-        InvokeProxyWithGuiDelay( "SetColumnWidth", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetColumnWidth", "(L.String;I)", new object[] { columnName, width } );
     }
     
     /// <summary>
@@ -936,9 +826,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void SetTopNodeByKey( string nodeKey )
     {
         // The node is addressed by key.
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
-        InvokeProxyWithGuiDelay( "SetTopNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetTopNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -948,9 +836,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     public virtual void SetTopNode( Subitem nodePath )
     {
         // The node is addressed by Subitem path.
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
-        InvokeProxyWithGuiDelay( "SetTopNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "SetTopNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
     
     /// <summary>
@@ -968,10 +854,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='columnName'> Name of the column to be unselected. </param>
     public virtual void UnselectColumn( string columnName )
     {
-        object[] temp_0003 = new object[] { columnName };
-        string temp_0004 = "(L.String;)";
         // The column is addressed by name.
-        InvokeProxyWithGuiDelay( "UnselectColumn", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "UnselectColumn", "(L.String;)", new object[] { columnName } );
     }
     
     /// <summary>
@@ -980,10 +864,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodeKey'> The key of the node to be unselected. </param>
     public virtual void UnselectNodeByKey( string nodeKey )
     {
-        object[] temp_0003 = new object[] { nodeKey };
-        string temp_0004 = "(L.String;)";
         // The node is addressed by key.
-        InvokeProxyWithGuiDelay( "UnselectNodeByKey", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "UnselectNodeByKey", "(L.String;)", new object[] { nodeKey } );
     }
 
     /// <summary>
@@ -992,10 +874,8 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
     /// <param name='nodePath'> The path of the node to be unselected. </param>
     public virtual void UnselectNode( Subitem nodePath )
     {
-        object[] temp_0003 = new object[] { nodePath };
-        string temp_0004 = "(L.script.Subitem;)";
         // The node is addressed by Subitem path.
-        InvokeProxyWithGuiDelay( "UnselectNode", temp_0004, temp_0003 );
+        InvokeProxyWithGuiDelay( "UnselectNode", "(L.script.Subitem;)", new object[] { nodePath } );
     }
 
         /// <summary> 
@@ -1008,9 +888,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
         {
             // This method is not virtual here, unlike in the toolbar and text-edit classes, so a
             // derived class cannot override it.
-            object[] temp_0003 = new object[] { functionCode };
-            string temp_0004 = "(L.String;)";
-            InvokeProxyWithGuiDelay( "SelectContextMenuItem", temp_0004, temp_0003 );
+            InvokeProxyWithGuiDelay( "SelectContextMenuItem", "(L.String;)", new object[] { functionCode } );
         }
 
         /// <summary>

@@ -38,8 +38,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		public  override object Invoke(System.String method)
 		{
 			// Forwarded with the GUI delay, like the other actions on this menu entry.
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
@@ -47,8 +46,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// The caller's method signature travels as data, so it is never checked here against
 			// args.
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 	}

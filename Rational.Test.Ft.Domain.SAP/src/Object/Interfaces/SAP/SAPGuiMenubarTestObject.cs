@@ -32,8 +32,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// The signature string describes the parameters of the proxy's "Invoke", not those of
 			// the target method. The interface delay runs before the result comes back.
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
@@ -41,8 +40,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// The args array is passed as one element, so the proxy receives three parameters. It
 			// does not receive the spread arguments.
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 		/// <summary>Interface method to select menu entry by its menu hierarchy</summary>

@@ -31,15 +31,13 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		/// <summary>Invokes the specified method</summary>
 		public  override object Invoke(System.String method)
 		{
-			object ___retValue = InvokeProxy("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return InvokeProxy("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
 		public  override object Invoke(System.String method, System.String methodSignature, object[] args)
 		{
-			object ___retValue = InvokeProxy("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return InvokeProxy("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 		/// <summary>FindById method</summary>
@@ -47,8 +45,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// raiseEx is always false here. The direct cast throws if the proxy returns something
 			// that is not a TestObject.
-			Rational.Test.Ft.Object.TestObject ___result = (Rational.Test.Ft.Object.TestObject)InvokeProxy("FindById", "(L.String;Z)", new object[] {id, false} );
-			return ___result;
+			return (Rational.Test.Ft.Object.TestObject)InvokeProxy("FindById", "(L.String;Z)", new object[] {id, false} );
 		}
 
 		/// <summary>SendCommand method - send a transaction code</summary>
@@ -85,16 +82,14 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// vKey is sent as an Int32 ("I"). The cast throws if a value that is not a string
 			// comes back.
-			System.String ___result = (System.String)InvokeProxy("GetVKeyDescription", "(I)", new object[] {vKey} );
-			return ___result;
+			return (System.String)InvokeProxy("GetVKeyDescription", "(I)", new object[] {vKey} );
 		}
 
 		/// <summary>GetSessionInfo method</summary>
 		public    System.Collections.Hashtable GetSessionInfo()
 		{
 			// The cast requires a Hashtable. Null passes through as null.
-			System.Collections.Hashtable ___result = (System.Collections.Hashtable)InvokeProxy("GetSessionInfo");
-			return ___result;
+			return (System.Collections.Hashtable)InvokeProxy("GetSessionInfo");
 		}
 
 		/// <summary>Get object for a given position</summary>
@@ -102,8 +97,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// Unlike the other Find methods, this one casts directly, so an unexpected type
 			// throws.
-			Rational.Test.Ft.Object.TestObject ___result = (Rational.Test.Ft.Object.TestObject)InvokeProxy("FindByPosition", "(II)", new object[] {x, y} );
-			return ___result;
+			return (Rational.Test.Ft.Object.TestObject)InvokeProxy("FindByPosition", "(II)", new object[] {x, y} );
 		}
 
 	}

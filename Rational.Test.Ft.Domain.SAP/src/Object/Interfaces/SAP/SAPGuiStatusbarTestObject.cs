@@ -29,15 +29,13 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		/// <summary>Invokes the specified method</summary>
 		public  override object Invoke(System.String method)
 		{
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
 		public  override object Invoke(System.String method, System.String methodSignature, object[] args)
 		{
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 		/// <summary>Message parameter based on an index (0-3)</summary>
@@ -45,8 +43,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// Calls the property getter "get_MessageParameter" by name. Per the summary, index is
 			// expected in 0–3, and no range check is done here.
-			System.String ___result = (System.String)InvokeProxyWithGuiDelay("get_MessageParameter", "(I)", new object[] {index} );
-			return ___result;
+			return (System.String)InvokeProxyWithGuiDelay("get_MessageParameter", "(I)", new object[] {index} );
 		}
 
 		/// <summary>Sets the focus to the object.</summary>

@@ -30,15 +30,13 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		public  override object Invoke(System.String method)
 		{
 			// Uses InvokeProxy without the delay, unlike the table actions below.
-			object ___retValue = this.InvokeProxy("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return this.InvokeProxy("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
 		public  override object Invoke(System.String method, System.String methodSignature, object[] args)
 		{
-			object ___retValue = this.InvokeProxy("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return this.InvokeProxy("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 		/// <summary>Selects row by row index or name</summary>
@@ -98,8 +96,7 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		{
 			// The index is absolute and starts at 0 (the first row is 0). The cast throws if the
 			// proxy returns something that is not a TestObject.
-			Rational.Test.Ft.Object.TestObject ___result = (Rational.Test.Ft.Object.TestObject)InvokeProxyWithGuiDelay("GetAbsoluteRow", "(I)", new object[] {index} );
-			return ___result;
+			return (Rational.Test.Ft.Object.TestObject)InvokeProxyWithGuiDelay("GetAbsoluteRow", "(I)", new object[] {index} );
 		}
 
 		/// <summary>Configure layout of the table</summary>

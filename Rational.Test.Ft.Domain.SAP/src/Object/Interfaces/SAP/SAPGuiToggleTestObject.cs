@@ -30,15 +30,13 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		/// <summary>Invokes the specified method</summary>
 		public  override object Invoke(System.String method)
 		{
-			object ___retValue = this.InvokeProxy("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return this.InvokeProxy("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
 		public  override object Invoke(System.String method, System.String methodSignature, object[] args)
 		{
-			object ___retValue = this.InvokeProxy("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return this.InvokeProxy("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 		/// <summary>Toggles the checkbox ON/OFF by clicking on it</summary>

@@ -33,15 +33,13 @@ namespace Rational.Test.Ft.Object.Interfaces.SAP
 		public  override object Invoke(System.String method)
 		{
 			// Unlike the tab and table wrappers, Invoke here waits for the GUI delay.
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;)", new object[] {method});
 		}
 
 		/// <summary>Invokes the specified method with arguments</summary>
 		public  override object Invoke(System.String method, System.String methodSignature, object[] args)
 		{
-			object ___retValue = InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
-			return ___retValue ;
+			return InvokeProxyWithGuiDelay("Invoke", "(L.String;L.String;[L.Object;)", new object[] {method, methodSignature, args});
 		}
 
 		/// <summary>Search the object by its name and type.</summary>

@@ -268,13 +268,11 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			Rational.Test.Ft.Sys.Graphical.Point iconSize;
 			iconSize.x = 0;
 			iconSize.y = 0;
-			bool flg = imgList != IntPtr.Zero;
-			if (flg)
+			if (imgList != IntPtr.Zero)
 			{
 				CommonControlLayer.ImageList_GetIconSize(imgList, ref iconSize.x, ref iconSize.y);
 			}
-			object iconPoint_Size = iconSize;
-			return iconPoint_Size;
+			return iconSize;
 		}
 		
 		private void DrawRect(object obj, Color color)

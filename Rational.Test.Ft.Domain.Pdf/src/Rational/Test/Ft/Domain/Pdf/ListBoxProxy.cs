@@ -346,7 +346,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 			} 
 			else if (	( propertyName.Equals( PropertyNames.PROPERTY_TEXT ) ) )
 			{
-				int nSel = Win32Layer.SendMessage(hWnd, 0x188, 0, 0); 
+				int nSel = Win32Layer.SendMessage(hWnd, Win32Layer.LB_GETCURSEL, 0, 0); 
 				if ( nSel != -1 )
 				{
 					value = GetItemText(hWnd, nSel);
