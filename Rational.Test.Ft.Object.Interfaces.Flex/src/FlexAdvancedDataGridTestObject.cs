@@ -119,6 +119,5 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
                 new object[] {colHeader, keyModifier, headerPart, triggerEvent}
             );
         }
-		//D1ML-7.1+F 2006-11-29
     }
 }

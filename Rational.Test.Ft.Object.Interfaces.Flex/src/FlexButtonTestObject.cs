@@ -69,7 +69,6 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		}
 
 		//2005-12-07
-		//D1ML-7.1+F 2006-11-29
 		public virtual void type(String keyCode)
 		{
 			// type is another name for inputKeys: it calls the same proxy action with the same

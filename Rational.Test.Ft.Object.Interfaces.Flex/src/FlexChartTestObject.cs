@@ -50,6 +50,5 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
             );
         }
 //2006-11-11
-//D1ML-7.1+F 2006-11-29
     }
 }

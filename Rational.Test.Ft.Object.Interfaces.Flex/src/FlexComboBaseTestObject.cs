@@ -131,7 +131,6 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		}
 
 		//2005-12-07
-        //D1ML-7.1+F 2006-11-29
 		public virtual void type(String keyCode)
 		{
 			// type calls the proxy's inputKeys action, so type and inputKeys do the same thing.

@@ -67,7 +67,6 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
             );
         }
         //2005-12-07
-//D1ML-7.1+F 2006-11-29
         public virtual void type(String keyCode)
         {
             // type sends the proxy's inputKeys action, so both names act the same.

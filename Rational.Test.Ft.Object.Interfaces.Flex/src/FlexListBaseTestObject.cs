@@ -85,7 +85,6 @@ namespace Rational.Test.Ft.Object.Interfaces.Flex
 		}
 
         //2005-12-07
-        //D1ML-7.1+F 2006-11-29
         public virtual void type(String keyCode)
         {
             InvokeProxyWithGuiDelay("inputKeys", "(L.String;)",

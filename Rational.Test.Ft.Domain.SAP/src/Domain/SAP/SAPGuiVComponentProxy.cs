@@ -172,7 +172,7 @@ namespace Rational.Test.Ft.Domain.SAP
 					name = name_;
 				}
 			}
-			//code added for defect SAP_00286
+			// Without a name, the class name is used.
 			if (name == null)
 			{
 				name = GetObjectClassName();

@@ -39,7 +39,7 @@ namespace Rational.Test.Ft.Domain.Siebel
     {
       string x=GetProperty("Text") as string;
       if (x==null) x="";
-      if (!Convert.ToBoolean(GetProperty("IsOpen"))) // RATLC01340474 :: If applet open, dont return - 'setText'        
+      if (!Convert.ToBoolean(GetProperty("IsOpen"))) // If applet open, dont return - 'setText'        
         return MethodSpecification.ProxyMethod(this,"SetText",MethodSpecification.DatapoolRef(x));
       return null;
     }
@@ -50,7 +50,7 @@ namespace Rational.Test.Ft.Domain.Siebel
     public override ProxyTestObject[] GetChildren()
     {
         Log("GetChildren - ");
-        if (Convert.ToBoolean(GetProperty("IsOpen"))) // RATLC01340474
+        if (Convert.ToBoolean(GetProperty("IsOpen")))
             // when applet is open, OWN WO is the underlying 
             // APPLET WO - for quering CHILDREN.
             return PvtGetOwnedObjects(); 
@@ -93,7 +93,7 @@ namespace Rational.Test.Ft.Domain.Siebel
         }
         Submit(sWrapper.ODS,"ClosePopup",null);
         
-        // RATLC01410895 :: SetText after closing SRDetail Applet fails..
+        // SetText after closing SRDetail Applet fails..
         SiebApplicationProxy sAppProxy = GetTopParent() as SiebApplicationProxy;
         if (sAppProxy != null)
             sAppProxy.Sync();

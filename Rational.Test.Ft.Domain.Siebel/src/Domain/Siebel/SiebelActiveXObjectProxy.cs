@@ -39,7 +39,7 @@ namespace Rational.Test.Ft.Domain.Siebel
             if (domain == null)
                 return null;
             SiebelTestDomainImplementation siebelDomain = domain as SiebelTestDomainImplementation;
-            // RATLC01016701 Applets with same Class and different ODS names
+            // Applets with same Class and different ODS names
             // We cannot cache the ODS as it is not unique id - 
             // htmlid is.
             // so get CAS ODS from the HTML id - and add it to the ODS obj Table in HashTable.

@@ -22,7 +22,6 @@ namespace Rational.Test.Ft.Domain.Siebel
   /// </summary>
   public class SiebelForwardingProxy : BaseProxy
   {
-    // RATLC01149520
     private static FtDebug debug = new FtDebug("SiebelDomain");
     public SiebelForwardingProxy(Rational.Test.Ft.Domain.Pdf.PdfTestDomainImplementation domain, IChannel channel, IWinControl theTestObject) : base(domain, channel, theTestObject)
     {

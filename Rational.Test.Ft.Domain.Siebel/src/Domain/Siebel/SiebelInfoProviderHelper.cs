@@ -52,7 +52,7 @@ namespace Rational.Test.Ft.Domain.Siebel
           }
 
           String casODS = null;
-          debug.Verbose("RATLC01535316 : Handle the exception for Radio Button ");
+          debug.Verbose("Handle the exception for Radio Button ");
           if (htmlId != null && (casODS == null || casODS == string.Empty))
           {
             string cls = null;

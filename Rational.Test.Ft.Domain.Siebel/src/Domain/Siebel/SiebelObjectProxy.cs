@@ -1112,7 +1112,7 @@ namespace Rational.Test.Ft.Domain.Siebel
                 // focus is cleared.
                 Thread.Sleep(2000);
             }
-			//PELMEVAN63 restoring focus problem
+			// Restores the focus.
 			 ClearFocus();
 			if( FtDebug.DEBUG ) 
 				debug.Verbose("SubmitAsync End");
