@@ -41,9 +41,9 @@ namespace Rational.Test.Ft.Domain.Net.PB
 		public void SetState(State state) 
 		{
 			if (state.IsSelected()) {
-				if (!myTestObject.Checked) myTestObject.Checked = true;
+				myTestObject.Checked = true;
 			} else if (state.IsNotSelected()) {
-				if (myTestObject.Checked) myTestObject.Checked = false;
+				myTestObject.Checked = false;
 			} else{
 				throw new UnsupportedActionException(Message.Fmt("pb.dotnet.radiobutton.intermediatestate.exception"));
 			}

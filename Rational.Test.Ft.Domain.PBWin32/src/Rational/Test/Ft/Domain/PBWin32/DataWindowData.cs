@@ -333,7 +333,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			string[] cols = new string[nRowCount];
 			for(int i = 0; i < nRowCount; i++)
 			{
-				cols[i] = nColIndex < ((string[])(Data[i])).Length ? ((string[])(Data[i]))[nColIndex] : "";
+				cols[i] = getDataWindowRow(i)[nColIndex];
 			}
 			return cols;
 		}
