@@ -226,9 +226,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 		[DllImport("user32.dll")]
 		private static extern int MapWindowPoints(IntPtr from, IntPtr to, ref System.Drawing.Point point, int count);
 
-		[DllImport("user32.dll")]
-		private static extern int MapWindowPoints(IntPtr from, IntPtr to, ref Rect rect, int count);
-
 		[DllImport("user32.dll", EntryPoint = "SystemParametersInfoW")]
 		private static extern bool SystemParametersInfo(int action, int param, out int value, int winIni);
 
@@ -483,16 +480,6 @@ namespace Rational.Test.Ft.Sys.Graphical
 		{
 			MapWindowPoints(source, destination, ref point, 1);
 			return point;
-		}
-
-		/// <summary>
-		/// A rectangle of the source window's client area in the destination window's client area.
-		/// </summary>
-		public static System.Drawing.Rectangle MapWindowRectangleUsingDestination(IntPtr source, IntPtr destination, System.Drawing.Rectangle rectangle)
-		{
-			Rect rect = new Rect { left = rectangle.Left, top = rectangle.Top, right = rectangle.Right, bottom = rectangle.Bottom };
-			MapWindowPoints(source, destination, ref rect, 2);
-			return System.Drawing.Rectangle.FromLTRB(rect.left, rect.top, rect.right, rect.bottom);
 		}
 
 		/// <summary>

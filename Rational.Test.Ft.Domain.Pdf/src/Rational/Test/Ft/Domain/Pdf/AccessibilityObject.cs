@@ -802,18 +802,15 @@ namespace Rational.Test.Ft.Domain.Pdf
 		private object GetAccChildAtPoint(Point pt)
 		{
 			object realChild = null;
-			Point translatedPoint = Point.Empty;
 			switch(type)
 			{
 				case ObjectType.Container:
 				case ObjectType.RealObject:
 				case ObjectType.NotSimple:
-					// The point is mapped from desktop coordinates into the window's coordinates
-					// before the hit test. A hit-test result of 0 (CHILDID_SELF) means the point
-					// is on this object itself, so it is not returned as a child. Simple elements
-					// never hit-test and always return null.
-					translatedPoint = Rational.Test.Ft.Sys.Graphical.Win32Layer.MapWindowPointUsingDestination(Win32Layer.GetDesktopWindow(), this.GetWindow(), pt);
-					realChild = GetInformation(lookupKey.Accessor, null, AccessibilityObject.InfoType.INFO_HITTEST, translatedPoint, this);
+					// The hit test takes the point in screen coordinates. A hit-test result of 0
+					// (CHILDID_SELF) means the point is on this object itself, so it is not
+					// returned as a child. Simple elements never hit-test and always return null.
+					realChild = GetInformation(lookupKey.Accessor, null, AccessibilityObject.InfoType.INFO_HITTEST, pt, this);
 					if(realChild is int)
 					{
 						int i = (int)realChild;
@@ -1006,6 +1003,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 									break;
 								}			
 								children[i] = newChild[0];
+								numChildrenFound = i + 1;
 							}						
 						}
 
@@ -1428,9 +1426,10 @@ namespace Rational.Test.Ft.Domain.Pdf
 				if(!HasWindow)
 					return false;
 
-				// Parent is read twice, and each read builds a new parent object. A windowed
-				// parent comes back as a Win32Object with its handle.
-				return Parent.HWND == IntPtr.Zero || Win32Layer.IsDesktopWindow(Parent.HWND);
+				// A windowed parent comes back as a Win32Object with its handle, and the
+				// desktop as no parent at all.
+				IWinControl parent = Parent;
+				return parent == null || parent.HWND == IntPtr.Zero || Win32Layer.IsDesktopWindow(parent.HWND);
 			}
 		}
 
@@ -1546,7 +1545,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 
 			object info = GetInformation(accObj, id, InfoType.INFO_RECTANGLE, null, null);
 			if(info != null && info is Rectangle)
-				result = Win32Layer.MapWindowRectangleUsingDestination(Win32Layer.GetDesktopWindow(), this.GetWindow(), (Rectangle)info);
+				result = (Rectangle)info;
 			
 			return result;
 		}

@@ -668,6 +668,19 @@ namespace Rational.Test.Ft.Domain.Pdf
 						name = GetItemText(((IWinControl)proxy.GetObject()).GetUsableName());
 					}
 					obj = proxy;
+					if (menuItemPos < 0 && proxy.GetParent() != null)
+					{
+						// An accessibility-only menu gives no Win32 position, so the item's place
+						// among its parent's children stands in for it.
+						ProxyTestObject[] siblings = proxy.GetParent().GetChildren();
+						for (int i = 0 ; siblings != null && i < siblings.Length ; i++)
+						{
+							if (siblings[i].IsSameObject(proxy.GetObject()))
+							{
+								menuItemPos = i;
+							}
+						}
+					}
 				}
 				// Items without a usable name, such as separators, are recorded by position
 				// instead of text.
@@ -1020,10 +1033,11 @@ namespace Rational.Test.Ft.Domain.Pdf
 						currentMethod = "nClick";
 					}
 					args = new ArrayList();
-					args.AddRange (GetActionArgs (firstPoint));
+					// A point over no item gives no path, and the click is recorded without one.
+					args.AddRange (GetActionArgs (firstPoint) ?? new ArrayList());
 					if (isDrag)
 					{
-						args.AddRange (GetActionArgs (nthPoint));
+						args.AddRange (GetActionArgs (nthPoint) ?? new ArrayList());
 					}
 					else
 					{
