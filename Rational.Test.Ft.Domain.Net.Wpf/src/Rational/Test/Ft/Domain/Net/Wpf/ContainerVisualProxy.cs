@@ -83,10 +83,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			dpo.HitTest(new System.Windows.Media.HitTestFilterCallback(HitTestFilterFunc),
 				new System.Windows.Media.HitTestResultCallback(HitTestResultFunc), 
 				new System.Windows.Media.PointHitTestParameters(pt));
-			if (c.Count > 0) {
-				results = new ProxyTestObject[c.Count];
-				for (int i=0; i < c.Count; i++) {
-					results[i] =  domain.GetProxy(c[i],channel);
+			if (hitTestRslts.Count > 0) {
+				results = new ProxyTestObject[hitTestRslts.Count];
+				for (int i=0; i < hitTestRslts.Count; i++) {
+					results[i] =  domain.GetProxy(hitTestRslts[i],channel);
 				}
 			}
 			return results;

@@ -39,7 +39,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 
         private Slider myTestObject;
         /// <summary>
-        /// Set by SetRecordCache only when the press lands on the thumb; it holds the thumb
+        /// Set by SetRecordCache when the press lands on the thumb, and cleared by any other
+        /// press; it holds the thumb
         /// Location and is used as the head of the recorded argument list.
         /// </summary>
         protected ArrayList thumbArg = null;
@@ -118,11 +119,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
                 }
             }
 
+            // With the first point outside the control nothing is recorded.
+            if (drag == null) {
+                return null;
+            }
             // Left button alone and no modifiers are the defaults and are left out of the script
             // arguments.
             if (modifiers != MODIFIERS_LEFT && modifiers != MODIFIERS_NONE) {
-                // If the first point lay outside the control, drag is still null here and this
-                // throws when a modifier is present.
                 drag.Insert(0, new MouseModifiers(modifiers));
             }
             return drag;
@@ -223,10 +226,10 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 
         protected override void SetRecordCache(ArrayList args, Point firstPoint) {
             Subitem cls = null;
+            thumbArg = null;
             if (IsPointWithinThumb(firstPoint))
             {
-                // A fresh list each time the thumb is pressed; presses elsewhere leave any earlier
-                // thumbArg in place.
+                // A fresh list each time the thumb is pressed; a press elsewhere clears it.
                 thumbArg = new ArrayList();
                 cls = Location.GetThumb();
                 thumbArg.Add(cls);

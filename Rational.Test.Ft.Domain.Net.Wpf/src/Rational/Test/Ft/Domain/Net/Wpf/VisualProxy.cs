@@ -124,15 +124,15 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				new System.Windows.Media.HitTestResultCallback(HitTestResultFunc),
 				new System.Windows.Media.PointHitTestParameters(ptIncurrentTestObjectCoords));
 
-			// Builds proxies from c, the list the filter collected, which holds every visual the
-			// test visited, not only the ones HitTestResultFunc recorded as hit. Null is returned,
-			// not an empty array, when nothing is found.
-			if(c.Count > 0)
+			// Builds proxies from the visuals HitTestResultFunc recorded as hit; the filter's list
+			// also holds visuals away from the point. Null is returned, not an empty array, when
+			// nothing is found.
+			if(hitTestRslts.Count > 0)
 			{
-				_children = new ProxyTestObject[c.Count];
-				for(int i = 0; i < c.Count; i++)
+				_children = new ProxyTestObject[hitTestRslts.Count];
+				for(int i = 0; i < hitTestRslts.Count; i++)
 				{
-					_children[i] = this.domain.GetProxy(c[i],this.channel);
+					_children[i] = this.domain.GetProxy(hitTestRslts[i],this.channel);
 				}
 			}
 			return _children;

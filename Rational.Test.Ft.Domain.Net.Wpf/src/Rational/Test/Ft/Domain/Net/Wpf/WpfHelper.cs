@@ -160,14 +160,13 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				HitTestObjectsRunnable runnable = new HitTestObjectsRunnable(source.RootVisual, pt);
 				object potentialHitTestRslts = runner.Send(runnable);
 
-				// The runnable returns null when the point falls outside the root, and the type
-				// check also guards against any other result.
-				if ((potentialHitTestRslts != null) && (potentialHitTestRslts is ArrayList))
+				// The runnable returns null when the point falls outside the root, and an empty
+				// list when no element holds it.
+				if ((potentialHitTestRslts != null) && (potentialHitTestRslts is ArrayList) && (((ArrayList)potentialHitTestRslts).Count > 0))
 				{
 					ArrayList objectsAtLoc = (ArrayList)potentialHitTestRslts;
 					// The filter records candidates in the order WPF visits them, so the last
-					// entry is taken as the topmost one. An empty list would make this index -1
-					// and throw.
+					// entry is taken as the topmost one.
 					rtn = objectsAtLoc[objectsAtLoc.Count - 1];
 				}
 			}
@@ -246,8 +245,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 			} /* Constructor */
 
 			/// <summary>
-			/// This filter callback is invoked by WPF for every potential hit test target.
-			/// Each candidate is recorded and the hit test continues.
+			/// This filter callback is invoked by WPF for every potential hit test target, before
+			/// its bounds are tested. Each candidate whose bounds hold the point is recorded and the
+			/// hit test continues.
 			/// </summary>
 			private HitTestFilterBehavior GetChildAtPointFilter(DependencyObject potentialHitTestTarget)
 			{
@@ -256,7 +256,9 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
 				HitTestFilterBehavior filter = HitTestFilterBehavior.Continue;
 
 				// Collection a list of all possible candidates under pointer.
-				this.potentialHitTestRslts.Add(potentialHitTestTarget);
+				UIElement candidate = potentialHitTestTarget as UIElement;
+				if ((candidate != null) && new System.Windows.Rect(candidate.RenderSize).Contains(candidate.PointFromScreen(this.point)))
+					this.potentialHitTestRslts.Add(potentialHitTestTarget);
 				return filter;
 			} /* PrivateMethod */
 
