@@ -1223,7 +1223,7 @@ namespace Rational.Test.Ft.Domain.Net.Wpf
                     // A row with no generated cells presenter is scrolled into view to make WPF
                     // build its cells, then searched again; if it is still missing the next line
                     // throws.
-                    grid.ScrollIntoView(row, grid.Columns[column]);
+                    grid.ScrollIntoView(row.Item, grid.Columns[column]);
                     cellsPresenter = WpfUtil.GetVisualChild<DataGridCellsPresenter>(row);
                 }
                 // The column index is used as a generator index, which follows column collection
