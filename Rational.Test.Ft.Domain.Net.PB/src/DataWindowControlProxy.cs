@@ -497,7 +497,7 @@ namespace Rational.Test.Ft.Domain.Net.PB
             {
                 Point ptClient = ((Control)theTestObject).PointToClient(point);
 
-                int ptGobX = UtilityWrapper.UnitsToPixels(gob.X.Value, Axis.X);
+                int ptGobX = UtilityWrapper.UnitsToPixels(gob.X.Value - int.Parse(Describe(DWObject.Horizontal_Scroll_Position)), Axis.X);
                 int ptGobY = UtilityWrapper.UnitsToPixels(gob.Y.Value, Axis.Y);
 
                 pointWrtCell.X = ptClient.X - ptGobX;

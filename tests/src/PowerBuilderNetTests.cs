@@ -235,6 +235,7 @@ namespace Tests
 				Orders().click(new Header(new Name("amount_t")));
 				new ToggleGUITestObject(Named("cbx_rush"), Window()).clickToState(Rational.Test.Ft.Script.State.Selected());
 				new ToggleTestObject(Named("rb_air"), Window()).Invoke("click");
+				Orders().click(At(2, "status"));
 				Thread.Sleep(500);
 			}
 		}
@@ -254,7 +255,8 @@ namespace Tests
 				"dw_orders.click(atCell(atRow(2), atColumn(atName(\"order_id\"))), atPoint(50, 10));",
 				"dw_orders.click(atHeader(atName(\"amount_t\")));",
 				"cbx_rush.clickToState(State.Selected());",
-				"rb_air.click(atPoint(50, 11));" }, lines);
+				"rb_air.click(atPoint(50, 11));",
+				"dw_orders.click(atCell(atRow(2), atColumn(atName(\"status\"))), atPoint(50, 10));" }, lines);
 		}
 	}
 }
