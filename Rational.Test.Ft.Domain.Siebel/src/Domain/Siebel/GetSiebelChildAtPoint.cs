@@ -33,15 +33,17 @@ namespace Rational.Test.Ft.Domain.Siebel
             debug.Debug("GetChildAtPoint ODS for element '{0}':{1} on thread '{2}' with id {3}", 
                 m_htmlID, casODS, System.Threading.Thread.CurrentThread.Name, AppDomain.GetCurrentThreadId()); 
             ProxyTestObject proxy=null;
-            // Lookup by id happens only when the provider returned some ODS, including an empty
-            // one; a null ODS gives a null proxy.
-            if (casODS != null)
+            // With no ODS from the provider, lookup goes by HTML id and class name instead, as in
+            // SiebelActiveXObjectProxy.GetChildAtPoint.
+            if (casODS == null || casODS == string.Empty)
             {
                 debug.Debug("CAS ODS is empty for the control:"+m_htmlID+" cls:"+m_className);
                 SiebelWrapperObject obj = SiebelWrapperObject.GetFromId (m_htmlID, m_className, m_rect);
 
                 proxy = ((SiebelTestDomainImplementation)m_domain).GetProxy(obj, m_channel);
             }
+            else
+                proxy = ((SiebelTestDomainImplementation)m_domain).GetProxy(SiebelWrapperObject.Get(SiebelInfoProviderHelper.GetSiebelApplicationName(casODS), m_htmlID, m_rect), m_channel);
             return proxy;
         }
     }
