@@ -322,7 +322,14 @@ namespace Tests
 			{
 				Rational.Test.Ft.Object.TestObject plan = new Rational.Test.Ft.Object.TestObject(Id("/usr/cntlPLAN/shellcont/shell"), new SAPTopLevelTestObject(MainWindow()));
 				plan.Invoke("SetCellValue", null, new object[] { 2, 1, "140" });
-				plan.Invoke("SetCellValue", null, new object[] { 0, 0, "Plan" }); // a fixed cell: refused
+				try
+				{
+					plan.Invoke("SetCellValue", null, new object[] { 0, 0, "Plan" }); // a fixed cell: refused
+				}
+				catch (Exception e)
+				{
+					TestLog.LogInfo("refused " + (e.InnerException ?? e).Message);
+				}
 				plan.Invoke("SelectCell", null, new object[] { 1, 1 });
 				plan.Invoke("Cut");
 				plan.Invoke("DeselectCell", null, new object[] { 1, 1 });
@@ -339,6 +346,7 @@ namespace Tests
 		public void ApoGridCellsAndSelection()
 		{
 			Assert.Equal(0, Play("ApoGridScript"));
+			Assert.Contains("refused The cell 0,0 of /app/con[0]/ses[0]/wnd[0]/usr/cntlPLAN/shellcont/shell cannot be changed", TestLog.GetLines());
 			Assert.Contains("140 Number Key figure rows 2-3 of 4 fixed 1 at 90,25 2,1", TestLog.GetLines());
 			Assert.Equal(new[] { "", "70", "80" }, new[] { State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 1, 1), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 2, 3), State("/usr/cntlPLAN/shellcont/shell", "get_CellValue", 3, 3) }); // the cut cell emptied
 		}

@@ -608,8 +608,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 		 * Method to allow for the use of other SAP Methods
 		 */
 		public object Submit(String method, String methodType, object[] pArgs){
-			// Unknown method types and any exception both return null. Errors are only logged, so
-			// callers cannot tell a failure from a null result.
+			// Unknown method types return null. An exception is logged and thrown on to the caller.
 			object newVal =null;
 			try{
 				
@@ -631,6 +630,7 @@ namespace Rational.Test.Ft.Domain.SAP {
 			} catch( Exception e){
 				Log(" Exception " + e.Message);
 				Log("StackTrace" + e.StackTrace);
+				throw;
 			}
 			return newVal;
 		}
