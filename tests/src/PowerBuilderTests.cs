@@ -51,8 +51,8 @@ namespace Tests
 		{
 			// No DATA section: the header never ends.
 			Assert.Throws<IllegalDIFFileException>(() => ParseDif("TABLE\n0,1\n\"\"\nVECTORS\n0,2\n\"\"\n"));
-			// A data entry of an unknown kind is reported and ends the data.
-			Assert.Equal(1, ParseDif(Header + "-1,0\nBOT\n2,0\n\"x\"\n-1,0\nEOD\n").Count);
+			// A data entry of an unknown kind.
+			Assert.Throws<IllegalDIFFileException>(() => ParseDif(Header + "-1,0\nBOT\n2,0\n\"x\"\n-1,0\nEOD\n"));
 		}
 
 		[Fact]

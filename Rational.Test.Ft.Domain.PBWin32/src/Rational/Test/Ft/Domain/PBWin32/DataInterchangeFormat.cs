@@ -267,6 +267,7 @@ namespace Rational.Test.Ft.Domain.PBWin32
 			catch( Exception e)
 			{
 				Console.Write("Error reading Datafile: " + e.ToString());
+				throw;
 			}
 		}
 

@@ -171,9 +171,9 @@ namespace Rational.Test.Ft.Domain.PBWin32 {
 		//query DC and convert 'pb value' to 'real value'
 		private int UnitsToPixels(int nPBUnitsValue, PBUnitAxis axis)
 		{
-			// Only grids measured in the grid's own units are scaled. Every other unit setting
-			// returns the value unchanged.
-			if (PBUnitsforThisDW != Units.PBUnits)
+			// Grids measured in pixels return the value unchanged; every other unit setting is
+			// scaled.
+			if (PBUnitsforThisDW == Units.Pixels)
 			{
 				if (FtDebug.DEBUG) debug.Debug("Not converting {0} UnitsToPixel",nPBUnitsValue);
 				return nPBUnitsValue;
@@ -209,8 +209,10 @@ namespace Rational.Test.Ft.Domain.PBWin32 {
 					break;
 
 				case Units.MilliInch:
+					nReturnPixel = (int)((nPBUnitsValue * xPixelsPerInch) / 1000.0);
 					break;
 				case Units.MIlliCentimeter:
+					nReturnPixel = (int)((nPBUnitsValue * xPixelsPerInch) / 2540.0);
 					break;
 			}
 			return nReturnPixel;

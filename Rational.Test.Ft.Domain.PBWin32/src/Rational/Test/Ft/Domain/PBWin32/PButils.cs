@@ -272,11 +272,13 @@ namespace Rational.Test.Ft.Domain.PBWin32
 						nResolutionInPBUnits = nPBUnitsValue;
 					}
 					break;
-				// Thousandths of an inch and hundredths of a millimetre are not converted and give
-				// 0, as does any unknown unit code.
+				// An inch is 1000 thousandths of an inch and 2540 thousandths of a centimetre: 1000
+				// and 2540 are 96 pixels at 96 DPI. Any unknown unit code gives 0.
 				case (int)Units.MilliInch:
+					nResolutionInPBUnits = (int)((nPBUnitsValue * nResolutionInPixels) / 1000.0);
 					break;
 				case (int)Units.MIlliCentimeter:
+					nResolutionInPBUnits = (int)((nPBUnitsValue * nResolutionInPixels) / 2540.0);
 					break;
 			}
 			
