@@ -269,13 +269,12 @@ namespace Rational.Test.Ft.Domain.Net
                     }
                     else if (hitinfo.Type == DataGridViewHitTestType.Cell)
                     {
-                        // A row resize found through a Cell hit is emitted with the right edge,
-                        // like a column resize. Replay then drags horizontally from that cell's
-                        // right border.
+                        // A row resize found through a Cell hit is emitted with the cell's bottom
+                        // edge, so replay drags vertically from that cell's bottom border.
                         hdSubitem = GetSubitemForCell(hitinfo.ColumnIndex, hitinfo.RowIndex);
                         resizeSubitem = new List(
                             hdSubitem,
-                            Location.GetRightEdge(),
+                            Location.GetBottomEdge(),
                             new Position(dgVwResizeInfo.resizeValue));
                     }
                     break;
@@ -2869,8 +2868,8 @@ namespace Rational.Test.Ft.Domain.Net
         }
         /// <summary>
         /// Row counterpart of CheckForColumnResize. It returns false when either hit test lies
-        /// outside a row. When the hit row kept its height, the row above (index - 1), or the
-        /// top-left header for row 0, is compared against its mouse-down height.
+        /// outside a row. When the hit row kept its height, the previous displayed and visible row,
+        /// or the top-left header when none is, is compared against its mouse-down height.
         /// </summary>
         private bool CheckForRowResize()
         {
@@ -2890,11 +2889,11 @@ namespace Rational.Test.Ft.Domain.Net
                         }
                         else
                         {
-                            // Here the neighbour is the row at index - 1, not the previous
-                            // displayed row. GetPrevRowElementSize, which captured the mouse-down
-                            // value, uses the previous displayed and visible row, so the two match
-                            // only when no rows in between are hidden or scrolled away.
-                            c = myTestObject.Rows[mouseUpInfo.RowIndex - 1].HeaderCell;
+                            // The neighbour is the previous displayed and visible row, or the
+                            // top-left header when none is, as GetPrevRowElementSize took it at
+                            // mouse-down.
+                            int prevRow = myTestObject.Rows.GetPreviousRow(mouseUpInfo.RowIndex, DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible);
+                            c = prevRow == -1 ? (DataGridViewCell)myTestObject.TopLeftHeaderCell : myTestObject.Rows[prevRow].HeaderCell;
                         }
                         if (c.Size.Height == mouseDownprevRowElementSize.Height)
                         {
