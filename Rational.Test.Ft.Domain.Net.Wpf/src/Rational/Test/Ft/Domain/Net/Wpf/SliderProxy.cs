@@ -40,8 +40,8 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
         private Slider myTestObject;
         /// <summary>
         /// Set by SetRecordCache when the press lands on the thumb, and cleared by any other
-        /// press; it holds the thumb
-        /// Location and is used as the head of the recorded argument list.
+        /// press; it holds the thumb Location and is used as the head of the recorded argument
+        /// list.
         /// </summary>
         protected ArrayList thumbArg = null;
         /// <summary>
