@@ -228,12 +228,14 @@ namespace Rational.Test.Ft.Domain.Net
                             hitinfo = this.mouseUpInfo;
                      else
                          throw new RationalTestException(" Unhandled exception.Calculated Resize column index doesn't match with mouse up and mouse down DataGridView.HitTestInfo.");
-                            // For a column resize found through a Cell hit, the cell is the
-                            // target. Drag resolves a Cell with the right edge through the same
-                            // path as a column header.
+                            // For a column resize found through a Cell hit, the resized column's
+                            // cell in the hit row is the target. Drag resolves a Cell with the
+                            // right edge through the same path as a column header.
                             if (hitinfo.Type == DataGridViewHitTestType.ColumnHeader)
                             {
                                 hdSubitem = this.GetSubitemForColumn(dgVwResizeInfo.resizeComponentIndex);
+                                if (hdSubitem is Index)
+                                    hdSubitem = new Index(getRealDisplayIndexForColumnIndex(dgVwResizeInfo.resizeComponentIndex));
                                 resizeSubitem = new List(
                                                 new ColumnHeader(hdSubitem),
                                                 Location.GetRightEdge(),
@@ -241,7 +243,7 @@ namespace Rational.Test.Ft.Domain.Net
                             }
                             else if (hitinfo.Type == DataGridViewHitTestType.Cell)
                             {
-                                hdSubitem = GetSubitemForCell(hitinfo.ColumnIndex, hitinfo.RowIndex);
+                                hdSubitem = GetSubitemForCell(dgVwResizeInfo.resizeComponentIndex, hitinfo.RowIndex);
                                 resizeSubitem = new List(
                                     hdSubitem,
                                     Location.GetRightEdge(),
@@ -269,9 +271,10 @@ namespace Rational.Test.Ft.Domain.Net
                     }
                     else if (hitinfo.Type == DataGridViewHitTestType.Cell)
                     {
-                        // A row resize found through a Cell hit is emitted with the cell's bottom
-                        // edge, so replay drags vertically from that cell's bottom border.
-                        hdSubitem = GetSubitemForCell(hitinfo.ColumnIndex, hitinfo.RowIndex);
+                        // A row resize found through a Cell hit is emitted with the bottom edge of
+                        // the resized row's cell in the hit column, so replay drags vertically
+                        // from that row's bottom border.
+                        hdSubitem = GetSubitemForCell(hitinfo.ColumnIndex, dgVwResizeInfo.resizeComponentIndex);
                         resizeSubitem = new List(
                             hdSubitem,
                             Location.GetBottomEdge(),
@@ -523,6 +526,10 @@ namespace Rational.Test.Ft.Domain.Net
                     break;
                 case DataGridViewHitTestType.ColumnHeader :
                     Subitem colSubitem = GetSubitemForColumn(htInfo.ColumnIndex);
+                    // A header is named by its position among the visible columns, as
+                    // FindSubitemForColumnHeader reads it.
+                    if (colSubitem is Index)
+                        colSubitem = new Index(getRealDisplayIndexForColumnIndex(htInfo.ColumnIndex));
                     if (colSubitem != null)
                         subitem = new ColumnHeader(colSubitem);
                     break;
@@ -1118,9 +1125,9 @@ namespace Rational.Test.Ft.Domain.Net
         }
 
         /// <summary>
-        /// Grid key columns are looked up by grid column name equal to the source ColumnName and
-        /// kept only when visible. The index is the grid column index, while the view tables number
-        /// their columns by visible position.
+        /// Grid key columns are the visible grid columns bound (DataPropertyName) to a unique source
+        /// column. Each is given as its position among the visible columns, as the view tables
+        /// number their columns.
         /// </summary>
         private ArrayList GetGridKeyColumns()
         {
@@ -1132,8 +1139,15 @@ namespace Rational.Test.Ft.Domain.Net
                 {
                     if (table.Columns[colIdx].Unique)
                     {
-                        if (myTestObject.Columns[table.Columns[colIdx].ColumnName].Visible)
-                            pos.Add(myTestObject.Columns[table.Columns[colIdx].ColumnName].Index);
+                        int visibleIdx = 0;
+                        foreach (DataGridViewColumn col in myTestObject.Columns)
+                        {
+                            if (!col.Visible)
+                                continue;
+                            if (col.DataPropertyName.Equals(table.Columns[colIdx].ColumnName))
+                                pos.Add(visibleIdx);
+                            visibleIdx++;
+                        }
                     }
                 }
             }
@@ -1924,8 +1938,8 @@ namespace Rational.Test.Ft.Domain.Net
 
         /// <summary>
         /// Gets the client rectangle minus the column header band when headers are shown, so cells
-        /// scrolled under the header are not treated as visible. Column header subitems keep the
-        /// full area, since they live in that band.
+        /// scrolled under the header are not treated as visible. Column header and top-left header
+        /// subitems keep the full area, since they live in that band.
         /// </summary>
         private Rectangle GetDataClientArea(SubitemInfo info)
         {
@@ -1933,8 +1947,8 @@ namespace Rational.Test.Ft.Domain.Net
             DataGridView dataGridView = (DataGridView)theTestObject;
             if (dataGridView.ColumnHeadersVisible)
             {
-                // only needed if we were not called for a column header
-                if (!(info is ColumnHeaderSubitemInfo))
+                // only needed if we were not called for a column header or the top-left header
+                if (!(info is ColumnHeaderSubitemInfo) && !(info is TopLeftHeaderSubitemInfo))
                 {
                     // The first visible column header supplies the band height. All column headers
                     // share that height.
@@ -2279,7 +2293,7 @@ namespace Rational.Test.Ft.Domain.Net
             }
             else if (sourceHeader is Index)
             {
-                sourceHeader = new ColumnHeader(sourceHeader);
+                sourceHeader = new ColumnHeader(new Index(dgreorderInfo.SourceDisplayIndex));
             }
             args.Add(sourceHeader);
 
@@ -3151,10 +3165,11 @@ namespace Rational.Test.Ft.Domain.Net
 
         // The column collection's GetColumnCount, GetFirstColumn, GetNextColumn and
         // GetPreviousColumn, which Mono leaves unimplemented (they give 0 and null): columns in
-        // display order whose states hold all of include and none of exclude.
+        // display order whose states hold all of include and none of exclude. Mono's State keeps
+        // Visible for a hidden column, so Visible is read from the column itself.
         private bool HasStates(DataGridViewColumn column, DataGridViewElementStates include, DataGridViewElementStates exclude)
         {
-            DataGridViewElementStates states = column.State;
+            DataGridViewElementStates states = column.Visible ? column.State : column.State & ~DataGridViewElementStates.Visible;
             if (myTestObject.GetColumnDisplayRectangle(column.Index, true).Width > 0)
                 states |= DataGridViewElementStates.Displayed;
             return (states & include) == include && (states & exclude) == 0;

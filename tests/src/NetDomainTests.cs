@@ -290,9 +290,22 @@ namespace Tests
 		{
 			public void TestMain(object[] args)
 			{
+				// A hidden column first, the key column named apart from its source column, and a
+				// column with no header text, kept in view by setting back the width that earlier
+				// scripts changed.
+				System.Windows.Forms.DataGridView grid = (System.Windows.Forms.DataGridView)System.Windows.Forms.Application.OpenForms[0].Controls.Find("grid", true)[0];
+				grid.Invoke(new System.Windows.Forms.MethodInvoker(delegate {
+					grid.Columns.Insert(0, new System.Windows.Forms.DataGridViewTextBoxColumn { Name = "hidden", Visible = false });
+					grid.Columns["Id"].HeaderText = "Id";
+					grid.Columns["Id"].Name = "idColumn";
+					grid.Columns["Done"].HeaderText = "";
+					grid.Columns["Name"].Width = 100;
+				}));
 				Tools().click(new Text("Bold"));
 				Grid().click(At(1, "Name"));
 				Grid().click(new RowHeader(new Index(2)));
+				Grid().PerformTest(new VerificationPoint("selected row", "viewselectedrow", Table("viewselectedrow", new string[] { "Id", "Name", "" }, new object[] { "3", "Task 3", "True" })));
+				Grid().click(new ColumnHeader(new Index(2)));
 				Grid().drag(new List(new ColumnHeader(new Text("Name")), Location.GetRightEdge(), new Position(130)));
 				new GuiSubitemTestObject(Mapped("SplitContainer", "split")).drag(new Position(280));
 				Menu().click(new List("File->Exit"));
@@ -314,6 +327,7 @@ namespace Tests
 			Assert.Contains("grid.click(atRowHeader(atRow(\"Id\", \"3\")));", lines);
 			Assert.Contains("grid.drag(atList(atColumnHeader(atText(\"Name\")), atLocation(\"RIGHT_EDGE\"), atPosition(130)));", lines);
 			Assert.Contains("split.drag(atPosition(280));", lines);
+			Assert.Contains("grid.click(atColumnHeader(atIndex(2)));", lines);
 			Assert.Contains("menuStrip.click(atPath(\"File->Exit\"));", lines);
 		}
 	}
