@@ -712,7 +712,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 						}
 						// Passing IntPtr.Zero asks for the submenu as a proxy object rather than
 						// as a handle; the children are then read through that proxy.
-						menuProxy = (ProxyTestObject) GetSubMenu(IntPtr.Zero, menuItemPos, parentProxy);
+						menuProxy = parentProxy == null ? null : (ProxyTestObject) GetSubMenu(IntPtr.Zero, menuItemPos, parentProxy);
 						children = GetMenuChildren(hWnd, menu, menuProxy);
 					}
 				}
@@ -721,7 +721,7 @@ namespace Rational.Test.Ft.Domain.Pdf {
 				if (children != null) {
 					int	size = children.Length;
 					if ((children[size - 1] != null) && IsExpandMenuItem(children[size - 1])) {
-						menuProxy = (ProxyTestObject) GetSubMenu(IntPtr.Zero, menuItemPos, parentProxy);
+						menuProxy = parentProxy == null ? null : (ProxyTestObject) GetSubMenu(IntPtr.Zero, menuItemPos, parentProxy);
 						rectangle = GetMenuItemRect(hWnd, menu, size - 1, menuProxy);
 
 						if (rectangle is Rectangle)
@@ -854,14 +854,14 @@ namespace Rational.Test.Ft.Domain.Pdf {
 									ExpandItem(hWnd, menu, idx, useProxy, r);
 									// After a step the walk moves into the submenu. The proxy is
 									// updated first, because the next handle lookup uses it.
-									useProxy = (ProxyTestObject) GetSubMenu(IntPtr.Zero, idx, useProxy);
+									useProxy = useProxy == null ? null : (ProxyTestObject) GetSubMenu(IntPtr.Zero, idx, useProxy);
 									// Once the walk is on the accessibility path (a zero handle),
 									// it stays on it for every deeper level.
 									menu = (menu == IntPtr.Zero) ? IntPtr.Zero : (IntPtr) GetSubMenu(menu, idx, useProxy);
 									// Deeper levels are popups, so no window handle applies to
 									// them.
 									hWnd = IntPtr.Zero;
-									if ( menu == IntPtr.Zero && proxy == null ) {
+									if ( menu == IntPtr.Zero && useProxy == null ) {
 										{
 											break;
 										}

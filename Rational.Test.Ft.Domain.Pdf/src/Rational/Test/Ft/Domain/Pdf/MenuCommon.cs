@@ -111,7 +111,8 @@ namespace Rational.Test.Ft.Domain.Pdf
 									// The proxy is always advanced through accessibility (hMenu
 									// passed as zero) before the handle is advanced, because
 									// GetSubMenu with a zero handle takes the accessibility route.
-									pto = (ProxyTestObject) GetSubMenu (IntPtr.Zero, menuItemPos, pto);
+									// A level with no proxy has none below it.
+									pto = pto == null ? null : (ProxyTestObject) GetSubMenu (IntPtr.Zero, menuItemPos, pto);
 									// Once the walk has dropped to accessibility (hMenu zero) it
 									// stays there for every deeper level.
 									hMenu = (hMenu == IntPtr.Zero) ? IntPtr.Zero : (IntPtr) GetSubMenu (hMenu, menuItemPos, pto);
@@ -1104,7 +1105,7 @@ namespace Rational.Test.Ft.Domain.Pdf
 									menuItemPos = -1;
 								}
 							}
-							else
+							else if (hMenu != IntPtr.Zero)
 							{
 								menuItemPos = GetMenuItemPosition(items[index], hWnd, hMenu, null);
 							}
