@@ -182,10 +182,11 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 
 				ListViewAutomationPeer lvPeer = new ListViewAutomationPeer(myTestObject);
 				// Row 0 is needed even for a header, because the top of the first row marks the
-				// bottom of the header strip.
+				// bottom of the header strip. An empty list, or one whose row 0 is not realized,
+				// has no row peer.
 				ListViewItem item = GetItemsOfListViewAtIndex(0);
 
-				ListBoxItemAutomationPeer itemPeer = new ListBoxItemAutomationPeer(item, lvPeer);
+				ListBoxItemAutomationPeer itemPeer = item == null ? null : new ListBoxItemAutomationPeer(item, lvPeer);
 
 				if (((Column) col).IsHeader()) {
 					// find the column
@@ -558,13 +559,15 @@ namespace Rational.Test.Ft.Domain.Net.Wpf {
 		}
 
 		private WpfSubitemInfo FindSubitemInfoForColumnHeader(ListViewAutomationPeer listViewPeer, ListBoxItemAutomationPeer itemPeer, int count) {
-			Rect instancebounds = itemPeer.GetBoundingRectangle();
+			Rect instancebounds = itemPeer == null ? Rect.Empty : itemPeer.GetBoundingRectangle();
 			Rect bounds = listViewPeer.GetBoundingRectangle();
 			double[] columns = GetColumnWidth();
 
 			// The header strip runs from the top of the list down to the top of the given row.
-			// With row 0, that is the header row height.
-			double height = instancebounds.Y - bounds.Y;
+			// With row 0, that is the header row height. Without a row peer, the strip ends at
+			// the bottom of the header row presenter.
+			FrameworkElement presenter = itemPeer == null ? (FrameworkElement) WpfUtil.GetDescendantByType(myTestObject, typeof(GridViewHeaderRowPresenter)) : null;
+			double height = (presenter == null ? instancebounds.Y : presenter.PointToScreen(new System.Windows.Point(0, presenter.ActualHeight)).Y) - bounds.Y;
 			Rect entryBounds = new Rect(bounds.X + columns[count], bounds.Y,
 				 columns[count + 1] - columns[count], height);
 
