@@ -1837,7 +1837,7 @@ namespace Rational.Test.Ft.Domain.Net
                     keyArray.CopyTo(tempArr);
 
                     // tempArr holds grid column indices from GetKeyColumns. TestKeysForUniqueness
-                    // uses them as indices into the source table's Columns and Rows.
+                    // finds their source columns by DataPropertyName for the Unique test.
                     if (TestKeysForUniqueness(rowIndex, tempArr.Length, tempArr, roValues))
                         return new Row(keyValuePair);
                 }
@@ -1986,7 +1986,7 @@ namespace Rational.Test.Ft.Domain.Net
             DataTable dataSource = GetCurrentDataTable();
             for (int j = 0; j < roCol; j++)
             {
-                if (dataSource.Columns[roCols[j]].Unique)
+                if (dataSource.Columns[myTestObject.Columns[roCols[j]].DataPropertyName].Unique)
                 {
                     uniqueKeyExists = true;
                     break;
